@@ -1,0 +1,1 @@
+-- Code-table rows the screens need.
