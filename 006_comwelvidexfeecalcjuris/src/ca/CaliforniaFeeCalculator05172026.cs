@@ -126,7 +126,7 @@ namespace com.welvidex.feecalc.juris.ca
 						if (!vehicle.IsWrecker)
 						{
 
-							response.set(HandCalcKeys.NEW_VEHICLE_CTIP_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.AF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + vehicle.getMonths() + true);
+							response.set(HandCalcKeys.NEW_VEHICLE_CTIP_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.AF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + vehicleMonth + true);
 							ctipMotorVehicleFee = this.getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.AF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumGrossWeight, vehicleMonth, true);
 							response.set(HandCalcKeys.NEW_VEHICLE_CTIP_FEE, ctipMotorVehicleFee.ToString() + "");
 							logger.Debug("CTIPMotorVehicleFee = " + ctipMotorVehicleFee);
@@ -311,7 +311,7 @@ namespace com.welvidex.feecalc.juris.ca
 						{
 							if (!vehicle.IsWrecker)
 							{
-								response.set(HandCalcKeys.OLD_VEHICLE_CTIP_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.AF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + vehicle.getMonths() + true);
+								response.set(HandCalcKeys.OLD_VEHICLE_CTIP_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.AF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + vehicleMonth + true);
 								ctipMotorVehicleFee = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.AF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumGrossWeight, vehicleMonth, true);
 								response.set(HandCalcKeys.OLD_VEHICLE_CTIP_FEE, ctipMotorVehicleFee.ToString() + "");
 								logger.Debug("CTIPMotorVehicleFee = " + ctipMotorVehicleFee);

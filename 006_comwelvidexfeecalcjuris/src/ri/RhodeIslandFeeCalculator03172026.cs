@@ -517,9 +517,7 @@ namespace com.welvidex.feecalc.juris.ri
                     {
                         double roundedPart = roundFee((oldFeeRate) * (percentTravel / 100.0));
 
-                        // The weight-based working is written under the seat-fee compute key, not
-                        // a weight-fee key.
-                        response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_COMPUTE, oldFeeRate + "*(" + percentTravel + "/" + 100 + ")=" + roundedPart);
+                        response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_COMPUTE, oldFeeRate + "*(" + percentTravel + "/" + 100 + ")=" + roundedPart);
                     }
                     // A vehicle being deleted in a delete or combined supplement gets only the
                     // base-rate credit. Its electric and hybrid rates are recorded as 0, and
