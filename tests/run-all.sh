@@ -16,7 +16,9 @@ for proj in tests/Enterprise.Tests tests/FeeCalc.Tests; do
   [ $rc -eq 0 ] || status=1
 done
 if [ -f tests/run-permit-tests.sh ]; then
+  bash 009_WebApp/permit-web.sh start || status=1
   out=$(bash tests/run-permit-tests.sh 2>&1); rc=$?
+  bash 009_WebApp/permit-web.sh stop
   echo "$out"
   line=$(echo "$out" | grep -E "Total: *[0-9]+" | tail -n 1)
   t=$(echo "$line" | sed -nE 's/.*Total: *([0-9]+).*/\1/p'); e=$(echo "$line" | sed -nE 's/.*Errors: *([0-9]+).*/\1/p')

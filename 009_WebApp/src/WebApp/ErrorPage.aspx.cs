@@ -7,12 +7,10 @@ using System.Web.UI.WebControls;
 using GenServiceLayer.Util;
 using GenUtil.Util;
 using GenServiceLayer.service;
-using GenUtil.Exceptions.ExChecked;
 using GenUtil.Dto;
 using GenUtil.Dto.vo;
 using System.Text;
 using System.Diagnostics;
-using PermitGenUtil.Dto;
 
 namespace WebApp
 {

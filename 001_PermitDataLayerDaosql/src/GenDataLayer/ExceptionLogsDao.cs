@@ -1,0 +1,13 @@
+using GenUtil.Dto;
+
+namespace GenDataLayer.Dao
+{
+    public interface ExceptionLogsDao
+    {
+        /// <summary>
+        /// The latest exception log of the session, written for userId when userId is given; null
+        /// when there is none.
+        /// </summary>
+        ExceptionLogsDto getExceptionLogsDto(string userId, string sessionId);
+    }
+}

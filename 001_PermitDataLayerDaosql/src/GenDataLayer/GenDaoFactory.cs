@@ -1,0 +1,10 @@
+namespace GenDataLayer.Dao
+{
+    public class GenDaoFactory
+    {
+        public static ExceptionLogsDao getExceptionLogsDao()
+        {
+            return new sql.ExceptionLogsDaoSql();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GenUtil
+{
+    public class IRPConstants
+    {
+        /// <summary>
+        /// Script text that opens url in the browser window named windowName (a new one when empty)
+        /// and then runs the script in events.
+        /// </summary>
+        public static string myFunction(string url, string events, string windowName)
+        {
+            return "window.open('" + url + "','" + windowName + "','resizable=yes,scrollbars=yes');" + events;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using GenUtil.Util;
+
+namespace GenServiceLayer.Util
+{
+    public class ServiceUtil
+    {
+        /// <summary>
+        /// Encrypts a URL argument with the UrlEncryptionKey setting (see UrlCipher).
+        /// </summary>
+        public static string getWelvidexEncrypted(string text)
+        {
+            return UrlCipher.encrypt(UtilSettings.UrlEncryptionKey, text);
+        }
+
+        /// <summary>
+        /// Decrypts what getWelvidexEncrypted made, here or in the Enterprise app.
+        /// </summary>
+        public static string getWelvidexDecrypted(string text)
+        {
+            return UrlCipher.decrypt(UtilSettings.UrlEncryptionKey, text);
+        }
+    }
+}
