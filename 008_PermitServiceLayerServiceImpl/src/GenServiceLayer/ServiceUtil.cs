@@ -1,4 +1,5 @@
 using GenUtil.Util;
+using UrlCipher = Utility.Standard.Util.UrlCipher;
 
 namespace GenServiceLayer.Util
 {
