@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.CashDrawer;
 using Utility.Core.MVC;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.StandardTable;
 using Serilog;

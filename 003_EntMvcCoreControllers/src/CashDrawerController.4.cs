@@ -380,7 +380,7 @@ namespace EntMvc.Core.Controllers
             TempData["Reconcile_Arguments"] = gridSelect;
 
             return RedirectToAction("ProcessRequest", ControllerName, new
-            { id = ControllerConstants.DisplayPage.ReconcileCashDrawer });
+            { displayPage = ControllerConstants.DisplayPage.ReconcileCashDrawer });
         }
         /// <summary>
         /// Builds a LocId-to-name map of all locations for the location dropdown.

@@ -14,7 +14,7 @@ using Utility.Core.MVC.TagHelpers.Note;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 using Utility.Core.Interface;

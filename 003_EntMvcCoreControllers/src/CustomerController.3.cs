@@ -26,7 +26,7 @@ using Microsoft.Extensions.Configuration;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.APPayment;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.Interface.Attribute;
 using Utility.Core.Models;
 using Utility.Core.MVC;

@@ -553,7 +553,7 @@ namespace EntMvc.Core.Controllers
             if (webContext.CurrentData != null) 
                 webContext.CurrentData = null;
 
-            return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPageName = Utility.Standard.Util.ControllerConstants.DisplayPage.Message });
+            return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Message });
         }
 
 

@@ -15,7 +15,7 @@ using Utility.Standard.Dto.Insight;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto;
 using System.Linq;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
@@ -590,7 +590,7 @@ namespace EntMvc.Core.Controllers
                             // The account number is stored in webContext before the redirect,
                             // since only the request type travels in the route values.
                             webContext.AccountNumber = StringUtil.ConvertToInt(custArray[0]);
-                            objResult = RedirectToAction(ControllerConstants.ProcessRequest, ControllerName, new { requestType = DisplayPage.CustomerInquiry.ToString() });
+                            objResult = RedirectToAction(ControllerConstants.ProcessRequest, ControllerName, new { displayPage = DisplayPage.CustomerInquiry.ToString() });
                             _CoreUtil.setModelErrors(errorsFinal, ModelState);
                         }
                         break;

@@ -13,7 +13,7 @@ using Utility.Core.Models;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Core.MVC;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Workflow;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using GenOutbound.Standard.UICService.Service.IQuery;
@@ -147,7 +147,7 @@ namespace EntMvc.Core.Controllers
                             retValue = RedirectToAction("ProcessRequest", CustomerController.ControllerName,
                                                         new
                                                         {
-                                                            target = DisplayPage.CustomerDetails.ToString()
+                                                            displayPage = DisplayPage.CustomerDetails.ToString()
                                                         });
                         }
                         break;

@@ -13,7 +13,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Exception;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.ControllerConstants;
 using EntServiceLayer.Standard.Service.IQuery;

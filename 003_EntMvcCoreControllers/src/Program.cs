@@ -1,8 +1,14 @@
+using System.IO;
+using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Hosting;
 using Serilog;
+using Utility.Core.Interface;
+using Utility.Core.Util;
 using Utility.Standard.Util;
 
 // The Enterprise web app: started with
@@ -21,14 +27,22 @@ builder.Services.AddDistributedMemoryCache();
 builder.Services.AddSession();
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
+// The controllers take HtmlHelper<T> of their view models.
+builder.Services.AddTransient(typeof(HtmlHelper<>));
+builder.Services.AddSingleton<ServiceUtil>();
+builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
 
 var app = builder.Build();
 
-app.UseDefaultFiles();
 app.UseStaticFiles();
+// Debian's JavaScript libraries (jQuery from libjs-jquery) under /javascript, as Debian's web servers serve them.
+string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
+if (Directory.Exists(javaScriptLibraries))
+    app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
 app.UseRouting();
 app.UseSession();
-app.MapControllerRoute("default", "{controller}/{action=Index}/{id?}");
+// Every page is /{controller}/ProcessRequest/{displayPage}; "/" is the sign-in page.
+app.MapControllerRoute("default", "{controller=Login}/{action=ProcessRequest}/{displayPage?}");
 
 app.Run();
 

@@ -15,12 +15,12 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task RootAnswersWithAPage()
+        public async Task RootAnswersWithTheSignInPage()
         {
             var response = await factory.CreateClient().GetAsync("/");
 
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Contains("<html", await response.Content.ReadAsStringAsync());
+            Assert.Contains("<h1>Sign in</h1>", await response.Content.ReadAsStringAsync());
         }
     }
 }

@@ -49,7 +49,7 @@ namespace AspNetCoreGeneratedDocument
             // is built from the Proceed button name, which the page header uses as its screen
             // code.
             using (Html.BeginForm("ProcessRequest", BondMgmtController.ControllerName,
-                                  new { pageId = DisplayPage.BondDetail },
+                                  new { displayPage = DisplayPage.BondDetail },
                                   FormMethod.Post,
                                   true,
                                   new { Id = "btn" + Buttons.Proceed }))

@@ -1,0 +1,45 @@
+using GenServiceLayer.Standard.Util;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Utility.Standard.Util;
+using static Utility.Standard.Util.ControllerConstants;
+
+namespace EntMvc.Core.Controllers
+{
+    /// <summary>
+    /// The home page (no page named: the "Default" view mode), with the links to the screens and to
+    /// the permit web app, and the message pages that other pages redirect to. Both show the
+    /// messages the previous page left in the session context, once.
+    /// </summary>
+    public class GeneralController : BaseController
+    {
+        public static string ControllerName { get; } = nameof(GeneralController).Replace("Controller", "");
+
+        private readonly ServiceUtil _ServiceUtil;
+
+        public GeneralController(IHttpContextAccessor httpContextAccessor, ServiceUtil serviceUtil) : base(httpContextAccessor)
+        {
+            _ServiceUtil = serviceUtil;
+        }
+
+        public override ActionResult ProcessRequest(IFormCollection form, DisplayPage displayPage)
+        {
+            AppErrors messages = webContext.AppErrors.Get();
+            switch (displayPage)
+            {
+                case DisplayPage.Default:
+                    webContext.AppErrors.Clear();
+                    ViewBag.PermitAppLink = Constants.UtilSettings.PermitAppUrl + "/ODOWEnterprise.aspx?MCSToken="
+                                            + _ServiceUtil.getMCSToken(webContext.UserId);
+                    return View("Home", messages);
+                case DisplayPage.Message:
+                case DisplayPage.GeneralMessage:
+                case DisplayPage.ConfirmationPage:
+                    webContext.AppErrors.Clear();
+                    return View("Message", messages);
+                default:
+                    return null;
+            }
+        }
+    }
+}

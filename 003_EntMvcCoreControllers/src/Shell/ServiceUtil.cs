@@ -1,0 +1,48 @@
+using System;
+using Utility.Standard.Util;
+
+namespace GenServiceLayer.Standard.Util
+{
+    /// <summary>
+    /// Encrypted URL arguments, keyed by the UrlEncryptionKey setting (see UrlCipher, which the permit
+    /// web app uses with the same key).
+    /// </summary>
+    public class ServiceUtil
+    {
+        private static string Key => Constants.UtilSettings.UrlEncryptionKey;
+
+        public string getWelvidexEncrypted(string text)
+        {
+            return UrlCipher.encrypt(Key, text);
+        }
+
+        /// <exception cref="System.Security.Cryptography.CryptographicException">The text was changed or not made here.</exception>
+        public string getWelvidexDecrypted(string text)
+        {
+            return UrlCipher.decrypt(Key, text);
+        }
+
+        /// <summary>The same as getWelvidexEncrypted: its output is URL-safe as it is.</summary>
+        public string getWelvidexEncryptionForUrl(string text)
+        {
+            return getWelvidexEncrypted(text);
+        }
+
+        public string getWelvidexDecryptionForUrl(string text)
+        {
+            return getWelvidexDecrypted(text);
+        }
+
+        /// <summary>
+        /// The MCSToken that hands the signed-in user to the permit web app
+        /// (ODOWEnterprise.aspx?MCSToken=…). Format: UrlCipher.encrypt(UrlEncryptionKey,
+        /// "&lt;userId&gt;|&lt;UTC ticks when issued&gt;"), e.g. the encryption of
+        /// "CLERK1|639011234567890000". The permit app's ServiceUtil.ValidateCommunicationString
+        /// decrypts it and checks its age.
+        /// </summary>
+        public string getMCSToken(string userId)
+        {
+            return getWelvidexEncrypted(userId + "|" + DateTime.UtcNow.Ticks);
+        }
+    }
+}
