@@ -38,3 +38,29 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('BODYTYP', 'TR', 'E', 'Tractor'),
+  ('BODYTYP', 'TK', 'E', 'Truck'),
+  ('BODYTYP', 'BU', 'E', 'Bus'),
+  ('BONDLIC', 'CNG', 'E', 'Compressed natural gas'),
+  ('BONDLIC', 'LPG', 'E', 'Liquefied petroleum gas'),
+  ('BONDLIC', 'IFTA', 'E', 'IFTA'),
+  ('BONDLIC', 'IRP', 'E', 'IRP'),
+  ('BONDTYP', 'CSH', 'E', 'Cash'),
+  ('BONDTYP', 'COD', 'E', 'Certificate of deposit'),
+  ('BONDTYP', 'ILC', 'E', 'Irrevocable letter of credit'),
+  ('BONDTYP', 'SRT', 'E', 'Surety'),
+  ('BONDSTS', 'A', 'E', 'Active'),
+  ('BONDSTS', 'C', 'E', 'Cancelled'),
+  ('BONDSTS', 'R', 'E', 'Released'),
+  ('BONDRSN', 'BP', 'E', 'Book permits'),
+  ('BONDRSN', 'IFTA', 'E', 'IFTA'),
+  ('BONDRSN', 'IRP', 'E', 'IRP payment plan');
+INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUES
+  ('TBT', 'Temporary breakdown permit', 'PMTTBT'),
+  ('TRP', 'Trip permit', 'PMTTRP');
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
+  ('PMTFEE', '4100', 25.00),
+  ('ADMFEE', '4200', 10.00);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EntMvc.Util;
 using Utility.Core.MVC;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
@@ -10,7 +9,6 @@ using Utility.Core.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Constant;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Exception;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
@@ -19,13 +17,10 @@ using static Utility.Standard.Util.ControllerConstants;
 using EntServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using System.Linq;
-using Utility.Core.Util.MVC;
 using Microsoft.AspNetCore.Http;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
-using EntUICOutbound.Standard.Service.IQuery;
-using Utility.Core.MVC.Models;
 using Microsoft.AspNetCore.Authorization;
 
 namespace EntMvc.Core.Controllers
@@ -209,7 +204,7 @@ namespace EntMvc.Core.Controllers
                 string permitNo = permitDetailsVM.PermitNo;
                 string activityCode = StringUtil.isBlank(permitDetailsVM.PermitType) ? string.Empty : _PermitQueryService.getPermitActivityCode(permitDetailsVM.PermitType, webContext.IrpFunction);
                 string permitType = StringUtil.isBlank(permitDetailsVM.PermitType) ? string.Empty : permitDetailsVM.PermitType;
-                _ActivityLog.addActivityToLog(Convert.ToChar(AppType.ENT_PERMIT), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.WorkstationId, "VIN OVERRIDE", webContext.AccountNumber, (int)webContext.SupplementNbr, permitType, year, 0, 0, 0, permitNo, string.Empty, string.Empty, 0, webContext.ToSessionContext());
+                _ActivityLog.addActivityToLog(Convert.ToChar(AppType.ENT_PERMIT), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "VIN OVERRIDE", webContext.AccountNumber, (int)webContext.SupplementNbr, permitType, year, 0, 0, 0, permitNo, string.Empty, string.Empty, 0, webContext.ToSessionContext());
                 appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH397));
             }
             return View(DisplayPage.IRPPermit_PermitDetails.ToString(), permitDetailsVM);
@@ -434,7 +429,7 @@ namespace EntMvc.Core.Controllers
                 string histEffDt = string.Empty;
                 int can = 0;
                 EntClientDto entClientDto = new EntClientDto();
-                if (PD_HISTORY_Values != null && PD_HISTORY_Values.Length > 0)
+                if (PD_HISTORY_Values != null && PD_HISTORY_Values.Length > 1)
                 {
                     string[] PD_HISTORY_ID = PD_HISTORY_Values[1].Split('#');
                     can = StringUtil.ConvertToInt(PD_HISTORY_ID[0]);
@@ -448,11 +443,11 @@ namespace EntMvc.Core.Controllers
                     model.isOverridenFlagDisplay = true;
                     model.isVehOverridenFlagDisplay = true;
 
-                    // With more than two elements, the link is expected to hold an effective date
-                    // at index 2 and a marker at index 3; only the "PermitHistoryInquiry" marker
+                    // With more than three elements, the link holds an effective date at index 2
+                    // and a marker at index 3; only the "PermitHistoryInquiry" marker
                     // loads the client as of that date, and the web context and model are then
                     // left without the permit supplement details set in the else branch.
-                    if (PD_HISTORY_Values.Length > 2)
+                    if (PD_HISTORY_Values.Length > 3)
                     {
                         if (StringUtil.equalsIgnoreCase("PermitHistoryInquiry", PD_HISTORY_Values[3].Trim()))
                         {

@@ -15,13 +15,11 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Razor.Hosting;
     using EntMvc.Core;
     using EntMvc.Core.Controllers;
-    using GenServiceLayer.Standard.ServiceInterface;
     using EntMvc.Core.Util;
     using Utility.Core;
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Core.Models.Bond;
-    using Utility.Core.Models.Task;
     using Utility.Core.Models.Comments;
     using Utility.Core.MVC.Components.PVComments;
     using Utility.Core.MVC.Components.PVPageHeader;

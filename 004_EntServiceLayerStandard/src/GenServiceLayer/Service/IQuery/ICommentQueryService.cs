@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace GenServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>Comments.</summary>
+    public interface ICommentQueryService
+    {
+        /// <summary>
+        /// The IRP comments of a type on the context's account, newest first; a fleet or supplement
+        /// number of 0 takes the account's comments of every fleet and supplement.
+        /// </summary>
+        List<CommentDtoVO> getCommentDtosForIRP(SessionContext sessionContext, int fleetNbr, string commentType, int supNbr);
+    }
+}

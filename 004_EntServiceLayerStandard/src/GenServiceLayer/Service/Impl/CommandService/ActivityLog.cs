@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using EntDataLayer.Common;
+using GenServiceLayer.Standard.Service.ICommand;
+using Npgsql;
+using Utility.Standard.Util;
+
+namespace GenServiceLayer.Standard.Service.Impl.CommandService
+{
+    public class ActivityLog : IActivityLog
+    {
+        private const string SQL_INSERT =
+            "INSERT INTO dbo.MV_ACTIVITY_LOG (APP_TYPE, USER_ID, OFFICE_ID, WORKSTATION_ID, IP_ADDRESS, ACTIVITY, ACCOUNT_NBR, SUP_NBR, PERMIT_TYPE,"
+            + " ACTIVITY_YR, FLEET_NBR, VEH_ID, INVOICE_NBR, PERMIT_NBR, VIN, PLATE_NBR, SRVC_TRANS_ID, SESSION_NBR, LOG_TS)"
+            + " VALUES (@APP_TYPE, @USER_ID, @OFFICE_ID, @WORKSTATION_ID, @IP_ADDRESS, @ACTIVITY, @ACCOUNT_NBR, @SUP_NBR, @PERMIT_TYPE,"
+            + " @ACTIVITY_YR, @FLEET_NBR, @VEH_ID, @INVOICE_NBR, @PERMIT_NBR, @VIN, @PLATE_NBR, @SRVC_TRANS_ID, @SESSION_NBR, CURRENT_TIMESTAMP)";
+
+        public void addActivityToLog(char appType, string userId, string officeId, string workstationId, string ipAddress, string activity,
+            int can, int supNbr, string permitType, short year, int fleetNbr, int vehId, int invoiceNbr, string permitNbr,
+            string vin, string plateNbr, int srvcTransId, SessionContext sessionContext)
+        {
+            Dictionary<string, object> parameters = new Dictionary<string, object>
+            {
+                ["APP_TYPE"] = appType.ToString(), ["USER_ID"] = userId, ["OFFICE_ID"] = officeId, ["WORKSTATION_ID"] = workstationId,
+                ["IP_ADDRESS"] = ipAddress, ["ACTIVITY"] = activity, ["ACCOUNT_NBR"] = can, ["SUP_NBR"] = supNbr, ["PERMIT_TYPE"] = permitType,
+                ["ACTIVITY_YR"] = year, ["FLEET_NBR"] = fleetNbr, ["VEH_ID"] = vehId, ["INVOICE_NBR"] = invoiceNbr, ["PERMIT_NBR"] = permitNbr,
+                ["VIN"] = vin, ["PLATE_NBR"] = plateNbr, ["SRVC_TRANS_ID"] = srvcTransId, ["SESSION_NBR"] = sessionContext.SessionNbr,
+            };
+            using (NpgsqlConnection connection = SqlHelper.Open())
+            using (NpgsqlCommand command = SqlHelper.Command(connection, null, SQL_INSERT, parameters))
+                command.ExecuteNonQuery();
+        }
+    }
+}

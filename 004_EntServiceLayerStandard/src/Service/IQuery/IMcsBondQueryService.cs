@@ -1,0 +1,11 @@
+using Utility.Standard.Dto.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>Bonds of Enterprise customers.</summary>
+    public interface IMcsBondQueryService
+    {
+        /// <summary>The account's latest bond, or null.</summary>
+        McsBondDto getMcsBondDtoByCan(int can);
+    }
+}

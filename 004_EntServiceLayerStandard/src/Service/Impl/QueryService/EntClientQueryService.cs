@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EntDataLayer.Common;
+using EntServiceLayer.Standard.Service.IQuery;
+using Npgsql;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+
+namespace EntServiceLayer.Standard.Service.Impl.QueryService
+{
+    public class EntClientQueryService : IEntClientQueryService
+    {
+        // The newest client and business rows of the CAN changed before @BEFORE.
+        private const string SQL_CLIENT =
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR, c.CLIENT_STATUS,"
+            + " (SELECT b.BUS_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS BUS_NAME,"
+            + " (SELECT b.DBA_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS DBA_NAME"
+            + " FROM dbo.MCS_CLIENT c WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
+
+        public EntClientDto getEntDetalsByCAN(int can)
+        {
+            return Find(can, DateTime.MaxValue);
+        }
+
+        public EntClientDto searchEntClientUsingHistory(int can, string effectiveDate)
+        {
+            return Find(can, StringUtil.ConvertToDateTime(effectiveDate).AddDays(1));
+        }
+
+        private static EntClientDto Find(int can, DateTime before)
+        {
+            return SqlHelper.Query(SQL_CLIENT, new Dictionary<string, object> { ["CAN"] = can, ["BEFORE"] = before }, Map).FirstOrDefault();
+        }
+
+        private static EntClientDto Map(NpgsqlDataReader reader)
+        {
+            return new EntClientDto
+            {
+                can = reader.GetInt("CAN"),
+                tin = reader.GetInt("TIN"),
+                usdotNo = reader.GetInt("USDOT_NBR"),
+                clientStatus = reader.GetString("CLIENT_STATUS"),
+                bussClient = new BusinessClientDto { BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME") },
+            };
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Utility.Core.Models.Address
+{
+    /// <summary>An address on a form (Addressess[i].Field).</summary>
+    public class AddressVM
+    {
+        /// <summary>P physical, M mailing.</summary>
+        public string AddressType { get; set; }
+        public string AddrLine1 { get; set; }
+        public string City { get; set; }
+        public string Zip { get; set; }
+        public string Jur { get; set; }
+        public string County { get; set; }
+        public string Country { get; set; }
+        public string AttnTo { get; set; }
+        /// <summary>Y when the user kept an address that failed validation; blank or N otherwise.</summary>
+        public string addressOverridenFlag { get; set; }
+    }
+}

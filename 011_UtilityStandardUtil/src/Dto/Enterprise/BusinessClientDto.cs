@@ -1,0 +1,9 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>The business of an Enterprise customer (dbo.MCS_BUS_CLIENT).</summary>
+    public class BusinessClientDto
+    {
+        public string BussName { get; set; }
+        public string dbaName { get; set; }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>Blank tests and conversions of the IRP permit pages. Dates are MM/dd/yyyy.</summary>
+    public static partial class StringUtil
+    {
+        public static bool isBlank(string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        public static bool isEmpty(string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        public static string trimToEmpty(string value)
+        {
+            return value == null ? string.Empty : value.Trim();
+        }
+
+        /// <summary>True when the value equals one of the others, ignoring case.</summary>
+        public static bool equalsIgnoreCaseOr(string value, params string[] others)
+        {
+            return others != null && others.Any(o => equalsIgnoreCase(value, o));
+        }
+
+        /// <summary>A number held in another type (int, short …); null or other text gives 0.</summary>
+        public static int ConvertToInt(object value)
+        {
+            return ConvertToInt(Convert.ToString(value, CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Text that is not a whole number in the short range gives 0.</summary>
+        public static short ConvertToShort(string value)
+        {
+            short result;
+            return short.TryParse(value?.Trim(), out result) ? result : (short)0;
+        }
+
+        /// <summary>A MM/dd/yyyy date; other text gives DateTime.MinValue.</summary>
+        public static DateTime ConvertToDateTime(string value)
+        {
+            DateTime result;
+            return DateTime.TryParseExact(value?.Trim(), "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
+        }
+
+        /// <summary>The value as XML (for logs); a value that can't be serialized gives the reason instead.</summary>
+        public static string getSerializedXml(Type type, object value)
+        {
+            try
+            {
+                XmlSerializer serializer = new XmlSerializer(value?.GetType() ?? type);
+                using (StringWriter writer = new StringWriter())
+                {
+                    serializer.Serialize(writer, value);
+                    return writer.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                return "(not serializable: " + ex.Message + ")";
+            }
+        }
+    }
+}
