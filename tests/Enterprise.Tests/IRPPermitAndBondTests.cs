@@ -102,6 +102,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public async Task CancelPaymentShowsThePermitOfTheSessionInThePaymentCancelFunction()
+        {
+            int can = NewPermit();
+            HttpClient client = await SignedIn("cashier1");
+
+            string page = await Post(client, PermitLink(can), await client.GetStringAsync(PermitLink(can)), ("form_button_Name", "btn_CancelPayment"));
+
+            Assert.Contains("<span id=\"irpFunction\">Cancel_permit_payment</span>", page);
+            Assert.Contains("value=\"Prairie Freight " + can + "\"", page);
+        }
+
+        [Fact]
         public async Task BackRestoresTheWaivedFeesToTheTotalDue()
         {
             int can = NewPermit();
