@@ -31,10 +31,9 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
-// Issue 15: IRP permit pages and bond details (their services, the view components of 010 and
-// the query string that Constants.AppUtil.getQueryStringValue reads).
+// Issue 15: IRP permit pages and bond details (their services and the query string that
+// Constants.AppUtil.getQueryStringValue reads).
 Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
-builder.Services.AddControllersWithViews().AddApplicationPart(typeof(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent).Assembly);
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();

@@ -158,6 +158,7 @@ namespace Enterprise.Tests
             int can = NewClient();
             HttpClient client = await SignedIn("supervisor1");
             string page = await client.GetStringAsync("/BondMgmt/ProcessRequest/BondDetail?AccountNo=" + can);
+            Assert.Contains("<h1>Bond</h1>", page);
             Assert.Contains("value=\"Prairie Freight " + can + "\"", page);
             Assert.Contains("<option value=\"SRT\">SRT - Surety</option>", page);
 
@@ -169,6 +170,10 @@ namespace Enterprise.Tests
             Assert.Equal("IRP SRT A 10000.00 2026-01-15 SB-77 First Bank SUPERVISOR1 " + DateTime.Today.ToString("yyyy-MM-dd"),
                 Scalar("SELECT LICENSE_TYPE || ' ' || BOND_TYPE || ' ' || BOND_STATUS || ' ' || BOND_AMT || ' ' || BOND_EFF_DT || ' ' || BOND_NBR || ' ' || BANK_NAME || ' ' || LAST_UPD_USERID || ' ' || BOND_STATUS_DT"
                     + " FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @CAN", can));
+            // Opened again, the page shows the stored bond.
+            string again = await client.GetStringAsync("/BondMgmt/ProcessRequest/BondDetail");
+            Assert.Contains("id=\"BondEffDate\" name=\"BondEffDate\" type=\"text\" value=\"01/15/2026\"", again);
+            Assert.Contains("id=\"BondNbr\" name=\"BondNbr\" type=\"text\" value=\"SB-77\"", again);
         }
 
         [Fact]

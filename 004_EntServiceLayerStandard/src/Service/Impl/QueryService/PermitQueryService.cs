@@ -9,6 +9,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class PermitQueryService : IPermitQueryService
     {
+        // Dates read as timestamps: Npgsql gives a DATE column as DateOnly.
         private const string SQL_PERMIT =
             "SELECT ACCOUNT_NBR, PERMIT_NBR, PERMIT_TYPE, PERMIT_YR, FLEET_NBR, FLEET_EXP_CCYY, SUP_NBR, INVOICE_NBR, DISABLED_VEH_ID,"
             + " CAST(EFF_DT AS TIMESTAMP) AS EFF_DT, CAST(EXP_DT AS TIMESTAMP) AS EXP_DT"
