@@ -238,7 +238,7 @@ namespace Enterprise.Tests
         {
             int can = Random.Shared.Next(500000, 999999);
             Execute("DELETE FROM dbo.MCS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @CAN;"
-                + " INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR, CLIENT_STATUS) VALUES (@CAN, 123456789, 765432, 'A');"
+                + " INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR) VALUES (@CAN, 123456789, 765432);"
                 + " INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME, DBA_NAME) VALUES (@CAN, 'Prairie Freight ' || @CAN, 'Prairie');", can);
             return can;
         }
@@ -255,7 +255,7 @@ namespace Enterprise.Tests
                 + " DELETE FROM dbo.MCS_PMT_SUP_FEE WHERE ACCOUNT_NBR = @CAN; DELETE FROM dbo.MV_ACTIVITY_LOG WHERE ACCOUNT_NBR = @CAN;"
                 + " DELETE FROM dbo.MV_SRVC_TRANS_FEE WHERE SRVC_TRANS_ID IN (SELECT SRVC_TRANS_ID FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @CAN);"
                 + " DELETE FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @CAN;"
-                + " INSERT INTO dbo.MCS_IRP_PERMIT_SUPP VALUES (@CAN, 2026, 1, 7, 2026, 'O');"
+                + " INSERT INTO dbo.MCS_IRP_PERMIT_SUPP VALUES (@CAN, 2026, 1, 7, 2026);"
                 + " INSERT INTO dbo.MCS_IRP_PERMIT (ACCOUNT_NBR, PERMIT_NBR, PERMIT_TYPE, PERMIT_YR, SUP_NBR, FLEET_NBR, FLEET_EXP_CCYY, INVOICE_NBR, DISABLED_VEH_ID, EFF_DT)"
                 + "   VALUES (@CAN, 'TB0001', 'TBT', 2026, 7, 1, 2026, 5551, @CAN, DATE '2026-03-01');"
                 + " INSERT INTO dbo.IRP_FLEET_VEHICLE VALUES (@CAN, 2026, @CAN, '1FUJA6CK14LM94383', '2019', 'FRHT', 'U42', 'PR1234', 'Prairie Freight');"

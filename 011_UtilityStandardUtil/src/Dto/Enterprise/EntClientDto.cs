@@ -6,7 +6,6 @@ namespace Utility.Standard.Dto.Enterprise
         public int can { get; set; }
         public int tin { get; set; }
         public int usdotNo { get; set; }
-        public string clientStatus { get; set; }
         public BusinessClientDto bussClient { get; set; }
     }
 }

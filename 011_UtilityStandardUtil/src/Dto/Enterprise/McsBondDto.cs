@@ -20,6 +20,5 @@ namespace Utility.Standard.Dto.Enterprise
         public string BankName { get; set; }
         public DateTime? BondPrdFromDt { get; set; }
         public DateTime? BondPrdToDt { get; set; }
-        public string LastUpdUserid { get; set; }
     }
 }

@@ -7,7 +7,6 @@ namespace Utility.Standard.Dto.IRP
     {
         public int Can { get; set; }
         public short FlExpCcyy { get; set; }
-        public short SupNbr { get; set; }
         public string AddrType { get; set; }
         public string AddrLine1 { get; set; }
         public string AddrLine2 { get; set; }

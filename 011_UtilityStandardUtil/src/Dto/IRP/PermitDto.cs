@@ -8,13 +8,11 @@ namespace Utility.Standard.Dto.IRP
         public int Can { get; set; }
         public string PermitNbr { get; set; }
         public string PermitType { get; set; }
-        public int PermitYr { get; set; }
         public int FleetNbr { get; set; }
         public int FleetExpCcyy { get; set; }
         public int SupNo { get; set; }
         public int InvoiceNbr { get; set; }
         public int DisabledVehID { get; set; }
         public DateTime? EffDt { get; set; }
-        public DateTime? ExpDt { get; set; }
     }
 }

@@ -3,11 +3,7 @@ namespace Utility.Standard.Dto.IRP
     /// <summary>The fleet supplement a permit was issued in (dbo.MCS_IRP_PERMIT_SUPP).</summary>
     public class PermitSuppDto
     {
-        public int Can { get; set; }
-        public int FleetExpCcyy { get; set; }
-        public int FleetNbr { get; set; }
         public int SupNo { get; set; }
         public int PermitYr { get; set; }
-        public string SupStatInd { get; set; }
     }
 }

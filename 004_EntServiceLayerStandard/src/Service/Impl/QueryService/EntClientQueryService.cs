@@ -13,7 +13,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     {
         // The newest client and business rows of the CAN changed before @BEFORE.
         private const string SQL_CLIENT =
-            "SELECT c.CAN, c.TIN, c.USDOT_NBR, c.CLIENT_STATUS,"
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR,"
             + " (SELECT b.BUS_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS BUS_NAME,"
             + " (SELECT b.DBA_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS DBA_NAME"
             + " FROM dbo.MCS_CLIENT c WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
@@ -40,7 +40,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 can = reader.GetInt("CAN"),
                 tin = reader.GetInt("TIN"),
                 usdotNo = reader.GetInt("USDOT_NBR"),
-                clientStatus = reader.GetString("CLIENT_STATUS"),
                 bussClient = new BusinessClientDto { BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME") },
             };
         }

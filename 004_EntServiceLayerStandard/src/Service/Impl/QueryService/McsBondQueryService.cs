@@ -13,7 +13,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         private const string SQL_LATEST_BOND =
             "SELECT BOND_UID, ACCOUNT_NBR, LICENSE_TYPE, BOND_TYPE, LOC_NBR, BOND_STATUS, CAST(BOND_STATUS_DT AS TIMESTAMP) AS BOND_STATUS_DT,"
             + " BOND_AMT, BOND_REASON, CAST(BOND_EFF_DT AS TIMESTAMP) AS BOND_EFF_DT, CAST(BOND_EXP_DT AS TIMESTAMP) AS BOND_EXP_DT, BOND_NBR,"
-            + " BANK_NAME, CAST(BOND_PRD_FROM_DT AS TIMESTAMP) AS BOND_PRD_FROM_DT, CAST(BOND_PRD_TO_DT AS TIMESTAMP) AS BOND_PRD_TO_DT, LAST_UPD_USERID"
+            + " BANK_NAME, CAST(BOND_PRD_FROM_DT AS TIMESTAMP) AS BOND_PRD_FROM_DT, CAST(BOND_PRD_TO_DT AS TIMESTAMP) AS BOND_PRD_TO_DT"
             + " FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @ACCOUNT_NBR ORDER BY BOND_UID DESC LIMIT 1";
 
         public McsBondDto getMcsBondDtoByCan(int can)
@@ -35,7 +35,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 BankName = r.GetString("BANK_NAME"),
                 BondPrdFromDt = r["BOND_PRD_FROM_DT"] as DateTime?,
                 BondPrdToDt = r["BOND_PRD_TO_DT"] as DateTime?,
-                LastUpdUserid = r.GetString("LAST_UPD_USERID"),
             }).FirstOrDefault();
         }
     }

@@ -11,8 +11,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     {
         // Dates read as timestamps: Npgsql gives a DATE column as DateOnly.
         private const string SQL_PERMIT =
-            "SELECT ACCOUNT_NBR, PERMIT_NBR, PERMIT_TYPE, PERMIT_YR, FLEET_NBR, FLEET_EXP_CCYY, SUP_NBR, INVOICE_NBR, DISABLED_VEH_ID,"
-            + " CAST(EFF_DT AS TIMESTAMP) AS EFF_DT, CAST(EXP_DT AS TIMESTAMP) AS EXP_DT"
+            "SELECT ACCOUNT_NBR, PERMIT_NBR, PERMIT_TYPE, FLEET_NBR, FLEET_EXP_CCYY, SUP_NBR, INVOICE_NBR, DISABLED_VEH_ID,"
+            + " CAST(EFF_DT AS TIMESTAMP) AS EFF_DT"
             + " FROM dbo.MCS_IRP_PERMIT WHERE PERMIT_NBR = @PERMIT_NBR AND PERMIT_TYPE = @PERMIT_TYPE AND PERMIT_YR = @PERMIT_YR"
             + " AND ACCOUNT_NBR = @ACCOUNT_NBR AND SUP_NBR = @SUP_NBR";
         private const string SQL_ACTIVITY_CODE = "SELECT ACTIVITY_CD FROM dbo.CD_IRP_PERMIT_TYPE WHERE PERMIT_TYPE = @PERMIT_TYPE";
@@ -28,14 +28,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 Can = r.GetInt("ACCOUNT_NBR"),
                 PermitNbr = r.GetString("PERMIT_NBR"),
                 PermitType = r.GetString("PERMIT_TYPE"),
-                PermitYr = r.GetInt("PERMIT_YR"),
                 FleetNbr = r.GetInt("FLEET_NBR"),
                 FleetExpCcyy = r.GetInt("FLEET_EXP_CCYY"),
                 SupNo = r.GetInt("SUP_NBR"),
                 InvoiceNbr = r.GetInt("INVOICE_NBR"),
                 DisabledVehID = r.GetInt("DISABLED_VEH_ID"),
                 EffDt = r["EFF_DT"] as DateTime?,
-                ExpDt = r["EXP_DT"] as DateTime?,
             }).FirstOrDefault();
         }
 

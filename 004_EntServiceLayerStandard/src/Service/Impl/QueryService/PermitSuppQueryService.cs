@@ -10,10 +10,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     public class PermitSuppQueryService : IPermitSuppQueryService
     {
         private const string SQL_SUPP =
-            "SELECT ACCOUNT_NBR, FLEET_EXP_CCYY, FLEET_NBR, SUP_NBR, PERMIT_YR, SUP_STAT_IND FROM dbo.MCS_IRP_PERMIT_SUPP"
+            "SELECT SUP_NBR, PERMIT_YR FROM dbo.MCS_IRP_PERMIT_SUPP"
             + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FLEET_EXP_CCYY = @FLEET_EXP_CCYY AND FLEET_NBR = @FLEET_NBR AND SUP_NBR = @SUP_NBR";
         private const string SQL_OWNER_ADDR =
-            "SELECT ACCOUNT_NBR, FL_EXP_CCYY, SUP_NBR, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, ZIP, JUR, COUNTY, COUNTRY, ATTN_TO, VALID_ADDRESS_IND"
+            "SELECT ACCOUNT_NBR, FL_EXP_CCYY, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, ZIP, JUR, COUNTY, COUNTRY, ATTN_TO, VALID_ADDRESS_IND"
             + " FROM dbo.MCS_PMT_OWNER_ADDR WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FL_EXP_CCYY = @FL_EXP_CCYY AND SUP_NBR = @SUP_NBR AND ADDR_TYPE = @ADDR_TYPE";
         private const string SQL_FEES =
             "SELECT SRVC_FEE_TYPE, WAIVE_F FROM dbo.MCS_PMT_SUP_FEE"
@@ -27,12 +27,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             };
             return SqlHelper.Query(SQL_SUPP, parameters, r => new PermitSuppDto
             {
-                Can = r.GetInt("ACCOUNT_NBR"),
-                FleetExpCcyy = r.GetInt("FLEET_EXP_CCYY"),
-                FleetNbr = r.GetInt("FLEET_NBR"),
                 SupNo = r.GetInt("SUP_NBR"),
                 PermitYr = r.GetInt("PERMIT_YR"),
-                SupStatInd = r.GetString("SUP_STAT_IND"),
             }).FirstOrDefault();
         }
 
@@ -46,7 +42,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             {
                 Can = r.GetInt("ACCOUNT_NBR"),
                 FlExpCcyy = (short)r.GetInt("FL_EXP_CCYY"),
-                SupNbr = (short)r.GetInt("SUP_NBR"),
                 AddrType = r.GetString("ADDR_TYPE"),
                 AddrLine1 = r.GetString("ADDR_LINE1"),
                 AddrLine2 = r.GetString("ADDR_LINE2"),

@@ -8,7 +8,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
     public class DocumentQueryService : IDocumentQueryService
     {
         private const string SQL_DOCUMENTS =
-            "SELECT DOC_NBR, DOC_TYPE, DOC_DESC FROM dbo.MCS_DOCUMENT_REL_IRP"
+            "SELECT DOC_TYPE, DOC_DESC FROM dbo.MCS_DOCUMENT_REL_IRP"
             + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FLEET_NBR = @FLEET_NBR AND FLEET_EXP_CCYY = @FLEET_EXP_CCYY AND SUP_NBR = @SUP_NBR"
             + " AND PERMIT_TYPE = @PERMIT_TYPE AND (@VEH_ID = 0 OR VEH_ID = @VEH_ID) AND (@DOC_NBR = 0 OR DOC_NBR = @DOC_NBR)"
             + " ORDER BY DOC_NBR";
@@ -22,7 +22,6 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             };
             return SqlHelper.Query(SQL_DOCUMENTS, parameters, r => new McsDocumentRelIrpDto
             {
-                DocNbr = r.GetInt("DOC_NBR"),
                 DocType = r.GetString("DOC_TYPE"),
                 DocDesc = r.GetString("DOC_DESC"),
             });
