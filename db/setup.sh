@@ -16,7 +16,7 @@ if ! pg_isready -q -h 127.0.0.1 -p 5432; then
 fi
 psql() { command psql -h 127.0.0.1 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 psql -d postgres -tc "SELECT 1 FROM pg_roles WHERE rolname='permit'" | grep -q 1 || psql -d postgres -c "CREATE ROLE permit LOGIN PASSWORD 'permit'"
-psql -d postgres -c "DROP DATABASE IF EXISTS $DB" >/dev/null
+psql -d postgres -c "DROP DATABASE IF EXISTS $DB WITH (FORCE)" >/dev/null
 psql -d postgres -c "CREATE DATABASE $DB OWNER permit"
 psql -d "$DB" -U permit -f "$here/schema.sql"
 psql -d "$DB" -U permit -f "$here/data.sql"

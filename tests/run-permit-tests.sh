@@ -6,4 +6,6 @@ set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 dotnet build "$here/Permit.Tests/Permit.Tests.csproj" -nologo -v q
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-mono "$runner" "$here/Permit.Tests/bin/Debug/net48/Permit.Tests.dll" -noappdomain
+# In an app domain of its own, so that Permit.Tests.dll.config (App.config) is the configuration
+# the DAO tests read their connection from.
+mono "$runner" "$here/Permit.Tests/bin/Debug/net48/Permit.Tests.dll"

@@ -7,7 +7,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using PermitDataLayer.Dao;
 using GenUtil.Util.OO;
 
@@ -624,7 +624,7 @@ namespace PermitDataLayer.Dao.sql
                 }
                 if (!StringUtil.isBlank(regName) && regName != null)
                 {
-                    PopulateDBParameter(objParaPagedCmd[pIntCtr++], "BUS_NAME", "%" + regName.Replace("'", "''") + "%");
+                    PopulateDBParameter(objParaPagedCmd[pIntCtr++], "BUS_NAME", "%" + regName + "%");
 
                 }
 

@@ -2,7 +2,7 @@ using System.Web;
 
 namespace GenUtil.Util
 {
-    public class AppUtil
+    public partial class AppUtil
     {
         /// <summary>
         /// "scheme://" for the application's root address: the UrlScheme setting when set, else the

@@ -6,7 +6,7 @@ namespace GenUtil.Util
     /// The signed-in user's state, kept in the HTTP session (UtilSettings.SessionContext).
     /// </summary>
     [Serializable]
-    public class SessionContext
+    public partial class SessionContext
     {
         public string UserId { get; set; }
 

@@ -7,7 +7,7 @@ namespace GenUtil.Util
     /// Settings read from the appSettings of web.config (app.config outside the web app), and the
     /// session context of the current HTTP session.
     /// </summary>
-    public static class UtilSettings
+    public static partial class UtilSettings
     {
         /// <summary>
         /// Folder of the Crystal report templates, ending with a path separator; null when unset.

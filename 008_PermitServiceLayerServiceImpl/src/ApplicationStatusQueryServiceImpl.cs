@@ -204,7 +204,7 @@ namespace PermitServiceLayer.Service.Impl
                 {
                     HasError = true,
                     ErrorCode = "INVALID_REQUEST",
-                    ErrorMessage = "PSUID is required."
+                    ErrorMessage = ApiMessages.ApplicationStatus_PsuidRequired
                 }
             };
         }
@@ -217,7 +217,7 @@ namespace PermitServiceLayer.Service.Impl
                 {
                     HasError = true,
                     ErrorCode = "INVALID_REQUEST",
-                    ErrorMessage = "No user found with this PSUID."
+                    ErrorMessage = ApiMessages.ApplicationStatus_UserNotFound
                 }
             };
         }
@@ -230,7 +230,7 @@ namespace PermitServiceLayer.Service.Impl
                 {
                     HasError = true,
                     ErrorCode = "UNAUTHORIZED",
-                    ErrorMessage = "Your account is no longer active, so permit status information cannot be displayed. Please sign in again to activate your account and continue."
+                    ErrorMessage = ApiMessages.ApplicationStatus_InactiveAccount
                 }
             };
         }

@@ -1,6 +1,6 @@
 namespace GenDataLayer.Dao
 {
-    public class GenDaoFactory
+    public partial class GenDaoFactory
     {
         public static ExceptionLogsDao getExceptionLogsDao()
         {

@@ -2,7 +2,7 @@ using GenServiceLayer.service.Impl;
 
 namespace GenServiceLayer.service
 {
-    public class GenServiceFactory
+    public partial class GenServiceFactory
     {
         public static ExceptionLogsService getExceptionLogsService()
         {

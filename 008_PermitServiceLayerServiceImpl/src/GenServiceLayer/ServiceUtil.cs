@@ -3,7 +3,7 @@ using UrlCipher = Utility.Standard.Util.UrlCipher;
 
 namespace GenServiceLayer.Util
 {
-    public class ServiceUtil
+    public partial class ServiceUtil
     {
         /// <summary>
         /// Encrypts a URL argument with the UrlEncryptionKey setting (see UrlCipher).
@@ -14,11 +14,12 @@ namespace GenServiceLayer.Util
         }
 
         /// <summary>
-        /// Decrypts what getWelvidexEncrypted made, here or in the Enterprise app.
+        /// Decrypts what getWelvidexEncrypted made, here or in the Enterprise app; an absent
+        /// argument (null or empty) gives an empty text.
         /// </summary>
         public static string getWelvidexDecrypted(string text)
         {
-            return UrlCipher.decrypt(UtilSettings.UrlEncryptionKey, text);
+            return string.IsNullOrEmpty(text) ? string.Empty : UrlCipher.decrypt(UtilSettings.UrlEncryptionKey, text);
         }
     }
 }

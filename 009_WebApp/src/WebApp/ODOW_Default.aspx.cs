@@ -31,7 +31,7 @@ namespace WebApp
             SessionContext sessionContext = ODOWSettings.SessionContext;
             if (sessionContext != null && StringUtil.isNotEmpty(sessionContext.CurrentData))
             {
-                String stextPopup = ODOWConstants.GiveInquiryPopUpString("DisplayPage.aspx??no=1");
+                String stextPopup = ODOWConstants.GiveInquiryPopUpString("Billing/DisplayPage.aspx?no=1");
                 ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScriptForPopUp", stextPopup, true);
                 sessionContext.ReportPath = null;
             }
@@ -91,9 +91,7 @@ namespace WebApp
                     CustomValidator1.IsValid = false;
                     // Cleared so the message is not repeated when the page is refreshed.
                     sessionContext.IrpMessage = null;
-                    // This runs even when AppErrors was null and only IrpMessage was set, in which
-                    // case the clear call hits a null reference.
-                    sessionContext.AppErrors.clear();
+                    sessionContext.AppErrors?.clear();
                 }
 
                 if (ODOWSettings.Status != null && ODOWSettings.Status != "")
@@ -110,7 +108,7 @@ namespace WebApp
                 {
                     String sFile3 = ODOWConstants.GiveRootAppPath();
                     String sApplicationPath = Request.ApplicationPath;
-                    String sNewtext = ODOWConstants.GiveInquiryPopUpString(sFile3 + "Billing/DisplayPage.aspx");
+                    String sNewtext = ODOWConstants.GiveInquiryPopUpString(sFile3 + "/Billing/DisplayPage.aspx");
 
                     ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScript", sNewtext, true);
                     Session.Remove("DisplayPopUpInMainPage");
@@ -169,7 +167,7 @@ namespace WebApp
 
                 if (sessionContext != null && sessionContext.CurrentData2 != null && sessionContext.CurrentData2.ToString().Trim() != String.Empty)
                 {
-                    String sFile2 = ODOWConstants.GiveInquiryPopUpString("DisplayPage.aspx?no=2");
+                    String sFile2 = ODOWConstants.GiveInquiryPopUpString("Billing/DisplayPage.aspx?no=2");
                     ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScriptForPopUp2", sFile2, true);
                 }
 

@@ -28,16 +28,18 @@ namespace WebApp.Billing
 
 
         /// <summary>
-        /// Session CurrentData must hold the invoice address; a null value throws at ToString.
+        /// Session CurrentData (CurrentData2 for ?no=2) must hold the document's address; a null
+        /// value throws at ToString.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
             logger.debug("Entering in DisplayPage.Page_Load()");
             this.setPageTitle(Text.ttlDisplayPage);
 
-            string showData = ODOWSettings.SessionContext.CurrentData.ToString();
+            bool second = Request.QueryString["no"] == "2";
+            string showData = (second ? ODOWSettings.SessionContext.CurrentData2 : ODOWSettings.SessionContext.CurrentData).ToString();
             // Cleared at once, so a reload of the popup cannot fetch the same document again.
-            ODOWSettings.SessionContext.CurrentData = null;
+            if (second) ODOWSettings.SessionContext.CurrentData2 = null; else ODOWSettings.SessionContext.CurrentData = null;
             System.Net.WebClient wc = new System.Net.WebClient();
             byte[] pdf = wc.DownloadData(showData);
 

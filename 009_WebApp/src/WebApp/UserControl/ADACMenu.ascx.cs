@@ -319,7 +319,7 @@ namespace WebApp.UserControl
                     {
                         String rootId = GenUtil.Util.OO.ODOWConstants.GiveRootAppPath();
                         GenUtil.Util.OO.ODOWSettings.ChildSessionContext.CurrentAction = targetUrl;
-                        if (GenUtil.Util.OO.ODOWSettings.SessionContext.CurrentAction != "SelectClientID")
+                        if (GenUtil.Util.OO.ODOWSettings.ChildSessionContext.CurrentAction != "SelectClientID")
                         {
                             System.Web.Security.Roles.GetRolesForUser();
                             int canNbr = GenUtil.Util.OO.ODOWSettings.SessionContext.getCan();

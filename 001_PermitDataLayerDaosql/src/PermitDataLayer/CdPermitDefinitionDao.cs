@@ -1,0 +1,12 @@
+using GenUtil.Util.OO;
+
+namespace PermitDataLayer.Dao
+{
+    public interface CdPermitDefinitionDao
+    {
+        /// <summary>
+        /// The property of the permit type version's definition; null when it is not defined.
+        /// </summary>
+        CdPermitDefinitionDto getCdPermitDefinitionDto(string baseJuris, string permitCd, int propertyId, int permitSeqNbr);
+    }
+}

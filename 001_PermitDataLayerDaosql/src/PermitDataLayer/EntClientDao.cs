@@ -1,0 +1,12 @@
+using GenUtil.Dto.Enterprise;
+
+namespace PermitDataLayer.Dao
+{
+    public interface EntClientDao
+    {
+        /// <summary>
+        /// The newest client row of the CAN (dbo.MCS_CLIENT); null when there is none.
+        /// </summary>
+        EntClientDto getEntClientDtoByCan(int can);
+    }
+}

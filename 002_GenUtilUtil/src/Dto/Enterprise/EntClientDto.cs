@@ -1,0 +1,16 @@
+namespace GenUtil.Dto.Enterprise
+{
+    /// <summary>
+    /// An Enterprise client (carrier account), dbo.MCS_CLIENT: its CAN and status ("A" active).
+    /// </summary>
+    public class EntClientDto
+    {
+        public int can { get; set; }
+        public string clientStatus { get; set; }
+
+        public string getClientStatus()
+        {
+            return clientStatus;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace PermitServiceLayer.Service
+{
+    /// <summary>
+    /// The status of one application (supplement), or, with HasError, why it can't be given
+    /// (ErrorCode NOT_FOUND, FORBIDDEN, UNSUPPORTED_PERMIT_TYPE, INVALID_REQUEST, UNAUTHORIZED).
+    /// </summary>
+    public class ApplicationStatusItem
+    {
+        public string ApplicationNo { get; set; }
+        public bool HasError { get; set; }
+        public string ErrorCode { get; set; }
+        public string ErrorMessage { get; set; }
+        public string PermitType { get; set; }
+        public string ApplicationStatus { get; set; }
+        public DateTime? SubmissionDate { get; set; }
+        public DateTime? IssuedDate { get; set; }
+        public string PermitNo { get; set; }
+        public string PermitVCEStatus { get; set; }
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public string PSUID { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using GenUtil.Util;
+
+namespace PermitServiceLayer.Util.framework
+{
+    /// <summary>
+    /// Base of the permit pages that open in a pop-up window for the signed-in user.
+    /// </summary>
+    public class PermitMcsPageForPopUps : McsPage
+    {
+        /// <summary>
+        /// The window's title (the page needs a &lt;head runat="server"&gt;).
+        /// </summary>
+        public void setPageTitle(string title)
+        {
+            Title = title;
+        }
+    }
+}

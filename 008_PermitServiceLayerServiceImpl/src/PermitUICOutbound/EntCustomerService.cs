@@ -1,0 +1,12 @@
+using GenUtil.Dto.Enterprise;
+
+namespace PermitUICOutbound.Service
+{
+    public interface EntCustomerService
+    {
+        /// <summary>
+        /// The Enterprise client of the CAN; null when there is none.
+        /// </summary>
+        EntClientDto getEntClientDtoByCan(int can);
+    }
+}

@@ -1,0 +1,13 @@
+using GenUtil.Dto.Enterprise;
+using PermitDataLayer.Dao;
+
+namespace PermitUICOutbound.Service.Impl
+{
+    public class EntCustomerServiceImpl : EntCustomerService
+    {
+        public EntClientDto getEntClientDtoByCan(int can)
+        {
+            return odowDaoFactory.getEntClientDao().getEntClientDtoByCan(can);
+        }
+    }
+}

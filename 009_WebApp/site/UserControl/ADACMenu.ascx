@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ADACMenu.ascx.cs" Inherits="WebApp.UserControl.ADACMenu" %>

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="UcAodaMenu.ascx.cs" Inherits="PermitWebApp.UserControl.UcAodaMenu" %>

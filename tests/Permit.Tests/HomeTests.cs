@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Xml.Serialization;
+using GenUtil.Dto.vo;
+using Npgsql;
+using Utility.Standard.Util;
+using Xunit;
+
+namespace Permit.Tests
+{
+    /// <summary>
+    /// Entering the permit web app from the Enterprise app (ODOWEnterprise.aspx with an MCSToken),
+    /// the home page's menu, the error page and the grid pager, against the running app
+    /// (PERMIT_BASE_URL, by default http://127.0.0.1:8080) and its database (db/setup.sh's rows).
+    /// </summary>
+    public class HomeTests
+    {
+        private static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
+        private const string UrlKey = "local-dev-url-key";
+        private const string EnterpriseUrl = "http://127.0.0.1:5080/";
+        private const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=permit;Username=permit;Password=permit";
+
+        private static HttpClient newBrowser()
+        {
+            return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+        }
+
+        /// <summary>The token the Enterprise app issues for the user, issued minutesAgo minutes ago.</summary>
+        private static string token(string userId, int minutesAgo = 0)
+        {
+            return UrlCipher.encrypt(UrlKey, userId + "|" + DateTime.UtcNow.AddMinutes(-minutesAgo).Ticks);
+        }
+
+        /// <summary>Follows the Enterprise app's link, as a browser does (with the Enterprise page as referrer).</summary>
+        private static async Task<HttpResponseMessage> handOff(HttpClient browser, string mcsToken)
+        {
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
+            request.Headers.Referrer = new Uri(EnterpriseUrl);
+            return await browser.SendAsync(request);
+        }
+
+        /// <summary>Posts the page's form back as a click on the control (its __doPostBack target and argument).</summary>
+        private static async Task<HttpResponseMessage> postBack(HttpClient browser, string url, string html, string target, string argument)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            {
+                fields[WebUtility.HtmlDecode(input.Groups[1].Value)] = WebUtility.HtmlDecode(input.Groups[2].Value);
+            }
+            fields["__EVENTTARGET"] = target;
+            fields["__EVENTARGUMENT"] = argument;
+            return await browser.PostAsync(url, new FormUrlEncodedContent(fields));
+        }
+
+        /// <summary>The postback argument of the home page's menu entry with the text.</summary>
+        private static string menuArgument(string html, string text)
+        {
+            return Regex.Match(html, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + Regex.Escape(text) + "<").Groups[1].Value;
+        }
+
+        [Fact]
+        public async Task ValidTokenReachesTheHomePageWithTheMenuOfTheUsersRole()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                HttpResponseMessage entered = await handOff(clerk, token("CLERK1"));
+                Assert.Equal(HttpStatusCode.OK, entered.StatusCode);
+                Assert.Contains("var url = 'ODOW_Default.aspx';", await entered.Content.ReadAsStringAsync());
+
+                HttpResponseMessage home = await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx");
+                string html = await home.Content.ReadAsStringAsync();
+                Assert.Equal(HttpStatusCode.OK, home.StatusCode);
+                Assert.Contains(">Annual Oversize<", html);
+                Assert.Contains(">Annual Overweight<", html);
+                Assert.Contains(">Vehicle Configuration Evaluation<", html);
+                Assert.DoesNotContain("Annual Retired Type", html);
+            }
+            using (HttpClient provider = newBrowser())
+            {
+                await handOff(provider, token("PROVIDER1"));
+                string html = await (await provider.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
+                Assert.Contains(">Annual Oversize<", html);
+                Assert.Contains(">Single Trip General Loads<", html);
+                Assert.DoesNotContain(">Annual Overweight<", html);
+                Assert.DoesNotContain(">VCE<", html);
+            }
+        }
+
+        [Theory]
+        [InlineData("tampered")]
+        [InlineData("expired")]
+        [InlineData("unknown user")]
+        public async Task InvalidTokenDoesNotReachTheHomePage(string kind)
+        {
+            string mcsToken = kind == "expired" ? token("CLERK1", 60) : kind == "unknown user" ? token("NOBODY") : token("CLERK1");
+            if (kind == "tampered")
+            {
+                mcsToken = mcsToken.Substring(0, 10) + (mcsToken[10] == 'A' ? 'B' : 'A') + mcsToken.Substring(11);
+            }
+            using (HttpClient browser = newBrowser())
+            {
+                HttpResponseMessage entered = await handOff(browser, mcsToken);
+                Assert.Equal(HttpStatusCode.Found, entered.StatusCode);
+                Assert.Equal(EnterpriseUrl, entered.Headers.Location.ToString());
+
+                HttpResponseMessage home = await browser.GetAsync(baseUrl + "/ODOW_Default.aspx");
+                Assert.Equal(HttpStatusCode.Found, home.StatusCode);
+                Assert.Equal(EnterpriseUrl, home.Headers.Location.ToString());
+            }
+        }
+
+        [Fact]
+        public async Task MenuEntriesLeadToTheirPages()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                await handOff(clerk, token("CLERK1"));
+                string url = baseUrl + "/ODOW_Default.aspx";
+                string home = await (await clerk.GetAsync(url)).Content.ReadAsStringAsync();
+
+                HttpResponseMessage permit = await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "Annual Overweight"));
+                Assert.Equal(HttpStatusCode.Found, permit.StatusCode);
+                Assert.Equal("/Permit/PermitDetails.aspx", permit.Headers.Location.ToString());
+
+                HttpResponseMessage homeAgain = await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "HOME"));
+                Assert.Equal("/ODOW_Default.aspx", homeAgain.Headers.Location.ToString());
+
+                HttpResponseMessage signedOff = await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "SIGN OFF"));
+                Assert.Equal(EnterpriseUrl, signedOff.Headers.Location.ToString());
+                Assert.Equal(HttpStatusCode.Found, (await clerk.GetAsync(url)).StatusCode);
+            }
+        }
+
+        [Fact]
+        public async Task ErrorPageShowsTheLoggedExceptionOfTheSession()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                await handOff(clerk, token("CLERK1"));
+                string first = await (await clerk.GetAsync(baseUrl + "/ErrorPage.aspx")).Content.ReadAsStringAsync();
+                string sessionId = Regex.Match(first, "<span id=\"SessionNoLbl\">([0-9A-Z]+)</span>").Groups[1].Value;
+                Assert.NotEqual("", sessionId);
+
+                ExceptionLogDetailVo detail = new ExceptionLogDetailVo
+                {
+                    ExceptionVos = new List<ExceptionVo> { new ExceptionVo { Message = "Permit 4711 could not be saved", StackTrace = "at WebApp.Billing.Save()" } }
+                };
+                StringWriter xml = new StringWriter();
+                new XmlSerializer(typeof(ExceptionLogDetailVo)).Serialize(xml, detail);
+                int logId;
+                using (NpgsqlConnection connection = new NpgsqlConnection(ConnectionString))
+                {
+                    connection.Open();
+                    NpgsqlCommand insert = new NpgsqlCommand(
+                        "INSERT INTO dbo.MCS_EXCEPTION_LOGS (USER_ID, SESSION_ID, LOG_DETAIL, LAST_PAGE_URL) VALUES (@USER_ID, @SESSION_ID, @LOG_DETAIL, @LAST_PAGE_URL) RETURNING LOG_ID", connection);
+                    insert.Parameters.AddWithValue("USER_ID", "CLERK1");
+                    insert.Parameters.AddWithValue("SESSION_ID", sessionId);
+                    insert.Parameters.AddWithValue("LOG_DETAIL", xml.ToString());
+                    insert.Parameters.AddWithValue("LAST_PAGE_URL", "/Billing/Billing.aspx");
+                    logId = (int)insert.ExecuteScalar();
+                }
+
+                string html = await (await clerk.GetAsync(baseUrl + "/ErrorPage.aspx")).Content.ReadAsStringAsync();
+                Assert.Contains("<span id=\"ExceptionIdlblView\">" + logId + "</span>", html);
+                Assert.Contains("Permit 4711 could not be saved", html);
+                Assert.Contains("at WebApp.Billing.Save()", html);
+            }
+        }
+
+        [Fact]
+        public async Task GridPagerMovesBetweenThePagesOfItsGrid()
+        {
+            using (HttpClient browser = newBrowser())
+            {
+                string url = baseUrl + "/Test/GridPagerHost.aspx";
+                string html = await (await browser.GetAsync(url)).Content.ReadAsStringAsync();
+                assertPage(html, 1, 1, 10);
+
+                html = await (await postBack(browser, url, html, "GridPager1$NextPage", "")).Content.ReadAsStringAsync();
+                assertPage(html, 2, 11, 20);
+                html = await (await postBack(browser, url, html, "GridPager1$LastPage", "")).Content.ReadAsStringAsync();
+                assertPage(html, 3, 21, 25);
+                html = await (await postBack(browser, url, html, "GridPager1$NextPage", "")).Content.ReadAsStringAsync();
+                assertPage(html, 3, 21, 25);
+                html = await (await postBack(browser, url, html, "GridPager1$PreviousPage", "")).Content.ReadAsStringAsync();
+                assertPage(html, 2, 11, 20);
+                html = await (await postBack(browser, url, html, "GridPager1$FirstPage", "")).Content.ReadAsStringAsync();
+                assertPage(html, 1, 1, 10);
+            }
+        }
+
+        private static void assertPage(string html, int page, int firstRow, int lastRow)
+        {
+            Assert.Contains("<span id=\"GridPager1_CurrentPageLbl\">" + page + "</span>", html);
+            Assert.Contains("<span id=\"GridPager1_TotalPagesLbl\">3</span>", html);
+            List<string> rows = new List<string>();
+            foreach (Match row in Regex.Matches(html, "<td>Row ([0-9]+)</td>"))
+            {
+                rows.Add(row.Groups[1].Value);
+            }
+            List<string> expected = new List<string>();
+            for (int n = firstRow; n <= lastRow; n++)
+            {
+                expected.Add(n.ToString());
+            }
+            Assert.Equal(expected, rows);
+        }
+    }
+}
