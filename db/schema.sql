@@ -171,6 +171,9 @@ CREATE TABLE dbo.MV_CART_INV_PAY (
 );
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS INVOICE_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS FINANCIAL_TRANS VARCHAR(20);
+-- The status of an Enterprise client (A active); the accessible menu (ADACMenu) turns away external
+-- users of a client that is not active.
+ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS CLIENT_STATUS VARCHAR(1);
 
 -- Issue 15: the IRP permit pages and the bond page (EntServiceLayer permit, translog, activity-log
 -- and bond services). Customers: the current row of a CAN is its newest UID1; its row as of a date
