@@ -40,7 +40,7 @@ namespace GenUtil.Util
         public string Action { get; set; }
 
         /// <summary>Messages carried to the next page.</summary>
-        public AppErrors AppErrors { get; set; }
+        public AppErrors AppErrors { get; set; } = new AppErrors();
         public string IrpMessage { get; set; }
 
         /// <summary>Address of a generated PDF that the home page shows in a pop-up (Billing/DisplayPage).</summary>

@@ -2,7 +2,7 @@ using GenUtil.Util.OO;
 
 namespace PermitDataLayer.Dao
 {
-    public interface CdPermitDefinitionDao
+    public partial interface CdPermitDefinitionDao
     {
         /// <summary>
         /// The property of the permit type version's definition; null when it is not defined.

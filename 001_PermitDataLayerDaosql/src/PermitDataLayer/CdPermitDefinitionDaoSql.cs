@@ -5,7 +5,7 @@ using GenUtil.Util.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class CdPermitDefinitionDaoSql : CdPermitDefinitionDao
+    public partial class CdPermitDefinitionDaoSql : CdPermitDefinitionDao
     {
         private const string SQL_GET_PROPERTY =
             "SELECT BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE FROM coo.CD_PERMIT_DEFINITION "

@@ -21,7 +21,8 @@ namespace GenServiceLayer.Util
         /// endResponse is set. LogOff ends the session and leads to the Enterprise app (EntPath);
         /// TIMEOUT leads to the time-out address (TimeOutUrl). The menu's "NewPermit-&lt;permit
         /// code&gt;" and "NewTripPermit-&lt;permit code&gt;" keep the action and the permit code in
-        /// the session context and lead to the permit details page. isInquiry is not used yet.
+        /// the session context and lead to the permit details page; "RenewalPermit-&lt;permit number&gt;"
+        /// leads there to renew the permit. isInquiry is not used yet.
         /// </summary>
         public static string redirectToPage(string encKey, bool isPopUp, bool isInquiry, bool endResponse)
         {
@@ -40,7 +41,12 @@ namespace GenServiceLayer.Util
             {
                 string[] actionAndCode = key.Split(new[] { '-' }, 2);
                 UtilSettings.SessionContext.IrpFunction = actionAndCode[0];
-                UtilSettings.SessionContext.PermitCd = actionAndCode[1];
+                startPermit(UtilSettings.SessionContext, actionAndCode[1]);
+                url = "~/Permit/PermitDetails.aspx";
+            }
+            else if (key.StartsWith("RenewalPermit-"))
+            {
+                startRenewal(UtilSettings.SessionContext, key.Substring("RenewalPermit-".Length));
                 url = "~/Permit/PermitDetails.aspx";
             }
             else

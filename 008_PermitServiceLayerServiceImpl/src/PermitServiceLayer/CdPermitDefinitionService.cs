@@ -2,7 +2,7 @@ using GenUtil.Util.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface CdPermitDefinitionService
+    public partial interface CdPermitDefinitionService
     {
         /// <summary>
         /// The property of the permit type version's definition; null when it is not defined.

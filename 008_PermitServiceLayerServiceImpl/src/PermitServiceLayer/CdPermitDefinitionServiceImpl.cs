@@ -3,7 +3,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class CdPermitDefinitionServiceImpl : CdPermitDefinitionService
+    public partial class CdPermitDefinitionServiceImpl : CdPermitDefinitionService
     {
         public CdPermitDefinitionDto getCdPermitDefinitionDto(string baseJuris, string permitCd, int propertyId, int permitSeqNbr)
         {

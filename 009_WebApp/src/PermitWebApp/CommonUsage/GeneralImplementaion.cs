@@ -8,6 +8,7 @@ using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
+using GenUtil.Util.OO;
 using PermitGenUtil.Util.CustomControls;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;

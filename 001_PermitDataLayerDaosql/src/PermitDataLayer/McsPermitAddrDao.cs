@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO;
+
+namespace PermitDataLayer.Dao
+{
+    /// <summary>
+    /// The addresses of the permit accounts, coo.MCS_PERMIT_ADDR.
+    /// </summary>
+    public interface McsPermitAddrDao
+    {
+        List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr);
+    }
+}

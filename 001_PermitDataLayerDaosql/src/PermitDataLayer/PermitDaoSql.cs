@@ -1,0 +1,148 @@
+using System;
+using System.Data.Common;
+using System.Linq;
+using GenDataLayer.Dao.sql;
+using GenUtil.Dto.OO;
+
+namespace PermitDataLayer.Dao.sql
+{
+    public class PermitDaoSql : PermitDao
+    {
+        private const string SELECT_PERMIT =
+            "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS, PERMIT_APP_STATUS,"
+            + " APP_STATUS_DT, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_EFF_DT2, PERMIT_EXP_DT2, ORIGINAL_APPLICATION_F, NBR_OF_IDENTICAL_PERMIT,"
+            + " EXEMPTION_CD, MAILING_ADDR_UID, SRVC_PRVDR_MAILING_ADDR_F, SRVC_LOCATION, CONTACT_UID, BILINGUAL_F, FARM_PLT_VEH_F,"
+            + " EVALUATION_ONLY_F, WEEKEND_TRAVEL_F FROM coo.MCS_PERMIT_ODOW ";
+        private const string SQL_GET_PERMIT = SELECT_PERMIT
+            + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY AND SEQ_NBR = @SEQ_NBR AND PERMIT_MM = @PERMIT_MM";
+        /// <summary>The account's permit of the code that took effect last, other than the one in hand.</summary>
+        private const string SQL_GET_PREV_PERMIT_MAX_EFF_DT = SELECT_PERMIT
+            + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND NOT (SEQ_NBR = @SEQ_NBR AND SUP_NBR = @SUP_NBR)"
+            + " ORDER BY PERMIT_EFF_DT DESC LIMIT 1";
+        private const string SQL_GET_PERMIT_BY_PERMIT_NBR = SELECT_PERMIT
+            + "WHERE PERMIT_NBR = @PERMIT_NBR AND ACCOUNT_NBR = @ACCOUNT_NBR ORDER BY PERMIT_EFF_DT DESC LIMIT 1";
+        private const string SQL_INSERT_PERMIT =
+            "INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS,"
+            + " PERMIT_APP_STATUS, APP_STATUS_DT, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_EFF_DT2, PERMIT_EXP_DT2, ORIGINAL_APPLICATION_F,"
+            + " NBR_OF_IDENTICAL_PERMIT, EXEMPTION_CD, MAILING_ADDR_UID, SRVC_PRVDR_MAILING_ADDR_F, SRVC_LOCATION, CONTACT_UID, BILINGUAL_F,"
+            + " FARM_PLT_VEH_F, EVALUATION_ONLY_F, WEEKEND_TRAVEL_F, LAST_UPD_TS) VALUES (@ACCOUNT_NBR, @PERMIT_CD, @PERMIT_CCYY, @PERMIT_MM,"
+            + " @SEQ_NBR, @SUP_NBR, @PERMIT_NBR, @PERMIT_STATUS, @PERMIT_APP_STATUS, @APP_STATUS_DT, @PERMIT_EFF_DT, @PERMIT_EXP_DT,"
+            + " @PERMIT_EFF_DT2, @PERMIT_EXP_DT2, @ORIGINAL_APPLICATION_F, @NBR_OF_IDENTICAL_PERMIT, @EXEMPTION_CD, @MAILING_ADDR_UID,"
+            + " @SRVC_PRVDR_MAILING_ADDR_F, @SRVC_LOCATION, @CONTACT_UID, @BILINGUAL_F, @FARM_PLT_VEH_F, @EVALUATION_ONLY_F, @WEEKEND_TRAVEL_F,"
+            + " CURRENT_TIMESTAMP)";
+        private const string SQL_UPDATE_PERMIT =
+            "UPDATE coo.MCS_PERMIT_ODOW SET SUP_NBR = @SUP_NBR, PERMIT_NBR = @PERMIT_NBR, PERMIT_STATUS = @PERMIT_STATUS,"
+            + " PERMIT_APP_STATUS = @PERMIT_APP_STATUS, APP_STATUS_DT = @APP_STATUS_DT, PERMIT_EFF_DT = @PERMIT_EFF_DT,"
+            + " PERMIT_EXP_DT = @PERMIT_EXP_DT, PERMIT_EFF_DT2 = @PERMIT_EFF_DT2, PERMIT_EXP_DT2 = @PERMIT_EXP_DT2,"
+            + " ORIGINAL_APPLICATION_F = @ORIGINAL_APPLICATION_F, NBR_OF_IDENTICAL_PERMIT = @NBR_OF_IDENTICAL_PERMIT,"
+            + " EXEMPTION_CD = @EXEMPTION_CD, MAILING_ADDR_UID = @MAILING_ADDR_UID, SRVC_PRVDR_MAILING_ADDR_F = @SRVC_PRVDR_MAILING_ADDR_F,"
+            + " SRVC_LOCATION = @SRVC_LOCATION, CONTACT_UID = @CONTACT_UID, BILINGUAL_F = @BILINGUAL_F, FARM_PLT_VEH_F = @FARM_PLT_VEH_F,"
+            + " EVALUATION_ONLY_F = @EVALUATION_ONLY_F, WEEKEND_TRAVEL_F = @WEEKEND_TRAVEL_F, LAST_UPD_TS = CURRENT_TIMESTAMP"
+            + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY AND PERMIT_MM = @PERMIT_MM AND SEQ_NBR = @SEQ_NBR";
+        /// <summary>The permits of the code the account bought that took effect in the period.</summary>
+        private const string SQL_GET_NBR_OF_PERMITS_PURCHASED =
+            "SELECT COALESCE(SUM(COALESCE(NBR_OF_IDENTICAL_PERMIT, 1)), 0) FROM coo.MCS_PERMIT_ODOW"
+            + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_EFF_DT >= @FROM_DT AND PERMIT_EFF_DT < @TO_DT";
+        /// <summary>The account's active (status A) permits of the code issued in the period.</summary>
+        private const string SQL_GET_NBR_OF_ACTIVE_PERMITS =
+            "SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD"
+            + " AND PERMIT_STATUS = 'A' AND PERMIT_ISSUE_TS >= @FROM_DT AND PERMIT_ISSUE_TS < @TO_DT";
+
+        public ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm)
+        {
+            return DaoSupport.query(SQL_GET_PERMIT, read, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@PERMIT_CCYY", (short)permitCcyy,
+                "@SEQ_NBR", seqNbr, "@PERMIT_MM", permitMm).FirstOrDefault();
+        }
+
+        public ODPermitDto getPrevPermitDtoMaxEffDT(int accountNbr, string permitCd, int seqNbr, short supNbr)
+        {
+            return DaoSupport.query(SQL_GET_PREV_PERMIT_MAX_EFF_DT, read, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@SEQ_NBR", seqNbr,
+                "@SUP_NBR", supNbr).FirstOrDefault();
+        }
+
+        public ODPermitDto getPermitDtoByAnnualPermitNbr(string permitNbr, int accountNbr)
+        {
+            return DaoSupport.query(SQL_GET_PERMIT_BY_PERMIT_NBR, read, "@PERMIT_NBR", permitNbr, "@ACCOUNT_NBR", accountNbr).FirstOrDefault();
+        }
+
+        public void insertPermit(ODPermitDto permitDto)
+        {
+            DaoSupport.execute(SQL_INSERT_PERMIT, parameters(permitDto));
+        }
+
+        public void updateMcsPermitOdowDto(ODPermitDto permitDto)
+        {
+            DaoSupport.execute(SQL_UPDATE_PERMIT, parameters(permitDto));
+        }
+
+        public short getPreviousNbrOfPermitPurchased(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate)
+        {
+            return Convert.ToInt16(DaoSupport.scalar(SQL_GET_NBR_OF_PERMITS_PURCHASED, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd,
+                "@FROM_DT", fromDate, "@TO_DT", toDate));
+        }
+
+        public short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate)
+        {
+            return Convert.ToInt16(DaoSupport.scalar(SQL_GET_NBR_OF_ACTIVE_PERMITS, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd,
+                "@FROM_DT", fromDate, "@TO_DT", toDate));
+        }
+
+        private static object[] parameters(ODPermitDto dto)
+        {
+            return new object[]
+            {
+                "@ACCOUNT_NBR", dto.AccountNbr, "@PERMIT_CD", dto.PermitCD, "@PERMIT_CCYY", dto.PermitCCYY, "@PERMIT_MM", dto.PermitMm,
+                "@SEQ_NBR", dto.SeqNbr, "@SUP_NBR", dto.SuppNbr, "@PERMIT_NBR", dto.PermitNbr, "@PERMIT_STATUS", dto.PermitStatus,
+                "@PERMIT_APP_STATUS", dto.PermitAppStatus, "@APP_STATUS_DT", date(dto.AppStatusDate), "@PERMIT_EFF_DT", date(dto.PermitEffDT),
+                "@PERMIT_EXP_DT", date(dto.PermitExpDT), "@PERMIT_EFF_DT2", date(dto.PermitEffDt2), "@PERMIT_EXP_DT2", date(dto.PermitExpDt2),
+                "@ORIGINAL_APPLICATION_F", dto.OriginalApplicationF, "@NBR_OF_IDENTICAL_PERMIT", dto.IdenticalPermits,
+                "@EXEMPTION_CD", dto.ExemptionCode, "@MAILING_ADDR_UID", dto.MailingAddrUid, "@SRVC_PRVDR_MAILING_ADDR_F", dto.SrvcProviderMailingAddF,
+                "@SRVC_LOCATION", dto.SrvcLocation, "@CONTACT_UID", dto.ContactUid, "@BILINGUAL_F", dto.BilingualF,
+                "@FARM_PLT_VEH_F", dto.FarmPltVehF, "@EVALUATION_ONLY_F", dto.EvaluationOnlyF, "@WEEKEND_TRAVEL_F", dto.WeekendTravelF
+            };
+        }
+
+        /// <summary>DateTime.MinValue (unset) is stored as NULL.</summary>
+        private static object date(DateTime value)
+        {
+            return value == DateTime.MinValue ? (object)null : value.Date;
+        }
+
+        private static DateTime date(DbDataReader reader, string column)
+        {
+            return reader[column] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(reader[column]);
+        }
+
+        private static ODPermitDto read(DbDataReader reader)
+        {
+            return new ODPermitDto
+            {
+                AccountNbr = Convert.ToInt32(reader["ACCOUNT_NBR"]),
+                PermitCD = DaoSupport.text(reader, "PERMIT_CD"),
+                PermitCCYY = Convert.ToInt16(reader["PERMIT_CCYY"]),
+                PermitMm = Convert.ToInt16(reader["PERMIT_MM"]),
+                SeqNbr = Convert.ToInt32(reader["SEQ_NBR"]),
+                SuppNbr = Convert.ToInt16(reader["SUP_NBR"]),
+                PermitNbr = DaoSupport.text(reader, "PERMIT_NBR"),
+                PermitStatus = DaoSupport.text(reader, "PERMIT_STATUS") ?? "",
+                PermitAppStatus = DaoSupport.text(reader, "PERMIT_APP_STATUS") ?? "",
+                AppStatusDate = date(reader, "APP_STATUS_DT"),
+                PermitEffDT = date(reader, "PERMIT_EFF_DT"),
+                PermitExpDT = date(reader, "PERMIT_EXP_DT"),
+                PermitEffDt2 = date(reader, "PERMIT_EFF_DT2"),
+                PermitExpDt2 = date(reader, "PERMIT_EXP_DT2"),
+                OriginalApplicationF = DaoSupport.text(reader, "ORIGINAL_APPLICATION_F"),
+                IdenticalPermits = reader["NBR_OF_IDENTICAL_PERMIT"] == DBNull.Value ? 0 : Convert.ToInt32(reader["NBR_OF_IDENTICAL_PERMIT"]),
+                ExemptionCode = DaoSupport.text(reader, "EXEMPTION_CD") ?? "",
+                MailingAddrUid = reader["MAILING_ADDR_UID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["MAILING_ADDR_UID"]),
+                SrvcProviderMailingAddF = DaoSupport.text(reader, "SRVC_PRVDR_MAILING_ADDR_F") ?? "N",
+                SrvcLocation = DaoSupport.text(reader, "SRVC_LOCATION"),
+                ContactUid = reader["CONTACT_UID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["CONTACT_UID"]),
+                BilingualF = DaoSupport.text(reader, "BILINGUAL_F") ?? "N",
+                FarmPltVehF = DaoSupport.text(reader, "FARM_PLT_VEH_F") ?? "N",
+                EvaluationOnlyF = DaoSupport.text(reader, "EVALUATION_ONLY_F") ?? "N",
+                WeekendTravelF = DaoSupport.text(reader, "WEEKEND_TRAVEL_F") ?? "N"
+            };
+        }
+    }
+}

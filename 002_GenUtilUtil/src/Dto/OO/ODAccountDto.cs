@@ -1,0 +1,12 @@
+namespace GenUtil.Dto.OO
+{
+    /// <summary>
+    /// A permit (O/O) account (coo.MCS_PERMIT_ACCOUNT); ServiceLocation its usual issuing office.
+    /// </summary>
+    public class ODAccountDto
+    {
+        public int AccountNbr { get; set; }
+        public int AccountUID { get; set; }
+        public string ServiceLocation { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using GenUtil.Dto;
+
+namespace GenServiceLayer.service
+{
+    public interface CdLocationService
+    {
+        List<CdLocationDto> getCdLocationDtoList();
+    }
+}

@@ -1,0 +1,9 @@
+using GenUtil.Dto;
+
+namespace GenServiceLayer.service
+{
+    public interface JurisdictionService
+    {
+        JurisdictionDto[] getAllJurisdiction();
+    }
+}

@@ -1,0 +1,13 @@
+using GenDataLayer.Dao;
+using GenUtil.Dto;
+
+namespace GenServiceLayer.service.Impl
+{
+    public class JurisdictionServiceImpl : JurisdictionService
+    {
+        public JurisdictionDto[] getAllJurisdiction()
+        {
+            return GenDaoFactory.getJurisdictionDao().getAllJurisdiction().ToArray();
+        }
+    }
+}

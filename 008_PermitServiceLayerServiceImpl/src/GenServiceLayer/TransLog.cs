@@ -1,0 +1,10 @@
+namespace GenServiceLayer.Util
+{
+    /// <summary>
+    /// The programs a service transaction is logged under; BLANK when none is named.
+    /// </summary>
+    public static class TransLog
+    {
+        public const string BLANK = "";
+    }
+}

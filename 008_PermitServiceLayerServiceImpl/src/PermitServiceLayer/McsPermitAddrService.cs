@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO;
+
+namespace PermitServiceLayer.Service
+{
+    public interface McsPermitAddrService
+    {
+        List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO;
+using PermitDataLayer.Dao;
+
+namespace PermitServiceLayer.Service.Impl
+{
+    public class McsPermitAddrServiceImpl : McsPermitAddrService
+    {
+        public List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr)
+        {
+            return odowDaoFactory.getMcsPermitAddrDao().getMcsPermitAddrDtosByAccountNbr(accountNbr);
+        }
+    }
+}

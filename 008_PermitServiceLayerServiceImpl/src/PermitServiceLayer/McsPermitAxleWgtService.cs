@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO.Vo;
+
+namespace PermitServiceLayer.Service
+{
+    public interface McsPermitAxleWgtService
+    {
+        /// <summary>The weights of the axle group, by axle.</summary>
+        List<PermitAxleWgtDtoVo> getMcsPermitAxleWgtDtos(int axleUid);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO.Vo;
+using PermitDataLayer.Dao;
+
+namespace PermitServiceLayer.Service.Impl
+{
+    public class McsPermitAxleWgtServiceImpl : McsPermitAxleWgtService
+    {
+        public List<PermitAxleWgtDtoVo> getMcsPermitAxleWgtDtos(int axleUid)
+        {
+            return odowDaoFactory.getODLoadDimensionDao().getMcsPermitAxleWgtDtos(axleUid);
+        }
+    }
+}
