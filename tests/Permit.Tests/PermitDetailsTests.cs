@@ -14,7 +14,7 @@ namespace Permit.Tests
 {
     /// <summary>
     /// The permit details page (the permit wizard's general step) against the running app
-    /// (PERMIT_BASE_URL) and its database: Fixtures/PermitDetails.sql's accounts 80001-80003.
+    /// (PERMIT_BASE_URL) and its database: Fixtures/PermitDetails.sql's accounts 80001-80004.
     /// </summary>
     public class PermitDetailsTests
     {
@@ -223,8 +223,11 @@ namespace Permit.Tests
         [InlineData("ddlContactName", "0", "Contact is required.")]
         [InlineData("txtNoOfPmtReq", "11", "No. of Permits Required must be between 1 and 10.")]
         [InlineData("txtStartDate", "31/02/2026", "Start Date is not a valid date (dd/mm/yyyy).")]
+        [InlineData("txtEndDate", "yesterday", "End Date cannot be in the past.")]
+        [InlineData("chkFarmPlatedVeh", "on", "The farm plate number is required for a farm-plated vehicle.")]
         public async Task ProceedStopsOnInvalidDetails(string field, string entered, string message)
         {
+            entered = entered == "yesterday" ? date(DateTime.Today.AddDays(-1)) : entered;
             using (HttpClient clerk = newBrowser())
             {
                 string html = await newPermit(clerk, 80003, "Annual Oversize");
@@ -266,6 +269,24 @@ namespace Permit.Tests
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_pnlConfirm\"", confirm);
                 Assert.Contains(date(DateTime.Today.AddMonths(6)), confirm);
             }
+        }
+
+        [Fact]
+        public async Task CancelBacksOutTheSavedApplication()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await newPermit(clerk, 80004, "Annual Oversize");
+                string confirm = await click(clerk, html, "ProceedBtn", "Proceed");
+                Assert.Equal("redirect:/LoadDimension/LoadDimensionDetails.aspx", await click(clerk, confirm, "btnProceedConfm", "Confirm"));
+                int application = (int)rows("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 80004)[0][0];
+
+                string saved = await (await clerk.GetAsync(pageUrl)).Content.ReadAsStringAsync();
+                Assert.Equal(application.ToString(), value(saved, "txtApplicationNo"));
+                Assert.Equal("redirect:/ODOW_Default.aspx", await click(clerk, saved, "btnCancel", "Cancel Application"));
+            }
+            Assert.Empty(rows("SELECT 1 FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 80004));
+            Assert.Empty(rows("SELECT 1 FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 80004));
         }
     }
 }
