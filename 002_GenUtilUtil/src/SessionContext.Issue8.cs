@@ -15,7 +15,6 @@ namespace GenUtil.Util
         public short PermitMm { get; set; }
         public int PermitSupSeqNo { get; set; }
         public short SupplementNbr { get; set; }
-        public int ApplNbr { get; set; }
 
         /// <summary>The same account as PermitAccountNo.</summary>
         public int AccountNumber

@@ -6,7 +6,7 @@ namespace GenDataLayer.Dao
     /// <summary>
     /// The code tables, dbo.CD_CODE_TABLE.
     /// </summary>
-    public interface CodeTableDao
+    public partial interface CodeTableDao
     {
         List<CodeTableDto> getAllCodeTable(string tableName);
     }

@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenDataLayer.Dao.sql
 {
-    public class CodeTableDaoSql : CodeTableDao
+    public partial class CodeTableDaoSql : CodeTableDao
     {
         private const string SQL_GET_CODE_TABLE =
             "SELECT CODE, TABLE_E, TABLE_F FROM dbo.CD_CODE_TABLE WHERE TABLE_NAME = @TABLE_NAME ORDER BY CODE";

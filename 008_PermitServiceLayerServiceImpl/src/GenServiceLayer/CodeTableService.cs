@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
-    public interface CodeTableService
+    public partial interface CodeTableService
     {
         /// <summary>The codes of the code table.</summary>
         List<CodeTableDto> getAllCodeTable(string tableName);

@@ -5,7 +5,7 @@ using GenUtil.Util;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class CodeTableServiceImpl : CodeTableService
+    public partial class CodeTableServiceImpl : CodeTableService
     {
         public List<CodeTableDto> getAllCodeTable(string tableName)
         {

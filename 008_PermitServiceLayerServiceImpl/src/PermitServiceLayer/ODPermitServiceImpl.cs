@@ -66,7 +66,6 @@ namespace PermitServiceLayer.Service.Impl
             context.PermitMm = month;
             context.PermitSupSeqNo = seqNbr;
             context.SupplementNbr = 0;
-            context.ApplNbr = supplementDto.ApplicationNbr;
         }
 
         public void updatePermit(ODPermitDto permitDto, List<CommentDtoVO> comments)
