@@ -1,4 +1,16 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using EntDataLayer.Standard.Dao;
+using EntServiceLayer.Standard.Service.ICommand;
+using EntServiceLayer.Standard.Service.IQuery;
+using EntServiceLayer.Standard.Service.Impl.CommandService;
+using EntServiceLayer.Standard.Service.Impl.QueryService;
+using EntServiceLayer.Standard.Util;
+using EntUICOutbound.Standard.Service.Impl.QueryService;
+using EntUICOutbound.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
@@ -31,6 +43,40 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+
+// Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports. Every DAO is
+// its own service; EntGenerateReport takes the services of its constructor that are registered, the
+// others (not used by its reports) are null.
+foreach (Type dao in typeof(DaoBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DaoBase)) && t.Name.EndsWith("Dao")))
+    builder.Services.AddTransient(dao);
+builder.Services.AddSingleton<Utility.Standard.Interface.IUtilSettings, UtilSettingsInstance>();
+builder.Services.AddTransient<TransLog>();
+builder.Services.AddTransient<ActivityLog>();
+builder.Services.AddTransient<ICartCommandService, CartCommandService>();
+builder.Services.AddTransient<IUserActivityLogCommandService, UserActivityLogCommandService>();
+builder.Services.AddTransient<ITransLogCommandService, TransLogCommandService>();
+builder.Services.AddTransient<IPermitBaselineCommandService, PermitBaselineCommandService>();
+builder.Services.AddTransient<IPaymentQueryService, PaymentQueryService>();
+builder.Services.AddTransient<ICashDrawerQueryService, CashDrawerQueryService>();
+builder.Services.AddTransient<IEntClientQueryService, EntClientQueryService>();
+builder.Services.AddTransient<IEntInvoiceQueryService, EntInvoiceQueryService>();
+builder.Services.AddTransient<ICartQueryService, CartQueryService>();
+builder.Services.AddTransient<IIRPQueryService, IRPQueryService>();
+builder.Services.AddTransient<IIRPCancelPaymentQueryService, IRPCancelPaymentQueryService>();
+builder.Services.AddTransient<IIRPPostPaymentQueryService, IRPPostPaymentQueryService>();
+builder.Services.AddTransient<IOOQueryService, OOQueryService>();
+builder.Services.AddTransient<ICorrespondenceQueryService, CorrespondenceQueryService>();
+builder.Services.AddTransient<ITransLogQueryService, TransLogQueryService>();
+builder.Services.AddTransient<IMvUserQueryService, MvUserQueryService>();
+builder.Services.AddTransient<IUICConnectorQueryService, UICConnectorQueryService>();
+builder.Services.AddTransient<IPaymentCommandService, PaymentCommandService>();
+builder.Services.AddTransient<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
+builder.Services.AddTransient<GenerateCreditCardReport>();
+builder.Services.AddTransient(services =>
+{
+    ConstructorInfo constructor = typeof(EntGenerateReport).GetConstructors()[0];
+    return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
+});
 
 var app = builder.Build();
 

@@ -1,6 +1,6 @@
 using System;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using System.ServiceModel;
 using Utility.Standard.Dto.UIC;

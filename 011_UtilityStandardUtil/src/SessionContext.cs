@@ -4,7 +4,7 @@ namespace Utility.Standard.Util
     /// The signed-in user and the state of the work in hand, handed to the services. The Enterprise
     /// web app keeps it in the session (Utility.Core.Util.WebSessionContext).
     /// </summary>
-    public class SessionContext
+    public partial class SessionContext
     {
         public string UserId { get; set; }
         public string UserPass { get; set; }

@@ -6,22 +6,15 @@ using System.Text;
 using Utility.Standard.Dto.Enterprise;
 using EntDataLayer.Standard.Dao;
 using Utility.Standard.Vo.Enterprise;
-using Unity;
 using Utility.Standard.Util;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Threading;
 using EntServiceLayer.Standard.Service.ICommand;
 using System.Linq;
-using Utility.Standard.Converter.Enterprise;
-using Utility.Standard.Dto.Enterprise.Ifta;
 using Utility.Standard.Dto.IRP;
-using EntDataLayer.Standard.ISAP;
 using System.Threading.Tasks;
-using EntOutbound.Standard.Service;
-using Utility.Standard.Converter.ImageMap;
 using System.Runtime;
-using EntDataLayer.Standard.DaoFactory;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

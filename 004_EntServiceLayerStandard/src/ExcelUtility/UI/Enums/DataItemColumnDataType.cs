@@ -1,0 +1,7 @@
+namespace ExcelUtility.UI.Enums
+{
+    public enum DataItemColumnDataType
+    {
+        String, DateTime
+    }
+}

@@ -1,0 +1,7 @@
+namespace ExcelUtility.Workbook.Enums
+{
+    public enum HorizontalAlignment
+    {
+        General, Center
+    }
+}

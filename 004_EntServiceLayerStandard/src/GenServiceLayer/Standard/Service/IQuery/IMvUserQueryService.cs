@@ -1,0 +1,9 @@
+using Utility.Standard.Dto.Enterprise;
+
+namespace GenServiceLayer.Standard.Service.IQuery
+{
+    public interface IMvUserQueryService
+    {
+        MvUserDto getMvUserDto(string userId);
+    }
+}

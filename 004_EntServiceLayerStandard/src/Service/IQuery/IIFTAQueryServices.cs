@@ -1,0 +1,7 @@
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>A service of the report builder (EntGenerateReport); no member is used yet.</summary>
+    public interface IIFTAQueryServices
+    {
+    }
+}

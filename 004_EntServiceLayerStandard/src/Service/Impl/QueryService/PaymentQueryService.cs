@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using EntDataLayer.Standard.Dao;
+using EntServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Util;
+
+namespace EntServiceLayer.Standard.Service.Impl.QueryService
+{
+    public class PaymentQueryService : IPaymentQueryService
+    {
+        private readonly MvWebPayDao _MvWebPayDao;
+        private readonly IIRPCancelPaymentQueryService _irpCancelPaymentQueryService;
+
+        public PaymentQueryService(MvWebPayDao mvWebPayDao, IIRPCancelPaymentQueryService irpCancelPaymentQueryService)
+        {
+            _MvWebPayDao = mvWebPayDao;
+            _irpCancelPaymentQueryService = irpCancelPaymentQueryService;
+        }
+
+        public DataSet getCreditCardPaymentReportData(int accountNo, DateTime frmDt, DateTime toDt, string payerUserID, string creditCardMaskNBR, string[] paymentStatus,
+            string authorizationNo, string[] appType, decimal ccAmount, int invoiceNo, string elecDevType, ref bool isDataFound, SessionContext context, int cartId,
+            int sortPriority, string sortColumn, SortDirection sortDirection, ref int totalCount, int maxRank)
+        {
+            DataSet data = _MvWebPayDao.getCreditCardPaymentReportData(accountNo, frmDt, toDt, payerUserID, creditCardMaskNBR, paymentStatus, authorizationNo, appType,
+                ccAmount, invoiceNo, cartId, sortColumn, sortDirection, maxRank);
+            DataTable rows = data.Tables[0];
+            totalCount = rows.Rows.Count == 0 ? 0 : Convert.ToInt32(rows.Rows[0]["TOTAL_COUNT"]);
+            isDataFound = totalCount > 0;
+            return data;
+        }
+
+        public List<MvWebPayChildDto> getMvWebPayChildDto(int webPayUid)
+        {
+            return _MvWebPayDao.getMvWebPayChildDtos(webPayUid);
+        }
+
+        public SupplementDto getSupplementDto(int invoiceNo)
+        {
+            return _irpCancelPaymentQueryService.getSupplemtDto(invoiceNo);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Utility.Standard.Dto.CPSPayment
+{
+    /// <summary>A CPS credit.</summary>
+    public class RefundDto
+    {
+        public int PaySessionId { get; set; }
+        public int PayTxnId { get; set; }
+        public string Status { get; set; }
+        public string SessionState { get; set; }
+        public decimal Amount { get; set; }
+        public string Batch { get; set; }
+        public string ErrorCode { get; set; }
+        public string ErrorString { get; set; }
+        public string GwyAuthTime { get; set; }
+        public string GwyTxnNumber { get; set; }
+        public string Tid { get; set; }
+        public string NameOnCard { get; set; }
+        public string MerchantOrderNumber { get; set; }
+        public string LastUpdated { get; set; }
+    }
+}

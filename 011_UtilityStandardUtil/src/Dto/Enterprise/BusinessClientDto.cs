@@ -1,0 +1,13 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>A business client (MCS_BUS_CLIENT).</summary>
+    public class BusinessClientDto
+    {
+        public string BussName { get; set; }
+        public string FirstName { get; set; }
+        public string MiddleName { get; set; }
+        public string LastName { get; set; }
+        public string NameSuffix { get; set; }
+        public string emailId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>An invoice adjustment.</summary>
+    public class MvInvAdjDto
+    {
+    }
+}

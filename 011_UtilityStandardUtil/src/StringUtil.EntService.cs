@@ -1,0 +1,94 @@
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace Utility.Standard.Util
+{
+    public static partial class StringUtil
+    {
+        public static bool isBlank(string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        public static bool isNotEmpty(string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>True when the value equals any of the others, ignoring case.</summary>
+        public static bool equalsIgnoreCaseOr(string value, params string[] others)
+        {
+            return others.Any(o => equalsIgnoreCase(value, o));
+        }
+
+        public static bool containsIgnoreCase(string value, string part)
+        {
+            return value != null && part != null && value.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        public static string trim(string value)
+        {
+            return value?.Trim();
+        }
+
+        /// <summary>The first count characters (all of a shorter value).</summary>
+        public static string left(string value, int count)
+        {
+            value = value ?? string.Empty;
+            return value.Length > count ? value.Substring(0, count) : value;
+        }
+
+        public static string leftPad(string value, int width)
+        {
+            return (value ?? string.Empty).PadLeft(width);
+        }
+
+        public static string rightPad(string value, int width)
+        {
+            return (value ?? string.Empty).PadRight(width);
+        }
+
+        /// <summary>The value centred in width characters; a longer value is cut to width.</summary>
+        public static string center(string value, int width)
+        {
+            value = left(value, width);
+            return value.PadLeft((width + value.Length) / 2).PadRight(width);
+        }
+
+        /// <summary>A value that is not a number gives 0.</summary>
+        public static decimal ConvertToDecimal(object value)
+        {
+            decimal result;
+            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture)?.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : 0;
+        }
+
+        /// <summary>A value that is not a whole number gives 0.</summary>
+        public static long ConvertToLongInt(object value)
+        {
+            long result;
+            return long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture)?.Trim(), out result) ? result : 0;
+        }
+
+        /// <summary>A value that is not a date gives DateTime.MinValue.</summary>
+        public static DateTime ConvertToDateTime(object value)
+        {
+            if (value is DateTime date)
+                return date;
+            DateTime result;
+            return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
+        }
+
+        /// <summary>yyyy-MM-dd.</summary>
+        public static string DateToString(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>yyyy-MM-dd HH:mm:ss.</summary>
+        public static string DateTimeToString(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Utility.Standard.Util
+{
+    /// <summary>Sort order of a query.</summary>
+    public enum SortDirection
+    {
+        ASC, DESC
+    }
+}
