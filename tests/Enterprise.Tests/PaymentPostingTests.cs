@@ -52,6 +52,19 @@ namespace Enterprise.Tests
             Assert.Equal("DEN 5.00", db.Scalar("SELECT REFUND_STATUS_IND || ' ' || REFUND_M_CAD FROM dbo.MCS_REFUND_TRANS WHERE ESCROW_NBR = @inv", "inv", small.InvoiceNo));
         }
 
+        [Fact]
+        public void APayTypeSplitOverTwoGlCodesIsBookedToEachOfThem()
+        {
+            Payment payment = NewIftaInvoice(100.00m);
+            string payType = "T" + new Random().Next(1000, 9999);
+            db.Scalar("INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VALUES (@type, '1100-A', 0.75), (@type, '1100-B', 0.25)", "type", payType);
+
+            Post(payment, 100.00m, new McsRefundTransDto(), payType);
+
+            Assert.Equal("1100-A:-75.00 1100-B:-25.00", db.Scalar("SELECT string_agg(d.GL_CD || ':' || d.SRVC_FEE_AMT, ' ' ORDER BY d.GL_CD) FROM dbo.MV_TRANS_FEE_DIST d " +
+                "JOIN dbo.MV_FIN_PAY p ON p.FIN_TRANS_ID = d.FIN_TRANS_ID WHERE p.PAY_REF_ID = @ref AND d.SRVC_FEE_TYPE = @type", "ref", payment.PayRefId, "type", payType));
+        }
+
         private class Payment
         {
             public int InvoiceNo;
@@ -75,8 +88,8 @@ namespace Enterprise.Tests
             return payment;
         }
 
-        /// <summary>Posts a CAD cash payment of the invoice; what is paid over the amount due is kept as the customer's credit.</summary>
-        private AppErrors Post(Payment payment, decimal paid, McsRefundTransDto refund)
+        /// <summary>Posts a payment (CAD cash unless told) of the invoice; what is paid over the amount due and the refund is kept as the customer's credit.</summary>
+        private AppErrors Post(Payment payment, decimal paid, McsRefundTransDto refund, string payType = "CICSH")
         {
             using (IServiceScope scope = factory.Services.CreateScope())
             {
@@ -91,7 +104,7 @@ namespace Enterprise.Tests
                         CartId = payment.CartId.ToString(), CreateUserid = "CASHIER1", LastUpdUserid = "CASHIER1" }
                 };
                 SessionContext context = new SessionContext { UserId = "CASHIER1", UserType = "I", IsInternal = true, OfficeId = "01", WorkstationId = "WS1", CartId = payment.CartId };
-                return service.insertUpdatePaymentTables(finPay, new List<MvFinPayMethodDto> { new MvFinPayMethodDto { PayType = "CICSH", PayAmt = paid } }, null, credit, null,
+                return service.insertUpdatePaymentTables(finPay, new List<MvFinPayMethodDto> { new MvFinPayMethodDto { PayType = payType, PayAmt = paid } }, null, credit, null,
                     new MvCartDto { CartId = payment.CartId, PayerCan = payment.Can }, 0, invoice.InvoiceAmtDueCad, context, new List<MvTransFeeDistDto>(),
                     new List<EntInvoiceDto> { invoice }, null, null, 0, refund, null, null, null, false, new List<LcsCreditCardDto>());
             }

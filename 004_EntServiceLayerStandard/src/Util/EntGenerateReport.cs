@@ -96,7 +96,7 @@ namespace EntServiceLayer.Standard.Util
         private readonly IMcsIrRegOwnerAddrQueryService _iMcsIrRegOwnerAddrQueryService;
         private readonly ISearchVehForPermitQuery _iSearchVehForPermitQuery;
         private readonly McsOnMpgResponseDao _mcsOnMpgResponseDao;
-        private static AppLogger logger;
+        private static AppLogger logger = new AppLogger(typeof(EntGenerateReport));
         /// <summary>
         /// The output settings below are plain instance state, so one instance shared between
         /// concurrent requests would let one caller's settings leak into another's report.
@@ -415,10 +415,8 @@ namespace EntServiceLayer.Standard.Util
                 String ToDayDate = DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
 
                 // The path is joined by plain string concatenation, so DepositInfoPdfPath has to
-                // end with a separator or the file name merges into the folder name. The report
-                // chosen is the one keyed DepositInfoForUSD, even though this statement is filled
-                // with CAD rows.
-                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DepositInfoForUSD, depositDataSet, String.Empty,
+                // end with a separator or the file name merges into the folder name.
+                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DepositInfo, depositDataSet, String.Empty,
                     String.Empty, path + fileName, false, ExportFormatType.NoFormat);
                 // fileName becomes the full path only once the export has returned, so a failed
                 // export never returns a path.
@@ -426,8 +424,6 @@ namespace EntServiceLayer.Standard.Util
             }
             catch (Exception ex)
             {
-                // logger is a static field that is never assigned in this class, so this line and
-                // the debug line below depend on it being set somewhere else.
                 logger.fatal("Exception in EntGenerateReport.generateDeposit():" + ex);
                 // The rethrow wraps any failure with the method name and keeps the original as the
                 // inner exception, so callers get one exception type whether the schema, the data

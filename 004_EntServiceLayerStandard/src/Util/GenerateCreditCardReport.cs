@@ -509,10 +509,10 @@ namespace EntServiceLayer.Standard.Util
             AddPaymentRow(dt, "CAD", "CICRD", "CREDIT CARD");
             AddPaymentRow(dt, "CAD", "CICSH", "CASH");
             AddPaymentRow(dt, "CAD", "CIDEC", "DEBIT CARD");
-            AddPaymentRow(dt, "CAD", "CCIPR", "IRP PRE-PAID");
+            AddPaymentRow(dt, "CAD", "CIIPR", "IRP PRE-PAID");
             AddPaymentRow(dt, "CAD", "CIISC", "IRP STORED CREDIT");
             AddPaymentRow(dt, "CAD", "CIOPR", "OO PRE-PAID");
-            AddPaymentRow(dt, "CAD", "CLOSC", "OO STORED CREDIT");
+            AddPaymentRow(dt, "CAD", "CIOSC", "OO STORED CREDIT");
             AddPaymentRow(dt, "USD", "UICEF", "CERTIFIED FUNDS");
             AddPaymentRow(dt, "USD", "UICHQ", "CHEQUE");
             AddPaymentRow(dt, "USD", "UICSH", "CASH");

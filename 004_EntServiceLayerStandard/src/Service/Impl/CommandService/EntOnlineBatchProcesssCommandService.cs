@@ -327,9 +327,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         if (emailBlastCounter >= emailBlastCountForSleep)
                         {
                             emailBlastCounter = 0;
-                            // Thread.Sleep reads this value as milliseconds, and it blocks the
-                            // calling thread.
-                            System.Threading.Thread.Sleep(emailBlastSleepMinute);
+                            // The pause blocks the calling thread.
+                            System.Threading.Thread.Sleep(emailBlastSleepMinute * 60000);
                         }
 
                         // A failed send or an exception affects only this recipient; the loop

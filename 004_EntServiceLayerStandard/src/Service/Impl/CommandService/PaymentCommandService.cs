@@ -509,7 +509,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     // End
                     for (int i = 0; i < mvWebPayDtoList.Count; i++)
                     {
-                        var data = lcsCreditCardDto.Any(x => ((StringUtil.equalsIgnoreCaseOr(x.ProgramCode, "0303", "0308")) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, "CICRD", "CIDEC"))
+                        var data = lcsCreditCardDto != null && lcsCreditCardDto.Any(x => ((StringUtil.equalsIgnoreCaseOr(x.ProgramCode, "0303", "0308")) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, "CICRD", "CIDEC"))
                                         || ((StringUtil.equalsIgnoreCase(x.ProgramCode, "0309")) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, "UICRD", "UIDEC")));
                         // Web payments whose type does not match a reported card program are left
                         // unchanged.
@@ -1222,10 +1222,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                     foreach (KeyValuePair<string, decimal> kvp in mvFinPayMethodDtos.GroupBy(a => a.PayType).Select(b => new KeyValuePair<string, decimal>(b.Key, b.Sum(i => i.PayAmt))))
                     {
-                        var mvTransFeeDistDto = new MvTransFeeDistDto();
                         var gList = _CdGlCodeSrvcTypeDao.getCdGlCodeSrvcTypeDtoList(kvp.Key);
                         foreach (var g in gList)
                         {
+                            var mvTransFeeDistDto = new MvTransFeeDistDto();
                             // Payment methods are booked as negative amounts against the fees. For
                             // card payments of 150.00 split 1.0 to one GL code, the row is
                             // -150.00. Amounts are summed per pay type first.
@@ -1269,10 +1269,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     //For Overpayment
                     if (escrowDto.Count > 0)
                     {
-                        MvTransFeeDistDto mvTransFeeDistDto = new MvTransFeeDistDto();
                         var cdList = _CdGlCodeSrvcTypeDao.getCdGlCodeSrvcTypeDtoList(getSrvcFeeTypeForOverPayment(escrowDto[0].AppType));
                         foreach (var cd in cdList)
                         {
+                            MvTransFeeDistDto mvTransFeeDistDto = new MvTransFeeDistDto();
                             // The overpayment distribution uses only the first escrow row's
                             // current credit. The fee type comes from getSrvcFeeTypeForOverPayment
                             // for that row's AppType.
@@ -1354,7 +1354,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         // Card details go to the licensing system only when cards were reported
                         // and web payments exist.
-                        if (lcsCreditCardDto.Count > 0 && mvWebPayDtoList.Count() > 0)
+                        if (lcsCreditCardDto?.Count > 0 && mvWebPayDtoList.Count() > 0)
                         {
                             var cartDtoE26 = _CartQueryService.getMvCartDto(context.CartId);
                             bool callCardInquiryAPI = false;
@@ -1615,9 +1615,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                     };
 
                                     dataFrmUic = _iUICConnectorQueryService.execute(uicInput, context);
-                                    // dataFrmUic is dereferenced here before the null check below.
-                                    // A null output therefore throws, and the payment rolls back.
-                                    if (Constants.AppUtil.extractErrors(dataFrmUic.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(dataFrmUic?.AppErrors) != null)
                                     {
                                         _transLogDao.updateTransLogForError(context.getTransectionId(), transLogUid, context.UserId, "");
 
