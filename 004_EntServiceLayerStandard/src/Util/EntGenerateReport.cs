@@ -24,7 +24,7 @@ namespace EntServiceLayer.Standard.Util
     /// generateDeposit is the only report method here, and it fills a DataSet and exports it to
     /// disk.
     /// </summary>
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
         private readonly GenDataLayer.Standard.Dao.McsPmtVehSupDao _McsPmtVehSupDao;
         private readonly IEntClientQueryService _entClientQueryService;
