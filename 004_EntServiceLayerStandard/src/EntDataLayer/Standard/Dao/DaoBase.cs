@@ -136,7 +136,10 @@ namespace EntDataLayer.Standard.Dao
                 if (property == null || record.IsDBNull(i))
                     continue;
                 Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                property.SetValue(row, Convert.ChangeType(record.GetValue(i), type));
+                object value = record.GetValue(i);
+                if (value is DateOnly date)
+                    value = date.ToDateTime(TimeOnly.MinValue);
+                property.SetValue(row, Convert.ChangeType(value, type));
             }
             return row;
         }

@@ -71,8 +71,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         cview.AppendLine("Process start to copy generated XML files into Permit CVIEW Baseline specific folder");
 
-                        string sourceXmlFilesDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\ENT\\" +
-                            Constants.UtilSettings.XmlFileFolderName + "\\";
+                        string sourceXmlFilesDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline/ENT/" +
+                            Constants.UtilSettings.XmlFileFolderName + "/";
 
                         string destXmlFilesDir = Constants.UtilSettings.SAFERPermitCVIEWBaselineXmlFileFolderName;
 
@@ -137,7 +137,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         insertBatchProcessDetail(cviewtrans, "Error in file generation for one or more transactions.");
                     }
                     String RenewalbatchType = "ENT";
-                    string RenewalxmlFileDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\" + RenewalbatchType + "\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                    string RenewalxmlFileDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline/" + RenewalbatchType + "/" + Constants.UtilSettings.LogFilesFolderName + "/";
                     if (!Directory.Exists(RenewalxmlFileDir))
                         Directory.CreateDirectory(RenewalxmlFileDir);
                     // The millisecond timestamp gives each run its own log file name, for example
@@ -149,7 +149,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     StreamWriter ocvlog = new StreamWriter(cr.FinalPath);
                     ocvlog.Write(cview.ToString());
                     ocvlog.Close();
-                    String gpath = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\" + Constants.UtilSettings.LogXmlFileName;
+                    String gpath = _iUtilSettings.OutPutPath + "PermitCviewBaseline/" + Constants.UtilSettings.LogXmlFileName;
                     // The true argument opens the file in append mode, so successive runs add to
                     // one daily file.
                     StreamWriter swDaily = new StreamWriter(gpath, true);
@@ -206,7 +206,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     if (subDirList.Count() > 0)
                     {
                         var archiveFolder =
-                            new DirectoryInfo(directoryInfo.FullName + "\\Archive\\" +
+                            new DirectoryInfo(directoryInfo.FullName + "/Archive/" +
                                               DateTime.Now.ToString("MM.dd.yyyy.HH.mm.sss"));
                         if (!archiveFolder.Exists)
                         {
@@ -215,7 +215,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                         foreach (var dir in subDirList)
                         {
-                            var folder = new DirectoryInfo(archiveFolder.FullName + "\\" + dir.Name);
+                            var folder = new DirectoryInfo(archiveFolder.FullName + "/" + dir.Name);
                             if (!folder.Exists)
                             {
                                 folder.Create();
@@ -226,7 +226,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             var folders = dir.GetDirectories().ToList().Where(a => !a.FullName.Contains("LogFiles")).ToList();
                             foreach (var di in folders)
                             {
-                                di.MoveTo(folder?.ToString() + "\\" + di.Name);
+                                di.MoveTo(folder?.ToString() + "/" + di.Name);
                             }
                         }
                         // Top-level files are moved only when at least one subfolder qualified
@@ -234,7 +234,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         var fileInfos = directoryInfo.GetFiles().ToList();
                         foreach (var fileInfo in fileInfos)
                         {
-                            fileInfo.MoveTo(archiveFolder.FullName + "\\" + fileInfo.Name);
+                            fileInfo.MoveTo(archiveFolder.FullName + "/" + fileInfo.Name);
                         }
                     }
                 }
