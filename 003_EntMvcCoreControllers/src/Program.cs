@@ -8,6 +8,8 @@ using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.Impl.CommandService;
 using EntServiceLayer.Standard.Service.Impl.QueryService;
 using EntServiceLayer.Standard.Util;
+using EntUICOutbound.Standard.Service.ICommand;
+using EntUICOutbound.Standard.Service.Impl.CommandService;
 using EntUICOutbound.Standard.Service.Impl.QueryService;
 using EntUICOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -19,6 +21,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Hosting;
 using Serilog;
+using Stubs.Cps;
+using Stubs.Mpg;
 using Utility.Core.Interface;
 using Utility.Core.Util;
 using Utility.Standard.Util;
@@ -44,9 +48,9 @@ builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
 
-// Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports. Every DAO is
-// its own service; EntGenerateReport takes the services of its constructor that are registered, the
-// others (not used by its reports) are null.
+// Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
+// card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
+// that are registered, the others (not used by its reports) are null.
 foreach (Type dao in typeof(DaoBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DaoBase)) && t.Name.EndsWith("Dao")))
     builder.Services.AddTransient(dao);
 builder.Services.AddSingleton<Utility.Standard.Interface.IUtilSettings, UtilSettingsInstance>();
@@ -72,6 +76,10 @@ builder.Services.AddTransient<IUICConnectorQueryService, UICConnectorQueryServic
 builder.Services.AddTransient<IPaymentCommandService, PaymentCommandService>();
 builder.Services.AddTransient<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
 builder.Services.AddTransient<GenerateCreditCardReport>();
+builder.Services.AddTransient<IWebUserCardPaymentCommandService, WebUserCardPaymentCommandService>();
+// The payment gateways' stand-ins (stubs/) listen where the settings point.
+MpgGatewayStandIn.Start(AppSettings.EndPointAEndpointAddress_WebUserCardPaymentServiceProxy);
+CpsGatewayStandIn.Start(Constants.UtilSettings.CpsPaymentServiceUrl);
 builder.Services.AddTransient(services =>
 {
     ConstructorInfo constructor = typeof(EntGenerateReport).GetConstructors()[0];

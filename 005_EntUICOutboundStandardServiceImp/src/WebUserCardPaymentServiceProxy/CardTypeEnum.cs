@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace EntUICOutbound.Standard.WebUserCardPaymentServiceProxy
+{
+    [XmlType(Namespace = "http://gateway.mpg/PaymentService")]
+    public enum CardTypeEnum
+    {
+        VISA, MASTERCARD, AMEX
+    }
+}
