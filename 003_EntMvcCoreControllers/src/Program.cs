@@ -47,6 +47,21 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+// Issue 15: IRP permit pages and bond details (their services and the query string that
+// Constants.AppUtil.getQueryStringValue reads).
+Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ISearchVehForPermitQuery, EntServiceLayer.Standard.Service.Impl.QueryService.SearchVehForPermitQuery>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsBondQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.McsBondQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBondCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.McsBondCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
 // Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
 // card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
@@ -55,14 +70,12 @@ foreach (Type dao in typeof(DaoBase).Assembly.GetTypes().Where(t => t.IsSubclass
     builder.Services.AddTransient(dao);
 builder.Services.AddSingleton<Utility.Standard.Interface.IUtilSettings, UtilSettingsInstance>();
 builder.Services.AddTransient<TransLog>();
-builder.Services.AddTransient<ActivityLog>();
+builder.Services.AddTransient<GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 builder.Services.AddTransient<ICartCommandService, CartCommandService>();
 builder.Services.AddTransient<IUserActivityLogCommandService, UserActivityLogCommandService>();
-builder.Services.AddTransient<ITransLogCommandService, TransLogCommandService>();
 builder.Services.AddTransient<IPermitBaselineCommandService, PermitBaselineCommandService>();
 builder.Services.AddTransient<IPaymentQueryService, PaymentQueryService>();
 builder.Services.AddTransient<ICashDrawerQueryService, CashDrawerQueryService>();
-builder.Services.AddTransient<IEntClientQueryService, EntClientQueryService>();
 builder.Services.AddTransient<IEntInvoiceQueryService, EntInvoiceQueryService>();
 builder.Services.AddTransient<ICartQueryService, CartQueryService>();
 builder.Services.AddTransient<IIRPQueryService, IRPQueryService>();
@@ -70,7 +83,6 @@ builder.Services.AddTransient<IIRPCancelPaymentQueryService, IRPCancelPaymentQue
 builder.Services.AddTransient<IIRPPostPaymentQueryService, IRPPostPaymentQueryService>();
 builder.Services.AddTransient<IOOQueryService, OOQueryService>();
 builder.Services.AddTransient<ICorrespondenceQueryService, CorrespondenceQueryService>();
-builder.Services.AddTransient<ITransLogQueryService, TransLogQueryService>();
 builder.Services.AddTransient<IMvUserQueryService, MvUserQueryService>();
 builder.Services.AddTransient<IUICConnectorQueryService, UICConnectorQueryService>();
 builder.Services.AddTransient<IPaymentCommandService, PaymentCommandService>();

@@ -68,13 +68,6 @@ namespace Utility.Standard.Util
             public static string EmailPickupDirectory => Setting("UtilSettings:EmailPickupDirectory");
             /// <summary>Where the batch jobs' outcomes are e-mailed.</summary>
             public static string BatchNotificationEmail => Setting("UtilSettings:BatchNotificationEmail");
-
-            /// <summary>The text of a message of the catalogue (section ApplicationMessages), with {0}, {1}… filled.</summary>
-            public static string ApplicationMessages(string code, params string[] args)
-            {
-                string text = Setting("ApplicationMessages:" + code) ?? code;
-                return string.Format(CultureInfo.InvariantCulture, text, args);
-            }
         }
 
         public static partial class IrpSettings
@@ -126,8 +119,10 @@ namespace Utility.Standard.Util
             public const string TXT = ".txt";
         }
 
+        /// <summary>Keys of the message catalog (UtilSettings.ApplicationMessages).</summary>
         public static class ErrorMessages
         {
+            public const string IRPVEH397 = "IRPVEH397";
             public const string ENTPAY203 = "ENTPAY203";
             public const string ENTPAY206 = "ENTPAY206";
         }

@@ -1,25 +1,13 @@
 using System;
 using System.Globalization;
-using System.Linq;
 
 namespace Utility.Standard.Util
 {
     public static partial class StringUtil
     {
-        public static bool isBlank(string value)
-        {
-            return string.IsNullOrWhiteSpace(value);
-        }
-
         public static bool isNotEmpty(string value)
         {
             return !string.IsNullOrEmpty(value);
-        }
-
-        /// <summary>True when the value equals any of the others, ignoring case.</summary>
-        public static bool equalsIgnoreCaseOr(string value, params string[] others)
-        {
-            return others.Any(o => equalsIgnoreCase(value, o));
         }
 
         public static bool containsIgnoreCase(string value, string part)

@@ -80,7 +80,7 @@ namespace Enterprise.Tests
             Payment payment = new Payment { SessionNbr = new Random().Next(100000, 999999999), Can = new Random().Next(100000, 999999999), PayRefId = Guid.NewGuid().ToString("N") };
             payment.InvoiceNo = (int)db.Scalar("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, DESCRIPTION, PROGRAM_AREA, PROGRAM_TXN, INVOICE_AMT_DUE_CAD, SESSION_NBR) " +
                 "VALUES (@can, 'IFTA;LICENCE', 'IFTA', 'LICENCE', @amount, @session) RETURNING INVOICE_NO", "can", payment.Can, "amount", amount, "session", payment.SessionNbr);
-            db.Scalar("INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR) VALUES (@session)", "session", payment.SessionNbr);
+            db.Scalar("INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR, ACCOUNT_NBR, TRANS_STATUS, LAST_UPD_TS) VALUES (@session, @can, 'A', CURRENT_TIMESTAMP)", "session", payment.SessionNbr, "can", payment.Can);
             db.Scalar("INSERT INTO dbo.MV_TRANS_FEE_DIST (GL_CD, SRVC_FEE_TYPE, SRVC_FEE_AMT, SESSION_NBR) VALUES ('IFTAF', 'IFTAF', @amount, @session)", "amount", amount, "session", payment.SessionNbr);
             payment.CartId = (int)db.Scalar("INSERT INTO dbo.MV_CART (PAYER_CAN) VALUES (@can) RETURNING CART_ID", "can", payment.Can);
             db.Scalar("INSERT INTO dbo.MV_CART_INV_PAY (CART_ID, INVOICE_NBR, CART_PAY_AMT_CAD) VALUES (@cart, @inv, @amount)", "cart", payment.CartId, "inv", payment.InvoiceNo, "amount", amount);

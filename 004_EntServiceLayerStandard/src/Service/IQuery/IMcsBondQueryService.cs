@@ -1,7 +1,11 @@
+using Utility.Standard.Dto.Enterprise;
+
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>A service of the report builder (EntGenerateReport); no member is used yet.</summary>
+    /// <summary>Bonds of Enterprise customers.</summary>
     public interface IMcsBondQueryService
     {
+        /// <summary>The account's latest bond, or null.</summary>
+        McsBondDto getMcsBondDtoByCan(int can);
     }
 }

@@ -1,9 +1,10 @@
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A business client (MCS_BUS_CLIENT).</summary>
+    /// <summary>The business of an Enterprise customer (dbo.MCS_BUS_CLIENT).</summary>
     public class BusinessClientDto
     {
         public string BussName { get; set; }
+        public string dbaName { get; set; }
         public string FirstName { get; set; }
         public string MiddleName { get; set; }
         public string LastName { get; set; }

@@ -1,4 +1,4 @@
-using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
 
 namespace EntDataLayer.Standard.Dao
 {
@@ -7,13 +7,20 @@ namespace EntDataLayer.Standard.Dao
     {
         public MvSrvcTransFeeDto getMvSrvcTransFeeDto(string srvcFeeType, long srvcTransId)
         {
-            return QueryOne<MvSrvcTransFeeDto>("SELECT * FROM dbo.MV_SRVC_TRANS_FEE WHERE SRVC_FEE_TYPE = @srvcFeeType AND SRVC_TRANS_ID = @srvcTransId",
-                "srvcFeeType", srvcFeeType, "srvcTransId", srvcTransId);
+            return QueryOne<MvSrvcTransFeeDto>("SELECT * FROM dbo.MV_SRVC_TRANS_FEE WHERE SRVC_TRANS_FEE_NM = @srvcFeeType AND SRVC_TRANS_ID = @srvcTransId",
+                "srvcFeeType", srvcFeeType, "srvcTransId", (int)srvcTransId);
         }
 
         public void updateMvSrvcTransFeeDto(MvSrvcTransFeeDto dto)
         {
-            Execute("UPDATE dbo.MV_SRVC_TRANS_FEE SET SRVC_FEE_AMT = @SrvcFeeAmt, FIN_TRANS_ID = @FinTransId WHERE SRVC_FEE_TYPE = @SrvcFeeType AND SRVC_TRANS_ID = @SrvcTransId", dto);
+            Execute("UPDATE dbo.MV_SRVC_TRANS_FEE SET SRVC_FEE_AMT = @SrvcFeeAmt WHERE SRVC_TRANS_FEE_NM = @SrvcTransFeeNm AND SRVC_TRANS_ID = @SrvcTransId", dto);
+        }
+
+        /// <summary>Records the payment that paid the fee.</summary>
+        public void updateFinTransId(string srvcFeeType, long srvcTransId, int finTransId)
+        {
+            Execute("UPDATE dbo.MV_SRVC_TRANS_FEE SET FIN_TRANS_ID = @finTransId WHERE SRVC_TRANS_FEE_NM = @srvcFeeType AND SRVC_TRANS_ID = @srvcTransId",
+                "finTransId", finTransId, "srvcFeeType", srvcFeeType, "srvcTransId", (int)srvcTransId);
         }
     }
 }

@@ -6,6 +6,7 @@ using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
@@ -18,7 +19,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
     {
         private static readonly AppLogger logger = new AppLogger(typeof(PaymentCommandService));
 
-        private readonly ActivityLog _ActivityLog;
+        private readonly GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog _ActivityLog;
         private readonly TransLog _TransLog;
         private readonly ICartCommandService _CartCommandService;
         private readonly ICartQueryService _CartQueryService;
@@ -52,7 +53,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
         private readonly MvTransFeeDistDao _mvTransFeeDistDao;
         private readonly TransLogDao _transLogDao;
 
-        public PaymentCommandService(ActivityLog activityLog, TransLog transLog, ICartCommandService cartCommandService, ICartQueryService cartQueryService,
+        public PaymentCommandService(GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog activityLog, TransLog transLog, ICartCommandService cartCommandService, ICartQueryService cartQueryService,
             ICorrespondenceQueryService correspondenceQueryService, IEntInvoiceQueryService entInvoiceQueryService, IMvUserQueryService mvUserQueryService,
             ITransLogCommandService transLogCommandService, ITransLogQueryService transLogQueryService, IEntClientQueryService entClientQueryService,
             IUICConnectorQueryService uicConnectorQueryService, IIRPCancelPaymentQueryService irpCancelPaymentQueryService, IIRPPostPaymentQueryService irpPostPaymentQueryService,
@@ -117,11 +118,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
         private void markSrvcTransFeePaid(string srvcFeeType, long srvcTransId, MvFinPayDto mvFinPayDto)
         {
-            MvSrvcTransFeeDto srvcTransFee = _MvSrvcTransFeeDao.getMvSrvcTransFeeDto(srvcFeeType, srvcTransId);
-            if (srvcTransFee == null)
-                return;
-            srvcTransFee.FinTransId = mvFinPayDto.FinTransId;
-            _MvSrvcTransFeeDao.updateMvSrvcTransFeeDto(srvcTransFee);
+            _MvSrvcTransFeeDao.updateFinTransId(srvcFeeType, srvcTransId, mvFinPayDto.FinTransId);
         }
 
         /// <summary>Adds a card payment keyed in at the counter; returns its WebPayUid.</summary>
