@@ -5,6 +5,6 @@ namespace EntUICOutbound.Standard.WebUserCardPaymentServiceProxy
     [XmlType(Namespace = "http://gateway.mpg/PaymentService")]
     public enum CardTypeEnum
     {
-        VISA, MASTERCARD, AMEX
+        VISA
     }
 }

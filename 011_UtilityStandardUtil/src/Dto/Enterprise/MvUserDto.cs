@@ -3,7 +3,6 @@ namespace Utility.Standard.Dto.Enterprise
     /// <summary>A user (MV_USER).</summary>
     public class MvUserDto
     {
-        public string UserId { get; set; }
         public string MainframeUserId { get; set; }
     }
 }

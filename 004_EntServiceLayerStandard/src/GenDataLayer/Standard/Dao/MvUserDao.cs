@@ -8,7 +8,7 @@ namespace GenDataLayer.Standard.Dao
     {
         public MvUserDto getMvUserDto(string userId)
         {
-            return QueryOne<MvUserDto>("SELECT USER_ID, MAINFRAME_USER_ID FROM dbo.MV_USER WHERE USER_ID = @userId", "userId", userId?.ToUpper());
+            return QueryOne<MvUserDto>("SELECT MAINFRAME_USER_ID FROM dbo.MV_USER WHERE USER_ID = @userId", "userId", userId?.ToUpper());
         }
     }
 }

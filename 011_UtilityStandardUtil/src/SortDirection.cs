@@ -3,6 +3,6 @@ namespace Utility.Standard.Util
     /// <summary>Sort order of a query.</summary>
     public enum SortDirection
     {
-        ASC, DESC
+        ASC
     }
 }
