@@ -124,3 +124,26 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VAL
   ('UICSH', '1020-USD', 1), ('UICRD', '1030-USDCARD', 1),
   ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
   ON CONFLICT DO NOTHING;
+-- Issue 7 (Billing): permit fee types and the fee rows of the permit types.
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
+  ('NPF', 'New permit fee', 'Droits de nouveau permis', '4100'),
+  ('RNF', 'Renewal fee', 'Droits de renouvellement', '4101'),
+  ('AMF', 'Amendment fee', 'Droits de modification', '4102'),
+  ('TXF', 'Fax surcharge', 'Supplément de télécopie', '4103'),
+  ('AFE', 'Excess weight fee', 'Droits de surpoids', '4104'),
+  ('VCF', 'Vehicle configuration evaluation fee', 'Droits d''évaluation de configuration', '4105');
+INSERT INTO coo.CD_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FUNCTION_CD, FEE_BASIS, FEE_AMT, WEIGHT_CLASS, EFF_DT, EXP_DT) VALUES
+  ('ON', 'AN20', 1, 'NPF', 'NewPermit', 'P', 240.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'RNF', 'RWC', 'P', 200.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'AMF', 'CPR', 'P', 30.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN21', 1, 'NPF', 'NewPermit', 'P', 300.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN21', 1, 'AFE', NULL, 'W', 0.0100, 'SPC', DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'NPF', 'NewPermit', 'P', 15.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'NPF', 'NewPermit', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'AMF', 'CPR', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'PJ20', 1, 'NPF', 'NewPermit', 'K', 0.2500, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SV20', 1, 'NPF', 'NewPermit', 'P', 120.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'CT20', 1, 'NPF', 'NewPermit', 'P', 40.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'VC20', 1, 'VCF', NULL, 'P', 50.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL);

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GenServiceLayer.service;
 using static PermitServiceLayer.Util.PermitServiceUtil;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 
 
 namespace WebApp.Billing

@@ -73,7 +73,7 @@ namespace WebApp.Billing
             // no payment session is staged.
             if (!(irpSessionContext.getIrpFunction() == "MonthlyPaymentSearch"))
             {
-                List<McsPermitAttachmentsDto> fileList = GetFileList(showMessageOnError: false);
+                List<McsPermitAttachmentsDto> fileList = GetFileList(false);
                 foreach (McsPermitAttachmentsDto item in fileList)
                 {
                     // Only attachments not yet stored (id 0) are moved from the temp folder to the

@@ -493,15 +493,15 @@ namespace WebApp.Billing
                     List<PermitLoadChartValDtoVo> PrevpermitLoadChartValDtoVo = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, oldOdSupplementDto.PermitCode, oldOdSupplementDto.PermitDefSeqNbr, oldMcsPermitOdowLoadDimDto.LoadChartUid, context.UserLanguagePref);
                     if (PrevpermitLoadChartValDtoVo.Any(a => a.WeightHtaOnly == Constants.YES))
                     {
-                        feeRequest.PreviousPermitWeightEnhanced_F = Constants.YES;
+                        feeRequest.PreviousPermitWeightHTA_F = Constants.YES;
                     }
                     if (PrevpermitLoadChartValDtoVo.Any(a => a.WeightStdOnly == Constants.YES))
                     {
-                        feeRequest.PreviousPermitWeightEnhanced_F = Constants.YES;
+                        feeRequest.PreviousPermitWeightStandard_F = Constants.YES;
                     }
                     if (PrevpermitLoadChartValDtoVo.Any(a => a.WeightSpcOnly == Constants.YES))
                     {
-                        feeRequest.PreviousPermitWeightEnhanced_F = Constants.YES;
+                        feeRequest.PreviousPermitWeightSpecial_F = Constants.YES;
                     }
                     if (PrevpermitLoadChartValDtoVo.Any(a => a.WeightEnhOnly == Constants.YES))
                     {

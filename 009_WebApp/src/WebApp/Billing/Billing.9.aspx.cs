@@ -18,7 +18,7 @@ namespace WebApp.Billing
         private void addToEnterpriseAndProceed(bool isProceed)
         {
             GenUtil.Util.SessionContext sessionContext = GenUtil.Util.OO.ODOWSettings.SessionContext;
-            GenUtil.Util.AppErrors errors = new GenUtil.Util.AppErrors();
+            AppErrors errors = new AppErrors();
 
             GenUtil.Dto.OO.ODSupplementDto odSuppDto = PermitServiceLayer.Service.odowServiceLocator.getODSupplementService().getSupplement(
                         sessionContext.getPermitAccountNo(),
@@ -306,7 +306,7 @@ namespace WebApp.Billing
             else
             {
                 GenUtil.Util.SessionContext context = GenUtil.Util.UtilSettings.SessionContext;
-                CdPermitDefinitionDto cdPermitDefinitionDto = null;
+                GenUtil.Util.OO.CdPermitDefinitionDto cdPermitDefinitionDto = null;
                 // DEFAULT DELIVERY METHOD BASED ON PERMIT_DEFINITION TABLE VALUE
                 if (GenUtil.Util.StringUtil.equalsIgnoreCaseOr(context.IrpFunction
                     , "CPR"))
@@ -374,7 +374,7 @@ namespace WebApp.Billing
         protected void btnUpload_Click(object sender, EventArgs e)
         {
             GenUtil.Util.SessionContext context = GenUtil.Util.UtilSettings.SessionContext;
-            GenUtil.Util.AppErrors error = new GenUtil.Util.AppErrors();
+            AppErrors error = new AppErrors();
 
             // An empty upload counts as no file and gets GEN4072.
             if (fuPmtAtt.HasFile && fuPmtAtt.FileContent.Length > 0)
@@ -506,7 +506,7 @@ namespace WebApp.Billing
         /// Merges regular and static rule parameters. A previous-supplement list is built only for
         /// CPR supplements that have previous static parameters; otherwise null is passed.
         /// </summary>
-        private void validateForword(GenUtil.Util.AppErrors Errors, GenUtil.Util.AppErrors apperrorsForwardToHO, GenUtil.Util.AppErrors appErrorsForwardToIssuer, GenUtil.Util.SessionContext context
+        private void validateForword(AppErrors Errors, AppErrors apperrorsForwardToHO, AppErrors appErrorsForwardToIssuer, GenUtil.Util.SessionContext context
           , GenUtil.Dto.OO.ODSupplementDto odSupplementDto, List<GenUtil.Dto.OO.Vo.PermitRuleParamVo> StaticpermitRuleParamVoList
           , List<GenUtil.dto.McsWorkQueueReasonsDto> mcsWorkQueueReasonsDtos
            , List<GenUtil.Dto.OO.Vo.PermitRuleParamVo> prevStaticpermitRuleParamVoList, GenUtil.Dto.OO.ODSupplementDto prevSuppDto)
@@ -540,7 +540,7 @@ namespace WebApp.Billing
         /// Runs rule set 304 for this permit. Hard stops, overridable errors and warnings go into
         /// the three lists passed in.
         /// </summary>
-        private void validateEdits(GenUtil.Util.AppErrors appErrorsHardStop, GenUtil.Util.AppErrors appErrorsOverridable, GenUtil.Util.AppErrors appErrorsWarning
+        private void validateEdits(AppErrors appErrorsHardStop, AppErrors appErrorsOverridable, AppErrors appErrorsWarning
            , GenUtil.Util.SessionContext context
            , GenUtil.Dto.OO.ODPermitDto odPermitDto
            )
@@ -651,8 +651,8 @@ namespace WebApp.Billing
         private void setPermitExpiryDateAdvanceDuration() //and set End date
         {
             GenUtil.Util.SessionContext context = GenUtil.Util.UtilSettings.SessionContext;
-            GenUtil.Util.AppErrors appErrosHardStop = new GenUtil.Util.AppErrors();
-            GenUtil.Util.AppErrors appErrosHardOverridAble = new GenUtil.Util.AppErrors();
+            AppErrors appErrosHardStop = new AppErrors();
+            AppErrors appErrosHardOverridAble = new AppErrors();
             PermitServiceLayer.Service.SpecialConditionService speciaConditionService = PermitServiceLayer.Service.odowServiceLocator.GetSpecialConditionService();
             int permitAccountNo = context.getPermitAccountNo();
             string permitCd = context.PermitCd;
@@ -662,7 +662,7 @@ namespace WebApp.Billing
             short supplementNbr = context.getSupplementNbr();
             int permitSeqNbr = context.PermitSeqNbr;
 
-            CdPermitDefinitionDto permitDefinitionConMinusDto = PermitServiceLayer.Service.odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto( //Property_Cd = 102
+            GenUtil.Util.OO.CdPermitDefinitionDto permitDefinitionConMinusDto = PermitServiceLayer.Service.odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto( //Property_Cd = 102
                        GenUtil.Util.OO.ODOWSettings.BaseJuris, context.getPermitCd(), 102, context.PermitSeqNbr);
             // Exact, case-sensitive match on "A"; any other value leaves the end date as it is.
             if (permitDefinitionConMinusDto != null && permitDefinitionConMinusDto.PropertyValue == "A") //this flag only for service permit currently set
@@ -678,7 +678,7 @@ namespace WebApp.Billing
 
                 PermitRuleParamVoList.AddRange(StaticpermitRuleParamVoList);//Rule param is static as well as dynamic    
 
-                CdPermitDefinitionDto permitDefinitionConPlusDto = PermitServiceLayer.Service.odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto( //Property_Cd = 145
+                GenUtil.Util.OO.CdPermitDefinitionDto permitDefinitionConPlusDto = PermitServiceLayer.Service.odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto( //Property_Cd = 145
                       GenUtil.Util.OO.ODOWSettings.BaseJuris, context.getPermitCd(), 145, context.PermitSeqNbr);
                 DateTime expiryDateMinusAdvDuration = DateTime.MinValue;
                 // The property 145 value is the input to the date calculation.
@@ -700,7 +700,7 @@ namespace WebApp.Billing
         protected void btnCancel_Click(object sender, EventArgs e)
         {
             GenUtil.Util.SessionContext context = GenUtil.Util.OO.ODOWSettings.SessionContext;
-            GenUtil.Util.AppErrors errors = new GenUtil.Util.AppErrors();           
+            AppErrors errors = new AppErrors();           
 
             PermitServiceLayer.Service.PermitTransLogService m_TransLogService = PermitServiceLayer.Service.odowServiceLocator.getTransLogService();
             int permitAccountNo = context.getPermitAccountNo();            

@@ -1,0 +1,10 @@
+namespace PermitDataLayer.Dao
+{
+    public partial class odowDaoFactory
+    {
+        public static PermitDefFeeDao getPermitDefFeeDao()
+        {
+            return new sql.PermitDefFeeDaoSql();
+        }
+    }
+}
