@@ -2,7 +2,7 @@ using GenUtil.Dto;
 
 namespace GenDataLayer.Dao
 {
-    public interface McsWebNotificationDao
+    public partial interface McsWebNotificationDao
     {
         /// <summary>
         /// The web-application notice of the office (dbo.MCS_WEB_NOTIFICATION); null when there is none.

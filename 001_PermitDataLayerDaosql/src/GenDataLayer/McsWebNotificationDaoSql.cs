@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenDataLayer.Dao.sql
 {
-    public class McsWebNotificationDaoSql : McsWebNotificationDao
+    public partial class McsWebNotificationDaoSql : McsWebNotificationDao
     {
         private const string SQL_GET_NOTIFICATION =
             "SELECT OFFICE_ID, NOTIFY_F FROM dbo.MCS_WEB_NOTIFICATION WHERE OFFICE_ID = @OFFICE_ID";

@@ -8,7 +8,8 @@ namespace PermitDataLayer.Dao.sql
     public class ODAccountDaoSql : ODAccountDao
     {
         private const string SQL_GET_ACCOUNT =
-            "SELECT ACCOUNT_NBR, ACCOUNT_UID, SRVC_LOCATION FROM coo.MCS_PERMIT_ACCOUNT WHERE ACCOUNT_NBR = @ACCOUNT_NBR";
+            "SELECT ACCOUNT_NBR, ACCOUNT_UID, SRVC_LOCATION, COURIER_N, COURIER_ACCT_NBR, COURIER_PH, COURIER_PH_EXT, EXEMPTION_TYPE, VIOLATION_F"
+            + " FROM coo.MCS_PERMIT_ACCOUNT WHERE ACCOUNT_NBR = @ACCOUNT_NBR";
 
         public ODAccountDto getODAccountDtoByAccountNbr(int accountNbr)
         {
@@ -16,7 +17,13 @@ namespace PermitDataLayer.Dao.sql
             {
                 AccountNbr = Convert.ToInt32(reader["ACCOUNT_NBR"]),
                 AccountUID = Convert.ToInt32(reader["ACCOUNT_UID"]),
-                ServiceLocation = DaoSupport.text(reader, "SRVC_LOCATION") ?? ""
+                ServiceLocation = DaoSupport.text(reader, "SRVC_LOCATION") ?? "",
+                CourierN = DaoSupport.text(reader, "COURIER_N") ?? "",
+                CourierAcctNbr = DaoSupport.text(reader, "COURIER_ACCT_NBR") ?? "",
+                CourierPh = DaoSupport.text(reader, "COURIER_PH") ?? "",
+                CourierPhExt = DaoSupport.text(reader, "COURIER_PH_EXT") ?? "",
+                ExemptionType = DaoSupport.text(reader, "EXEMPTION_TYPE") ?? "",
+                ViolationF = DaoSupport.text(reader, "VIOLATION_F") ?? "N"
             }, "@ACCOUNT_NBR", accountNbr).FirstOrDefault();
         }
     }

@@ -6,7 +6,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class PermitDaoSql : PermitDao
+    public partial class PermitDaoSql : PermitDao
     {
         private const string SELECT_PERMIT =
             "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS, PERMIT_APP_STATUS,"

@@ -11,5 +11,8 @@ namespace PermitDataLayer.Dao
 
         /// <summary>The fee type's descriptions and GL account (coo.CD_PERMIT_FEE_TYPE), null if unknown.</summary>
         CdPermitFeeTypeDto getCdPermitFeeTypeDto(string feeType);
+
+        /// <summary>All fee types.</summary>
+        List<CdPermitFeeTypeDto> getCdPermitFeeTypeDtoList();
     }
 }

@@ -17,6 +17,9 @@ namespace PermitDataLayer.Dao.sql
         private const string SQL_GET_FEE_TYPE =
             "SELECT FEE_TYPE, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR FROM coo.CD_PERMIT_FEE_TYPE WHERE FEE_TYPE = @FEE_TYPE";
 
+        private const string SQL_GET_FEE_TYPES =
+            "SELECT FEE_TYPE, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR FROM coo.CD_PERMIT_FEE_TYPE ORDER BY FEE_TYPE";
+
         public List<PermitDefFeeDto> getPermitDefFeeDtoList(string baseJuris, string permitCd, int permitSeqNbr, string function, DateTime feeEffDt)
         {
             return DaoSupport.query(SQL_GET_FEES, reader => new PermitDefFeeDto
@@ -32,13 +35,23 @@ namespace PermitDataLayer.Dao.sql
 
         public CdPermitFeeTypeDto getCdPermitFeeTypeDto(string feeType)
         {
-            return DaoSupport.query(SQL_GET_FEE_TYPE, reader => new CdPermitFeeTypeDto
+            return DaoSupport.query(SQL_GET_FEE_TYPE, readFeeType, "@FEE_TYPE", feeType).FirstOrDefault();
+        }
+
+        public List<CdPermitFeeTypeDto> getCdPermitFeeTypeDtoList()
+        {
+            return DaoSupport.query(SQL_GET_FEE_TYPES, readFeeType);
+        }
+
+        private static CdPermitFeeTypeDto readFeeType(System.Data.Common.DbDataReader reader)
+        {
+            return new CdPermitFeeTypeDto
             {
                 FeeType = DaoSupport.text(reader, "FEE_TYPE"),
                 FeeDescE = DaoSupport.text(reader, "FEE_DESC_E"),
                 FeeDescF = DaoSupport.text(reader, "FEE_DESC_F"),
                 GlAcNbr = DaoSupport.text(reader, "GL_AC_NBR")
-            }, "@FEE_TYPE", feeType).FirstOrDefault();
+            };
         }
     }
 }

@@ -7,7 +7,7 @@ namespace PermitDataLayer.Dao
     /// The special fields of the permit types (coo.CD_PERMIT_SPECIAL_FIELD) and their values on the
     /// supplements (coo.MCS_PERMIT_SPECIAL_FIELD_VALUE).
     /// </summary>
-    public interface PermitSpecialFieldDao
+    public partial interface PermitSpecialFieldDao
     {
         List<McsPermitSpecialFieldDto> getPermitSpecialFieldList(string permitCd, int permitSeqNbr, int screenId, int userControlId);
 

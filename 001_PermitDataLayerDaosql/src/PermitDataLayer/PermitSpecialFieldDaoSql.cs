@@ -5,7 +5,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class PermitSpecialFieldDaoSql : PermitSpecialFieldDao
+    public partial class PermitSpecialFieldDaoSql : PermitSpecialFieldDao
     {
         private const string SQL_GET_FIELDS =
             "SELECT FIELD_ID, FIELD_NAME, MANDATORY_F, DATA_TYPE FROM coo.CD_PERMIT_SPECIAL_FIELD WHERE PERMIT_CD = @PERMIT_CD"

@@ -1,6 +1,6 @@
 namespace PermitDataLayer.Dao
 {
-    public interface WebProcessingDao
+    public partial interface WebProcessingDao
     {
         /// <summary>
         /// True when applications submitted on the web wait in the status at the office

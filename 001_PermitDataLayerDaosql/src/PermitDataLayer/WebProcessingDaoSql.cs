@@ -3,7 +3,7 @@ using GenDataLayer.Dao.sql;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class WebProcessingDaoSql : WebProcessingDao
+    public partial class WebProcessingDaoSql : WebProcessingDao
     {
         private const string SQL_COUNT_WEB_PROCESS =
             "SELECT COUNT(*) AS CNT FROM coo.MCS_PERMIT_WEB_PROCESS WHERE STATUS_IND = @STATUS_IND AND SRVC_LOCATION = @SRVC_LOCATION";

@@ -6,5 +6,25 @@ namespace PermitDataLayer.Dao
         {
             return new sql.PermitDefFeeDaoSql();
         }
+
+        public static ODBillingDao getODBillingDao()
+        {
+            return new sql.ODBillingDaoSql();
+        }
+
+        public static ODWorkQueueDao getODWorkQueueDao()
+        {
+            return new sql.ODWorkQueueDaoSql();
+        }
+
+        public static McsDocumentDao getMcsDocumentDao()
+        {
+            return new sql.McsDocumentDaoSql();
+        }
+
+        public static McsPermitRouteDao getMcsPermitRouteDao()
+        {
+            return new sql.McsPermitRouteDaoSql();
+        }
     }
 }

@@ -4,7 +4,7 @@ namespace GenUtil.Dto
     /// The web-application notice of an office (dbo.MCS_WEB_NOTIFICATION): NotifyF "Y" while new
     /// web applications wait to be looked at.
     /// </summary>
-    public class McsWebNotificationDto
+    public partial class McsWebNotificationDto
     {
         public string OfficeId { get; set; }
         public string NotifyF { get; set; }

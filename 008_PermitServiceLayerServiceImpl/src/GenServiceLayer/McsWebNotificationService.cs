@@ -2,7 +2,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
-    public interface McsWebNotificationService
+    public partial interface McsWebNotificationService
     {
         /// <summary>
         /// The web-application notice of the office; null when there is none.

@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class McsWebNotificationServiceImpl : McsWebNotificationService
+    public partial class McsWebNotificationServiceImpl : McsWebNotificationService
     {
         public McsWebNotificationDto getMcsWebNotificationDto(string officeId)
         {

@@ -2,7 +2,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface AccountService
+    public partial interface AccountService
     {
         /// <summary>The permit account; null when there is none.</summary>
         ODAccountDto getODAccountDtoByAccountNbr(int accountNbr);

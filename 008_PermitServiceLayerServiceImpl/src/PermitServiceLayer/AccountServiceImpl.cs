@@ -3,7 +3,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class AccountServiceImpl : AccountService
+    public partial class AccountServiceImpl : AccountService
     {
         public ODAccountDto getODAccountDtoByAccountNbr(int accountNbr)
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace PermitServiceLayer.Service
 {
-    public interface EntInvoiceService
+    public partial interface EntInvoiceService
     {
         /// <summary>
         /// "supplement type - financial transaction" of each permit supplement invoiced in the cart.

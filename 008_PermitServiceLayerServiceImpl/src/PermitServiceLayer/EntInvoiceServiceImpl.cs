@@ -3,7 +3,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class EntInvoiceServiceImpl : EntInvoiceService
+    public partial class EntInvoiceServiceImpl : EntInvoiceService
     {
         public List<string> getSupTypeListFromCartId(int cartId)
         {

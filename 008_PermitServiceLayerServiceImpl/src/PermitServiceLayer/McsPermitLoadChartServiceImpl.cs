@@ -4,7 +4,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class McsPermitLoadChartServiceImpl : McsPermitLoadChartService
+    public partial class McsPermitLoadChartServiceImpl : McsPermitLoadChartService
     {
         public List<PermitLoadChartValDtoVo> GetPermitLoadChartValDtoVos(string baseJuris, string permitCd, int permitSeqNbr, int loadChartUid, string languagePref)
         {

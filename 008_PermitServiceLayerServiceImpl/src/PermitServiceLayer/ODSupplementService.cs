@@ -8,7 +8,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
-    public interface ODSupplementService
+    public partial interface ODSupplementService
     {
         /// <summary>The supplement; null when there is none.</summary>
         ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm);

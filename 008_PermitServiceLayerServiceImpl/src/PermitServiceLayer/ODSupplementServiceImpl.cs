@@ -10,7 +10,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class ODSupplementServiceImpl : ODSupplementService
+    public partial class ODSupplementServiceImpl : ODSupplementService
     {
         public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm)
         {

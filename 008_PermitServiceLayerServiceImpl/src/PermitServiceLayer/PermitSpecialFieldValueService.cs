@@ -6,7 +6,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
-    public interface PermitSpecialFieldValueService
+    public partial interface PermitSpecialFieldValueService
     {
         /// <summary>The supplement's values of the screen's control.</summary>
         List<McsPermitSpecialFieldValueDto> getPermitSpecialFieldValueList(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr,

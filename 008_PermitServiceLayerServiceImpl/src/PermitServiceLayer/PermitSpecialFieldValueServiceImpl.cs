@@ -8,7 +8,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class PermitSpecialFieldValueServiceImpl : PermitSpecialFieldValueService
+    public partial class PermitSpecialFieldValueServiceImpl : PermitSpecialFieldValueService
     {
         public List<McsPermitSpecialFieldValueDto> getPermitSpecialFieldValueList(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr,
             int screenId, int userControlId, short permitMm)

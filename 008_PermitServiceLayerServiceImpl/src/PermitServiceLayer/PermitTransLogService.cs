@@ -12,6 +12,6 @@ namespace PermitServiceLayer.Service
         /// Backs the service transaction out: its open supplements are removed (a new permit with
         /// them). Gives the message that the application was cancelled.
         /// </summary>
-        AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart);
+        AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart = null);
     }
 }

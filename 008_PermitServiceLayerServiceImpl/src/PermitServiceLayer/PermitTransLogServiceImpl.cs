@@ -12,7 +12,7 @@ namespace PermitServiceLayer.Service.Impl
             return odowDaoFactory.getTransLogDao().getOldServiceTransId(sessionNbr);
         }
 
-        public AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart)
+        public AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart = null)
         {
             odowDaoFactory.getTransLogDao().backOut(serviceTransId);
             AppErrors messages = new AppErrors();

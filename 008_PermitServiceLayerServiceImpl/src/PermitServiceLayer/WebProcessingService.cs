@@ -1,6 +1,6 @@
 namespace PermitServiceLayer.Service
 {
-    public interface WebProcessingService
+    public partial interface WebProcessingService
     {
         /// <summary>
         /// True when applications submitted on the web wait in the status at the office.

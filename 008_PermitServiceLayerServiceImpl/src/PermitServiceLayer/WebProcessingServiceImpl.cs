@@ -2,7 +2,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class WebProcessingServiceImpl : WebProcessingService
+    public partial class WebProcessingServiceImpl : WebProcessingService
     {
         public bool checkWebInformation(string statusInd, string officeId)
         {

@@ -8,5 +8,50 @@ namespace PermitServiceLayer.Service
         {
             return new PermitDefFeeServiceImpl();
         }
+
+        public static CdPermitFeeTypeService getCdPermitFeeTypeService()
+        {
+            return new CdPermitFeeTypeServiceImpl();
+        }
+
+        public static McsDocumentService getMcsDocumentService()
+        {
+            return new McsDocumentServiceImpl();
+        }
+
+        public static McsPermitDefDocService getMcsPermitDefDocService()
+        {
+            return new McsPermitDefDocServiceImpl();
+        }
+
+        public static McsPermitRouteService getMcsPermitRouteService()
+        {
+            return new McsPermitRouteServiceImpl();
+        }
+
+        public static McsPermitTagService getMcsPermitTagService()
+        {
+            return new McsPermitTagServiceImpl();
+        }
+
+        public static ODBillingService getODBillingService()
+        {
+            return new ODBillingServiceImpl();
+        }
+
+        public static ODSupplementFeeService getODSupplementFeeService()
+        {
+            return new ODSupplementFeeServiceImpl();
+        }
+
+        public static ODWorkQueueService getODWorkQueueService()
+        {
+            return new ODWorkQueueServiceImpl();
+        }
+
+        public static PaymentService getPaymentService()
+        {
+            return new PaymentServiceImpl();
+        }
     }
 }

@@ -1,9 +1,17 @@
 using System;
-using System.Collections.Generic;
 
 namespace GenUtil.Dto.Enterprise
 {
+    /// <summary>A fee of a service transaction (dbo.MV_SRVC_TRANS_FEE); OverF Y when overridden.</summary>
     public class MvSrvcTransFeeDto
     {
+        public int SrvcTransId { get; set; }
+        public string SrvcTransFeeNm { get; set; }
+        public string SrvcTransGlCd { get; set; }
+        public decimal SrvcFeeAmt { get; set; }
+        public DateTime SrvcTransDt { get; set; }
+        public decimal OrAmt { get; set; }
+        public string OrAuth { get; set; }
+        public string OverF { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace GenUtil.Dto.OO
     /// <summary>
     /// A permit (O/O) account (coo.MCS_PERMIT_ACCOUNT); ServiceLocation its usual issuing office.
     /// </summary>
-    public class ODAccountDto
+    public partial class ODAccountDto
     {
         public int AccountNbr { get; set; }
         public int AccountUID { get; set; }

@@ -41,7 +41,7 @@ namespace WebApp.Billing
             // The list is filled once, so a selection made on a postback is kept.
             if (this.ddlPickupLocation.Items.Count == 0)
             {
-                List<CdLocationDto> locationDtos = GenServiceLayer.service.GenServiceFactory.getCdLocationService().getCdLocationDtoList();
+                List<GenUtil.Dto.CdLocationDto> locationDtos = GenServiceLayer.service.GenServiceFactory.getCdLocationService().getCdLocationDtoList();
                 locationDtos = locationDtos.Where(a => a.OffType == Constants.ODOffType.O).ToList();
 
                 //filter out excluded Service Locations.
@@ -57,7 +57,7 @@ namespace WebApp.Billing
                 {
                     locationDtos = locationDtos.Where(a => a.LocId == "61").ToList();
                 }
-                foreach (CdLocationDto locationDto in locationDtos)
+                foreach (GenUtil.Dto.CdLocationDto locationDto in locationDtos)
                 {
                     this.ddlPickupLocation.Items.Add(new ListItem(locationDto.LocId.ToString() + "-" + locationDto.LocName, locationDto.LocId.ToString()));
                 }

@@ -338,7 +338,7 @@ namespace WebApp.Billing
                 // nothing. Comments are HTML-encoded before being wrapped in list items.
                 if (IsEligibleForQueue)
                 {
-                    EmailVo E_Permit = new EmailVo();
+                    Utility.Standard.Vo.Enterprise.EmailVo E_Permit = new Utility.Standard.Vo.Enterprise.EmailVo();
                     if (mcsWorkQueueReasonsDtos.Count > 0)
                     {
                         E_Permit = PermitServiceLayer.Service.odowServiceLocator.getODWorkQueueService().generateEmailVoForQueue(oDSupplementDto5, odPermitDto, irpSessionContext);

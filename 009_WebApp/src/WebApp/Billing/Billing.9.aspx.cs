@@ -38,7 +38,7 @@ namespace WebApp.Billing
             if (SetValidateMessage(errors))
             {
                 //check if enterprise record exist
-                GenUtil.Dto.Enterprise.MvCartInvPayDto mvCartInvPayDto = GenServiceLayer.service.GenServiceFactory.getCartService().getMvCartInvPayDtobyInvId(odSuppDto.InvoiceNbr);
+                Utility.Standard.Dto.Enterprise.MvCartInvPayDto mvCartInvPayDto = GenServiceLayer.service.GenServiceFactory.getCartService().getMvCartInvPayDtobyInvId(odSuppDto.InvoiceNbr);
                 // An existing cart record for this invoice means it was already added. Stopping
                 // here keeps the same invoice out of the cart twice.
                 if (mvCartInvPayDto != null)
@@ -602,7 +602,7 @@ namespace WebApp.Billing
                     }
                     else if (xmlEditBusinessRuleVo.XMLValCommonVOObj.ActionList.Contains("WR"))
                     {
-                        GenUtil.Util.AppError appError = new GenUtil.Util.AppError(xmlEditBusinessRuleVo.XMLValCommonVOObj.EnMessage, false);
+                        AppError appError = new AppError(xmlEditBusinessRuleVo.XMLValCommonVOObj.EnMessage, false);
                         appErrorsWarning.addAppError(appError);
                     }
                 }

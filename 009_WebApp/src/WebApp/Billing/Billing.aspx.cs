@@ -56,8 +56,8 @@ namespace WebApp.Billing
 
             // Event handlers do not survive a postback, so the tab click handler is attached on
             // every request and not only on first load.
-            TransactTabMenu.TabClick += new UserControl.
-                ODOWTransactTab.TabClickDelegate(TransactTabMenu_TabClick);
+            TransactTabMenu.TabClick += new PermitServiceLayer.Util.
+                TabClickDelegate(TransactTabMenu_TabClick);
 
             if (StringUtil.equalsIgnoreCase(ODOWSettings.SessionContext.AppApproach, "W"))
             {
@@ -95,7 +95,7 @@ namespace WebApp.Billing
                 AppUtil.setDefaultButton(MainPanel, ProceedBtn);
 
                 String pageViewMode = context.IsInternal == true ? "Billing" : "BillingExternal  ";
-                HelpUtil.setHelpLink(btnHelp, context, pageViewMode);
+                GenServiceLayer.Util.HelpUtil.setHelpLink(btnHelp, context, pageViewMode);
 
                 OdowTabAction tabAction = new OdowTabAction();
                 this.TransactTabMenu.Select("Billing", context.getIrpFunction());
@@ -404,7 +404,7 @@ namespace WebApp.Billing
 
                 // The stored credit balance uses the first credit returned for payment method
                 // CIOSC and type O/O. When there are none it shows "0.00".
-                List<MvCustCrEscrowDto> storedCredits = new List<MvCustCrEscrowDto>();
+                List<Utility.Standard.Dto.Enterprise.MvCustCrEscrowDto> storedCredits = new List<Utility.Standard.Dto.Enterprise.MvCustCrEscrowDto>();
                 //store credits for which cd_pymt_method value = OO(OD Online)                
                 List<string> paymentMethodList = new List<string>();
                 List<string> crTypeList = new List<string>();
@@ -421,7 +421,7 @@ namespace WebApp.Billing
                     txtStoredCreditBal.Text = "0.00";
                 }
 
-                List<MvCustCrEscrowDto> prepaidCredits = new List<MvCustCrEscrowDto>();
+                List<Utility.Standard.Dto.Enterprise.MvCustCrEscrowDto> prepaidCredits = new List<Utility.Standard.Dto.Enterprise.MvCustCrEscrowDto>();
                
                 // The prepaid balance works the same way for payment method CIOPR.
                 List<string> paymentMethodList1 = new List<string>();

@@ -22,9 +22,19 @@ namespace WebApp.UserControl
         /// <summary>
         /// The errors that need the override, listed above the sign-in.
         /// </summary>
+        /// <summary>The field names of the errors given (what the override allows), comma-separated.</summary>
+        public string UserActivityCode
+        {
+            get { return (string)ViewState["UserActivityCode"]; }
+        }
+
         public AppErrors Errors
         {
-            set { lblErrors.Text = AppUtil.extractString(value); }
+            set
+            {
+                lblErrors.Text = AppUtil.extractString(value);
+                ViewState["UserActivityCode"] = string.Join(",", Array.ConvertAll(value.AppError ?? new Utility.Standard.Util.AppError[0], error => error.getFieldName()));
+            }
         }
 
         protected void btnAuthenticate_Click(object sender, EventArgs e)

@@ -1,7 +1,7 @@
 namespace Utility.Standard.Vo.Enterprise
 {
     /// <summary>The values of a notification e-mail.</summary>
-    public class EmailVo
+    public partial class EmailVo
     {
         public string Subject { get; set; }
         public int AccountNbr { get; set; }

@@ -3,7 +3,7 @@ namespace GenUtil.Dto.OO.Vo
     /// <summary>
     /// The weight on one axle of an axle group (coo.MCS_PERMIT_AXLE_WGT).
     /// </summary>
-    public class PermitAxleWgtDtoVo
+    public class PermitAxleWgtDtoVo : McsPermitAxleWgtDto
     {
         public int AxleUid { get; set; }
         public int AxleNbr { get; set; }

@@ -3,9 +3,8 @@ namespace GenUtil.Dto.OO.Vo
     /// <summary>
     /// A named value that the permit type's edit rules may test (a special field's value).
     /// </summary>
-    public class PermitRuleParamVo
+    public class PermitRuleParamVo : McsPermitRuleparamDto
     {
-        public string ParamName { get; set; }
         public string ParamValue { get; set; }
         public string DataType { get; set; }
     }

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace GenUtil.Dto.OO.Vo
+{
+    /// <summary>A permit rule set: it holds when all its conditions hold for the rule parameters.</summary>
+    public class XMLCondBussinessRuleVO
+    {
+        public XMLValCommonVO XMLValCommonVOObj { get; set; }
+        public List<XMLRuleConditionVO> Conditions { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace GenUtil.Dto.Routing
+{
+    public class PermanantRestrictionDto
+    {
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+
+namespace GenUtil.Util
+{
+    /// <summary>
+    /// What the Billing page keeps of the application in hand.
+    /// </summary>
+    public partial class SessionContext
+    {
+        /// <summary>The application number of the supplement in hand.</summary>
+        public int ApplNbr { get; set; }
+        /// <summary>The permit type is a trip permit (paid at once, no billing).</summary>
+        public bool IsTripPermit { get; set; }
+        /// <summary>The number of identical permits requested.</summary>
+        public int PermitCount { get; set; }
+        /// <summary>The Enterprise session (MV_SESSION) the work is logged under.</summary>
+        public int SessionNbr { get; set; }
+        /// <summary>The supplement's state (ODOWConstants.SupplementStatusCode: O open, I invoiced, C closed).</summary>
+        public string SuppStatus { get; set; }
+        /// <summary>The permit type's name as shown.</summary>
+        public string PermitType { get; set; }
+
+        private Dictionary<string, string> documentNameArray;
+
+        /// <summary>The documents collected for the application: document name to its reference number (kept for the session).</summary>
+        public Dictionary<string, string> getDocumentNameArray()
+        {
+            if (documentNameArray == null)
+            {
+                documentNameArray = new Dictionary<string, string>();
+            }
+            return documentNameArray;
+        }
+
+        public int getSessionNbr()
+        {
+            return SessionNbr;
+        }
+
+        public string getSuppStatus()
+        {
+            return SuppStatus;
+        }
+
+        public string getSupplementDesc()
+        {
+            return SupplementDesc;
+        }
+
+        public void setPermitNo(string permitNo)
+        {
+            PermitNo = permitNo;
+        }
+
+        public void setPermitType(string permitType)
+        {
+            PermitType = permitType;
+        }
+    }
+}
