@@ -147,3 +147,14 @@ INSERT INTO coo.CD_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE
   ('ON', 'VC20', 1, 'VCF', NULL, 'P', 50.00, NULL, DATE '2000-01-01', NULL),
   ('ON', 'AN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL),
   ('ON', 'SN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL);
+-- Billing (issue 7): delivery methods, electronic delivery types and supplement states.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('ODELVMTH', 'P', 'E', 'Pickup'), ('ODELVMTH', 'P', 'F', 'Ramassage'),
+  ('ODELVMTH', 'C', 'E', 'Courier'), ('ODELVMTH', 'C', 'F', 'Messager'),
+  ('ODELVMTH', 'M', 'E', 'Mail'), ('ODELVMTH', 'M', 'F', 'Courrier'),
+  ('DELTYPE', 'F', 'E', 'Fax'), ('DELTYPE', 'F', 'F', 'Télécopieur'),
+  ('DELTYPE', 'E', 'E', 'E-mail'), ('DELTYPE', 'E', 'F', 'Courriel'),
+  ('DELTYPE', 'P', 'E', 'Print'), ('DELTYPE', 'P', 'F', 'Impression'),
+  ('SUPPSTS', 'O', 'E', 'Open'), ('SUPPSTS', 'O', 'F', 'Ouvert'),
+  ('SUPPSTS', 'I', 'E', 'Invoiced'), ('SUPPSTS', 'I', 'F', 'Facturé'),
+  ('SUPPSTS', 'C', 'E', 'Closed'), ('SUPPSTS', 'C', 'F', 'Fermé');
