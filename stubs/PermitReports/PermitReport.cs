@@ -89,6 +89,7 @@ namespace PermitServiceLayer.Util
                 GlobalFontSettings.FontResolver = new DejaVuFontResolver();
             }
             PdfDocument document = new PdfDocument();
+            document.Options.CompressContentStreams = false;
             document.Info.Title = title;
             PdfPage page = document.AddPage();
             using (XGraphics graphics = XGraphics.FromPdfPage(page))
@@ -104,8 +105,8 @@ namespace PermitServiceLayer.Util
             string folder = HostingEnvironment.MapPath("~/App_Data/Reports/") ?? Path.GetTempPath();
             Directory.CreateDirectory(folder);
             string file = Path.Combine(folder, title.Replace(" ", "") + "_" + Guid.NewGuid().ToString("N") + ".pdf");
-            document.Save(file);
             pageCnt = document.PageCount;
+            document.Save(file);
             return file;
         }
 

@@ -135,15 +135,87 @@ namespace Permit.Tests
             return response.StatusCode == HttpStatusCode.Found ? "redirect:" + response.Headers.Location : await response.Content.ReadAsStringAsync();
         }
 
+        /// <summary>Chooses the value in the list, which posts the page back.</summary>
+        private static async Task<string> change(HttpClient browser, string html, string list, string value)
+        {
+            HttpResponseMessage response = await submit(browser, billingUrl, html, new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", Field + list }, { Field + list, value }
+            });
+            return await response.Content.ReadAsStringAsync();
+        }
+
         [Fact]
         public async Task TheBillingPageShowsTheFeesOfThePermitDefinition()
         {
             using (HttpClient clerk = newBrowser())
             {
                 string html = await billingOfNewPermit(clerk, 70001);
-                File.WriteAllText("/tmp/h7-billing.html", html);
                 Assert.Contains("NPF", html);
                 Assert.Equal("720.00", value(html, "TotalDueTxt"));
+            }
+        }
+    
+        [Fact]
+        public async Task ProceedWritesTheInvoiceAndItsFeeLinesAndPrintInvoiceShowsIt()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await billingOfNewPermit(clerk, 70001);
+                Assert.Equal("redirect:/Billing/Billing.aspx", await click(clerk, html, "ProceedBtn", "Proceed"));
+
+                int invoiceNo = (int)scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND SUP_STAT_IND = 'I'", 70001);
+                Assert.Equal(720.00m, scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR AND INVOICE_STATUS = 'I' AND INVOICE_NO = " + invoiceNo, 70001));
+                Assert.Equal("NPF 720.00 4100", scalar("SELECT FEE_TYPE || ' ' || FEE_AMOUNT || ' ' || GL_CD FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 70001));
+
+                string invoiced = await (await clerk.GetAsync(billingUrl)).Content.ReadAsStringAsync();
+                Assert.Equal("Invoiced", value(invoiced, "PermitStatusTxt"));
+                await click(clerk, invoiced, "invoiceBtn", "Print Invoice");
+                HttpResponseMessage pdf = await clerk.GetAsync(baseUrl + "/Billing/DisplayPage.aspx");
+                Assert.Equal("application/pdf", pdf.Content.Headers.ContentType.MediaType);
+                string text = System.Text.Encoding.ASCII.GetString(await pdf.Content.ReadAsByteArrayAsync());
+                Assert.StartsWith("%PDF", text);
+                Assert.Contains("Invoice " + invoiceNo, text);
+            }
+        }
+
+        [Fact]
+        public async Task DeliveryAndAmountChecksStopProceed()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await billingOfNewPermit(clerk, 70002);
+                string courier = await change(clerk, html, "ddlDeliveryMethod", "C");
+                Assert.Contains("Courier Name is required.", await click(clerk, courier, "ProceedBtn", "Proceed", new Dictionary<string, string>
+                {
+                    { Field + "txtCourierName", "" }
+                }));
+                string fax = await change(clerk, html, "ElecDelDdl", "F");
+                Assert.Contains("The fax number must be numeric.", await click(clerk, fax, "ProceedBtn", "Proceed", new Dictionary<string, string>
+                {
+                    { Field + "txtFax", "90555FAX01" }
+                }));
+                Assert.Contains("Manual Adjustment is not valid.", await click(clerk, html, "ProceedBtn", "Proceed", new Dictionary<string, string>
+                {
+                    { Field + "txtManualAdjAmt", "12.345" }
+                }));
+                Assert.Null(scalar("SELECT INVOICE_NO FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70002));
+            }
+        }
+
+        [Fact]
+        public async Task CancelBillBacksTheInvoiceOut()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await billingOfNewPermit(clerk, 70003);
+                await click(clerk, html, "ProceedBtn", "Proceed");
+                string invoiced = await (await clerk.GetAsync(billingUrl)).Content.ReadAsStringAsync();
+
+                Assert.Equal("redirect:/Billing/Billing.aspx", await click(clerk, invoiced, "CancelBillBtn", "Cancel Bill"));
+                Assert.Null(scalar("SELECT INVOICE_NO FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70003));
+                Assert.Null(scalar("SELECT FEE_TYPE FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 70003));
+                Assert.Equal("O", scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND INVOICE_NBR IS NULL", 70003));
             }
         }
     }

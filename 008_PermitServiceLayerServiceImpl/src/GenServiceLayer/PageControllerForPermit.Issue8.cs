@@ -14,6 +14,7 @@ namespace GenServiceLayer.Util
         private static void startPermit(SessionContext context, string permitCd)
         {
             CdPermitTypesDto permitType = odowServiceLocator.getCdPermitTypesService().getCdPermitTypesDtoCompleteStatusInCurrentDate(ODOWSettings.BaseJuris, permitCd);
+            context.CurrentAction = context.IrpFunction;
             context.PermitCd = permitCd;
             context.PermitSeqNbr = permitType.PermitSeqNbr;
             context.PermitCategory = odowServiceLocator.getCdPermitDefinitionService()

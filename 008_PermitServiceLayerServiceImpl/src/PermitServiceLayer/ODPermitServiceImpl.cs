@@ -66,6 +66,7 @@ namespace PermitServiceLayer.Service.Impl
             context.PermitMm = month;
             context.PermitSupSeqNo = seqNbr;
             context.SupplementNbr = 0;
+            context.SessionNbr = supplementDto.SessionNbr;
         }
 
         public void updatePermit(ODPermitDto permitDto, List<CommentDtoVO> comments)

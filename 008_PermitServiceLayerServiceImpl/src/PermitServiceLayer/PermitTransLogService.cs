@@ -10,7 +10,9 @@ namespace PermitServiceLayer.Service
 
         /// <summary>
         /// Backs the service transaction out: its open supplements are removed (a new permit with
-        /// them). Gives the message that the application was cancelled.
+        /// them). Gives the message that the application was cancelled. With invoiceNbr
+        /// PermitTransLog.INVOICE_PROGRAM_ID the bills are backed out instead: the invoices and fee
+        /// lines of its invoiced supplements are removed and they are open again.
         /// </summary>
         AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart = null);
     }

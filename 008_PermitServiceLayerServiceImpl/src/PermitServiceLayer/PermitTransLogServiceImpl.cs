@@ -14,8 +14,14 @@ namespace PermitServiceLayer.Service.Impl
 
         public AppErrors backOutOdow(int serviceTransId, string invoiceNbr, SessionContext context, string program, string baseJuris, object cart = null)
         {
-            odowDaoFactory.getTransLogDao().backOut(serviceTransId);
             AppErrors messages = new AppErrors();
+            if (invoiceNbr == Util.PermitTransLog.INVOICE_PROGRAM_ID)
+            {
+                odowDaoFactory.getODBillingDao().backOutInvoices(serviceTransId);
+                messages.addAppError(new AppError(IrpSettings.ApplicationMessages("GEN4006", "bill", "cancelled").getMessage(), false));
+                return messages;
+            }
+            odowDaoFactory.getTransLogDao().backOut(serviceTransId);
             messages.addAppError(new AppError(IrpSettings.ApplicationMessages("GEN4006", "application", "cancelled").getMessage(), false));
             return messages;
         }
