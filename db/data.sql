@@ -38,3 +38,53 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- Issue 16: carrier self-registration. Code tables of the details page.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('REGTYP', 'B', 'E', 'Business'),
+  ('REGTYP', 'I', 'E', 'Individual'),
+  ('CARRTYP', 'C', 'E', 'Commercial carrier'),
+  ('CARRTYP', 'O', 'E', 'Other'),
+  ('LANGPREF', 'E', 'E', 'English'),
+  ('LANGPREF', 'F', 'E', 'French'),
+  ('CELLPRVDR', 'BELL', 'E', 'Bell'),
+  ('CELLPRVDR', 'ROG', 'E', 'Rogers'),
+  ('SELFREGDOC', 'INS', 'E', 'Certificate of insurance'),
+  ('SELFREGDOC', 'ART', 'E', 'Articles of incorporation'),
+  ('SELFREGDOC', 'OTRDOC', 'E', 'Other document');
+INSERT INTO dbo.CD_JUR (JUR, JUR_NAME, COUNTRY, PHYSICAL_F) VALUES
+  ('ON', 'Ontario', 'CAN', 'Y'),
+  ('QC', 'Quebec', 'CAN', 'Y'),
+  ('MB', 'Manitoba', 'CAN', 'Y'),
+  ('NY', 'New York', 'USA', 'N'),
+  ('MI', 'Michigan', 'USA', 'N');
+INSERT INTO dbo.CD_ZIP_CITY (ZIP, CITY, COUNTY, JUR) VALUES
+  ('K1A0B1', 'OTTAWA', 'CARLETON', 'ON'),
+  ('M5V2T6', 'TORONTO', 'TORONTO', 'ON'),
+  ('L8P4R5', 'HAMILTON', 'HAMILTON-WENTWORTH', 'ON');
+-- A service provider (PROVIDER1's account) and a carrier customer with a permit account.
+INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR, CLIENT_TYPE, CLIENT_STATUS, REG_TYPE, CARRIER_TYPE, CRED_LANG_PREF) VALUES
+  (100001, 111111111, NULL, 'S', 'A', 'B', 'O', 'E'),
+  (100002, 222222222, 2222222, 'C', 'A', 'B', 'C', 'E');
+INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME, DBA_NAME, CONTACT_NAME, EMAIL_ID, BUS_PHONE) VALUES
+  (100001, 'Pat Permit Services', NULL, 'Pat Provider', 'pat@example.com', '6135550101'),
+  (100002, 'Northern Haulage Ltd', 'Northern Haul', 'Nora North', 'nora@example.com', '4165550102');
+INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTY, COUNTRY) VALUES
+  (100001, 'P', '1 Provider Way', 'OTTAWA', 'ON', 'K1A0B1', 'CARLETON', 'CAN'),
+  (100002, 'P', '200 King Street', 'TORONTO', 'ON', 'M5V2T6', 'TORONTO', 'CAN');
+INSERT INTO coo.MCS_OD_ACCOUNT (ACCOUNT_NBR) VALUES (100002);
+UPDATE dbo.MV_USER SET ACCOUNT_NO = 100001 WHERE USER_ID = 'PROVIDER1';
+-- The security questions a service provider answers for an existing customer (request type 3).
+INSERT INTO dbo.MV_SELF_REG_QUESTION (QUES_ID, QUES_DESC, QUES_SQL, PARAMITERS, NO_OF_INPUT, DATA_TYPE) VALUES
+  (1, 'What is the legal name of the business?',
+   'SELECT B.BUS_NAME AS ANSWER1 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN WHERE C.TIN = CAST(@TIN AS INTEGER) ORDER BY C.UID1 DESC, B.UID1 DESC LIMIT 1',
+   'TIN', 1, 'T'),
+  (2, 'What are the city and the postal code of the physical address?',
+   'SELECT A.CITY AS ANSWER1, A.ZIP AS ANSWER2 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_CLIENT_ADDR A ON A.CAN = C.CAN AND A.ADDR_TYPE = ''P'' WHERE C.TIN = CAST(@TIN AS INTEGER) ORDER BY C.UID1 DESC LIMIT 1',
+   'TIN', 2, 'T'),
+  (3, 'What is the business phone number on the account?',
+   'SELECT B.BUS_PHONE AS ANSWER1 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN WHERE C.TIN = CAST(@TIN AS INTEGER) ORDER BY C.UID1 DESC, B.UID1 DESC LIMIT 1',
+   'TIN', 1, 'N'),
+  (4, 'What is the doing-business-as name of the carrier with this USDOT number?',
+   'SELECT B.DBA_NAME AS ANSWER1 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN WHERE C.TIN = CAST(@TIN AS INTEGER) AND C.USDOT_NBR = CAST(NULLIF(@USDOT, '') AS INTEGER) ORDER BY C.UID1 DESC, B.UID1 DESC LIMIT 1',
+   'TIN#USDOT', 1, 'T');

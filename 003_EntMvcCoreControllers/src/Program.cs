@@ -1,4 +1,11 @@
 using System.IO;
+using EntServiceLayer.Standard.Service.ICommand;
+using EntServiceLayer.Standard.Service.IQuery;
+using EntServiceLayer.Standard.Service.Impl.CommandService;
+using EntServiceLayer.Standard.Service.Impl.QueryService;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.Query;
+using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
@@ -31,6 +38,25 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+
+// Issue 16: carrier self-registration (public) and its approval.
+builder.Services.AddSingleton<IUtilSettings, ConfiguredUtilSettings>();
+builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
+builder.Services.AddSingleton<IEntClientQueryService, EntClientQueryService>();
+builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegAddrQueryService, McsSelfRegAddrQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegDocQueryService, McsSelfRegDocQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationQueryService, McsSelfRegistrationQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistrationCommandService>();
+builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
+builder.Services.AddSingleton<ICommentQueryService, CommentQueryService>();
+builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
+builder.Services.AddSingleton<ICodeTableQueryService, CodeTableQueryService>();
+builder.Services.AddSingleton<IMvUserQueryService, MvUserQueryService>();
+builder.Services.AddSingleton<IIRPQueryService, IRPQueryService>();
+builder.Services.AddSingleton<IOOQueryService, OOQueryService>();
+builder.Services.AddSingleton<IUICConnectorQueryService, UICConnectorQueryService>();
 
 var app = builder.Build();
 

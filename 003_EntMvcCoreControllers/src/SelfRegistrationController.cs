@@ -15,7 +15,6 @@ using System.IO;
 using System.Linq;
 using Utility.Core.Extensions;
 using Utility.Standard.Util;
-using Utility.Standard.Exception;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Vo.Enterprise;
@@ -28,27 +27,15 @@ using GenServiceLayer.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.UIC;
-using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Core.Models.SelfRegistration;
 using Utility.Core.Util;
 using Utility.Core.Models.Comments;
-using Utility.Core.Models.TransLogSearch;
 using Utility.Core.Models.Address;
 using Utility.Core.MVC;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Infrastructure;
-using Utility.Standard.Interface;
-using Utility.Core.Constants;
 using Microsoft.Extensions.DependencyInjection;
-using Utility.Core.Models.Authorization;
-using Utility.Core.Services;
 using Utility.Core.Models;
 using Utility.Core.Interface;
-using Unity.Attributes;
-using Unity;
-using Utility.Core.Extensions.Navigation;
-using Utility.Standard.Logger;
-using Utility.Core.Util.Helper;
-using Utility.Core.Resources;
 using OODAccountDto = Utility.Standard.Dto.OO.ODAccountDto;
 using IRPAccountDto = Utility.Standard.Dto.IRP.AccountDto;
 
@@ -434,7 +421,7 @@ namespace EntMvc.Core.Controllers
                                         }
                                         else
                                         {
-                                            List<McsPermitSrvcProviderDto> mcsPermitSrvcProviderDtoList = _ooQueryService.getMcsPermitSrvcProviderDtosByAccountNbr(oODAccountDto.AccountNbr);
+                                            List<McsPermitSrvcProviderDto> mcsPermitSrvcProviderDtoList = oODAccountDto == null ? new List<McsPermitSrvcProviderDto>() : _ooQueryService.getMcsPermitSrvcProviderDtosByAccountNbr(oODAccountDto.AccountNbr);
 
                                             if (mcsPermitSrvcProviderDtoList.Any(a => a.SrvcPrvdrId == mvUserDto.AccountNo))
                                             {
@@ -1226,7 +1213,7 @@ namespace EntMvc.Core.Controllers
                         FileInfo file = new FileInfo(Request.Form.Files[i].FileName);
                         string fileName = file.Name.Split('.')[0] + "__" + docCode + file.Extension;
 
-                        string uploadDatapath = Constants.ReportFolderPath.Enterprise.SelfRegistrationFilePath + "Temp\\";
+                        string uploadDatapath = Path.Combine(Constants.ReportFolderPath.Enterprise.SelfRegistrationFilePath, "Temp") + Path.DirectorySeparatorChar;
 
                         string uploadRoot = Path.GetFullPath(uploadDatapath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                         string targetPath = Path.GetFullPath(Path.Combine(uploadRoot, fileName));
@@ -1318,7 +1305,7 @@ namespace EntMvc.Core.Controllers
             {
                 string convertToZip4 = AppUtil.convertZipCode(model.Addressess[0].Zip, UtilSettings.BaseJuris);
 
-                if (!_CodeTableQueryService.checkZipCountyAndCityValidity(convertToZip4, model.Addressess[0].City, model.Addressess[0].County, model.Addressess[0].BaseJuris))
+                if (!_CodeTableQueryService.checkZipCountyAndCityValidity(convertToZip4, model.Addressess[0].City, model.Addressess[0].County, UtilSettings.BaseJuris))
                 {
                     appErrors.addAppError((Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTCLT131).getMessage() + "[" + AppResources.lblPhysicalAddress + "]"));
                 }
@@ -1327,7 +1314,7 @@ namespace EntMvc.Core.Controllers
             {
                 string convertToZip4 = AppUtil.convertZipCode(model.Addressess[1].Zip, UtilSettings.BaseJuris);
 
-                if (!_CodeTableQueryService.checkZipCountyAndCityValidity(convertToZip4, model.Addressess[1].City, model.Addressess[1].County, model.Addressess[1].BaseJuris))
+                if (!_CodeTableQueryService.checkZipCountyAndCityValidity(convertToZip4, model.Addressess[1].City, model.Addressess[1].County, UtilSettings.BaseJuris))
                 {
                     appErrors.addAppError((Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTCLT131).getMessage() + "[" + AppResources.lblMailingAddress + "]"));
                 }

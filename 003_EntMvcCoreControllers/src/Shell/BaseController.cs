@@ -64,9 +64,13 @@ namespace EntMvc.Core.Controllers
             new CoreUtil().setModelErrors(errors, ModelState);
         }
 
+        /// <summary>
+        /// Signed in: the sign-in page set the user type (the public self-registration pages put a
+        /// user id of their own into an anonymous session, which does not sign it in).
+        /// </summary>
         public override void OnActionExecuting(ActionExecutingContext context)
         {
-            if (string.IsNullOrEmpty(webContext.UserId))
+            if (string.IsNullOrEmpty(webContext.UserType))
                 context.Result = RedirectToAction(ControllerConstants.ProcessRequest, LoginController.ControllerName, new { displayPage = DisplayPage.Login });
         }
     }

@@ -1,3 +1,4 @@
+using System.Security.Claims;
 using EntServiceLayer.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -26,11 +27,20 @@ namespace EntMvc.Core.Controllers
             IMcsSessionActivityCommandService mcsSessionActivityCommandService)
             : base(httpContextAccessor)
         {
+            UtilSettings = utilSettings;
         }
 
-        /// <summary>No sign-in needed.</summary>
+        /// <summary>The settings the public pages read.</summary>
+        protected IUtilSettings UtilSettings { get; }
+
+        /// <summary>
+        /// No sign-in needed. A user signed in through the sign-in page (the session context has a
+        /// user type) is the request's user by name, as the public pages ask HttpContext.User.
+        /// </summary>
         public override void OnActionExecuting(ActionExecutingContext context)
         {
+            if (!string.IsNullOrEmpty(webContext.UserType))
+                context.HttpContext.User = new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, webContext.UserId) }, "SessionContext"));
         }
     }
 }

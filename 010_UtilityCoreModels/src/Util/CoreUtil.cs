@@ -17,5 +17,15 @@ namespace Utility.Core.Util
             foreach (AppError error in errors.getIrpError())
                 modelState.AddModelError(error.FieldName ?? string.Empty, error.getMessage());
         }
+
+        /// <summary>The address (under appUrl) that sends the session's ReportPath.</summary>
+        public const string DocumentPath = "/Report/Document";
+
+        public void ShowOrPrintReport(string rptName, string parameters, string mode, string appUrl, out string url, WebSessionContext webContext)
+        {
+            webContext.ReportPath = rptName;
+            webContext.ReportTitle = System.IO.Path.GetFileName(rptName);
+            url = appUrl + DocumentPath;
+        }
     }
 }

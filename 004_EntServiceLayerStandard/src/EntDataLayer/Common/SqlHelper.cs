@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using Npgsql;
+using Utility.Standard.Util;
+
+namespace EntDataLayer.Common
+{
+    /// <summary>
+    /// Runs SQL with @NAME parameters on the Enterprise database (connection string
+    /// ConnectionStrings:Enterprise). A null parameter value is sent as NULL.
+    /// </summary>
+    public static class SqlHelper
+    {
+        public static NpgsqlConnection Open()
+        {
+            NpgsqlConnection connection = new NpgsqlConnection(Constants.Configuration["ConnectionStrings:Enterprise"]);
+            connection.Open();
+            return connection;
+        }
+
+        public static NpgsqlCommand Command(NpgsqlConnection connection, NpgsqlTransaction transaction, string sql, IDictionary<string, object> parameters)
+        {
+            NpgsqlCommand command = new NpgsqlCommand(sql, connection, transaction);
+            if (parameters != null)
+                foreach (KeyValuePair<string, object> parameter in parameters)
+                    command.Parameters.AddWithValue(parameter.Key, parameter.Value ?? DBNull.Value);
+            return command;
+        }
+
+        /// <summary>The rows of a query, each mapped by map.</summary>
+        public static List<T> Query<T>(string sql, IDictionary<string, object> parameters, Func<NpgsqlDataReader, T> map)
+        {
+            List<T> rows = new List<T>();
+            using (NpgsqlConnection connection = Open())
+            using (NpgsqlCommand command = Command(connection, null, sql, parameters))
+            using (NpgsqlDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                    rows.Add(map(reader));
+            }
+            return rows;
+        }
+
+        public static string GetString(this NpgsqlDataReader reader, string column)
+        {
+            object value = reader[column];
+            return value == DBNull.Value ? null : value.ToString();
+        }
+
+        public static int GetInt(this NpgsqlDataReader reader, string column)
+        {
+            object value = reader[column];
+            return value == DBNull.Value ? 0 : Convert.ToInt32(value);
+        }
+
+        public static DateTime GetDate(this NpgsqlDataReader reader, string column)
+        {
+            object value = reader[column];
+            return value == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(value);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.ICommand
+{
+    public interface ICommentCommandService
+    {
+        /// <summary>Stores comments on a record: a new one (CommentNbr 0) is added, a known one gets its text.</summary>
+        void insertupdateCommentDto(string moduleCd, SessionContext context, List<CommentDtoVO> comments, string key, string keyType, string commentType, TransLog transLog);
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Utility.Standard.Dto.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>Enterprise customers (clients), each as its current row.</summary>
+    public interface IEntClientQueryService
+    {
+        /// <summary>The customer of a CAN with its business and addresses, or null.</summary>
+        EntClientDto getEntDetalsByCAN(int can);
+
+        BusinessClientDto getBusinessClientDtoByCan(int can);
+
+        /// <summary>The customers of a TIN, whatever their status.</summary>
+        List<EntClientDto> searchTinEntClientDtoWithAllStatus(int tin);
+
+        /// <summary>The active customers of a client type, with their business.</summary>
+        List<EntClientDto> entClientDtosbyClientType(string clientType);
+    }
+}

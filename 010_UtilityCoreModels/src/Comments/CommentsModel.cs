@@ -1,0 +1,14 @@
+namespace Utility.Core.Models.Comments
+{
+    /// <summary>A comment on a page; CommentNbr 0 for a new one.</summary>
+    public class CommentsModel
+    {
+        public int CommentNbr { get; set; }
+        public string commentType { get; set; }
+        public string CommentTxt { get; set; }
+        public string LastUpdUserid { get; set; }
+        /// <summary>yyyy-MM-dd HH:mm:ss, so the text sorts as the time.</summary>
+        public string LastUpdTs { get; set; }
+        public bool CmntDeleted { get; set; }
+    }
+}

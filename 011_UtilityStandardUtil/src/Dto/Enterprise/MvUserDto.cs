@@ -1,0 +1,9 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>An Enterprise user (dbo.MV_USER); AccountNo is a service provider's own account.</summary>
+    public class MvUserDto
+    {
+        public string UserId { get; set; }
+        public int AccountNo { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Utility.Standard.Vo.Enterprise
+{
+    /// <summary>A comment (dbo.MCS_COMMENTS) on a record of a module, e.g. a rejection comment (type SLFREJ) on a self-registration request.</summary>
+    public class CommentDtoVO
+    {
+        public int CommentNbr { get; set; }
+        public string CommentType { get; set; }
+        public string CommentTxt { get; set; }
+        public DateTime LastUpdTs { get; set; }
+        public string LastUpdUserid { get; set; }
+    }
+}
