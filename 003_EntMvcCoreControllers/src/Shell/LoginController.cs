@@ -32,6 +32,10 @@ namespace EntMvc.Core.Controllers
         [ActionName(ControllerConstants.ProcessRequest)]
         public ActionResult ShowSignIn()
         {
+            // The messages a public page left (e.g. the self-registration's confirmation), once.
+            WebSessionContext context = HttpContext.Session.GetSessionContext();
+            ViewBag.Messages = context.AppErrors.Get();
+            context.AppErrors.Clear();
             return View("Login");
         }
 

@@ -34,9 +34,23 @@ namespace Utility.Core.Util
     /// <summary>The field helpers of the Enterprise views: the framework's helpers under the house names.</summary>
     public static class WelvidexGenericHtmlHelper
     {
+        /// <summary>
+        /// The field's name. A controller's helper (taken from the services) is in no view; it names
+        /// the field by the expression's member path (m => m.A.B gives "A.B"), as a view does.
+        /// </summary>
         public static string cNameFor<TModel, TResult>(this IHtmlHelper<TModel> html, Expression<Func<TModel, TResult>> expression)
         {
-            return html.NameFor(expression);
+            try
+            {
+                return html.NameFor(expression);
+            }
+            catch (InvalidOperationException)
+            {
+                List<string> names = new List<string>();
+                for (Expression part = expression.Body is UnaryExpression convert ? convert.Operand : expression.Body; part is MemberExpression member; part = member.Expression)
+                    names.Insert(0, member.Member.Name);
+                return string.Join(".", names);
+            }
         }
 
         public static string cIdFor<TModel, TResult>(this IHtmlHelper<TModel> html, Expression<Func<TModel, TResult>> expression)

@@ -55,8 +55,8 @@ namespace EntDataLayer.Common
 
         public static DateTime GetDate(this NpgsqlDataReader reader, string column)
         {
-            object value = reader[column];
-            return value == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(value);
+            int ordinal = reader.GetOrdinal(column);
+            return reader.IsDBNull(ordinal) ? DateTime.MinValue : reader.GetFieldValue<DateTime>(ordinal);
         }
     }
 }

@@ -9,7 +9,8 @@ namespace EntServiceLayer.Standard.Service.ICommand
     {
         /// <summary>
         /// Stores a request (a new one, or the request's own SelfRegUid1 updated) with its addresses,
-        /// documents, service providers, answers and comments, in one transaction. True when stored.
+        /// documents (moved from the upload folder into the request's own), service providers, answers
+        /// and comments, in one transaction. True when stored.
         /// </summary>
         bool InsertSelfRegistrationDetails(McsSelfRegistrationDto request, List<McsSelfRegAddrDto> addresses, List<McsSelfRegDocDto> documents,
             List<McsSelfRegSrvcProviderDto> serviceProviders, List<MvSelfRegQuestionDtoVO> answers, List<CommentDtoVO> comments, SessionContext context);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using EntDataLayer.Common;
 using EntServiceLayer.Standard.Service.ICommand;
 using Npgsql;
@@ -118,11 +119,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         { "ATTN_TO", address.AttnTo }, { "LAST_UPD_TS", address.LastUpdTs }, { "LAST_UPD_USERID", address.LastUpdUserid },
                     });
                 foreach (McsSelfRegDocDto document in documents)
+                {
+                    KeepDocument(document, selfRegUid1);
                     Execute(connection, transaction, SQL_INSERT_DOC, new Dictionary<string, object>
                     {
                         { "SELF_REG_UID1", selfRegUid1 }, { "DOC_TYPE", document.DocType }, { "PATH", document.Path }, { "FILE_NAME", document.FileName },
                         { "LAST_UPD_TS", document.LastUpdTs }, { "LAST_UPD_USERID", document.LastUpdUserid },
                     });
+                }
                 foreach (McsSelfRegSrvcProviderDto provider in serviceProviders)
                     Execute(connection, transaction, SQL_INSERT_SRVC_PROVIDER, new Dictionary<string, object>
                     {
@@ -198,6 +202,21 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 transaction.Commit();
             }
             return messages;
+        }
+
+        /// <summary>
+        /// An upload still in the upload folder (Temp) moves to the request's own folder
+        /// (SelfRegistrationFilePath/&lt;selfRegUid1&gt;/), where the document then is.
+        /// </summary>
+        private static void KeepDocument(McsSelfRegDocDto document, int selfRegUid1)
+        {
+            string folder = Path.Combine(Constants.ReportFolderPath.Enterprise.SelfRegistrationFilePath, selfRegUid1.ToString()) + Path.DirectorySeparatorChar;
+            string upload = Path.Combine(document.Path ?? string.Empty, document.FileName ?? string.Empty);
+            if (document.Path == folder || !File.Exists(upload))
+                return;
+            Directory.CreateDirectory(folder);
+            File.Move(upload, folder + document.FileName, true);
+            document.Path = folder;
         }
 
         private static Dictionary<string, object> Key(int selfRegUid1)
