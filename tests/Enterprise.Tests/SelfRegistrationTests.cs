@@ -102,13 +102,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task StaffApprovalCreatesTheCustomerFromTheRequest()
+        public async Task StaffApprovalCreatesTheCustomerFromTheRequestAndNoOneElseCanApprove()
         {
             int tin = NewTin();
             int uid = NewPendingRequest(tin);
             HttpClient staff = await SignInAsync("supervisor1");
 
             string request = await OpenFromQueueAsync(staff, uid);
+            await factory.CreateClient().PostAsync(Review, Form(request, ("form_button_Name", "Approve")));
+            Assert.Equal("P", Scalar<string>("SELECT STATUS_IND FROM dbo.MCS_SELF_REGISTRATION WHERE SELF_REG_UID1 = @p0", uid));
             HttpResponseMessage approved = await staff.PostAsync(Review, Form(request, ("form_button_Name", "Approve")));
 
             int can = Scalar<int>("SELECT CAN FROM dbo.MCS_SELF_REGISTRATION WHERE SELF_REG_UID1 = @p0 AND STATUS_IND = 'A'", uid);

@@ -17,7 +17,8 @@ namespace EntServiceLayer.Standard.Service.ICommand
 
         /// <summary>
         /// Approves a pending request, creating the customer from it (a new CAN for a new carrier), or
-        /// rejects it. The messages tell the outcome; an error when the request is not pending.
+        /// rejects it, as a staff (internal) user. The messages tell the outcome; an error when the
+        /// request is not pending or the user is not staff.
         /// </summary>
         AppErrors CreateNewCustomer(SessionContext context, bool isApprove, int selfRegUid1, List<CommentDtoVO> comments);
     }

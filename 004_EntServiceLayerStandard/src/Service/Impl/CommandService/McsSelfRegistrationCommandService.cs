@@ -155,6 +155,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
         public AppErrors CreateNewCustomer(SessionContext context, bool isApprove, int selfRegUid1, List<CommentDtoVO> comments)
         {
             AppErrors messages = new AppErrors();
+            if (!context.IsInternal)
+            {
+                messages.addAppError(Constants.UtilSettings.ApplicationMessages("GEN6027"));
+                return messages;
+            }
             using (NpgsqlConnection connection = SqlHelper.Open())
             using (NpgsqlTransaction transaction = connection.BeginTransaction())
             {
