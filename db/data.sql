@@ -88,3 +88,29 @@ INSERT INTO dbo.MV_SELF_REG_QUESTION (QUES_ID, QUES_DESC, QUES_SQL, PARAMITERS, 
   (4, 'What is the doing-business-as name of the carrier with this USDOT number?',
    'SELECT B.DBA_NAME AS ANSWER1 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN WHERE C.TIN = CAST(@TIN AS INTEGER) AND C.USDOT_NBR = CAST(NULLIF(@USDOT, '''') AS INTEGER) ORDER BY C.UID1 DESC, B.UID1 DESC LIMIT 1',
    'TIN#USDOT', 1, 'T');
+
+-- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('BODYTYP', 'TR', 'E', 'Tractor'),
+  ('BODYTYP', 'TK', 'E', 'Truck'),
+  ('BODYTYP', 'BU', 'E', 'Bus'),
+  ('BONDLIC', 'CNG', 'E', 'Compressed natural gas'),
+  ('BONDLIC', 'LPG', 'E', 'Liquefied petroleum gas'),
+  ('BONDLIC', 'IFTA', 'E', 'IFTA'),
+  ('BONDLIC', 'IRP', 'E', 'IRP'),
+  ('BONDTYP', 'CSH', 'E', 'Cash'),
+  ('BONDTYP', 'COD', 'E', 'Certificate of deposit'),
+  ('BONDTYP', 'ILC', 'E', 'Irrevocable letter of credit'),
+  ('BONDTYP', 'SRT', 'E', 'Surety'),
+  ('BONDSTS', 'A', 'E', 'Active'),
+  ('BONDSTS', 'C', 'E', 'Cancelled'),
+  ('BONDSTS', 'R', 'E', 'Released'),
+  ('BONDRSN', 'BP', 'E', 'Book permits'),
+  ('BONDRSN', 'IFTA', 'E', 'IFTA'),
+  ('BONDRSN', 'IRP', 'E', 'IRP payment plan');
+INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUES
+  ('TBT', 'Temporary breakdown permit', 'PMTTBT'),
+  ('TRP', 'Trip permit', 'PMTTRP');
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
+  ('PMTFEE', '4100', 25.00),
+  ('ADMFEE', '4200', 10.00);

@@ -38,11 +38,26 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+// Issue 15: IRP permit pages and bond details (their services and the query string that
+// Constants.AppUtil.getQueryStringValue reads).
+Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ISearchVehForPermitQuery, EntServiceLayer.Standard.Service.Impl.QueryService.SearchVehForPermitQuery>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsBondQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.McsBondQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBondCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.McsBondCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
-// Issue 16: carrier self-registration (public) and its approval.
+// Issue 16: carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
+// and ICodeTableQueryService are registered above).
 builder.Services.AddSingleton<IUtilSettings, ConfiguredUtilSettings>();
 builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
-builder.Services.AddSingleton<IEntClientQueryService, EntClientQueryService>();
 builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
 builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
 builder.Services.AddSingleton<IMcsSelfRegAddrQueryService, McsSelfRegAddrQueryService>();
@@ -50,9 +65,7 @@ builder.Services.AddSingleton<IMcsSelfRegDocQueryService, McsSelfRegDocQueryServ
 builder.Services.AddSingleton<IMcsSelfRegistrationQueryService, McsSelfRegistrationQueryService>();
 builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistrationCommandService>();
 builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
-builder.Services.AddSingleton<ICommentQueryService, CommentQueryService>();
 builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
-builder.Services.AddSingleton<ICodeTableQueryService, CodeTableQueryService>();
 builder.Services.AddSingleton<IMvUserQueryService, MvUserQueryService>();
 builder.Services.AddSingleton<IIRPQueryService, IRPQueryService>();
 builder.Services.AddSingleton<IOOQueryService, OOQueryService>();

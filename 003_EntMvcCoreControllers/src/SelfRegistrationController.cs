@@ -23,6 +23,7 @@ using Microsoft.Extensions.Configuration;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.Command;
+using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
 using GenOutbound.Standard.UICService.Service.IQuery;
@@ -36,6 +37,7 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures.Infrastructure;
 using Microsoft.Extensions.DependencyInjection;
 using Utility.Core.Models;
 using Utility.Core.Interface;
+using Utility.Core.Util.Helper;
 using OODAccountDto = Utility.Standard.Dto.OO.ODAccountDto;
 using IRPAccountDto = Utility.Standard.Dto.IRP.AccountDto;
 

@@ -61,29 +61,11 @@ namespace Utility.Standard.Util
             }
         }
 
+        // UtilSettings.BaseJuris and ApplicationMessages are in Constants.IrpPermit.cs.
         public static partial class UtilSettings
         {
-            public static string BaseJuris => Setting("UtilSettings:BaseJuris");
-
             /// <summary>Address of the report server (here: this app, which serves the documents).</summary>
             public static string AppUrl => Setting("UtilSettings:AppUrl");
-
-            /// <summary>
-            /// The catalog message of a key (section ApplicationMessages: "E|text" for an error,
-            /// "I|text" for information), its {0}, {1}… filled from args. An unknown key gives an
-            /// error whose text is the key.
-            /// </summary>
-            public static AppError ApplicationMessages(string key, string[] args)
-            {
-                string entry = Setting("ApplicationMessages:" + key) ?? "E|" + key;
-                string text = args == null ? entry.Substring(2) : string.Format(entry.Substring(2), args);
-                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
-            }
-
-            public static AppError ApplicationMessages(string key)
-            {
-                return ApplicationMessages(key, null);
-            }
         }
 
         public static partial class AppUtil

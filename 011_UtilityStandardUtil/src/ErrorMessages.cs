@@ -27,5 +27,6 @@ namespace Utility.Standard.Util
         public const string PERMITACC69 = "PERMITACC69";
         public const string PERMITWEB04 = "PERMITWEB04";
         public const string PERMITWEB08 = "PERMITWEB08";
+        public const string IRPVEH397 = "IRPVEH397";
     }
 }

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace Utility.Core.Models.Address
 {
-    /// <summary>An address on a form; index and ParentPropertyName name its fields (ParentPropertyName[index].Field).</summary>
+    /// <summary>An address on a form; index and ParentPropertyName name its fields (ParentPropertyName[index].Field, e.g. Addressess[i].Field).</summary>
     public class AddressVM
     {
         public int index { get; set; }
@@ -24,5 +24,7 @@ namespace Utility.Core.Models.Address
         public string ValidAddressInd { get; set; }
         public DateTime EffDate { get; set; }
         public DateTime ExpDate { get; set; }
+        /// <summary>Y when the user kept an address that failed validation; blank or N otherwise.</summary>
+        public string addressOverridenFlag { get; set; }
     }
 }

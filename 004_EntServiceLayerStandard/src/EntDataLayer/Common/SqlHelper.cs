@@ -55,8 +55,13 @@ namespace EntDataLayer.Common
 
         public static DateTime GetDate(this NpgsqlDataReader reader, string column)
         {
+            // date and timestamp columns as Npgsql reads them; a date kept as text is parsed.
             int ordinal = reader.GetOrdinal(column);
-            return reader.IsDBNull(ordinal) ? DateTime.MinValue : reader.GetFieldValue<DateTime>(ordinal);
+            if (reader.IsDBNull(ordinal))
+                return DateTime.MinValue;
+            return reader.GetFieldType(ordinal) == typeof(string)
+                ? Convert.ToDateTime(reader.GetString(ordinal))
+                : reader.GetFieldValue<DateTime>(ordinal);
         }
     }
 }

@@ -16,5 +16,8 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         /// <summary>The active customers of a client type, with their business.</summary>
         List<EntClientDto> entClientDtosbyClientType(string clientType);
+
+        /// <summary>The customer record of a CAN as it was on a date (MM/dd/yyyy), or null.</summary>
+        EntClientDto searchEntClientUsingHistory(int can, string effectiveDate);
     }
 }

@@ -6,6 +6,7 @@ namespace Utility.Standard.Dto.Enterprise
     public class EntClientDto
     {
         public int can { get; set; }
+        public int tin { get; set; }
         public int usdotNo { get; set; }
         /// <summary>S service provider, other codes carriers.</summary>
         public string clientType { get; set; }

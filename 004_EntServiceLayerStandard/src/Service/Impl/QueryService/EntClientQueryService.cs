@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Common;
 using EntServiceLayer.Standard.Service.IQuery;
 using Npgsql;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
@@ -62,11 +64,30 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return clients;
         }
 
+        // The newest client and business rows of the CAN changed before @BEFORE.
+        private const string SQL_CLIENT_HISTORY =
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR,"
+            + " (SELECT b.BUS_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS BUS_NAME,"
+            + " (SELECT b.DBA_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS DBA_NAME"
+            + " FROM dbo.MCS_CLIENT c WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
+
+        public EntClientDto searchEntClientUsingHistory(int can, string effectiveDate)
+        {
+            DateTime before = StringUtil.ConvertToDateTime(effectiveDate).AddDays(1);
+            return SqlHelper.Query(SQL_CLIENT_HISTORY, new Dictionary<string, object> { ["CAN"] = can, ["BEFORE"] = before }, reader => new EntClientDto
+            {
+                can = reader.GetInt("CAN"),
+                tin = reader.GetInt("TIN"),
+                usdotNo = reader.GetInt("USDOT_NBR"),
+                bussClient = new BusinessClientDto { BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME") },
+            }).FirstOrDefault();
+        }
+
         private static EntClientDto ToClient(NpgsqlDataReader r)
         {
             return new EntClientDto
             {
-                can = r.GetInt("CAN"), usdotNo = r.GetInt("USDOT_NBR"), clientType = r.GetString("CLIENT_TYPE"), clientStatus = r.GetString("CLIENT_STATUS"),
+                can = r.GetInt("CAN"), tin = r.GetInt("TIN"), usdotNo = r.GetInt("USDOT_NBR"), clientType = r.GetString("CLIENT_TYPE"), clientStatus = r.GetString("CLIENT_STATUS"),
                 regType = r.GetString("REG_TYPE"), carrierType = r.GetString("CARRIER_TYPE"), CredLangPref = r.GetString("CRED_LANG_PREF"),
             };
         }
