@@ -114,3 +114,63 @@ INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUE
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
   ('PMTFEE', '4100', 25.00),
   ('ADMFEE', '4200', 10.00);
+-- The permit details page (issue 8): the code tables it lists, the jurisdictions and offices, and
+-- the definition properties of the permit types: 102 duration, 104 identical permits allowed,
+-- 120 the most permits per request, 122 how amendments may change the count, 123 on to the load
+-- and dimension step, 153 the axle validation option.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OOAPPSTS', 'NS', 'E', 'Not Submitted'), ('OOAPPSTS', 'NS', 'F', 'Non soumise'),
+  ('OOAPPSTS', 'SUB', 'E', 'Submitted'), ('OOAPPSTS', 'SUB', 'F', 'Soumise'),
+  ('OOAPPSTS', 'COM', 'E', 'Completed'), ('OOAPPSTS', 'COM', 'F', 'Terminée'),
+  ('OOPMTSTS', 'A', 'E', 'Active'), ('OOPMTSTS', 'A', 'F', 'Actif'),
+  ('OOPMTSTS', 'I', 'E', 'Issued'), ('OOPMTSTS', 'I', 'F', 'Délivré'),
+  ('OOPMTSTS', 'H', 'E', 'On Hold'), ('OOPMTSTS', 'H', 'F', 'En attente'),
+  ('OOPMTSTS', 'C', 'E', 'Cancelled'), ('OOPMTSTS', 'C', 'F', 'Annulé'),
+  ('OOPMTSTS', 'E', 'E', 'Expired'), ('OOPMTSTS', 'E', 'F', 'Expiré'),
+  ('OOPMTSTS', 'D', 'E', 'Replaced'), ('OOPMTSTS', 'D', 'F', 'Remplacé'),
+  ('PMTTRNS', 'NPT', 'E', 'New Permit'), ('PMTTRNS', 'NPT', 'F', 'Nouveau permis'),
+  ('PMTTRNS', 'NRQ', 'E', 'New Request'), ('PMTTRNS', 'NRQ', 'F', 'Nouvelle demande'),
+  ('PMTTRNS', 'RWC', 'E', 'Renew Permit'), ('PMTTRNS', 'RWC', 'F', 'Renouvellement de permis'),
+  ('PMTTRNS', 'CPR', 'E', 'Amend Permit'), ('PMTTRNS', 'CPR', 'F', 'Modification de permis'),
+  ('PMTTRNS', 'RPT', 'E', 'Replace Permit'), ('PMTTRNS', 'RPT', 'F', 'Remplacement de permis'),
+  ('PMTTRNS', 'HPT', 'E', 'Hold Permit'), ('PMTTRNS', 'HPT', 'F', 'Mise en attente du permis'),
+  ('GENPMTNM', 'ATB', 'E', 'A-Train Bulk'), ('GENPMTNM', 'ATB', 'F', 'Train A vrac'),
+  ('GENPMTNM', 'OTH', 'E', 'Other'), ('GENPMTNM', 'OTH', 'F', 'Autre'),
+  ('OEXMPTYP', 'EX01', 'E', 'Farm Exemption'), ('OEXMPTYP', 'EX01', 'F', 'Exemption agricole'),
+  ('OEXMPTYP', 'EX02', 'E', 'Municipal Exemption'), ('OEXMPTYP', 'EX02', 'F', 'Exemption municipale')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_JURISDICTION (JURI_CODE, JURISDICTION) VALUES
+  ('ON', 'Ontario'), ('QC', 'Quebec'), ('MB', 'Manitoba'), ('NY', 'New York'), ('MI', 'Michigan')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, ADDRESS, CITY, JUR, POST_CD) VALUES
+  ('01', 'Toronto Permit Office', 'O', '301 St Paul St', 'St Catharines', 'ON', 'L2R7R4'),
+  ('02', 'Thunder Bay Permit Office', 'O', '615 James St S', 'Thunder Bay', 'ON', 'P7E6P6'),
+  ('99', 'Head Office Archive', 'O', '777 Bay St', 'Toronto', 'ON', 'M7A1Z8')
+  ON CONFLICT DO NOTHING;
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'AN20', 1, 102, '1 Y'),
+  ('ON', 'AN20', 1, 104, 'Y'),
+  ('ON', 'AN20', 1, 120, '10'),
+  ('ON', 'AN20', 1, 122, 'OPT-1'),
+  ('ON', 'AN20', 1, 123, 'Y'),
+  ('ON', 'AN20', 1, 153, 'OPT-1'),
+  ('ON', 'AN21', 1, 102, '6 T'),
+  ('ON', 'AN21', 1, 153, 'OPT-1'),
+  ('ON', 'PJ20', 1, 102, '3 M'),
+  ('ON', 'PJ20', 1, 153, 'OPT-1'),
+  ('ON', 'SN20', 1, 153, 'OPT-1'),
+  ('ON', 'VC20', 1, 153, 'OPT-1'),
+  ('ON', 'SV20', 1, 102, '30 D'),
+  ('ON', 'CT20', 1, 102, '1 Y')
+  ON CONFLICT DO NOTHING;
+
+-- Issue 17: the pay types (deposit statements) and the GL codes that fees and pay types are split over.
+INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC) VALUES
+  ('CICSH', 'CASH'), ('CICHQ', 'CHEQUE'), ('CICEF', 'CERTIFIED FUNDS'), ('CICRD', 'CREDIT CARD'), ('CIDEC', 'DEBIT CARD'),
+  ('UICSH', 'USD CASH'), ('UICHQ', 'USD CHEQUE'), ('UICRD', 'USD CREDIT CARD'), ('UIDEC', 'USD DEBIT CARD')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VALUES
+  ('CICSH', '1000-CASH', 1), ('CICHQ', '1000-CASH', 1), ('CICRD', '1010-CARD', 1), ('CIDEC', '1010-CARD', 1),
+  ('UICSH', '1020-USD', 1), ('UICRD', '1030-USDCARD', 1),
+  ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
+  ON CONFLICT DO NOTHING;

@@ -34,6 +34,7 @@ using Utility.Core.Models.Comments;
 using Utility.Core.Models.Address;
 using Utility.Core.MVC;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Infrastructure;
+using Utility.Standard.Interface;
 using Microsoft.Extensions.DependencyInjection;
 using Utility.Core.Models;
 using Utility.Core.Interface;

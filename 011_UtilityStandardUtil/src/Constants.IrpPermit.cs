@@ -23,7 +23,7 @@ namespace Utility.Standard.Util
             /// "I|text" for information), its {0}, {1}… filled from args. An unknown key gives an
             /// error whose text is the key.
             /// </summary>
-            public static AppError ApplicationMessages(string key, string[] args)
+            public static AppError ApplicationMessages(string key, params string[] args)
             {
                 string entry = Setting("ApplicationMessages:" + key) ?? "E|" + key;
                 string text = args == null ? entry.Substring(2) : string.Format(entry.Substring(2), args);

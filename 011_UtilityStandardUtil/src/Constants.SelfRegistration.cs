@@ -33,11 +33,6 @@ namespace Utility.Standard.Util
             public const string ServiceProvider = "S";
         }
 
-        public static class LanguagePreferences
-        {
-            public const string ENGLISH = "E";
-        }
-
         /// <summary>The accounts a self-registration request asks for (comma list in its request type).</summary>
         public static class CMV_FLEET_TYPES
         {
@@ -52,20 +47,40 @@ namespace Utility.Standard.Util
             public const string CLIENT_CREATE = "CLIENT_CREATE";
         }
 
-        public static class ReportFolderPath
-        {
-            public static class Enterprise
-            {
-                /// <summary>Folder of the self-registration uploads (setting ReportFolderPath:SelfRegistrationFilePath).</summary>
-                public static string SelfRegistrationFilePath => Setting("ReportFolderPath:SelfRegistrationFilePath");
-            }
-        }
-
         // UtilSettings.BaseJuris and ApplicationMessages are in Constants.IrpPermit.cs.
         public static partial class UtilSettings
         {
             /// <summary>Address of the report server (here: this app, which serves the documents).</summary>
             public static string AppUrl => Setting("UtilSettings:AppUrl");
+        }
+
+        /// <summary>Keys of the message catalog the self-registration pages use (UtilSettings.ApplicationMessages).</summary>
+        public static partial class ErrorMessages
+        {
+            public const string ENTCLT101 = "ENTCLT101";
+            public const string ENTCLT131 = "ENTCLT131";
+            public const string ENTCLT174 = "ENTCLT174";
+            public const string ENTCLT252 = "ENTCLT252";
+            public const string ENTCLT264 = "ENTCLT264";
+            public const string ENTCLT265 = "ENTCLT265";
+            public const string ENTCLT266 = "ENTCLT266";
+            public const string ENTCLT267 = "ENTCLT267";
+            public const string GEN1225 = "GEN1225";
+            public const string GEN1352 = "GEN1352";
+            public const string GEN1417 = "GEN1417";
+            public const string GEN4485 = "GEN4485";
+            public const string GEN6019 = "GEN6019";
+            public const string GEN6021 = "GEN6021";
+            public const string GEN6024 = "GEN6024";
+            public const string IRPFLT22 = "IRPFLT22";
+            public const string IRPFLT23 = "IRPFLT23";
+            public const string IRPFLT32 = "IRPFLT32";
+            public const string IRPFLT39 = "IRPFLT39";
+            public const string IRPFLT94 = "IRPFLT94";
+            public const string IRPFLT121 = "IRPFLT121";
+            public const string PERMITACC69 = "PERMITACC69";
+            public const string PERMITWEB04 = "PERMITWEB04";
+            public const string PERMITWEB08 = "PERMITWEB08";
         }
 
         public static partial class AppUtil

@@ -11,9 +11,13 @@ namespace EntDataLayer.Common
     /// </summary>
     public static class SqlHelper
     {
+        /// <summary>
+        /// Not enlisted in an ambient TransactionScope (the payment posting's, whose DAOs share one
+        /// connection, see DaoBase): a second connection there would need a distributed transaction.
+        /// </summary>
         public static NpgsqlConnection Open()
         {
-            NpgsqlConnection connection = new NpgsqlConnection(Constants.Configuration["ConnectionStrings:Enterprise"]);
+            NpgsqlConnection connection = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(Constants.Configuration["ConnectionStrings:Enterprise"]) { Enlist = false }.ConnectionString);
             connection.Open();
             return connection;
         }

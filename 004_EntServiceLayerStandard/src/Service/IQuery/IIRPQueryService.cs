@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 
 namespace EntServiceLayer.Standard.Service.IQuery
@@ -6,5 +7,12 @@ namespace EntServiceLayer.Standard.Service.IQuery
     {
         /// <summary>The IRP account of a customer, or null.</summary>
         AccountDto getAccountDto(int can);
+
+        List<SupplementDto> getSupplementByInvoiceNbrs(List<int> invoiceNbrs);
+        List<VehicleSupplementDto> fetchVehicleSuppDetails(int accountNbr, short fltNbr, short fltExpCcYy, short fltExpMm, short suppNbr);
+        FleetVehicleDto getFleetVehicleDto(int accountNo, short fleetNo, short fltExpYr, short fltExpM, int vehId);
+        RegistrantDto fetchRegistrantDetails(int regId);
+        FleetDto getFleet(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm);
+        List<FleetDto> getFleetDtosByAccount(int accountNo);
     }
 }

@@ -60,7 +60,7 @@ namespace Utility.Core.Util.Helper
             AppErrors errors = new AppErrors();
             string pattern = CanadianJurisdictions.Contains(jur) ? @"^[A-Za-z]\d[A-Za-z] ?\d[A-Za-z]\d$" : @"^\d{5}(-?\d{4})?$";
             if (!Regex.IsMatch(zip?.Trim() ?? string.Empty, pattern))
-                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1352, new[] { label }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1352, new[] { label }));
             return errors;
         }
 

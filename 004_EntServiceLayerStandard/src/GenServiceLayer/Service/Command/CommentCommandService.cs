@@ -18,7 +18,7 @@ namespace GenServiceLayer.Standard.Service.Command
             "UPDATE dbo.MCS_COMMENTS SET COMMENT_TXT = @COMMENT_TXT, LAST_UPD_TS = @LAST_UPD_TS, LAST_UPD_USERID = @LAST_UPD_USERID"
             + " WHERE COMMENT_NBR = @COMMENT_NBR AND COMMENT_TXT <> @COMMENT_TXT";
 
-        public void insertupdateCommentDto(string moduleCd, SessionContext context, List<CommentDtoVO> comments, string key, string keyType, string commentType, TransLog transLog)
+        public void insertupdateCommentDto(string moduleCd, SessionContext context, List<CommentDtoVO> comments, string key, string keyType, string commentType, string transLog)
         {
             using (NpgsqlConnection connection = SqlHelper.Open())
             using (NpgsqlTransaction transaction = connection.BeginTransaction())

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
@@ -20,5 +21,11 @@ namespace GenServiceLayer.Standard.Service.ICommand
         /// information message when done, an error when there is no such active transaction.
         /// </summary>
         AppErrors permitBackOut(int srvcTransId, string backOutReason, SessionContext sessionContext, string comments, string baseJuris, AppErrors previousErrors);
+
+        /// <summary>Replaces the row image of a trans-log row (MCS_TRANS_LOG).</summary>
+        void updateTransLogDto(TransLogDto dto);
+
+        /// <summary>Marks a trans-log row as belonging to a call that failed.</summary>
+        void UpdateTranlogForError(long srvcTransId, long transLogUid, string userId, string rowImage);
     }
 }

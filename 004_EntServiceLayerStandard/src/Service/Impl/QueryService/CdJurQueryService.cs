@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using EntDataLayer.Common;
-using EntServiceLayer.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Vo;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService

@@ -17,19 +17,27 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             + " FROM dbo.MCS_CLIENT C WHERE C.UID1 = (SELECT MAX(L.UID1) FROM dbo.MCS_CLIENT L WHERE L.CAN = C.CAN)";
 
         private const string SQL_BUS_CLIENT =
-            "SELECT B.BUS_NAME, B.DBA_NAME, B.CONTACT_NAME, B.EMAIL_ID, B.BUS_PHONE, B.BUS_PHONE_EXT, B.CELL_NO, B.BUS_FAX"
+            "SELECT B.BUS_NAME, B.DBA_NAME, B.FIRST_NAME, B.MIDDLE_NAME, B.LAST_NAME, B.NAME_SUFFIX, B.CONTACT_NAME, B.EMAIL_ID,"
+            + " B.BUS_PHONE, B.BUS_PHONE_EXT, B.CELL_NO, B.BUS_FAX"
             + " FROM dbo.MCS_BUS_CLIENT B WHERE B.CAN = @CAN ORDER BY B.UID1 DESC LIMIT 1";
 
         private const string SQL_ADDRESSES =
             "SELECT ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTY, COUNTY_CD, COUNTRY, VALID_ADDRESS_IND, ADD_EFF_DT, ADD_EXP_DT"
             + " FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN ORDER BY ADDR_TYPE DESC";
 
+        // The newest client and business rows of the CAN changed before @BEFORE.
+        private const string SQL_CLIENT_HISTORY =
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR, b.BUS_NAME, b.DBA_NAME, b.FIRST_NAME, b.MIDDLE_NAME, b.LAST_NAME, b.NAME_SUFFIX, b.EMAIL_ID"
+            + " FROM dbo.MCS_CLIENT c LEFT JOIN LATERAL (SELECT * FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) b ON TRUE"
+            + " WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
+
+        /// <summary>The customer with its business (an empty one when it has none) and addresses, or null.</summary>
         public EntClientDto getEntDetalsByCAN(int can)
         {
             EntClientDto client = SqlHelper.Query(SQL_CLIENTS + " AND C.CAN = @CAN", new Dictionary<string, object> { { "CAN", can } }, ToClient).FirstOrDefault();
             if (client != null)
             {
-                client.bussClient = getBusinessClientDtoByCan(can);
+                client.bussClient = getBusinessClientDtoByCan(can) ?? new BusinessClientDto();
                 client.address = SqlHelper.Query(SQL_ADDRESSES, new Dictionary<string, object> { { "CAN", can } }, r => new EntClientAddressDto
                 {
                     addrType = r.GetString("ADDR_TYPE"), addrlineOne = r.GetString("ADDR_LINE1"), addrlineTwo = r.GetString("ADDR_LINE2"),
@@ -45,9 +53,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         {
             return SqlHelper.Query(SQL_BUS_CLIENT, new Dictionary<string, object> { { "CAN", can } }, r => new BusinessClientDto
             {
-                BussName = r.GetString("BUS_NAME"), dbaName = r.GetString("DBA_NAME"), contactName = r.GetString("CONTACT_NAME"),
-                emailId = r.GetString("EMAIL_ID"), busPhone = r.GetString("BUS_PHONE"), busPhoneExt = r.GetString("BUS_PHONE_EXT"),
-                cellNo = r.GetString("CELL_NO"), busFax = r.GetString("BUS_FAX"),
+                BussName = r.GetString("BUS_NAME"), dbaName = r.GetString("DBA_NAME"), FirstName = r.GetString("FIRST_NAME"),
+                MiddleName = r.GetString("MIDDLE_NAME"), LastName = r.GetString("LAST_NAME"), NameSuffix = r.GetString("NAME_SUFFIX"),
+                contactName = r.GetString("CONTACT_NAME"), emailId = r.GetString("EMAIL_ID"), busPhone = r.GetString("BUS_PHONE"),
+                busPhoneExt = r.GetString("BUS_PHONE_EXT"), cellNo = r.GetString("CELL_NO"), busFax = r.GetString("BUS_FAX"),
             }).FirstOrDefault();
         }
 
@@ -64,13 +73,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return clients;
         }
 
-        // The newest client and business rows of the CAN changed before @BEFORE.
-        private const string SQL_CLIENT_HISTORY =
-            "SELECT c.CAN, c.TIN, c.USDOT_NBR,"
-            + " (SELECT b.BUS_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS BUS_NAME,"
-            + " (SELECT b.DBA_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS DBA_NAME"
-            + " FROM dbo.MCS_CLIENT c WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
-
         public EntClientDto searchEntClientUsingHistory(int can, string effectiveDate)
         {
             DateTime before = StringUtil.ConvertToDateTime(effectiveDate).AddDays(1);
@@ -79,7 +81,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 can = reader.GetInt("CAN"),
                 tin = reader.GetInt("TIN"),
                 usdotNo = reader.GetInt("USDOT_NBR"),
-                bussClient = new BusinessClientDto { BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME") },
+                bussClient = new BusinessClientDto
+                {
+                    BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME"), FirstName = reader.GetString("FIRST_NAME"),
+                    MiddleName = reader.GetString("MIDDLE_NAME"), LastName = reader.GetString("LAST_NAME"), NameSuffix = reader.GetString("NAME_SUFFIX"),
+                    emailId = reader.GetString("EMAIL_ID"),
+                },
             }).FirstOrDefault();
         }
 
