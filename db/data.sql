@@ -38,3 +38,15 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- Supplement types (PMTTRNS) and states (SUPPSTS) of the permit pages (issue 9).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NAME, CODE, TABLE_E, TABLE_F) VALUES
+  ('PMTTRNS', 'NPT', 'New permit', 'Nouveau permis'),
+  ('PMTTRNS', 'NRQ', 'New request', 'Nouvelle demande'),
+  ('PMTTRNS', 'CPR', 'Amendment', 'Modification'),
+  ('PMTTRNS', 'RWC', 'Renewal', 'Renouvellement'),
+  ('PMTTRNS', 'RPT', 'Replacement', 'Remplacement'),
+  ('PMTTRNS', 'HPT', 'Hold', 'Suspension'),
+  ('SUPPSTS', 'O', 'Open', 'Ouvert'),
+  ('SUPPSTS', 'I', 'Invoiced', 'Facturé'),
+  ('SUPPSTS', 'C', 'Closed', 'Fermé');

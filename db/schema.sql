@@ -174,3 +174,54 @@ ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS FINANCIAL_TRANS VAR
 -- The status of an Enterprise client (A active); the accessible menu (ADACMenu) turns away external
 -- users of a client that is not active.
 ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS CLIENT_STATUS VARCHAR(1);
+
+-- Cancelling a permit payment (issue 9, WebApp Payment/CancelPaymentSearch). A paid supplement has
+-- its payment's FINANCIAL_TRANS (an Enterprise cart's) and PAYMENT_D; SESSION_NBR keys its
+-- transactions in dbo.MCS_TRANS_LOG.
+ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS SESSION_NBR INTEGER;
+ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS PAYMENT_D TIMESTAMP;
+-- Code tables: the English and French description of each code of a table (e.g. PMTTRNS the
+-- supplement types, SUPPSTS the supplement states).
+CREATE TABLE IF NOT EXISTS dbo.CD_CODE_TABLE (
+  TABLE_NAME VARCHAR(10) NOT NULL,
+  CODE VARCHAR(10) NOT NULL,
+  TABLE_E VARCHAR(100) NOT NULL,
+  TABLE_F VARCHAR(100),
+  PRIMARY KEY (TABLE_NAME, CODE)
+);
+-- Enterprise carts and their payment (financial transaction); RMS_INSERT_F Y once the cart has been
+-- posted to RMS, the revenue system.
+CREATE TABLE IF NOT EXISTS dbo.MV_CART (
+  CART_ID INTEGER PRIMARY KEY,
+  FINANCIAL_TRANS VARCHAR(20) NOT NULL,
+  RMS_INSERT_F VARCHAR(1) NOT NULL DEFAULT 'N'
+);
+-- Enterprise invoices; an amount due below zero is a credit, kept on the account as stored credit
+-- (BALANCE_CAD is what is left unused of CREDIT_AMT_CAD).
+CREATE TABLE IF NOT EXISTS dbo.MCS_INVOICE (
+  INVOICE_NBR INTEGER PRIMARY KEY,
+  ACCOUNT_NBR INTEGER NOT NULL,
+  INVOICE_AMT_DUE_CAD NUMERIC(12,2) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS dbo.MCS_STORED_CREDIT (
+  ACCOUNT_NBR INTEGER NOT NULL,
+  INVOICE_NBR INTEGER NOT NULL,
+  CREDIT_AMT_CAD NUMERIC(12,2) NOT NULL,
+  BALANCE_CAD NUMERIC(12,2) NOT NULL,
+  PRIMARY KEY (ACCOUNT_NBR, INVOICE_NBR)
+);
+-- Transaction log: the before (B) and after (A) images of the rows each service transaction
+-- (SRVC_TRANS_ID, from dbo.SRVC_TRANS_ID_SEQ) changed, by the session (SESSION_NBR) it ran for.
+CREATE SEQUENCE IF NOT EXISTS dbo.SRVC_TRANS_ID_SEQ;
+CREATE TABLE IF NOT EXISTS dbo.MCS_TRANS_LOG (
+  TRANS_LOG_ID SERIAL PRIMARY KEY,
+  SRVC_TRANS_ID BIGINT NOT NULL,
+  SESSION_NBR INTEGER,
+  TABLE_NAME VARCHAR(50) NOT NULL,
+  ACTION VARCHAR(1) NOT NULL,
+  BEFORE_AFTER VARCHAR(1) NOT NULL,
+  PROCESS VARCHAR(30),
+  ROW_IMAGE TEXT,
+  LAST_UPD_USERID VARCHAR(30),
+  LAST_UPD_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP
+);

@@ -20,24 +20,24 @@ namespace Permit.Tests
     /// </summary>
     public class HomeTests
     {
-        private static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
+        internal static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
         private const string UrlKey = "local-dev-url-key";
         private const string EnterpriseUrl = "http://127.0.0.1:5080/";
         private const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=permit;Username=permit;Password=permit";
 
-        private static HttpClient newBrowser()
+        internal static HttpClient newBrowser()
         {
             return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
         }
 
         /// <summary>The token the Enterprise app issues for the user, issued minutesAgo minutes ago.</summary>
-        private static string token(string userId, int minutesAgo = 0)
+        internal static string token(string userId, int minutesAgo = 0)
         {
             return UrlCipher.encrypt(UrlKey, userId + "|" + DateTime.UtcNow.AddMinutes(-minutesAgo).Ticks);
         }
 
         /// <summary>Follows the Enterprise app's link, as a browser does (with the Enterprise page as referrer).</summary>
-        private static async Task<HttpResponseMessage> handOff(HttpClient browser, string mcsToken)
+        internal static async Task<HttpResponseMessage> handOff(HttpClient browser, string mcsToken)
         {
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
             request.Headers.Referrer = new Uri(EnterpriseUrl);
@@ -45,7 +45,7 @@ namespace Permit.Tests
         }
 
         /// <summary>Posts the page's form back as a click on the control (its __doPostBack target and argument).</summary>
-        private static async Task<HttpResponseMessage> postBack(HttpClient browser, string url, string html, string target, string argument)
+        internal static async Task<HttpResponseMessage> postBack(HttpClient browser, string url, string html, string target, string argument)
         {
             Dictionary<string, string> fields = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
@@ -58,7 +58,7 @@ namespace Permit.Tests
         }
 
         /// <summary>The postback argument of the home page's menu entry with the text.</summary>
-        private static string menuArgument(string html, string text)
+        internal static string menuArgument(string html, string text)
         {
             return Regex.Match(html, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + Regex.Escape(text) + "<").Groups[1].Value;
         }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace PermitDataLayer.Dao
 {
-    public interface EntInvoiceDao
+    public partial interface EntInvoiceDao
     {
         /// <summary>
         /// "supplement type - financial transaction" of each permit supplement invoiced in the cart.

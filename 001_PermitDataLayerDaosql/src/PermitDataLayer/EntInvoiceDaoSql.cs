@@ -3,7 +3,7 @@ using GenDataLayer.Dao.sql;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class EntInvoiceDaoSql : EntInvoiceDao
+    public partial class EntInvoiceDaoSql : EntInvoiceDao
     {
         private const string SQL_GET_SUP_TYPES_OF_CART =
             "SELECT CONCAT(S.SUP_TYPE_IND, ' - ', S.FINANCIAL_TRANS) AS SUP_TYPE FROM coo.MCS_PERMIT_ODOW_SUP S "

@@ -4,7 +4,7 @@ using GenUtil.Util.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface CdPermitTypesService
+    public partial interface CdPermitTypesService
     {
         /// <summary>
         /// The permit types in force on the date that the role may apply for: the menu's permit entries.

@@ -5,7 +5,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class CdPermitTypesServiceImpl : CdPermitTypesService
+    public partial class CdPermitTypesServiceImpl : CdPermitTypesService
     {
         public List<CdPermitTypesDto> getDynamicPermitMenuList(DateTime date, string role)
         {

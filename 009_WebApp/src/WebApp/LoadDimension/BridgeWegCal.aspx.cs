@@ -180,9 +180,8 @@ namespace WebApp.LoadDimension
                 }
                 #endregion InputChecks
 
-                // Builds the same feet.inches value: 40 ft 6 in becomes 40.6. This parse uses the
-                // server culture's decimal separator.
-                double axleSpread = Convert.ToDouble(DisFtTxt.Text.Trim() + "." + DisInTxt.Text.Trim());
+                // The spread in feet: 40 ft 6 in is 40.5.
+                double axleSpread = Convert.ToDouble(DisFtTxt.Text.Trim()) + Convert.ToDouble(DisInTxt.Text.Trim()) / 12;
                 // Worked example for 40 ft and 3 axles: 500 * (40*3/2 + 36 + 36) = 500 * 132 =
                 // 66000.
                 formulaWeight = 500 * (axleSpread * numOfAxles / (numOfAxles - 1) + 12 * numOfAxles + 36);

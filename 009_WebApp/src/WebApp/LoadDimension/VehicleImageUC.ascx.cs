@@ -13,7 +13,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GenUtil.Util.OO;
 using PermitUICOutbound;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using GenUtil.Util.CoreExtensions;
 using GenUtil.Util;
 using PermitUtil;

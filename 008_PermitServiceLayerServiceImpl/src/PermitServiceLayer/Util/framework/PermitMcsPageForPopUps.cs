@@ -7,12 +7,5 @@ namespace PermitServiceLayer.Util.framework
     /// </summary>
     public class PermitMcsPageForPopUps : McsPage
     {
-        /// <summary>
-        /// The window's title (the page needs a &lt;head runat="server"&gt;).
-        /// </summary>
-        public void setPageTitle(string title)
-        {
-            Title = title;
-        }
     }
 }

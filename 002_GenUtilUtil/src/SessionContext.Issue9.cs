@@ -1,0 +1,53 @@
+namespace GenUtil.Util
+{
+    public partial class SessionContext
+    {
+        /// <summary>
+        /// The permit in hand: its year, month and sequence number, and the supplement.
+        /// </summary>
+        public short PermitCcYy { get; set; }
+        public short PermitMm { get; set; }
+        public int PermitSupSeqNo { get; set; }
+        public short SupplementNbr { get; set; }
+        /// <summary>
+        /// The session number of the supplement in hand: the key of its transactions in the
+        /// transaction log.
+        /// </summary>
+        public int SessionNbr { get; set; }
+
+        public void setPermitAccountNo(int permitAccountNo)
+        {
+            PermitAccountNo = permitAccountNo;
+        }
+
+        public void setPermitCcYy(short permitCcYy)
+        {
+            PermitCcYy = permitCcYy;
+        }
+
+        public void setPermitNo(string permitNo)
+        {
+            PermitNo = permitNo;
+        }
+
+        public void setPermitCd(string permitCd)
+        {
+            PermitCd = permitCd;
+        }
+
+        public void setSupplementNbr(short supplementNbr)
+        {
+            SupplementNbr = supplementNbr;
+        }
+
+        public void setSessionNbr(int sessionNbr)
+        {
+            SessionNbr = sessionNbr;
+        }
+
+        public int getSessionNbr()
+        {
+            return SessionNbr;
+        }
+    }
+}
