@@ -27,8 +27,9 @@ namespace Permit.Tests
                 fields[nameValues[i]] = nameValues[i + 1];
             }
             HttpResponseMessage response = await browser.PostAsync(url, new FormUrlEncodedContent(fields));
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return await response.Content.ReadAsStringAsync();
+            string body = await response.Content.ReadAsStringAsync();
+            Assert.True(response.StatusCode == HttpStatusCode.OK, body);
+            return body;
         }
 
         private static async Task<string> calculate(string feet, string inches, string axles)

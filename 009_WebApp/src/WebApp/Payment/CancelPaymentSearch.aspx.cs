@@ -482,9 +482,7 @@ namespace WebApp.Payment
         /// <returns></returns>
         private DataSet getPaymentSearchds(ref int totalCount, int navigateTo, string sortExpression, SortDirection sortDirection)
         {
-            // Reads the child session context here, while other handlers use the main session
-            // context.
-            SessionContext ctxt = ODOWSettings.ChildSessionContext;
+            SessionContext ctxt = ODOWSettings.SessionContext;
             DataSet dsPermitPaymentRefundSearchResult = null;
             int accountNbr = 0;
             string PermitNBr = "";
