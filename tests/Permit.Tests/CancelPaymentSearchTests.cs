@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -167,6 +168,45 @@ namespace Permit.Tests
                 string form = await (await clerk.GetAsync(url)).Content.ReadAsStringAsync();
                 Assert.Contains("Account No. is required.", await BridgeWegCalTests.submit(clerk, url, form, Field + "ProceedBtn", "Proceed"));
                 Assert.Contains("No records match the search.", await search(clerk, 90917));
+            }
+        }
+
+        private static List<string> applications(string grid)
+        {
+            List<string> found = new List<string>();
+            foreach (Match row in Regex.Matches(grid, "Select</a>\\s*</td><td>([0-9]+)</td>"))
+            {
+                found.Add(row.Groups[1].Value);
+            }
+            return found;
+        }
+
+        private static List<string> range(int from, int to)
+        {
+            List<string> numbers = new List<string>();
+            for (int n = from; from <= to ? n <= to : n >= to; n += from <= to ? 1 : -1)
+            {
+                numbers.Add(n.ToString());
+            }
+            return numbers;
+        }
+
+        [Fact]
+        public async Task TheResultsArePagedAndSortedByTheClickedColumn()
+        {
+            newAccount(90918);
+            for (int seq = 1; seq <= 12; seq++)
+            {
+                supplement(90918, seq, 0, 90920 + seq, "NPT", "C", DateTime.Today.AddDays(-1));
+            }
+            using (HttpClient clerk = await signedInClerk())
+            {
+                string grid = await search(clerk, 90918);
+                Assert.Equal(range(90932, 90923), applications(grid));
+                string next = await (await HomeTests.postBack(clerk, url, grid, Field + "GridPager1$NextPage", "")).Content.ReadAsStringAsync();
+                Assert.Equal(range(90922, 90921), applications(next));
+                string sorted = await (await HomeTests.postBack(clerk, url, grid, Field + "CancelPaymentGrid", "Sort$PERMIT_NBR")).Content.ReadAsStringAsync();
+                Assert.Equal(range(90921, 90930), applications(sorted));
             }
         }
     }
