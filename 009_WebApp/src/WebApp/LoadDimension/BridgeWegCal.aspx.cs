@@ -207,7 +207,7 @@ namespace WebApp.LoadDimension
         protected void QuitBtn_Click(System.Object sender, System.EventArgs e)
         {
             // Writes a script to close the popup window rather than navigating away.
-            Response.Write("<script type='text/javascript'>" + "javascript:window.open('','_self','');window.close();return false;" + "</script>");
+            Response.Write("<script type='text/javascript'>" + "javascript:window.open('','_self','');window.close();" + "</script>");
         }
     }
 }
