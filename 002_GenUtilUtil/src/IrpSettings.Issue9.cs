@@ -24,7 +24,7 @@ namespace GenUtil.Util
         /// </summary>
         public static AppError ApplicationMessages(string code, string[] args)
         {
-            return new AppError("", code, string.Format(messages.GetString(code) ?? code, args), code);
+            return new AppError("", code, string.Format(messages.GetString(code), args), code);
         }
     }
 }
