@@ -35,7 +35,7 @@ namespace Permit.Tests
         /// <summary>Removes the account's rows, then gives it a client with a business name.</summary>
         private static void newAccount(int account)
         {
-            sql("DELETE FROM dbo.MCS_TRANS_LOG WHERE SESSION_NBR IN (SELECT SESSION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @A);"
+            sql("DELETE FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @A;"
                 + "DELETE FROM dbo.MV_CART WHERE FINANCIAL_TRANS IN (SELECT FINANCIAL_TRANS FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @A);"
                 + "DELETE FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @A; DELETE FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @A;"
                 + "DELETE FROM dbo.MCS_INVOICE WHERE ACCOUNT_NBR = @A; DELETE FROM dbo.MCS_STORED_CREDIT WHERE ACCOUNT_NBR = @A;"
@@ -47,7 +47,7 @@ namespace Permit.Tests
         /// <summary>
         /// A supplement of permit AN20/2026/01/seq of the account, invoiced (invoice = application)
         /// and, when paid is given, paid through the cart with financial transaction FT&lt;application&gt;
-        /// in the session &lt;application&gt;, logged in the transaction log.
+        /// in the service transaction of session &lt;application&gt;.
         /// </summary>
         private static void supplement(int account, int seq, short sup, int appl, string type, string state, DateTime? paid, bool postedToRms = true)
         {
@@ -62,10 +62,8 @@ namespace Permit.Tests
             if (paid != null)
             {
                 sql("DELETE FROM dbo.MV_CART WHERE CART_ID = @APPL; INSERT INTO dbo.MV_CART (CART_ID, FINANCIAL_TRANS, RMS_INSERT_F) VALUES (@APPL, 'FT' || @APPL, @RMS);"
-                    + "DELETE FROM dbo.MCS_TRANS_LOG WHERE SESSION_NBR = @APPL;"
-                    + "INSERT INTO dbo.MCS_TRANS_LOG (SRVC_TRANS_ID, SESSION_NBR, TABLE_NAME, ACTION, BEFORE_AFTER, PROCESS, ROW_IMAGE)"
-                    + " VALUES (nextval('dbo.SRVC_TRANS_ID_SEQ'), @APPL, 'coo.MCS_PERMIT_ODOW_SUP', 'U', 'A', 'MICROPAY', 'SUP_STAT_IND=C')",
-                    "APPL", appl, "RMS", postedToRms ? "Y" : "N");
+                    + "INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR, ACCOUNT_NBR, SUP_NBR, TRANS_STATUS, LAST_UPD_TS) VALUES (@APPL, @A, @SUP, 'A', @PAID)",
+                    "APPL", appl, "RMS", postedToRms ? "Y" : "N", "A", account, "SUP", sup, "PAID", paid.Value);
             }
         }
 
@@ -115,9 +113,8 @@ namespace Permit.Tests
                 Assert.Contains("The payment was cancelled", await (await clerk.GetAsync(homeUrl)).Content.ReadAsStringAsync());
             }
             Assert.Equal("I", sql("SELECT SUP_STAT_IND || COALESCE(FINANCIAL_TRANS, '') || COALESCE(PAYMENT_D::text, '') FROM coo.MCS_PERMIT_ODOW_SUP WHERE APPLICATION_NBR = 90901"));
-            Assert.Equal("B:SUP_STAT_IND=C;FINANCIAL_TRANS=FT90901 A:SUP_STAT_IND=I;FINANCIAL_TRANS=", sql(
-                "SELECT string_agg(BEFORE_AFTER || ':' || split_part(ROW_IMAGE, ';', 1) || ';' || split_part(ROW_IMAGE, ';', 2), ' ' ORDER BY TRANS_LOG_ID)"
-                + " FROM dbo.MCS_TRANS_LOG WHERE SESSION_NBR = 90901 AND BEFORE_AFTER IN ('B', 'A') AND PROCESS = 'MICROPAY' AND ROW_IMAGE LIKE '%BACKS_OUT=%'"));
+            Assert.Equal("B MICROPAY CLERK1", sql("SELECT TRANS_STATUS || ' ' || BACK_OUT_REASON || ' ' || LAST_UPD_USERID FROM dbo.MV_SRVC_TRANS WHERE SESSION_NBR = 90901"));
+            Assert.Equal("A", sql("SELECT TRANS_STATUS FROM dbo.MV_SRVC_TRANS WHERE SESSION_NBR = 90902"));
             Assert.Equal("CFT90902", sql("SELECT SUP_STAT_IND || FINANCIAL_TRANS FROM coo.MCS_PERMIT_ODOW_SUP WHERE APPLICATION_NBR = 90902"));
         }
 
@@ -127,7 +124,7 @@ namespace Permit.Tests
         [InlineData(90913, "the next supplement is open", "The payment cannot be cancelled: the next supplement (Amendment) is Open.")]
         [InlineData(90914, "the new permit has a later supplement", "The payment cannot be cancelled: a later supplement of the permit exists.")]
         [InlineData(90915, "the invoice's credit has been used", "The credit of invoice 90915 has been used from the stored credit of account 90915")]
-        [InlineData(90916, "no payment transaction logged", "No payment transaction of the permit was found")]
+        [InlineData(90916, "the payment was backed out already", "No payment transaction of the permit was found")]
         public async Task SelectRefusesAPaymentThatCannotBeBackedOut(int account, string kind, string message)
         {
             newAccount(account);
@@ -146,9 +143,9 @@ namespace Permit.Tests
                 sql("UPDATE dbo.MCS_INVOICE SET INVOICE_AMT_DUE_CAD = -50 WHERE INVOICE_NBR = @A;"
                     + "INSERT INTO dbo.MCS_STORED_CREDIT (ACCOUNT_NBR, INVOICE_NBR, CREDIT_AMT_CAD, BALANCE_CAD) VALUES (@A, @A, 50, 20)", "A", account);
             }
-            if (kind == "no payment transaction logged")
+            if (kind == "the payment was backed out already")
             {
-                sql("DELETE FROM dbo.MCS_TRANS_LOG WHERE SESSION_NBR = @A", "A", account);
+                sql("UPDATE dbo.MV_SRVC_TRANS SET TRANS_STATUS = 'B' WHERE SESSION_NBR = @A", "A", account);
             }
             using (HttpClient clerk = await signedInClerk())
             {

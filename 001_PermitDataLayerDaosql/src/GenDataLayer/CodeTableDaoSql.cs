@@ -6,7 +6,9 @@ namespace GenDataLayer.Dao.sql
     public partial class CodeTableDaoSql : CodeTableDao
     {
         private const string SQL_GET_CODE_TABLE_DESC =
-            "SELECT TABLE_E, TABLE_F FROM dbo.CD_CODE_TABLE WHERE TABLE_NAME = @TABLE_NAME AND CODE = @CODE";
+            "SELECT E.DESCRIPTION AS TABLE_E, F.DESCRIPTION AS TABLE_F FROM dbo.CD_CODE_TABLE E"
+            + " LEFT JOIN dbo.CD_CODE_TABLE F ON F.TABLE_NM = E.TABLE_NM AND F.CODE = E.CODE AND F.LANG_PREF = 'F'"
+            + " WHERE E.TABLE_NM = @TABLE_NM AND E.CODE = @CODE AND E.LANG_PREF = 'E'";
 
         public CodeTableDto getCodeTableDesc(string tableName, string code)
         {
@@ -14,7 +16,7 @@ namespace GenDataLayer.Dao.sql
             {
                 TableE = DaoSupport.text(reader, "TABLE_E"),
                 TableF = DaoSupport.text(reader, "TABLE_F")
-            }, "@TABLE_NAME", tableName, "@CODE", code).FirstOrDefault();
+            }, "@TABLE_NM", tableName, "@CODE", code).FirstOrDefault();
         }
     }
 }
