@@ -17,9 +17,9 @@ namespace PermitDataLayer.Dao.sql
 
         /// <summary>
         /// The paid supplements (a FINANCIAL_TRANS) of an account: a string.Format template whose {0}
-        /// is the permit name column and {1} the further filters; the supplement type's description
-        /// is in the language @LANG_PREF. The permit type is its latest version in the jurisdiction; the
-        /// business name the account's newest.
+        /// is the permit name column and {1} the further filters. The supplement type's description
+        /// is in the language @LANG_PREF, the permit type in its latest version in the jurisdiction,
+        /// the business name the account's newest.
         /// </summary>
         private const string SQL_GET_SUPPLEMENTS_FOR_CANCEL_PAYMENT =
             "SELECT SUP.APPLICATION_NBR, SUP.ACCOUNT_NBR, SUP.PERMIT_NBR, SUP.PERMIT_CCYY, SUP.PERMIT_MM, SUP.SUP_NBR,"
