@@ -7,11 +7,6 @@ namespace PermitDataLayer.Dao
     public partial interface ODSupplementDao
     {
         /// <summary>
-        /// The supplement; null when there is none.
-        /// </summary>
-        ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcYy, int seqNbr, short supNbr, short permitMm);
-
-        /// <summary>
         /// One page (pageNbr, from 1, of blockSize rows) of the account's paid supplements from
         /// supplement suppNbr on, of the year, permit number and permit type when given (0 or ""
         /// when not), sorted by the column sortExpression; totalCount is counted when it is -1 or 0.

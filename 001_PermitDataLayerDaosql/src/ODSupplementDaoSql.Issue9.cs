@@ -10,11 +10,6 @@ namespace PermitDataLayer.Dao.sql
 {
     public partial class ODSupplementDaoSql
     {
-        private const string SQL_GET_SUPPLEMENT =
-            "SELECT SUP.* FROM coo.MCS_PERMIT_ODOW_SUP SUP"
-            + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.PERMIT_CD = @PERMIT_CD AND SUP.PERMIT_CCYY = @PERMIT_CCYY"
-            + " AND SUP.SEQ_NBR = @SEQ_NBR AND SUP.SUP_NBR = @SUP_NBR AND SUP.PERMIT_MM = @PERMIT_MM";
-
         /// <summary>
         /// The paid supplements (a FINANCIAL_TRANS) of an account: a string.Format template whose {0}
         /// is the permit name column and {1} the further filters. The supplement type's description
@@ -32,35 +27,6 @@ namespace PermitDataLayer.Dao.sql
             + " AND BC.UID1 = (SELECT MAX(UID1) FROM dbo.MCS_BUS_CLIENT WHERE CAN = SUP.ACCOUNT_NBR)"
             + " LEFT JOIN dbo.CD_CODE_TABLE CT ON CT.TABLE_NM = 'PMTTRNS' AND CT.CODE = SUP.SUP_TYPE_IND AND CT.LANG_PREF = @LANG_PREF"
             + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.SUP_NBR >= @SUP_NBR AND SUP.FINANCIAL_TRANS IS NOT NULL{1}";
-
-        public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcYy, int seqNbr, short supNbr, short permitMm)
-        {
-            logger.debug("Entering ODSupplementDaoSql.getSupplement()");
-            using (DbConnection dbConnection = getDatabaseConnection())
-            using (DbCommand selectCommand = CreateDBCommand(dbConnection, SQL_GET_SUPPLEMENT))
-            {
-                DbParameter[] objPara = CreateDBParameter(selectCommand, 6);
-                PopulateDBParameter(objPara[0], "ACCOUNT_NBR", accountNbr);
-                PopulateDBParameter(objPara[1], "PERMIT_CD", permitCd);
-                PopulateDBParameter(objPara[2], "PERMIT_CCYY", permitCcYy);
-                PopulateDBParameter(objPara[3], "SEQ_NBR", seqNbr);
-                PopulateDBParameter(objPara[4], "SUP_NBR", supNbr);
-                PopulateDBParameter(objPara[5], "PERMIT_MM", permitMm);
-                selectCommand.Parameters.AddRange(objPara);
-                using (DbDataReader dbReader = selectCommand.ExecuteReader())
-                {
-                    if (!dbReader.Read())
-                    {
-                        return null;
-                    }
-                    ODSupplementDto odSupplementDto = rsToDto(dbReader);
-                    odSupplementDto.FinancialTrans = dbReader["FINANCIAL_TRANS"] == DBNull.Value ? null : Convert.ToString(dbReader["FINANCIAL_TRANS"]);
-                    odSupplementDto.PaymentD = dbReader["PAYMENT_D"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dbReader["PAYMENT_D"]);
-                    odSupplementDto.InvoiceNbr = dbReader["INVOICE_NBR"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["INVOICE_NBR"]);
-                    return odSupplementDto;
-                }
-            }
-        }
 
         public DataSet getSupplementsForCancelPayment(int accountNbr, short permitCcYy, string permitNbr, string permitCd, short suppNbr,
             ref int totalCount, int pageNbr, string sortExpression, SortDirection sortDirection, int blockSize, string language, string baseJuris)

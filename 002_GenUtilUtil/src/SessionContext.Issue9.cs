@@ -1,14 +1,11 @@
 namespace GenUtil.Util
 {
+    /// <summary>
+    /// The permit in hand (its key with the permit wizard's, SessionContext.Issue8.cs) as the
+    /// payment pages set it.
+    /// </summary>
     public partial class SessionContext
     {
-        /// <summary>
-        /// The permit in hand: its year, month and sequence number, and the supplement.
-        /// </summary>
-        public short PermitCcYy { get; set; }
-        public short PermitMm { get; set; }
-        public int PermitSupSeqNo { get; set; }
-        public short SupplementNbr { get; set; }
         /// <summary>
         /// The session number of the supplement in hand: the key of its transactions in the
         /// transaction log.

@@ -1,6 +1,7 @@
 // Stands in for AjaxControlToolkit.FilteredTextBoxExtender and FilterTypes (AjaxControlToolkit 7.x):
 // keeps the characters typed into the target text box to the allowed ones. Here a small script
-// drops every other character on input; the server still gets whatever is posted.
+// drops every other character on input; the server still gets whatever is posted, and the pages
+// validate the values there.
 using System;
 using System.Web.UI;
 
@@ -15,17 +16,19 @@ namespace AjaxControlToolkit
         LowercaseLetters = 8
     }
 
-    public class FilteredTextBoxExtender : Control
+    public class FilteredTextBoxExtender : ExtenderControlBase
     {
-        public string TargetControlID { get; set; }
-
         public FilterTypes FilterType { get; set; } = FilterTypes.Custom;
 
         public string ValidChars { get; set; } = "";
 
         protected override void Render(HtmlTextWriter writer)
         {
-            Control target = NamingContainer.FindControl(TargetControlID);
+            Control target = TargetControl;
+            if (!Enabled || target == null)
+            {
+                return;
+            }
             string allowed = ValidChars
                 + ((FilterType & FilterTypes.Numbers) != 0 ? "0123456789" : "")
                 + ((FilterType & FilterTypes.UppercaseLetters) != 0 ? "ABCDEFGHIJKLMNOPQRSTUVWXYZ" : "")

@@ -38,7 +38,7 @@ namespace Permit.Tests
             sql("DELETE FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @A;"
                 + "DELETE FROM dbo.MV_CART WHERE FINANCIAL_TRANS IN (SELECT FINANCIAL_TRANS FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @A);"
                 + "DELETE FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @A; DELETE FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @A;"
-                + "DELETE FROM dbo.MCS_INVOICE WHERE ACCOUNT_NBR = @A; DELETE FROM dbo.MCS_STORED_CREDIT WHERE ACCOUNT_NBR = @A;"
+                + "DELETE FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @A; DELETE FROM dbo.MCS_STORED_CREDIT WHERE ACCOUNT_NBR = @A;"
                 + "DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = @A; DELETE FROM dbo.MCS_CLIENT WHERE CAN = @A;"
                 + "INSERT INTO dbo.MCS_CLIENT (CAN) VALUES (@A); INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@A, 'Haulage ' || @A)",
                 "A", account);
@@ -56,7 +56,7 @@ namespace Permit.Tests
                 + " VALUES (@A, 'AN20', 2026, 1, @SEQ, @SUP, @APPL, 'P' || @APPL, @TYPE, @STATE, @APPL, @FT, @APPL, @PAID);"
                 + "INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR) VALUES (@A, 'AN20', 2026, 1, @SEQ, @SUP)"
                 + " ON CONFLICT (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR) DO UPDATE SET SUP_NBR = EXCLUDED.SUP_NBR;"
-                + "INSERT INTO dbo.MCS_INVOICE (INVOICE_NBR, ACCOUNT_NBR) VALUES (@APPL, @A) ON CONFLICT DO NOTHING",
+                + "INSERT INTO dbo.MCS_INVOICE (INVOICE_NO, ACCOUNT_NO, PROGRAM_AREA) VALUES (@APPL, @A, 'O/O') ON CONFLICT DO NOTHING",
                 "A", account, "SEQ", seq, "SUP", sup, "APPL", appl, "TYPE", type, "STATE", state,
                 "FT", paid == null ? (object)DBNull.Value : "FT" + appl, "PAID", paid == null ? (object)DBNull.Value : paid.Value);
             if (paid != null)
@@ -103,8 +103,8 @@ namespace Permit.Tests
                 Assert.Equal("/Payment/CancelPaymentSearch.aspx", menu.Headers.Location.ToString());
 
                 string grid = await search(clerk, 90901);
-                Assert.Contains("<td>90902</td><td>P90902</td><td>Annual Oversize</td><td>2026</td><td>0</td><td>Renewal</td><td>Haulage 90901</td>", grid);
-                Assert.Contains("<td>90901</td><td>P90901</td><td>Annual Oversize</td><td>2026</td><td>0</td><td>New permit</td><td>Haulage 90901</td>", grid);
+                Assert.Contains("<td>90902</td><td>P90902</td><td>Annual Oversize</td><td>2026</td><td>0</td><td>Renew Permit</td><td>Haulage 90901</td>", grid);
+                Assert.Contains("<td>90901</td><td>P90901</td><td>Annual Oversize</td><td>2026</td><td>0</td><td>New Permit</td><td>Haulage 90901</td>", grid);
                 Assert.DoesNotContain("<td>90903</td>", grid);
 
                 HttpResponseMessage selected = await select(clerk, grid, 90901);
@@ -121,7 +121,7 @@ namespace Permit.Tests
         [Theory]
         [InlineData(90911, "paid today, not yet posted to RMS", "The payment was made today and has not been posted to RMS yet")]
         [InlineData(90912, "paid earlier, not posted to RMS", "The payment has not been posted to RMS; it cannot be cancelled.")]
-        [InlineData(90913, "the next supplement is open", "The payment cannot be cancelled: the next supplement (Amendment) is Open.")]
+        [InlineData(90913, "the next supplement is open", "The payment cannot be cancelled: the next supplement (Amend Permit) is Open.")]
         [InlineData(90914, "the new permit has a later supplement", "The payment cannot be cancelled: a later supplement of the permit exists.")]
         [InlineData(90915, "the invoice's credit has been used", "The credit of invoice 90915 has been used from the stored credit of account 90915")]
         [InlineData(90916, "the payment was backed out already", "No payment transaction of the permit was found")]
@@ -140,7 +140,7 @@ namespace Permit.Tests
             }
             if (kind == "the invoice's credit has been used")
             {
-                sql("UPDATE dbo.MCS_INVOICE SET INVOICE_AMT_DUE_CAD = -50 WHERE INVOICE_NBR = @A;"
+                sql("UPDATE dbo.MCS_INVOICE SET INVOICE_AMT_DUE_CAD = -50 WHERE INVOICE_NO = @A;"
                     + "INSERT INTO dbo.MCS_STORED_CREDIT (ACCOUNT_NBR, INVOICE_NBR, CREDIT_AMT_CAD, BALANCE_CAD) VALUES (@A, @A, 50, 20)", "A", account);
             }
             if (kind == "the payment was backed out already")

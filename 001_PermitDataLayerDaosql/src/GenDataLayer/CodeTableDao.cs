@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GenUtil.Dto;
 
 namespace GenDataLayer.Dao
@@ -7,9 +8,6 @@ namespace GenDataLayer.Dao
     /// </summary>
     public partial interface CodeTableDao
     {
-        /// <summary>
-        /// The descriptions of the code in the table; null when there is none.
-        /// </summary>
-        CodeTableDto getCodeTableDesc(string tableName, string code);
+        List<CodeTableDto> getAllCodeTable(string tableName);
     }
 }

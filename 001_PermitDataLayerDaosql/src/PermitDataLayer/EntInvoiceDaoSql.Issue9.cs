@@ -7,7 +7,7 @@ namespace PermitDataLayer.Dao.sql
 {
     public partial class EntInvoiceDaoSql
     {
-        private const string SQL_FETCH_INVOICE = "SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @INVOICE_NBR";
+        private const string SQL_FETCH_INVOICE = "SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NO = @INVOICE_NBR";
 
         public EntInvoiceDto fetchInvDtls(int invoiceNbr)
         {

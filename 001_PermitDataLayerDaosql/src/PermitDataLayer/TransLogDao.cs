@@ -3,15 +3,26 @@ using GenUtil.Util;
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The service transactions, dbo.MV_SRVC_TRANS (TRANS_STATUS A active, B backed out). Partial: each
-    /// job adds its members in a file of its own.
+    /// The service transactions (sessions of work on a supplement), dbo.MV_SRVC_TRANS (TRANS_STATUS
+    /// A active, B backed out), and their backing out. Partial: each job adds its members in a file
+    /// of its own.
     /// </summary>
     public partial interface TransLogDao
     {
+        /// <summary>A new session number with its (active) service transaction for the account.</summary>
+        int createSession(string userId, int accountNbr);
+
         /// <summary>
         /// The latest active service transaction of the session; 0 when it has none.
         /// </summary>
         long getOldServiceTransId(int sessionNbr);
+
+        /// <summary>
+        /// Removes the open supplements of the transaction's session (with the permit row of a new
+        /// permit, their special field values and comments) and
+        /// marks the transaction backed out. The number of supplements removed.
+        /// </summary>
+        int backOut(int serviceTransId);
 
         /// <summary>
         /// Backs out the service transaction that paid the context's supplement, the process as its

@@ -1,5 +1,6 @@
 using System;
 using System.Data.Common;
+using GenDataLayer.Dao.sql;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 
@@ -7,6 +8,19 @@ namespace PermitDataLayer.Dao.sql
 {
     public partial class TransLogDaoSql : BasicDaoSql, TransLogDao
     {
+        private const string SQL_NEXT_SESSION = "SELECT nextval('dbo.MV_SESSION_NBR_SEQ')";
+        private const string SQL_INSERT_TRANS = "INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR, ACCOUNT_NBR, TRANS_STATUS, LAST_UPD_USERID, LAST_UPD_TS)"
+            + " VALUES (@SESSION_NBR, @ACCOUNT_NBR, 'A', @LAST_UPD_USERID, CURRENT_TIMESTAMP)";
+        private const string SESSION_OPEN_SUPPLEMENTS =
+            "SELECT S.ACCOUNT_NBR, S.PERMIT_CD, S.PERMIT_CCYY, S.PERMIT_MM, S.SEQ_NBR, S.SUP_NBR FROM coo.MCS_PERMIT_ODOW_SUP S"
+            + " INNER JOIN dbo.MV_SRVC_TRANS T ON T.SESSION_NBR = S.SESSION_NBR WHERE T.SRVC_TRANS_ID = @SERVICE_TRANS_ID AND S.SUP_STAT_IND = 'O'";
+        private const string KEY_IN_SESSION = "(ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR) IN (" + SESSION_OPEN_SUPPLEMENTS + ")";
+        private const string SQL_DELETE_VALUES = "DELETE FROM coo.MCS_PERMIT_SPECIAL_FIELD_VALUE WHERE " + KEY_IN_SESSION;
+        private const string SQL_DELETE_COMMENTS = "DELETE FROM dbo.MCS_COMMENT WHERE " + KEY_IN_SESSION;
+        private const string SQL_DELETE_PERMITS = "DELETE FROM coo.MCS_PERMIT_ODOW WHERE SUP_NBR = 0 AND " + KEY_IN_SESSION;
+        private const string SQL_DELETE_SUPPLEMENTS = "DELETE FROM coo.MCS_PERMIT_ODOW_SUP WHERE " + KEY_IN_SESSION;
+        private const string SQL_MARK_BACKED_OUT =
+            "UPDATE dbo.MV_SRVC_TRANS SET TRANS_STATUS = 'B', LAST_UPD_TS = CURRENT_TIMESTAMP WHERE SRVC_TRANS_ID = @SERVICE_TRANS_ID";
         private const string SQL_GET_OLD_SERVICE_TRANS_ID =
             "SELECT COALESCE(MAX(SRVC_TRANS_ID), 0) FROM dbo.MV_SRVC_TRANS WHERE SESSION_NBR = @SESSION_NBR AND TRANS_STATUS = 'A'";
         private const string SQL_BACK_OUT_SERVICE_TRANS =
@@ -16,6 +30,23 @@ namespace PermitDataLayer.Dao.sql
             "UPDATE coo.MCS_PERMIT_ODOW_SUP SET SUP_STAT_IND = '" + ODOWConstants.SupplementStatusCode.INVOICED + "', FINANCIAL_TRANS = NULL, PAYMENT_D = NULL"
             + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY"
             + " AND PERMIT_MM = @PERMIT_MM AND SEQ_NBR = @SEQ_NBR AND SUP_NBR = @SUP_NBR";
+
+        public int createSession(string userId, int accountNbr)
+        {
+            int sessionNbr = Convert.ToInt32(DaoSupport.scalar(SQL_NEXT_SESSION));
+            DaoSupport.execute(SQL_INSERT_TRANS, "@SESSION_NBR", sessionNbr, "@ACCOUNT_NBR", accountNbr, "@LAST_UPD_USERID", userId);
+            return sessionNbr;
+        }
+
+        public int backOut(int serviceTransId)
+        {
+            DaoSupport.execute(SQL_DELETE_VALUES, "@SERVICE_TRANS_ID", serviceTransId);
+            DaoSupport.execute(SQL_DELETE_COMMENTS, "@SERVICE_TRANS_ID", serviceTransId);
+            DaoSupport.execute(SQL_DELETE_PERMITS, "@SERVICE_TRANS_ID", serviceTransId);
+            int removed = DaoSupport.execute(SQL_DELETE_SUPPLEMENTS, "@SERVICE_TRANS_ID", serviceTransId);
+            DaoSupport.execute(SQL_MARK_BACKED_OUT, "@SERVICE_TRANS_ID", serviceTransId);
+            return removed;
+        }
 
         public long getOldServiceTransId(int sessionNbr)
         {

@@ -9,6 +9,7 @@ namespace GenUtil.Dto
     [Serializable]
     public partial class CodeTableDto
     {
+        public string TableCode { get; set; }
         public string TableE { get; set; }
         public string TableF { get; set; }
     }

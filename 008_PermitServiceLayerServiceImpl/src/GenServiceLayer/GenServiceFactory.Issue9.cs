@@ -4,11 +4,6 @@ namespace GenServiceLayer.service
 {
     public partial class GenServiceFactory
     {
-        public static CodeTableService getCodeTableService()
-        {
-            return new CodeTableServiceImpl();
-        }
-
         public static EntInvoiceService getEntInvoiceService()
         {
             return new EntInvoiceServiceImpl();

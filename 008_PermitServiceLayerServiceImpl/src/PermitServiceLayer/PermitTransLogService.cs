@@ -1,6 +1,5 @@
-using AppErrors = Utility.Standard.Util.AppErrors;
-using System.Collections;
 using GenUtil.Util;
+using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
@@ -10,16 +9,17 @@ namespace PermitServiceLayer.Service
     /// </summary>
     public partial interface PermitTransLogService
     {
-        /// <summary>
-        /// The latest service transaction of the session; 0 when it has none.
-        /// </summary>
+        /// <summary>The latest active service transaction of the supplement's session; 0 when there is none.</summary>
         long getOldServiceTransId(int sessionNbr);
 
         /// <summary>
-        /// Backs out the payment that the service transaction took for the context's supplement,
-        /// logged under the process; the result is an error when the transaction is not in the
-        /// log, else the information that the payment was cancelled.
+        /// Backs the service transaction out, logged under the process (program). The micro-payment
+        /// process (TransLog.MICRO_PAYMENT_PROCESS) backs out the payment that the transaction took
+        /// for the context's supplement: the result is an error when the transaction is not an
+        /// active one, else the information that the payment was cancelled. Any other process
+        /// removes the transaction's open supplements (a new permit with them) and gives the
+        /// message that the application was cancelled.
         /// </summary>
-        AppErrors backOutOdow(int oldServiceTransId, string process, SessionContext context, string remark, string juris, Hashtable values);
+        AppErrors backOutOdow(int serviceTransId, string process, SessionContext context, string remark, string juris, object values);
     }
 }

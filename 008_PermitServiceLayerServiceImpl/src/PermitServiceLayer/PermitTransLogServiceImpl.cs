@@ -1,8 +1,8 @@
-using AppError = Utility.Standard.Util.AppError;
-using AppErrors = Utility.Standard.Util.AppErrors;
-using System.Collections;
+using GenServiceLayer.Util;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
+using AppError = Utility.Standard.Util.AppError;
+using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -13,18 +13,24 @@ namespace PermitServiceLayer.Service.Impl
             return odowDaoFactory.getTransLogDao().getOldServiceTransId(sessionNbr);
         }
 
-        public AppErrors backOutOdow(int oldServiceTransId, string process, SessionContext context, string remark, string juris, Hashtable values)
+        public AppErrors backOutOdow(int serviceTransId, string process, SessionContext context, string remark, string juris, object values)
         {
             AppErrors appErrors = new AppErrors();
-            if (!odowDaoFactory.getTransLogDao().backOutPayment(oldServiceTransId, process, context))
+            if (process == TransLog.MICRO_PAYMENT_PROCESS)
             {
-                appErrors.addAppError(IrpSettings.ApplicationMessages("IRPPAY58"));
+                if (!odowDaoFactory.getTransLogDao().backOutPayment(serviceTransId, process, context))
+                {
+                    appErrors.addAppError(IrpSettings.ApplicationMessages("IRPPAY58"));
+                    return appErrors;
+                }
+                AppError cancelled = IrpSettings.ApplicationMessages("IRPPAY59", new string[] { serviceTransId.ToString() });
+                cancelled.IsError = false;
+                cancelled.IsInfo = true;
+                appErrors.addAppError(cancelled);
                 return appErrors;
             }
-            AppError cancelled = IrpSettings.ApplicationMessages("IRPPAY59", new string[] { oldServiceTransId.ToString() });
-            cancelled.IsError = false;
-            cancelled.IsInfo = true;
-            appErrors.addAppError(cancelled);
+            odowDaoFactory.getTransLogDao().backOut(serviceTransId);
+            appErrors.addAppError(new AppError(IrpSettings.ApplicationMessages("GEN4006", "application", "cancelled").getMessage(), false));
             return appErrors;
         }
     }

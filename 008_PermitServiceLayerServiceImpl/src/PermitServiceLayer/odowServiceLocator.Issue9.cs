@@ -4,24 +4,9 @@ namespace PermitServiceLayer.Service
 {
     public partial class odowServiceLocator
     {
-        public static ODSupplementService getODSupplementService()
-        {
-            return new ODSupplementServiceImpl();
-        }
-
-        public static PermitService getPermitService()
-        {
-            return new PermitServiceImpl();
-        }
-
         public static PaymentService getPaymentService()
         {
             return new PaymentServiceImpl();
-        }
-
-        public static PermitTransLogService getTransLogService()
-        {
-            return new PermitTransLogServiceImpl();
         }
     }
 }

@@ -13,10 +13,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     {
         // The newest client and business rows of the CAN changed before @BEFORE.
         private const string SQL_CLIENT =
-            "SELECT c.CAN, c.TIN, c.USDOT_NBR,"
-            + " (SELECT b.BUS_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS BUS_NAME,"
-            + " (SELECT b.DBA_NAME FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) AS DBA_NAME"
-            + " FROM dbo.MCS_CLIENT c WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR, b.BUS_NAME, b.DBA_NAME, b.FIRST_NAME, b.MIDDLE_NAME, b.LAST_NAME, b.NAME_SUFFIX, b.EMAIL_ID"
+            + " FROM dbo.MCS_CLIENT c LEFT JOIN LATERAL (SELECT * FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) b ON TRUE"
+            + " WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
 
         public EntClientDto getEntDetalsByCAN(int can)
         {
@@ -40,7 +39,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 can = reader.GetInt("CAN"),
                 tin = reader.GetInt("TIN"),
                 usdotNo = reader.GetInt("USDOT_NBR"),
-                bussClient = new BusinessClientDto { BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME") },
+                bussClient = new BusinessClientDto
+                {
+                    BussName = reader.GetString("BUS_NAME"), dbaName = reader.GetString("DBA_NAME"), FirstName = reader.GetString("FIRST_NAME"),
+                    MiddleName = reader.GetString("MIDDLE_NAME"), LastName = reader.GetString("LAST_NAME"), NameSuffix = reader.GetString("NAME_SUFFIX"),
+                    emailId = reader.GetString("EMAIL_ID"),
+                },
             };
         }
     }

@@ -29,5 +29,13 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             using (NpgsqlCommand command = SqlHelper.Command(connection, null, SQL_INSERT, parameters))
                 command.ExecuteNonQuery();
         }
+
+        /// <summary>An activity of a fleet's supplement (the payment posting's form): no permit, vehicle or invoice.</summary>
+        public void addActivityToLog(char appType, string userId, string workstationId, string activity, int can, int fleetNbr, int fleetExpCcyy, int fleetExpMm,
+            int supNbr, string text, short seq, bool isInternal, SessionContext sessionContext)
+        {
+            addActivityToLog(appType, userId, sessionContext.OfficeId, workstationId, sessionContext.IPAddress, activity, can, supNbr, null, (short)fleetExpCcyy, fleetNbr,
+                0, 0, null, null, null, 0, sessionContext);
+        }
     }
 }
