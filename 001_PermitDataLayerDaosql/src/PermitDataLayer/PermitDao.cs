@@ -1,12 +1,13 @@
 using System;
+using System.Collections.Generic;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql).
+    /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql). Partial: each job adds its members in a file of its own.
     /// </summary>
-    public interface PermitDao
+    public partial interface PermitDao
     {
         ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm);
 
@@ -21,5 +22,11 @@ namespace PermitDataLayer.Dao
         short getPreviousNbrOfPermitPurchased(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
 
         short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
+        /// <summary>
+        /// The permits that the application (request) has supplements of, each as of its current
+        /// supplement.
+        /// </summary>
+        List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr);
     }
 }

@@ -44,5 +44,10 @@ namespace PermitServiceLayer.Service
 
         /// <summary>The account's active permits of the code issued in the 12 months before the date.</summary>
         short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime date);
+
+        /// <summary>
+        /// The permits that the application (request) has supplements of.
+        /// </summary>
+        List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
@@ -8,7 +9,11 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
-    public interface ODSupplementService
+    /// <summary>
+    /// The supplements (applications) of the permits. Partial: each job adds its members in a file
+    /// of its own.
+    /// </summary>
+    public partial interface ODSupplementService
     {
         /// <summary>The supplement; null when there is none.</summary>
         ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm);
@@ -45,5 +50,12 @@ namespace PermitServiceLayer.Service
 
         /// <summary>True when the percentage (GetPercentageValue) is above the allowed variance.</summary>
         bool CheckPermitCountVariance(short previousNbrOfPermits, short requestedNbrOfPermits, short allowedVariance, short months, short activeNbrOfPermits);
+
+        /// <summary>
+        /// One page (pageNbr, from 1) of the account's paid supplements that a payment can be
+        /// cancelled for (PermitDataLayer ODSupplementDao.getSupplementsForCancelPayment).
+        /// </summary>
+        DataSet getSupplementsForCancelPayment(int accountNbr, short permitCcYy, string permitNbr, string permitCd, short suppNbr,
+            ref int totalCount, int pageNbr, string sortExpression, SortDirection sortDirection, int blockSize, string language, string baseJuris);
     }
 }

@@ -5,7 +5,8 @@ namespace GenUtil.Dto.OO
     /// <summary>
     /// A permit as of its current supplement, a row of coo.MCS_PERMIT_ODOW (key AccountNbr, PermitCD,
     /// PermitCCYY, PermitMm, SeqNbr). Unset dates are DateTime.MinValue; MailingAddrUid and ContactUid
-    /// 0 when none is chosen.
+    /// 0 when none is chosen. Partial: each job adds its
+    /// members in a file of its own.
     /// </summary>
     [Serializable]
     public partial class ODPermitDto
