@@ -38,3 +38,23 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- Cash drawers (issue 13): the users' office 01, the batch office 99, pay types, reasons, banks.
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, DEN_LOG, BANK_CODE_REQ_F) VALUES
+  ('01', 'Helena', 'F', 'N', 'Y'),
+  ('99', 'Batch Office', 'B', 'N', 'N');
+INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE, PRIORITY_ORDER) VALUES
+  ('UICSH', 'Cash', 'USD', 1),
+  ('UICHQ', 'Cheque', 'USD', 2),
+  ('UIMO', 'Money Order', 'USD', 3),
+  ('UICEF', 'Certified Funds', 'USD', 4),
+  ('UIESCPMT', 'Escrow Payment', 'USD', 5),
+  ('CICSH', 'Cash', 'CAD', 6),
+  ('CICHQ', 'Cheque', 'CAD', 7),
+  ('CICEF', 'Certified Funds', 'CAD', 8);
+INSERT INTO dbo.CD_CODE_TABLE (CODE_TABLE, CODE, DESC_E, DESC_F) VALUES
+  ('RESNCODE', 'CNT', 'Counting error', 'Erreur de comptage'),
+  ('RESNCODE', 'CHG', 'Wrong change given', 'Mauvaise monnaie rendue'),
+  ('RESNCODE', 'OTH', 'Other', 'Autre'),
+  ('BANKS', 'FNB', 'First National Bank', 'Première Banque Nationale'),
+  ('BANKS', 'USB', 'US Bank', 'US Bank');

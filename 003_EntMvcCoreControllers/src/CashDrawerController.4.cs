@@ -5,26 +5,19 @@ using System.Linq;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using GenDataLayer.Standard.Repository.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Core.Models;
-using Utility.Standard.Vo.Framework;
-using Utility.Standard.Vo.Framework.PdfControls;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.RulesEngine;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Core.Extensions;
 using Microsoft.AspNetCore.Http;
-using Utility.Core.Enums;
 using Utility.Core.Models.CashDrawer;
 using static Utility.Standard.Util.Constants.IrpSettings;
-using Utility.Standard.Vo.Enterprise.reports;
 using EntMvc.Core.Controllers;
 using static Utility.Standard.Util.Constants;
 
@@ -33,16 +26,12 @@ namespace EntMvc.Core.Controllers
     [SecurityURlCopyValidateAttribute("CashDrawerViewVehicleDetail,CashDrawerTransReport")]
     public partial class CashDrawerController : BaseController
     {
-        private readonly ICashDrawerQueryService _cashDrawerQueryService;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
-        private readonly ICdLocationQueryService _CdLocationQueryService;
         private readonly IIRPQueryService _irpQueryService;
-        private readonly Utility.Core.Interface.ICoreUtil _CoreUtil;
         /// <summary>
         /// Yields "CashDrawer", the route name used when redirecting back into this controller.
         /// </summary>
         public static string ControllerName { get; } = nameof(CashDrawerController).Replace("Controller", "");
-        private Utility.Standard.Util.AppLogger logger = new AppLogger(nameof(CashDrawerController));
+        private Utility.Standard.Util.AppLogger logger = new AppLogger(typeof(CashDrawerController));
 
         /// <summary>
         /// Serves one page of vehicle transactions as DataTables JSON. The form field CashDrawerId
@@ -322,7 +311,7 @@ namespace EntMvc.Core.Controllers
             // function picks which view is returned.
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "CASH_DRAWER_MAINTAIN"))
             {
-                return View(ControllerConstants.DisplayPage.CashDrawerMaintain.ToString(), model);
+                return View(ControllerConstants.DisplayPage.CashDrawerMaint.ToString(), model);
             }
             else
             {

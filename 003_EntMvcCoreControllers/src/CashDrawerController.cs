@@ -6,11 +6,8 @@ using Microsoft.AspNetCore.Mvc;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.Common;
-using Utility.Core.Controllers;
 using Utility.Core.Extensions;
 using Utility.Core.MVC;
-using Utility.Core.MVC.TagHelper.FluentElements;
-using Utility.Core.MVC.TagHelpers.Note;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
@@ -25,7 +22,7 @@ using Utility.Core.Models.CashDrawer;
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("CashDrawerViewVehicleDetail,CashDrawerTransReport")]
-    public class CashDrawerController : BaseController
+    public partial class CashDrawerController : BaseController
     {
         private readonly ICashDrawerQueryService _cashDrawerQueryService;
         private readonly ICashDrawerCommandService _cashDrawerCommandService;
@@ -34,7 +31,6 @@ namespace EntMvc.Core.Controllers
         private readonly GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService _CdLocationQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IMvUserSecurityQueryService _iMvUserSecurityQueryService;
         private readonly ICoreUtil _CoreUtil;
-        private AppLogger logger;
 
         [NonAction]
         protected ActionResult CashDrawerHold_MaintainProceed(CashDrawerHoldVM model)

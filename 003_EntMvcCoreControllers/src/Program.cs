@@ -32,6 +32,21 @@ builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
 
+// issue 13: the cash drawer screens' services and DAOs, over the Enterprise database.
+EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCashDrDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCdReconDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CodeTableDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CdLocationDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.MvUserSecurityDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ICashDrawerQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.CashDrawerQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.ICashDrawerCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.CashDrawerCommandService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.IRPQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService, GenServiceLayer.Standard.Service.Impl.CdLocationQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IMvUserSecurityQueryService, GenServiceLayer.Standard.Service.Impl.MvUserSecurityQueryService>();
+
 var app = builder.Build();
 
 app.UseStaticFiles();
@@ -39,6 +54,10 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
+// issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
+string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
+Directory.CreateDirectory(reportOutputPath);
+app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(reportOutputPath), RequestPath = "/reports" });
 app.UseRouting();
 app.UseSession();
 // Every page is /{controller}/ProcessRequest/{displayPage}; "/" is the sign-in page.

@@ -28,6 +28,8 @@ namespace Utility.Standard.Util
             CarrierNumber,
             CashDrawerHold,
             CashDrawerMaint,
+            CashDrawerViewVehicleDetail,
+            ReconcileCashDrawerSearch,
             ConfirmCashDrawerHold,
             ConfirmCashDrawerMaint,
             ReconcileCashDrawer,

@@ -28,7 +28,7 @@ namespace Utility.Standard.Util
         /// <summary>
         /// Text that is not a whole number gives 0.
         /// </summary>
-        public static int ConvertToInt(string value)
+        public static int ConvertToInt(this string value)
         {
             int result;
             return int.TryParse(value?.Trim(), out result) ? result : 0;

@@ -15,3 +15,28 @@ $(function () {
         if (name) setRequiredFieldValidation($('[name="' + name + '"]'));
     });
 });
+
+// issue 13: a grid filled from a DataTables-style JSON action ({ sEcho, iTotalRecords, aaData: [[cell, …], …] }).
+// A click on a row puts its cells, joined with '#', into grid_argument and posts the form with
+// the button GridSelect. Pages of pageSize rows: the previous and next links ask for iDisplayStart.
+function loadGrid(table, url, data, pageSize, start) {
+    start = start || 0;
+    $.post(url, $.extend({ sEcho: 1, iDisplayStart: start, iDisplayLength: pageSize }, data), function (result) {
+        var body = $(table).find('tbody').empty();
+        $.each(result.aaData || [], function (i, cells) {
+            var row = $('<tr>').appendTo(body).data('cells', cells);
+            $.each(cells, function (j, cell) { $('<td>').text(cell).appendTo(row); });
+        });
+        var pager = $(table).next('.pager').empty();
+        if (start > 0) $('<a href="#">previous</a>').appendTo(pager).click(function () { loadGrid(table, url, data, pageSize, start - pageSize); return false; });
+        if (start + pageSize < result.iTotalRecords) $('<a href="#">next</a>').appendTo(pager).click(function () { loadGrid(table, url, data, pageSize, start + pageSize); return false; });
+    });
+}
+$(document).on('click', 'table.selectable tbody tr', function () {
+    var form = $(this).closest('form');
+    form.find('[name="grid_argument"]').val($(this).data('cells').join('#'));
+    $('<input type="hidden" name="form_button_Name" value="GridSelect">').appendTo(form);
+    form.submit();
+});
+// Opens the exported vehicle list.
+function generateRegisteredVehicles(url) { if (url) window.open(url); }

@@ -1,4 +1,7 @@
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Utility.Core.Models;
+using Utility.Core.Util;
 using Utility.Standard.Util;
 
 namespace Utility.Core.Interface
@@ -8,5 +11,15 @@ namespace Utility.Core.Interface
     {
         /// <summary>Shows the errors and messages on the page through the model state.</summary>
         void setModelErrors(AppErrors errors, ModelStateDictionary modelState);
+
+        /// <summary>The column (one of columns) and order a DataTables grid asks to sort by (iSortCol_0, sSortDir_0).</summary>
+        void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortExpression, out SortDirection sortDirection);
+
+        /// <summary>
+        /// Puts a report where the browser can open it and gives its address in url: a report
+        /// file (its path in report), or with title "excel" the HTML table in report as an Excel
+        /// workbook.
+        /// </summary>
+        AppErrors ShowOrPrintReport(string report, string title, string mode, string appUrl, out string url, WebSessionContext webContext);
     }
 }

@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EntServiceLayer.Standard.Service.ICommand;
+using EntServiceLayer.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.IQuery;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Utility.Core.Extensions;
+using Utility.Core.Interface;
+using Utility.Core.Models;
+using Utility.Core.Models.CashDrawer;
+using Utility.Core.Models.Payment;
+using Utility.Core.Util;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+using Utility.Standard.Vo;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.ControllerConstants;
+
+namespace EntMvc.Core.Controllers
+{
+    /// <summary>
+    /// The cash drawer screens' constructor and page dispatch, and the page handlers and helpers
+    /// that the other parts call. Hold and maintain (IrpFunction CASH_DRAWER_HOLD or
+    /// CASH_DRAWER_MAINTAIN): the count is entered on ConfirmCashDrawerHold/-Maint (opened as
+    /// CashDrawerHold/-Maint), checked by CashDrawerHold_MaintainProceed, shown on
+    /// CashDrawerHold/-Maint and saved from there by CashDrawerHold_MaintainViewProceed.
+    /// </summary>
+    public partial class CashDrawerController
+    {
+        /// <summary>The pay types that are not counted in a drawer (escrow, instalments, overpayments).</summary>
+        private static readonly string[] NotCountedPayTypes = { "CIESCIRP", "CIIPR", "UIIPR", "CIESCPMT", "CIOPR", "UIESCPMT", "UIOPR" };
+
+        /// <summary>The bills and coins counted by denomination.</summary>
+        private static readonly string[] BillsAndCoins = { "100", "50", "20", "10", "5", "2", "1", "0.25", "0.10", "0.05", "0.01" };
+
+        public CashDrawerController(IHttpContextAccessor httpContextAccessor, ICashDrawerQueryService cashDrawerQueryService, ICashDrawerCommandService cashDrawerCommandService,
+            IPaymentQueryService paymentQueryService, ICodeTableQueryService codeTableQueryService, ICdLocationQueryService cdLocationQueryService,
+            IMvUserSecurityQueryService mvUserSecurityQueryService, IIRPQueryService irpQueryService, ICoreUtil coreUtil) : base(httpContextAccessor)
+        {
+            _cashDrawerQueryService = cashDrawerQueryService;
+            _cashDrawerCommandService = cashDrawerCommandService;
+            _paymentQueryService = paymentQueryService;
+            _CodeTableQueryService = codeTableQueryService;
+            _CdLocationQueryService = cdLocationQueryService;
+            _iMvUserSecurityQueryService = mvUserSecurityQueryService;
+            _irpQueryService = irpQueryService;
+            _CoreUtil = coreUtil;
+        }
+
+        public override ActionResult ProcessRequest(IFormCollection form, DisplayPage displayPage)
+        {
+            switch (displayPage)
+            {
+                case DisplayPage.ConfirmCashDrawerHold:
+                case DisplayPage.ConfirmCashDrawerMaint:
+                    return HandleConfirmCashDrawerHold();
+                case DisplayPage.CashDrawerHold:
+                case DisplayPage.CashDrawerMaint:
+                    return HandleCashDrawerHold(form);
+                case DisplayPage.ReconcileCashDrawerSearch:
+                    return HandleReconcileCashDrawerSearch(form);
+                case DisplayPage.CashDrawerViewVehicleDetail:
+                    return HandleCashDrawerViewVehicleDetail();
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>The count being entered: Proceed checks it, Select opens the drawer of another user.</summary>
+        private ActionResult HandleConfirmCashDrawerHold()
+        {
+            CashDrawerHoldVM model = bindCashDrawerHold();
+            switch (model.form_button_Name)
+            {
+                case Buttons.Quit:
+                    return Quit();
+                case Buttons.Proceed:
+                    return CashDrawerHold_MaintainProceed(model);
+                case Buttons.Select:
+                    return InitializeCashDrawerHold(model.CashDrawerUserId);
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Opened: a new count of the user's open drawer. Posted from the checked count: save it, go back to it, or show the cheque details.</summary>
+        private ActionResult HandleCashDrawerHold(IFormCollection form)
+        {
+            if (!IsPostBack)
+                return InitializeCashDrawerHold(webContext.UserId);
+            CashDrawerHoldVM model = bindCashDrawerHold();
+            switch (model.form_button_Name)
+            {
+                case Buttons.Quit:
+                    return Quit();
+                case Buttons.Proceed:
+                    return CashDrawerHold_MaintainViewProceed(model);
+                case Buttons.CheckDetails:
+                    return CashDrawerHoldMaintain_CheckDetails(form, model);
+                case Buttons.Back:
+                    bindLists(model);
+                    return View(confirmPage(), model);
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>The posted count, and in the route data the supervisor's approval posted with it (overrideAuthenticatorVM.*).</summary>
+        private CashDrawerHoldVM bindCashDrawerHold()
+        {
+            CashDrawerHoldVM model = new CashDrawerHoldVM();
+            TryUpdateModelAsync(model).Wait();
+            OverrideAuthenticatorVM authenticator = new OverrideAuthenticatorVM();
+            TryUpdateModelAsync(authenticator, ControllerConstants.OverrideAuthenticatorVM).Wait();
+            if (StringUtil.isNotBlank(authenticator.OUserName))
+            {
+                MvUserSecurityDto supervisor = _iMvUserSecurityQueryService.getMvUserSecurityDtoByUserId(authenticator.OUserName.Trim().ToUpper());
+                authenticator.IsAuthenticated = supervisor != null && supervisor.UserPassword == authenticator.Password
+                                                && StringUtil.equalsIgnoreCaseOr(supervisor.UserRole, IrpSettings.SuperRoles.Split(','));
+            }
+            RouteData.Values[ControllerConstants.OverrideAuthenticatorVM] = authenticator;
+            return model;
+        }
+
+        /// <summary>A new count of the user's open drawer at the signed-in location, with the system's total of each pay type.</summary>
+        private ActionResult InitializeCashDrawerHold(string userId)
+        {
+            CashDrawerHoldVM model = new CashDrawerHoldVM { CashDrawerUserId = (userId ?? string.Empty).Trim().ToUpper(), BusDt = DateTime.Today };
+            CdLocationDto location = _CdLocationQueryService.getCdLocationDto(webContext.LocId);
+            model.DenFlag = location != null && location.DenLog == "Y";
+            if (model.DenFlag)
+            {
+                model.denomination = fillDenonination();
+                if (Constants.IsCanadianJurisdiction) model.denominationCAD = fillDenonination();
+            }
+            List<MvCdReconPayTypeDto> systemTotals = new List<MvCdReconPayTypeDto>();
+            MvCashDrDto drawer = _cashDrawerQueryService.searchByUserIdLocIdBusDtStatus(model.CashDrawerUserId, DateTime.Today, webContext.LocId, "O").FirstOrDefault();
+            if (drawer == null)
+            {
+                ModelState.AddModelError(string.Empty, Constants.UtilSettings.ApplicationMessages("ENTCASH40", model.CashDrawerUserId, webContext.LocId));
+            }
+            else
+            {
+                model.CashDrawerId = drawer.CashDrId + "-" + drawer.LocId;
+                model.BusDt = drawer.BusDt;
+                int reconId = _cashDrawerQueryService.getMaxReconDtoForChDrIdForDeposit(drawer.CashDrId).ReconId;
+                systemTotals = _cashDrawerQueryService.getMvCdReconPayTypeDtos(reconId, "O");
+                model.MinFloatAmt = _paymentQueryService.getFloatAmt(reconId, "UICSH");
+                if (Constants.IsCanadianJurisdiction) model.MinFloatAmtCAD = _paymentQueryService.getFloatAmt(reconId, "CICSH");
+            }
+            foreach (CdPayTypeDto payType in _CodeTableQueryService.getPayTypeDtos(webContext.ToSessionContext()).Where(a => !StringUtil.equalsIgnoreCaseOr(a.PayType, NotCountedPayTypes)))
+            {
+                MvCdReconPayTypeVM row = new MvCdReconPayTypeVM { PayDesc = payType.PayTypeDesc, SystemTotal = systemTotals.Where(s => s.PayType == payType.PayType).Sum(s => s.TotSysAmt) };
+                if (payType.CurrencyType == "USD")
+                    model.MvCdReconPayTypeVMList.Add(row);
+                else if (Constants.IsCanadianJurisdiction)
+                    model.MvCdReconPayTypeVMListForCa.Add(row);
+            }
+            model.CurrentBal = model.MinFloatAmt + systemTotals.Where(s => s.PayType == "UICSH").Sum(s => s.TotSysAmt);
+            model.CurrentBalCAD = model.MinFloatAmtCAD + systemTotals.Where(s => s.PayType == "CICSH").Sum(s => s.TotSysAmt);
+            bindLists(model);
+            return View(confirmPage(), model);
+        }
+
+        /// <summary>The page the count is entered on.</summary>
+        private string confirmPage()
+        {
+            return (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "CASH_DRAWER_MAINTAIN") ? DisplayPage.ConfirmCashDrawerMaint : DisplayPage.ConfirmCashDrawerHold).ToString();
+        }
+
+        /// <summary>The reason codes and banks, which are not posted back.</summary>
+        private void bindLists(CashDrawerHoldVM model)
+        {
+            List<SelectListItem> reasonCodes = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RESNCODE", webContext.UserLanguagePref), true).ToSelectListItems();
+            foreach (MvCdReconPayTypeVM row in model.MvCdReconPayTypeVMList.Concat(model.MvCdReconPayTypeVMListForCa))
+                row.ReasonCodeList = reasonCodes;
+            model.BankCodeList = bindbankddl().ToSelectListItems();
+        }
+
+        private List<SelectListItemVo> bindbankddl()
+        {
+            return AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("BANKS", webContext.UserLanguagePref), true);
+        }
+
+        private List<Denomination> fillDenonination()
+        {
+            return BillsAndCoins.Select(b => new Denomination { billCoin = b }).ToList();
+        }
+
+        /// <summary>One count row per pay type.</summary>
+        private List<MvCdReconPayTypeDto> initializePayType(List<CdPayTypeDto> payTypes, string locId)
+        {
+            return payTypes.Select(p => new MvCdReconPayTypeDto { PayType = p.PayType, PayTypeDesc = p.PayTypeDesc, CurrencyType = p.CurrencyType }).ToList();
+        }
+
+        /// <summary>Counted by denomination, the cash counted is the denominations' total.</summary>
+        private void setTotal(CashDrawerHoldVM model)
+        {
+            if (!model.DenFlag)
+                return;
+            setCashTotal(model.denomination, model.MvCdReconPayTypeVMList);
+            if (Constants.IsCanadianJurisdiction)
+                setCashTotal(model.denominationCAD, model.MvCdReconPayTypeVMListForCa);
+        }
+
+        private static void setCashTotal(List<Denomination> denominations, List<MvCdReconPayTypeVM> rows)
+        {
+            denominations.ForEach(d => d.createDenTotal());
+            foreach (MvCdReconPayTypeVM row in rows.Where(r => StringUtil.equalsIgnoreCase(r.PayDesc, "Cash")))
+                row.Total = denominations.Sum(d => d.denTotal);
+        }
+
+        /// <summary>
+        /// The vehicles of the transactions of a drawer or of all drawers (grid_argument, see
+        /// getvehicledetail) in a grid that getCashDrawerVehicleDetails fills; ExportToExcel
+        /// exports them.
+        /// </summary>
+        private ActionResult HandleCashDrawerViewVehicleDetail()
+        {
+            BaseViewModel model = new BaseViewModel();
+            TryUpdateModelAsync(model).Wait();
+            if (model.form_button_Name == "ExportToExcel")
+                return ExportToExcel(model);
+            return View("CashDrawerViewVehicleDetail", model);
+        }
+    }
+}

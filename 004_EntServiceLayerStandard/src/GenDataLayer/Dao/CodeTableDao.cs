@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using EntDataLayer.Standard.Dao;
+using Utility.Standard.Dto.Enterprise;
+
+namespace GenDataLayer.Standard.Dao
+{
+    /// <summary>The code tables (dbo.CD_CODE_TABLE) and the pay types (dbo.CD_PAY_TYPE).</summary>
+    public class CodeTableDao : BasicDao
+    {
+        public List<KeyValuePair<string, string>> getCodeTable(string codeTable, bool french)
+        {
+            return query("SELECT CODE, " + (french ? "DESC_F" : "DESC_E") + " AS DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE CODE_TABLE = @CODE_TABLE ORDER BY CODE",
+                r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "CODE_TABLE", codeTable);
+        }
+
+        public List<CdPayTypeDto> getPayTypes()
+        {
+            return query("SELECT PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE FROM dbo.CD_PAY_TYPE ORDER BY PRIORITY_ORDER", r => new CdPayTypeDto
+            {
+                PayType = get<string>(r, "PAY_TYPE"),
+                PayTypeDesc = get<string>(r, "PAY_TYPE_DESC"),
+                CurrencyType = get<string>(r, "CURRENCY_TYPE"),
+            });
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+
+namespace GenServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>Code tables.</summary>
+    public interface ICodeTableQueryService
+    {
+        /// <summary>Code → description (French for language "F") of a code table, e.g. RESNCODE.</summary>
+        Dictionary<string, string> getAllCodeTable(string codeTable, string language);
+
+        /// <summary>The pay types in their order.</summary>
+        List<CdPayTypeDto> getPayTypeDtos(SessionContext context);
+    }
+}

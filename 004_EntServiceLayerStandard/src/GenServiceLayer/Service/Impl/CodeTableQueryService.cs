@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+using GenDataLayer.Standard.Dao;
+using GenServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+
+namespace GenServiceLayer.Standard.Service.Impl
+{
+    public class CodeTableQueryService : ICodeTableQueryService
+    {
+        private readonly CodeTableDao _codeTableDao;
+
+        public CodeTableQueryService(CodeTableDao codeTableDao)
+        {
+            _codeTableDao = codeTableDao;
+        }
+
+        public Dictionary<string, string> getAllCodeTable(string codeTable, string language)
+        {
+            return _codeTableDao.getCodeTable(codeTable, StringUtil.equalsIgnoreCase(language, "F")).ToDictionary(c => c.Key, c => c.Value);
+        }
+
+        public List<CdPayTypeDto> getPayTypeDtos(SessionContext context)
+        {
+            return _codeTableDao.getPayTypes();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.ICommand
+{
+    /// <summary>Holds a cash drawer and changes its float.</summary>
+    public interface ICashDrawerCommandService
+    {
+        /// <summary>Adds (operationType A) or removes (R) the cash amount of payTypes to or from the drawer's float.</summary>
+        AppErrors maintainCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, string irpFunction, int cashDrId, string operationType, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, SessionContext sessionContext);
+
+        /// <summary>Records the count (pay types, denominations, comments, bank) and puts the drawer on hold.</summary>
+        AppErrors holdCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, int cashDrId, string irpFunction, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, List<CommentDtoVO> comments, string bankCode, string checkDetailFilePath, string locId);
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using GenServiceLayer.Standard.Service.Common;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>Cash drawers, their counts and the payments taken in them.</summary>
+    public interface ICashDrawerQueryService
+    {
+        /// <summary>
+        /// Checks a hold or maintain of the open drawer cashDrId: the counted amounts of payTypes
+        /// against the system's (a difference is an overridable error and needs a reason), the
+        /// denominations against the counted cash, and a maintain's operation and amount against
+        /// the current balance (minCashAmounts[0] USD, [1] CAD).
+        /// </summary>
+        AppErrors validate(int cashDrId, string locId, string irpFunction, string userId, string userType, List<DenominationVo> denominations, string operationType, DateTime busDt, bool overrideError, List<decimal> minFloatAmounts, List<decimal> minCashAmounts, List<MvCdReconPayTypeDto> payTypes, neviagater step, SessionContext context);
+
+        /// <summary>The drawer's latest count, or null.</summary>
+        MvCdReconDto getMaxReconDtoForChDrIdForDeposit(int cashDrId);
+
+        MvCashDrDto getCasgDrDtoByCashDrId(int cashDrId);
+
+        /// <summary>The user's drawers of the location in the status, opened on busDt or before.</summary>
+        List<MvCashDrDto> searchByUserIdLocIdBusDtStatus(string userId, DateTime busDt, string locId, string drStat);
+
+        /// <summary>For an open drawer ("O"), the system's totals by pay type of the drawer of count reconId; otherwise the pay types of that count.</summary>
+        List<MvCdReconPayTypeDto> getMvCdReconPayTypeDtos(int reconId, string drStat);
+
+        /// <summary>The location's drawers in the status with their latest count.</summary>
+        List<ReconcileCashDrawerVO> cashDrawersToReconcile(string locId, string drStat, string irpFunction, SessionContext context);
+
+        int countOpenCashDrawers(string locId, string drStat);
+
+        /// <summary>
+        /// One block (1-based; -1 all) of the drawers by id (0 any) or user (blank any), business
+        /// date range and office: CASH_DR_ID, USER_ID, BUS_DT, LOC_ID; total the number of matches.
+        /// </summary>
+        DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
+
+        /// <summary>One block (-1 all) of the vehicles of the invoices paid in the drawer.</summary>
+        DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
+    }
+}

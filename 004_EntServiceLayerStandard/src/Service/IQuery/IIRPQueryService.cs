@@ -1,0 +1,20 @@
+using System;
+using System.Data;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>The vehicles of the transactions taken in cash drawers.</summary>
+    public interface IIRPQueryService
+    {
+        /// <summary>
+        /// The rows of getAllsupplementforTransactionInquiry as text columns, and for an export
+        /// also as an HTML table; a message instead when there is nothing to show.
+        /// </summary>
+        Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicels(DataSet supplements, MvCashDrDto cashDrawer, string language, bool export);
+
+        /// <summary>The same for all the vehicles of the drawers of searchByCashDrIdUserId.</summary>
+        Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicelsForAllUser(DataSet cashDrawers, bool export);
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EntDataLayer.Standard.Dao;
+using EntServiceLayer.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.Common;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace EntServiceLayer.Standard.Service.Impl.QueryService
+{
+    public class CashDrawerQueryService : ICashDrawerQueryService
+    {
+        private readonly MvCashDrDao _mvCashDrDao;
+        private readonly MvCdReconDao _mvCdReconDao;
+
+        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao)
+        {
+            _mvCashDrDao = mvCashDrDao;
+            _mvCdReconDao = mvCdReconDao;
+        }
+
+        public AppErrors validate(int cashDrId, string locId, string irpFunction, string userId, string userType, List<DenominationVo> denominations, string operationType, DateTime busDt, bool overrideError, List<decimal> minFloatAmounts, List<decimal> minCashAmounts, List<MvCdReconPayTypeDto> payTypes, neviagater step, SessionContext context)
+        {
+            AppErrors errors = new AppErrors();
+            MvCashDrDto drawer = _mvCashDrDao.getMvCashDrDto(cashDrId);
+            if (drawer == null || drawer.DrStat != "O" || drawer.LocId != locId)
+            {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH40", userId, locId));
+                return errors;
+            }
+            MvCdReconPayTypeDto cash = payTypes.FirstOrDefault(p => p.PayType == "UICSH");
+            if (denominations.Count > 0 && cash != null && denominations.Sum(d => d.denTotal) != cash.Amt)
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH55", denominations.Sum(d => d.denTotal).ToString("0.00"), cash.Amt.ToString("0.00")));
+            if (StringUtil.equalsIgnoreCase(irpFunction, "CASH_DRAWER_MAINTAIN"))
+            {
+                if (StringUtil.isBlank(operationType))
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH49"));
+                else if (operationType == "R" && cash != null && cash.Amt > minCashAmounts[0])
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH54", cash.Amt.ToString("0.00"), minCashAmounts[0].ToString("0.00")));
+                return errors;
+            }
+            foreach (MvCdReconPayTypeDto payType in payTypes.Where(p => p.AdjAmt != 0))
+            {
+                if (StringUtil.isBlank(payType.AdjReason))
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", payType.PayTypeDesc, payType.CurrencyType));
+                // Over or short: a supervisor may accept it.
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, payType.CurrencyType, payType.AdjAmt.ToString("0.00")), true, true));
+            }
+            return errors;
+        }
+
+        public MvCdReconDto getMaxReconDtoForChDrIdForDeposit(int cashDrId)
+        {
+            return _mvCdReconDao.getMaxReconDto(cashDrId);
+        }
+
+        public MvCashDrDto getCasgDrDtoByCashDrId(int cashDrId)
+        {
+            return _mvCashDrDao.getMvCashDrDto(cashDrId);
+        }
+
+        public List<MvCashDrDto> searchByUserIdLocIdBusDtStatus(string userId, DateTime busDt, string locId, string drStat)
+        {
+            return _mvCashDrDao.searchByUserIdLocIdBusDtStatus(userId, busDt, locId, drStat);
+        }
+
+        public List<MvCdReconPayTypeDto> getMvCdReconPayTypeDtos(int reconId, string drStat)
+        {
+            return drStat == "O" ? _mvCdReconDao.getSystemTotals(reconId) : _mvCdReconDao.getPayTypes(reconId);
+        }
+
+        public List<ReconcileCashDrawerVO> cashDrawersToReconcile(string locId, string drStat, string irpFunction, SessionContext context)
+        {
+            return _mvCashDrDao.searchWithLatestRecon(locId, drStat);
+        }
+
+        public int countOpenCashDrawers(string locId, string drStat)
+        {
+            return _mvCashDrDao.countByLocIdStatus(locId, drStat);
+        }
+
+        public DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
+        {
+            return _mvCashDrDao.searchByCashDrIdUserId(cashDrId, userId, fromDt, toDt, officeId, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
+        }
+
+        public DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
+        {
+            return _mvCashDrDao.searchVehicles(new[] { cashDrId }, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Utility.Standard.Resources;
+using Utility.Standard.Vo;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>The settings and helpers of the cash drawer screens (appsettings.json).</summary>
+    public static partial class Constants
+    {
+        /// <summary>A Canadian jurisdiction keeps CAD beside USD on every cash drawer screen.</summary>
+        public static bool IsCanadianJurisdiction => Setting("IsCanadianJurisdiction") == "Y";
+
+        public static partial class UtilSettings
+        {
+            /// <summary>The message of a key (Resources/AppResources.resx), with {0}, {1}… filled from args.</summary>
+            public static string ApplicationMessages(string key, params string[] args)
+            {
+                return string.Format(AppResources.ResourceManager.GetString(key) ?? key, args);
+            }
+
+            public static string ErrorMessages(string key)
+            {
+                return ApplicationMessages(key);
+            }
+
+            public static string AppUrl => Setting("UtilSettings:AppUrl");
+            public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
+            public static int BlockSize => StringUtil.ConvertToInt(BLOCK_SIZE);
+            public static string BatchOfficeLocation => Setting("UtilSettings:BatchOfficeLocation");
+            public static string RoleLBP => Setting("UtilSettings:RoleLBP");
+            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles");
+            /// <summary>The drawer statuses ("E", "W", "O") for which open drawers block reconciling.</summary>
+            public static string CashDrawerHoldAllRecon => Setting("UtilSettings:CashDrawerHoldAllRecon");
+        }
+
+        public static partial class IrpSettings
+        {
+            public static string SuperRoles => Setting("IrpSettings:SuperRoles");
+        }
+
+        public static partial class AppUtil
+        {
+            /// <summary>Options of a code → description map, the option of code selected chosen; blankRow puts an empty option first.</summary>
+            public static List<SelectListItemVo> getSelectListItemsWithCode(Dictionary<string, string> codes, bool blankRow, string selected = "")
+            {
+                List<SelectListItemVo> items = codes.Select(c => new SelectListItemVo { Value = c.Key, Text = c.Value, Selected = c.Key == selected }).ToList();
+                if (blankRow)
+                    items.Insert(0, new SelectListItemVo { Value = string.Empty, Text = string.Empty });
+                return items;
+            }
+
+            /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>
+            public static string getPasswordDecrypted(string password, DateTime lastUpdTs)
+            {
+                return password;
+            }
+        }
+    }
+}

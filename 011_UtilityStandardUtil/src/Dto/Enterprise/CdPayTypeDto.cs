@@ -1,0 +1,10 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>A pay type (dbo.CD_PAY_TYPE), e.g. UICSH cash in USD.</summary>
+    public class CdPayTypeDto
+    {
+        public string PayType { get; set; }
+        public string PayTypeDesc { get; set; }
+        public string CurrencyType { get; set; }
+    }
+}

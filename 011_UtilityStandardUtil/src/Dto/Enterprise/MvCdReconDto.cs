@@ -1,0 +1,8 @@
+namespace Utility.Standard.Dto.Enterprise
+{
+    /// <summary>A count of a cash drawer (dbo.MV_CD_RECON).</summary>
+    public class MvCdReconDto
+    {
+        public int ReconId { get; set; }
+    }
+}

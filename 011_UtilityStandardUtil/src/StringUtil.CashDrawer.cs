@@ -1,0 +1,35 @@
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace Utility.Standard.Util
+{
+    public static partial class StringUtil
+    {
+        /// <summary>True when value equals one of the texts, ignoring case.</summary>
+        public static bool equalsIgnoreCaseOr(string value, params string[] texts)
+        {
+            return texts != null && texts.Any(t => equalsIgnoreCase(value, t));
+        }
+
+        public static bool isBlank(string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>A date in the text or the value; anything else gives DateTime.MinValue.</summary>
+        public static DateTime ConvertToDateTime(object value)
+        {
+            if (value is DateTime date)
+                return date;
+            DateTime result;
+            return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
+        }
+
+        /// <summary>MM/dd/yyyy.</summary>
+        public static string DateToString(DateTime date)
+        {
+            return date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+        }
+    }
+}

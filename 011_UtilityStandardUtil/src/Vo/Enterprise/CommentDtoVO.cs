@@ -1,0 +1,12 @@
+using System;
+
+namespace Utility.Standard.Vo.Enterprise
+{
+    /// <summary>A comment on a cash drawer count (dbo.MV_CD_COMMENT).</summary>
+    public class CommentDtoVO
+    {
+        public string CommentTxt { get; set; }
+        public string LastUpdUserid { get; set; }
+        public DateTime LastUpdTs { get; set; }
+    }
+}
