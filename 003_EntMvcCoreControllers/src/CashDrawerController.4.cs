@@ -83,9 +83,8 @@ namespace EntMvc.Core.Controllers
                                     t.Field<string>("TRANSACTION_TOTAL"),
                                     t.Field<string>("CASH_DR_USER")
                              };
-                // Both totals are the row count of the returned block, not the overall match count
-                // in totalCount.
-                int displayCount = dataSet.Tables[0].Rows.Count;
+                // Both totals are the overall match count, so the grid can page past the first block.
+                int displayCount = totalCount;
 
                 return Json(new { sEcho = param.sEcho, iTotalRecords = displayCount, iTotalDisplayRecords = displayCount, aaData = result, IsAdd = false });
             }
@@ -452,7 +451,7 @@ namespace EntMvc.Core.Controllers
                 string sendJobToBackground = UtilSettings.CashDrawerHoldAllRecon;
                 CdLocationDto dto = _CdLocationQueryService.getCdLocationDto(webContext.LocId);
                 string locName = dto.LocName;
-                if (StringUtil.equalsIgnoreCaseOr(sendJobToBackground, new string[] { "E,W,O" }))
+                if (StringUtil.equalsIgnoreCaseOr(sendJobToBackground, new string[] { "E", "W", "O" }))
                     errors.addAppError(UtilSettings.ApplicationMessages("ENTCASH18", new string[] { locName }));
 
                 if (AppUtil.extractErrors(errors) != null)
