@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using ClosedXML.Excel;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The cash drawer screens (issue 13) on drawers and payments that each test enters, at an
+    /// office of its own with a user of its own (needs the database of db/setup.sh).
+    /// </summary>
+    public class CashDrawerTests : IClassFixture<WebApplicationFactory<Program>>
+    {
+        private readonly WebApplicationFactory<Program> factory;
+
+        public CashDrawerTests(WebApplicationFactory<Program> factory)
+        {
+            this.factory = factory;
+        }
+
+        [Fact]
+        public async Task ACashierHoldsTheDrawerWithTheCountedAmounts()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m), ("UICHQ", 25m));
+            HttpClient client = await SignIn(cashier);
+
+            string entry = await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerHold?irpFunction=CASH_DRAWER_HOLD");
+            Assert.Contains("<span id=\"cashDrawerId\">" + drawer + "-" + cashier + "</span>", entry);
+            Assert.Contains("<span id=\"currentBal\">150.00</span>", entry);
+            Assert.Contains("name=\"MvCdReconPayTypeVMList[1].SystemTotal\" type=\"hidden\" value=\"25.00\"", entry);
+
+            Dictionary<string, string> count = Count(drawer, cashier, cash: 150m, cheque: 25m);
+            string check = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
+            Assert.Contains("<h1>Hold a cash drawer: check and save</h1>", check);
+
+            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/CashDrawerHold", Form(count, "Proceed"));
+            Assert.Equal("/General/ProcessRequest/ConfirmationPage", saved.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("Cash drawer " + drawer + " of " + cashier + " is held.", await saved.Content.ReadAsStringAsync());
+            Assert.Equal("H", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
+            Assert.Equal(175m, Scalar("SELECT PAY_REC_AMT_USD FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = @ID AND TXN_TYPE = 'H'", drawer));
+            Assert.Equal(0m, Scalar("SELECT ADJ_AMT FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND p.PAY_TYPE = 'UICSH'", drawer));
+        }
+
+        [Fact]
+        public async Task AShortCountNeedsAReasonACommentAndASupervisor()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m));
+            HttpClient client = await SignIn(cashier);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerHold?irpFunction=CASH_DRAWER_HOLD");
+            Dictionary<string, string> count = Count(drawer, cashier, cash: 140m, cheque: 0m);
+
+            string bare = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
+            Assert.Contains("<h1>Hold a cash drawer</h1>", bare);
+            Assert.Contains("Enter the reason for the difference in Cash (USD).", bare);
+            Assert.Contains("Enter a comment to override the errors.", bare);
+            Assert.Contains("id=\"overrideAuthenticator\"", bare);
+
+            count["MvCdReconPayTypeVMList[0].ReasonCode"] = "CNT";
+            count["CommentsVM1.CommentList[0].CommentTxt"] = "Ten short";
+            count["overrideAuthenticatorVM.OUserName"] = "supervisor1";
+            count["overrideAuthenticatorVM.Password"] = "wrong";
+            string refused = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
+            Assert.Contains("Cash (USD) is over or short by -10.00.", refused);
+            Assert.Contains("Overriding these errors needs a supervisor&#x27;s user id and password.", refused);
+
+            count["overrideAuthenticatorVM.Password"] = "permit";
+            Assert.Contains("<h1>Hold a cash drawer: check and save</h1>", await Post(client, "ConfirmCashDrawerHold", count, "Proceed"));
+            await Post(client, "CashDrawerHold", count, "Proceed");
+            Assert.Equal(-10m, Scalar("SELECT ADJ_AMT FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND p.PAY_TYPE = 'UICSH'", drawer));
+            Assert.Equal("Ten short", Scalar("SELECT COMMENT_TXT FROM dbo.MV_CD_COMMENT WHERE CASH_DR_ID = @ID", drawer));
+        }
+
+        [Fact]
+        public async Task ASupervisorMaintainsTheFloatOfACashiersDrawerWithinItsBalance()
+        {
+            string cashier = NewUser("CASHIER");
+            string supervisor = NewUser("SUPERVISOR", location: cashier);
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m));
+            HttpClient client = await SignIn(supervisor);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerMaint?irpFunction=CASH_DRAWER_MAINTAIN");
+            string selected = await Post(client, "ConfirmCashDrawerMaint", new Dictionary<string, string> { ["CashDrawerUserId"] = cashier.ToLower() }, "Select");
+            Assert.Contains("<span id=\"currentBal\">150.00</span>", selected);
+
+            Dictionary<string, string> change = Count(drawer, cashier, cash: 160m, cheque: 0m);
+            change["CurrentBal"] = "150";
+            change["OperationType"] = "Remove from balance";
+            Assert.Contains("160.00 cannot be removed: the current balance is 150.00.", await Post(client, "ConfirmCashDrawerMaint", change, "Proceed"));
+            change.Remove("OperationType");
+            Assert.Contains("Choose whether to add to or remove from the balance.", await Post(client, "ConfirmCashDrawerMaint", change, "Proceed"));
+
+            change["OperationType"] = "Add to balance";
+            change["MvCdReconPayTypeVMList[0].Total"] = "30";
+            Assert.Contains("<h1>Maintain a cash drawer: check and save</h1>", await Post(client, "ConfirmCashDrawerMaint", change, "Proceed"));
+            Assert.Contains("The float of cash drawer " + drawer + " is now 130.00.", await Post(client, "CashDrawerMaint", change, "Proceed"));
+        }
+
+        [Fact]
+        public async Task TheReconcileSearchListsTheHeldDrawersUnlessOneIsStillOpen()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            string cashier = NewUser("CASHIER", location: supervisor);
+            int held = OpenDrawer(cashier, 100m, ("UICSH", 50m));
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'H' WHERE CASH_DR_ID = @ID", held);
+            Sql("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, BANK_CODE, START_FL_AMT_USD, PAY_REC_AMT_USD) VALUES (@ID, 'H', 'FNB', 100, 150)", held);
+            HttpClient client = await SignIn(supervisor);
+
+            Assert.Contains("<option value=\"" + supervisor + "\" selected=\"selected\">Office " + supervisor + "</option>",
+                await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH"));
+            JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string> { ["sEcho"] = "4" });
+            Assert.Equal("4", grid.GetProperty("sEcho").GetString());
+            string[] row = grid.GetProperty("aaData")[0].EnumerateArray().Select(c => c.GetString()).ToArray();
+            Assert.Equal(new[] { held + "-" + supervisor, cashier, "100.00", DateTime.Today.ToString("MM/dd/yyyy"), "150.00" }, row.Take(5));
+            Assert.Equal("FNB", row[6]);
+
+            OpenDrawer(cashier, 100m);
+            HttpResponseMessage blocked = await client.PostAsync("/CashDrawer/bindGridView", new FormUrlEncodedContent(new Dictionary<string, string>()));
+            Assert.Contains("Cash drawers are still open at Office " + supervisor + ": hold them before reconciling.", await blocked.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task TheVehiclesOfADrawersTransactionsAreListedAndExportedToExcel()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, INVOICE_NBR, SUP_NBR, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, 900000 + @ID, 3, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, TRANSACTION_KEY, VEH_DESC, VIN) VALUES (900000 + @ID, 'U7', '2020 Kenworth T680', 'VIN' || @ID)", drawer);
+            HttpClient client = await SignIn(cashier);
+
+            JsonElement grid = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["sEcho"] = "1", ["CashDrawerId"] = drawer + "-" + cashier });
+            string[] row = grid.GetProperty("aaData")[0].EnumerateArray().Select(c => c.GetString()).ToArray();
+            Assert.Equal(new[] { (900000 + drawer).ToString(), "IRP renewal", "U7", "2020 Kenworth T680", "VIN" + drawer, "75.00", cashier }, row.Skip(2).Where((c, i) => i != 1 && i != 2));
+            string today = DateTime.Today.ToString("MM.dd.yyyy");
+            JsonElement all = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["CashDrawerId"] = "ALL-" + today + "TO" + today + "-" + cashier });
+            Assert.Equal("VIN" + drawer, all.GetProperty("aaData")[0][8].GetString());
+
+            string page = await Post(client, "CashDrawerViewVehicleDetail", new Dictionary<string, string> { ["grid_argument"] = drawer + "-" + cashier }, "ExportToExcel");
+            string url = Regex.Match(page, "generateRegisteredVehicles\\('([^']+)'\\)").Groups[1].Value;
+            using (XLWorkbook workbook = new XLWorkbook(new MemoryStream(await client.GetByteArrayAsync(url))))
+            {
+                Assert.Equal("VIN", workbook.Worksheet(1).Cell(1, 9).GetString());
+                Assert.Equal("VIN" + drawer, workbook.Worksheet(1).Cell(2, 9).GetString());
+            }
+        }
+
+        [Fact]
+        public async Task TheVehicleGridPagesByTheOverallCountAndSaysWhenThereIsNothing()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, INVOICE_NBR, AMT) SELECT FIN_TRANS_ID, 910000 + @ID, 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, VIN) SELECT 910000 + @ID, 'V' || n FROM generate_series(1, 51) n", drawer);
+            int empty = OpenDrawer(cashier, 0m);
+            HttpClient client = await SignIn(cashier);
+
+            JsonElement second = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["iDisplayStart"] = "50", ["CashDrawerId"] = drawer + "-" + cashier });
+            Assert.Equal(51, second.GetProperty("iTotalRecords").GetInt32());
+            Assert.Equal(1, second.GetProperty("aaData").GetArrayLength());
+
+            HttpResponseMessage none = await client.PostAsync("/CashDrawer/getCashDrawerVehicleDetails", new FormUrlEncodedContent(new Dictionary<string, string> { ["CashDrawerId"] = empty + "-" + cashier }));
+            Assert.Equal(0, JsonDocument.Parse(await none.Content.ReadAsStringAsync()).RootElement.GetProperty("iTotalRecords").GetInt32());
+        }
+
+        /// <summary>A new office (its id is the user's) with a user of the role, or a user at the office location.</summary>
+        private string NewUser(string role, string location = null)
+        {
+            string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            if (location == null)
+                Sql("INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME) VALUES (@ID, 'Office ' || @ID)", id);
+            Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_ROLE, OFFICE_ID, LOC_ID) VALUES (@ID, 'Test user', 'I', '" + role + "', @LOC, @LOC)", id, location ?? id);
+            Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, USER_PASSWORD) VALUES (@ID, 'permit')", id);
+            return id;
+        }
+
+        /// <summary>An open drawer of today at the user's office with its float and one payment of the amounts by pay type.</summary>
+        private int OpenDrawer(string userId, decimal floatAmount, params (string payType, decimal amount)[] payments)
+        {
+            int drawer = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CASH_DR (USER_ID, LOC_ID, BUS_DT, DR_STAT) SELECT USER_ID, LOC_ID, CURRENT_DATE, 'O' FROM dbo.MV_USER WHERE USER_ID = @ID RETURNING CASH_DR_ID", userId));
+            Sql("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, START_FL_AMT_USD) VALUES (@ID, 'I', " + floatAmount + ")", drawer);
+            if (payments.Length > 0)
+            {
+                Sql("INSERT INTO dbo.MV_FIN_PAY (CASH_DR_ID, PAYER_CAN, PAY_NAME) VALUES (@ID, '1001', 'Acme Trucking')", drawer);
+                foreach (var (payType, amount) in payments)
+                    Sql("INSERT INTO dbo.MV_FIN_PAY_METHOD (FIN_TRANS_ID, PAY_TYPE, AMT) SELECT FIN_TRANS_ID, '" + payType + "', " + amount + " FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            }
+            return drawer;
+        }
+
+        /// <summary>The posted count of the hold or maintain page: cash and cheque counted, nothing else.</summary>
+        private static Dictionary<string, string> Count(int drawer, string userId, decimal cash, decimal cheque)
+        {
+            return new Dictionary<string, string>
+            {
+                ["CashDrawerId"] = drawer + "-" + userId,
+                ["CashDrawerUserId"] = userId,
+                ["BusDt"] = DateTime.Today.ToString("yyyy-MM-dd"),
+                ["MvCdReconPayTypeVMList[0].PayDesc"] = "Cash",
+                ["MvCdReconPayTypeVMList[0].Total"] = cash.ToString(),
+                ["MvCdReconPayTypeVMList[1].PayDesc"] = "Cheque",
+                ["MvCdReconPayTypeVMList[1].SystemTotal"] = cheque.ToString(),
+                ["MvCdReconPayTypeVMList[1].Total"] = cheque.ToString(),
+                ["MvCdReconPayTypeVMList[0].SystemTotal"] = "50",
+            };
+        }
+
+        private async Task<HttpClient> SignIn(string userId)
+        {
+            HttpClient client = factory.CreateClient();
+            await client.PostAsync("/Login/ProcessRequest/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["userId"] = userId, ["password"] = "permit" }));
+            return client;
+        }
+
+        private static FormUrlEncodedContent Form(Dictionary<string, string> fields, string button)
+        {
+            return new FormUrlEncodedContent(new Dictionary<string, string>(fields) { ["form_button_Name"] = button });
+        }
+
+        private static async Task<string> Post(HttpClient client, string page, Dictionary<string, string> fields, string button)
+        {
+            HttpResponseMessage response = await client.PostAsync("/CashDrawer/ProcessRequest/" + page, Form(fields, button));
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return await response.Content.ReadAsStringAsync();
+        }
+
+        private static async Task<JsonElement> Json(HttpClient client, string url, Dictionary<string, string> fields)
+        {
+            HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(fields));
+            return JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement;
+        }
+
+        private void Sql(string sql, object id, string location = null)
+        {
+            Scalar(sql, id, location);
+        }
+
+        private object Scalar(string sql, object id, string location = null)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("Enterprise")))
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
+            {
+                command.Parameters.AddWithValue("ID", id);
+                if (location != null)
+                    command.Parameters.AddWithValue("LOC", location);
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+    }
+}
