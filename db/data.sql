@@ -58,3 +58,15 @@ INSERT INTO dbo.CD_CODE_TABLE (CODE_TABLE, CODE, DESC_E, DESC_F) VALUES
   ('RESNCODE', 'OTH', 'Other', 'Autre'),
   ('BANKS', 'FNB', 'First National Bank', 'Première Banque Nationale'),
   ('BANKS', 'USB', 'US Bank', 'US Bank');
+-- The cart report (issue 13): IRP supplement types, fee codes, the GL codes' SABHRS accounts.
+INSERT INTO dbo.CD_CODE_TABLE (CODE_TABLE, CODE, DESC_E, DESC_F) VALUES
+  ('IRPSUPTYPE', 'RNWL', 'Renewal', 'Renouvellement'),
+  ('IRPSUPTYPE', 'ADDV', 'Add vehicle', 'Ajout de véhicule'),
+  ('SRVCTRANS', 'REG', 'Registration fee', 'Droits d''immatriculation'),
+  ('SRVCTRANS', 'PMT', 'Permit fee', 'Droits de permis'),
+  ('SRVCTRANS', 'IFTA', 'IFTA licence fee', 'Droits de licence IFTA'),
+  ('TTLFUNCTION', '7', 'Title transfer', 'Transfert de titre');
+INSERT INTO dbo.CD_GL_CODE (GL_CD, SABHRS_ACCOUNT_CODE, SABHRS_ACCOUNT_FUND) VALUES
+  ('GL100', '420110', '02422'),
+  ('GL200', '420120', '02422'),
+  ('GL300', '420130', '06100');

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
-using GenOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -11,14 +10,11 @@ using Utility.Core.MVC;
 using Utility.Standard.Dto.Enterprise;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.StandardTable;
 using Serilog;
-using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Standard;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Extentions;
 
 
 #nullable enable
@@ -26,16 +22,12 @@ namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("CashDrawerViewVehicleDetail,CashDrawerTransReport")]
 
-    public class CashDrawerController : BaseController
+    public partial class CashDrawerController : BaseController
     {
         private readonly IEntClientQueryService _entClientQueryService;
-        private readonly ICashDrawerQueryService _cashDrawerQueryService;
-        private readonly IPaymentQueryService _paymentQueryService;
         private readonly IMvCartSrvcFeeQueryService _mvCartSrvcFeeQueryService;
         private readonly ICartQueryService _CartQueryService;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
         private readonly IEntInvoiceQueryService _EntInvoiceQueryService;
-        private readonly ICdLocationQueryService _CdLocationQueryService;
         private readonly IPermitSuppQueryService _PermitSuppQueryService;
         private readonly IIRPPostPaymentQueryService _irpPostPaymentQueryService;
         private readonly IIRPCancelPaymentQueryService _irpCancelPaymentQueryService;

@@ -4,6 +4,7 @@ using System.Linq;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -36,10 +37,27 @@ namespace EntMvc.Core.Controllers
         /// <summary>The bills and coins counted by denomination.</summary>
         private static readonly string[] BillsAndCoins = { "100", "50", "20", "10", "5", "2", "1", "0.25", "0.10", "0.05", "0.01" };
 
+        private readonly ServiceUtil _ServiceUtil;
+
         public CashDrawerController(IHttpContextAccessor httpContextAccessor, ICashDrawerQueryService cashDrawerQueryService, ICashDrawerCommandService cashDrawerCommandService,
             IPaymentQueryService paymentQueryService, ICodeTableQueryService codeTableQueryService, ICdLocationQueryService cdLocationQueryService,
-            IMvUserSecurityQueryService mvUserSecurityQueryService, IIRPQueryService irpQueryService, ICoreUtil coreUtil) : base(httpContextAccessor)
+            IMvUserSecurityQueryService mvUserSecurityQueryService, IIRPQueryService irpQueryService, ICoreUtil coreUtil, ServiceUtil serviceUtil,
+            IEntClientQueryService entClientQueryService, IMvCartSrvcFeeQueryService mvCartSrvcFeeQueryService, ICartQueryService cartQueryService,
+            IEntInvoiceQueryService entInvoiceQueryService, IPermitSuppQueryService permitSuppQueryService, IIRPPostPaymentQueryService irpPostPaymentQueryService,
+            IIRPCancelPaymentQueryService irpCancelPaymentQueryService, IOOPostPaymentQueryService ooPostPaymentQueryService, IIFTAQueryServices iftaQueryServices,
+            IFTAXQueryService ftaxQueryService) : base(httpContextAccessor)
         {
+            _ServiceUtil = serviceUtil;
+            _entClientQueryService = entClientQueryService;
+            _mvCartSrvcFeeQueryService = mvCartSrvcFeeQueryService;
+            _CartQueryService = cartQueryService;
+            _EntInvoiceQueryService = entInvoiceQueryService;
+            _PermitSuppQueryService = permitSuppQueryService;
+            _irpPostPaymentQueryService = irpPostPaymentQueryService;
+            _irpCancelPaymentQueryService = irpCancelPaymentQueryService;
+            _ooPostPaymentQueryService = ooPostPaymentQueryService;
+            _iIFTAQueryServices = iftaQueryServices;
+            _iFTAXQueryService = ftaxQueryService;
             _cashDrawerQueryService = cashDrawerQueryService;
             _cashDrawerCommandService = cashDrawerCommandService;
             _paymentQueryService = paymentQueryService;
@@ -64,6 +82,8 @@ namespace EntMvc.Core.Controllers
                     return HandleReconcileCashDrawerSearch(form);
                 case DisplayPage.CashDrawerViewVehicleDetail:
                     return HandleCashDrawerViewVehicleDetail();
+                case DisplayPage.CashDrawerTransReport:
+                    return HandleCashDrawerTransReport();
                 default:
                     return null;
             }
@@ -225,6 +245,20 @@ namespace EntMvc.Core.Controllers
             if (model.form_button_Name == "ExportToExcel")
                 return ExportToExcel(model);
             return View("CashDrawerViewVehicleDetail", model);
+        }
+    
+        /// <summary>
+        /// The carts paid in the drawers of the query's Arguments (their ids joined with '#',
+        /// encrypted), or with cartId (and paymenttype) in the query, that cart's detail.
+        /// </summary>
+        private ActionResult HandleCashDrawerTransReport()
+        {
+            CashDrawerTransReportVM model = new CashDrawerTransReportVM();
+            if (StringUtil.isNotBlank(AppUtil.getQueryStringValue("cartId")))
+                return fillCartDetailPopup(model);
+            string cashDrIds = _ServiceUtil.getWelvidexDecryptionForUrl(AppUtil.getQueryStringValue("Arguments"));
+            model.Carts = _CartQueryService.getCartsByCashDrIds(cashDrIds.Split('#').Select(StringUtil.ConvertToInt).ToList());
+            return View("CashDrawerTransReport", model);
         }
     }
 }

@@ -46,6 +46,20 @@ builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPQueryS
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.CodeTableQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService, GenServiceLayer.Standard.Service.Impl.CdLocationQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IMvUserSecurityQueryService, GenServiceLayer.Standard.Service.Impl.MvUserSecurityQueryService>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.CartDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.EntInvoiceDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvFinPayDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.ProgramAreaDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMvCartSrvcFeeQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.MvCartSrvcFeeQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ICartQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.CartQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntInvoiceQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntInvoiceQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.IRPPostPaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPCancelPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.IRPCancelPaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.OOPostPaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIFTAQueryServices, EntServiceLayer.Standard.Service.Impl.QueryService.IFTAQueryServices>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IFTAXQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.FTAXQueryService>();
 
 var app = builder.Build();
 
@@ -54,6 +68,9 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
+// issue 13: Constants.AppUtil.getQueryStringValue reads the current request's query.
+Microsoft.AspNetCore.Http.IHttpContextAccessor queryAccessor = app.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>();
+Constants.AppUtil.QueryStringValue = name => (string)queryAccessor.HttpContext?.Request.Query[name];
 // issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
 string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
 Directory.CreateDirectory(reportOutputPath);

@@ -12,6 +12,18 @@ namespace Utility.Standard.Util
         /// <summary>A Canadian jurisdiction keeps CAD beside USD on every cash drawer screen.</summary>
         public static bool IsCanadianJurisdiction => Setting("IsCanadianJurisdiction") == "Y";
 
+        /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
+        public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
+
+        /// <summary>Texts in the descriptions of invoices that are not of a program area.</summary>
+        public static class PayTypedESC
+        {
+            public const string BOND = "Bond";
+            public const string ESCROW = "Escrow";
+            public const string PRE_PAY = "Prepay";
+            public const string MISCELLSNEOUDFEE = "Miscellaneous Fee";
+        }
+
         public static partial class UtilSettings
         {
             /// <summary>The message of a key (Resources/AppResources.resx), with {0}, {1}… filled from args.</summary>
@@ -49,6 +61,14 @@ namespace Utility.Standard.Util
                 if (blankRow)
                     items.Insert(0, new SelectListItemVo { Value = string.Empty, Text = string.Empty });
                 return items;
+            }
+
+            /// <summary>Reads a value of the current request's query; the web host sets it.</summary>
+            public static Func<string, string> QueryStringValue { get; set; }
+
+            public static string getQueryStringValue(string name)
+            {
+                return QueryStringValue?.Invoke(name);
             }
 
             /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>

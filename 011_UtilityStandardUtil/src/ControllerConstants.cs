@@ -28,6 +28,7 @@ namespace Utility.Standard.Util
             CarrierNumber,
             CashDrawerHold,
             CashDrawerMaint,
+            CashDrawerTransReport,
             CashDrawerViewVehicleDetail,
             ReconcileCashDrawerSearch,
             ConfirmCashDrawerHold,

@@ -7,9 +7,27 @@ namespace Utility.Standard.Util
     public static partial class StringUtil
     {
         /// <summary>True when value equals one of the texts, ignoring case.</summary>
-        public static bool equalsIgnoreCaseOr(string value, params string[] texts)
+        public static bool equalsIgnoreCaseOr(this string value, params string[] texts)
         {
             return texts != null && texts.Any(t => equalsIgnoreCase(value, t));
+        }
+
+        /// <summary>True when value holds text (case-sensitive); false for null.</summary>
+        public static bool contains(this string value, string text)
+        {
+            return value != null && value.Contains(text);
+        }
+
+        public static bool containsIgnoreCase(this string value, string text)
+        {
+            return value != null && value.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>A number in the text (invariant culture); anything else gives 0.</summary>
+        public static decimal ConvertToDecimal(object value)
+        {
+            decimal result;
+            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : 0;
         }
 
         public static bool isBlank(string value)

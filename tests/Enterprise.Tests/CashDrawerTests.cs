@@ -173,6 +173,49 @@ namespace Enterprise.Tests
             Assert.Equal(0, JsonDocument.Parse(await none.Content.ReadAsStringAsync()).RootElement.GetProperty("iTotalRecords").GetInt32());
         }
 
+        [Fact]
+        public async Task TheCartsOfTheDrawersAndACartsTransactionsFeesAndPaymentsAreReported()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 0m, ("UICSH", 110m), ("UICHQ", 50m));
+            int cart = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CART (PAYER_CAN) VALUES (@ID) RETURNING CART_ID", 800000 + drawer));
+            Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@ID, 'Acme Trucking Ltd')", 800000 + drawer);
+            Sql("UPDATE dbo.MV_FIN_PAY_METHOD SET PAY_REF_NBR = 'CHQ123' WHERE PAY_TYPE = 'UICHQ' AND FIN_TRANS_ID IN (SELECT FIN_TRANS_ID FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID)", drawer);
+            int irp = Invoice(drawer, cart, 1, "IRP", "IRP", 120m);
+            Invoice(drawer, cart, 2, "ENT", "Bond Payment", 30m);
+            int ifta = Invoice(drawer, cart, 3, "IFTA", "IFTA;LIC", 0m);
+            Sql("INSERT INTO dbo.MCS_IR_SUPPLEMENT SELECT INV_ID, INVOICE_NBR, 5001, 11, 'RNWL', DATE '2026-12-01', DATE '2026-12-02' FROM dbo.ENT_INVOICE WHERE INVOICE_NBR = @ID", irp);
+            Sql("INSERT INTO dbo.MV_CART_SRVC_FEE VALUES (@LOC::integer, @ID, 'IFTA', 'GL300', 10)", ifta, cart.ToString());
+            Sql("INSERT INTO dbo.IFTA_FTAX_TRANS VALUES ('IFTA', @ID, 'License renewal')", ifta);
+            HttpClient client = await SignIn(cashier);
+
+            string key = factory.Services.GetRequiredService<IConfiguration>()["UtilSettings:UrlEncryptionKey"];
+            string carts = await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerTransReport?Arguments=" + Utility.Standard.Util.UrlCipher.encrypt(key, "0#" + drawer));
+            Assert.Contains("href=\"/CashDrawer/ProcessRequest/CashDrawerTransReport?cartId=" + cart + "&amp;paymenttype=USD\"", carts);
+
+            string detail = await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerTransReport?cartId=" + cart + "&paymenttype=USD");
+            Assert.Contains("<span id=\"legalName\">Acme Trucking Ltd</span>", detail);
+            Assert.Contains("<span id=\"cashDrawerUserId\">" + cashier + "</span> at <span id=\"serviseLoc\">Office " + cashier + "</span>", detail);
+            Assert.Contains("<td>" + irp + "</td><td>11</td><td>12/01/2026</td><td>12/02/2026</td><td>RENEWAL</td>", detail);
+            Assert.Contains("<td>BOND PAYMENT</td>", detail);
+            Assert.Contains("<td>" + ifta + "</td><td>11</td><td>" + DateTime.Today.ToString("MM/dd/yyyy") + "</td><td>01/01/0001</td><td>LICENSE RENEWAL</td>", detail);
+            Assert.Contains("<tr><td>" + irp + "</td><td>GL100</td><td>REG</td><td>Registration fee</td><td>420110</td><td>02422</td><td>120.00</td></tr>", detail);
+            Assert.Contains("<tr><td>" + ifta + "</td><td>GL300</td><td>IFTA</td><td>IFTA licence fee</td><td></td><td></td><td>10.00</td></tr>", detail);
+            Assert.Contains("<tr><td>Cheque</td><td>CHQ123</td><td>50.00</td></tr>", detail);
+            Assert.Contains("<tr><td>Total</td><td></td><td>160.00</td></tr>", detail);
+        }
+
+        /// <summary>An invoice (number 100 × drawer + n) paid in the drawer's payment within the cart, with a fee of the amount (none for 0).</summary>
+        private int Invoice(int drawer, int cart, int n, string programArea, string description, decimal fee)
+        {
+            int invoiceNbr = drawer * 100 + n;
+            int invId = Convert.ToInt32(Scalar("INSERT INTO dbo.ENT_INVOICE (INVOICE_NBR, ACCOUNT_NO, SESSION_NBR, PROGRAM_AREA, DESCRIPTION) VALUES (@ID, 5001, 11, '" + programArea + "', '" + description + "') RETURNING INV_ID", invoiceNbr));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, CART_ID, INV_ID, INVOICE_NBR, AMT) SELECT FIN_TRANS_ID, " + cart + ", " + invId + ", @ID, 0 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = " + drawer, invoiceNbr);
+            if (fee != 0)
+                Sql("INSERT INTO dbo.MV_SRVC_TRANS_FEE (INV_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, SRVC_FEE_AMT) VALUES (@ID, '" + (programArea == "IRP" ? "REG" : "PMT") + "', '" + (programArea == "IRP" ? "GL100" : "GL200") + "', " + fee + ")", invId);
+            return invoiceNbr;
+        }
+
         /// <summary>A new office (its id is the user's) with a user of the role, or a user at the office location.</summary>
         private string NewUser(string role, string location = null)
         {

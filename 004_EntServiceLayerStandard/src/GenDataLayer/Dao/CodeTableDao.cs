@@ -13,6 +13,11 @@ namespace GenDataLayer.Standard.Dao
                 r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "CODE_TABLE", codeTable);
         }
 
+        public string getCodeTableDesc(string codeTable, string code, bool french)
+        {
+            return (string)scalar("SELECT " + (french ? "DESC_F" : "DESC_E") + " FROM dbo.CD_CODE_TABLE WHERE CODE_TABLE = @CODE_TABLE AND CODE = @CODE", "CODE_TABLE", codeTable, "CODE", code);
+        }
+
         public List<CdPayTypeDto> getPayTypes()
         {
             return query("SELECT PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE FROM dbo.CD_PAY_TYPE ORDER BY PRIORITY_ORDER", r => new CdPayTypeDto

@@ -41,6 +41,9 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// </summary>
         DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
 
+        /// <summary>The invoices paid in the cart (a cart's invoices are recorded when paid, so paidOnly changes nothing).</summary>
+        List<MvInvPayDto> getInvPayDtosGivenCartId(int cartId, bool paidOnly);
+
         /// <summary>One block (-1 all) of the vehicles of the invoices paid in the drawer.</summary>
         DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
     }

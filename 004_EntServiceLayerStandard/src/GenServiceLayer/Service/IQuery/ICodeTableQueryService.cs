@@ -12,5 +12,13 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>The pay types in their order.</summary>
         List<CdPayTypeDto> getPayTypeDtos(SessionContext context);
+
+        CdPayTypeDto getCdPayTypeDto(string payType);
+
+        /// <summary>The description of a code (French for language "F"), or null.</summary>
+        string getCodeTableDesc(string codeTable, string code, string language);
+
+        /// <summary>The description of a fee code (code table SRVCTRANS).</summary>
+        CdSrvcTransDto getCdSrvcTransDto(string srvcTransFeeNm);
     }
 }

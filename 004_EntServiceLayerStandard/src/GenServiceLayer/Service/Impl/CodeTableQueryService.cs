@@ -25,5 +25,20 @@ namespace GenServiceLayer.Standard.Service.Impl
         {
             return _codeTableDao.getPayTypes();
         }
+    
+        public CdPayTypeDto getCdPayTypeDto(string payType)
+        {
+            return _codeTableDao.getPayTypes().FirstOrDefault(p => p.PayType == payType);
+        }
+
+        public string getCodeTableDesc(string codeTable, string code, string language)
+        {
+            return _codeTableDao.getCodeTableDesc(codeTable, code, StringUtil.equalsIgnoreCase(language, "F"));
+        }
+
+        public CdSrvcTransDto getCdSrvcTransDto(string srvcTransFeeNm)
+        {
+            return new CdSrvcTransDto { CdDesc = getCodeTableDesc("SRVCTRANS", srvcTransFeeNm, "E") };
+        }
     }
 }

@@ -15,11 +15,13 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     {
         private readonly MvCashDrDao _mvCashDrDao;
         private readonly MvCdReconDao _mvCdReconDao;
+        private readonly CartDao _cartDao;
 
-        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao)
+        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao, CartDao cartDao)
         {
             _mvCashDrDao = mvCashDrDao;
             _mvCdReconDao = mvCdReconDao;
+            _cartDao = cartDao;
         }
 
         public AppErrors validate(int cashDrId, string locId, string irpFunction, string userId, string userType, List<DenominationVo> denominations, string operationType, DateTime busDt, bool overrideError, List<decimal> minFloatAmounts, List<decimal> minCashAmounts, List<MvCdReconPayTypeDto> payTypes, neviagater step, SessionContext context)
@@ -85,6 +87,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
         {
             return _mvCashDrDao.searchByCashDrIdUserId(cashDrId, userId, fromDt, toDt, officeId, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
+        }
+
+        public List<MvInvPayDto> getInvPayDtosGivenCartId(int cartId, bool paidOnly)
+        {
+            return _cartDao.getInvPays(cartId);
         }
 
         public DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
