@@ -20,7 +20,7 @@ namespace EntDataLayer.Standard.Dao
 
         private const string SQL_SEARCH =
             "SELECT CASH_DR_ID, USER_ID, CAST(BUS_DT AS TIMESTAMP) AS BUS_DT, LOC_ID, COUNT(*) OVER () AS TOTAL_ROWS FROM dbo.MV_CASH_DR"
-            + " WHERE (@CASH_DR_ID = 0 OR CASH_DR_ID = @CASH_DR_ID) AND (@USER_ID = '' OR USER_ID = @USER_ID)"
+            + " WHERE (@CASH_DR_ID <= 0 OR CASH_DR_ID = @CASH_DR_ID) AND (@USER_ID = '' OR USER_ID = @USER_ID)"
             + " AND BUS_DT BETWEEN @FROM_DT AND @TO_DT AND (@LOC_ID = '' OR LOC_ID = @LOC_ID)";
 
         private const string SQL_VEHICLES =

@@ -36,7 +36,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         int countOpenCashDrawers(string locId, string drStat);
 
         /// <summary>
-        /// One block (1-based; -1 all) of the drawers by id (0 any) or user (blank any), business
+        /// One block (1-based; -1 all) of the drawers by id (0 or less: any) or user (blank any), business
         /// date range and office: CASH_DR_ID, USER_ID, BUS_DT, LOC_ID; total the number of matches.
         /// </summary>
         DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
