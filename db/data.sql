@@ -70,3 +70,29 @@ INSERT INTO dbo.CD_GL_CODE (GL_CD, SABHRS_ACCOUNT_CODE, SABHRS_ACCOUNT_FUND) VAL
   ('GL100', '420110', '02422'),
   ('GL200', '420120', '02422'),
   ('GL300', '420130', '06100');
+
+-- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
+INSERT INTO dbo.CD_CODE_TABLE (CODE_TABLE, CODE, DESC_E, DESC_F) VALUES
+  ('BODYTYP', 'TR', 'Tractor', 'Tracteur'),
+  ('BODYTYP', 'TK', 'Truck', 'Camion'),
+  ('BODYTYP', 'BU', 'Bus', 'Autobus'),
+  ('BONDLIC', 'CNG', 'Compressed natural gas', 'Gaz naturel comprimé'),
+  ('BONDLIC', 'LPG', 'Liquefied petroleum gas', 'Gaz de pétrole liquéfié'),
+  ('BONDLIC', 'IFTA', 'IFTA', 'IFTA'),
+  ('BONDLIC', 'IRP', 'IRP', 'IRP'),
+  ('BONDTYP', 'CSH', 'Cash', 'Espèces'),
+  ('BONDTYP', 'COD', 'Certificate of deposit', 'Certificat de dépôt'),
+  ('BONDTYP', 'ILC', 'Irrevocable letter of credit', 'Lettre de crédit irrévocable'),
+  ('BONDTYP', 'SRT', 'Surety', 'Cautionnement'),
+  ('BONDSTS', 'A', 'Active', 'Actif'),
+  ('BONDSTS', 'C', 'Cancelled', 'Annulé'),
+  ('BONDSTS', 'R', 'Released', 'Libéré'),
+  ('BONDRSN', 'BP', 'Book permits', 'Carnets de permis'),
+  ('BONDRSN', 'IFTA', 'IFTA', 'IFTA'),
+  ('BONDRSN', 'IRP', 'IRP payment plan', 'Plan de paiement IRP');
+INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUES
+  ('TBT', 'Temporary breakdown permit', 'PMTTBT'),
+  ('TRP', 'Trip permit', 'PMTTRP');
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
+  ('PMTFEE', '4100', 25.00),
+  ('ADMFEE', '4200', 10.00);

@@ -160,7 +160,7 @@ namespace EntMvc.Core.Controllers
             MvCashDrDto drawer = _cashDrawerQueryService.searchByUserIdLocIdBusDtStatus(model.CashDrawerUserId, DateTime.Today, webContext.LocId, "O").FirstOrDefault();
             if (drawer == null)
             {
-                ModelState.AddModelError(string.Empty, Constants.UtilSettings.ApplicationMessages("ENTCASH40", model.CashDrawerUserId, webContext.LocId));
+                ModelState.AddModelError(string.Empty, Constants.UtilSettings.ApplicationMessages("ENTCASH40", model.CashDrawerUserId, webContext.LocId).getMessage());
             }
             else
             {

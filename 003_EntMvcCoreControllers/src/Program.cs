@@ -31,6 +31,20 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+// Issue 15: IRP permit pages and bond details (their services and the query string that
+// Constants.AppUtil.getQueryStringValue reads).
+Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ISearchVehForPermitQuery, EntServiceLayer.Standard.Service.Impl.QueryService.SearchVehForPermitQuery>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsBondQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.McsBondQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBondCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.McsBondCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
 // issue 13: the cash drawer screens' services and DAOs, over the Enterprise database.
 EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);
@@ -50,11 +64,9 @@ builder.Services.AddSingleton<EntDataLayer.Standard.Dao.CartDao>();
 builder.Services.AddSingleton<EntDataLayer.Standard.Dao.EntInvoiceDao>();
 builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvFinPayDao>();
 builder.Services.AddSingleton<EntDataLayer.Standard.Dao.ProgramAreaDao>();
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMvCartSrvcFeeQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.MvCartSrvcFeeQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ICartQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.CartQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntInvoiceQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntInvoiceQueryService>();
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.IRPPostPaymentQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPCancelPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.IRPCancelPaymentQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.OOPostPaymentQueryService>();
@@ -68,9 +80,6 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
-// issue 13: Constants.AppUtil.getQueryStringValue reads the current request's query.
-Microsoft.AspNetCore.Http.IHttpContextAccessor queryAccessor = app.Services.GetRequiredService<Microsoft.AspNetCore.Http.IHttpContextAccessor>();
-Constants.AppUtil.QueryStringValue = name => (string)queryAccessor.HttpContext?.Request.Query[name];
 // issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
 string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
 Directory.CreateDirectory(reportOutputPath);

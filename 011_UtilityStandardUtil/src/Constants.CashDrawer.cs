@@ -26,15 +26,22 @@ namespace Utility.Standard.Util
 
         public static partial class UtilSettings
         {
-            /// <summary>The message of a key (Resources/AppResources.resx), with {0}, {1}… filled from args.</summary>
-            public static string ApplicationMessages(string key, params string[] args)
+            /// <summary>
+            /// The message of a key, its {0}, {1}… filled from args: the catalog entry of the section
+            /// ApplicationMessages ("E|text" for an error, "I|text" for information), else the text of
+            /// Resources/AppResources.resx (an error). An unknown key gives an error whose text is the key.
+            /// </summary>
+            public static AppError ApplicationMessages(string key, params string[] args)
             {
-                return string.Format(AppResources.ResourceManager.GetString(key) ?? key, args);
+                string entry = Setting("ApplicationMessages:" + key) ?? "E|" + (AppResources.ResourceManager.GetString(key) ?? key);
+                string text = args == null || args.Length == 0 ? entry.Substring(2) : string.Format(entry.Substring(2), args);
+                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
             }
 
+            /// <summary>The text of a key's message (see ApplicationMessages).</summary>
             public static string ErrorMessages(string key)
             {
-                return ApplicationMessages(key);
+                return ApplicationMessages(key).Message;
             }
 
             public static string AppUrl => Setting("UtilSettings:AppUrl");
@@ -61,14 +68,6 @@ namespace Utility.Standard.Util
                 if (blankRow)
                     items.Insert(0, new SelectListItemVo { Value = string.Empty, Text = string.Empty });
                 return items;
-            }
-
-            /// <summary>Reads a value of the current request's query; the web host sets it.</summary>
-            public static Func<string, string> QueryStringValue { get; set; }
-
-            public static string getQueryStringValue(string name)
-            {
-                return QueryStringValue?.Invoke(name);
             }
 
             /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>

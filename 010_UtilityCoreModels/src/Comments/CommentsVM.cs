@@ -1,23 +1,49 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>The comments entered on a page.</summary>
+    /// <summary>The comments (of one type) shown or entered on a page.</summary>
     public class CommentsVM
     {
-        private List<CommentDtoVO> commentList = new List<CommentDtoVO>();
+        private const string TimestampFormat = "yyyy-MM-dd HH:mm:ss";
+
+        private List<CommentsModel> commentList = new List<CommentsModel>();
 
         /// <summary>The comments that have text (a posted empty comment box adds none).</summary>
-        public List<CommentDtoVO> CommentList
+        public List<CommentsModel> CommentList
         {
             get { return commentList; }
-            set { commentList = (value ?? new List<CommentDtoVO>()).FindAll(c => !string.IsNullOrWhiteSpace(c.CommentTxt)); }
+            set { commentList = (value ?? new List<CommentsModel>()).FindAll(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)); }
         }
 
+        /// <summary>The comments as VOs (to be saved).</summary>
         public List<CommentDtoVO> getCommentList()
         {
-            return CommentList;
+            return CommentList.Select(c => new CommentDtoVO
+            {
+                CommentNbr = c.CommentNbr,
+                CommentType = c.commentType,
+                CommentTxt = c.CommentTxt,
+                LastUpdUserid = c.LastUpdUserid,
+                LastUpdTs = DateTime.TryParseExact(c.LastUpdTs, TimestampFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime lastUpdTs) ? lastUpdTs : default(DateTime),
+            }).ToList();
+        }
+
+        /// <summary>The comments as shown on a page.</summary>
+        public List<CommentsModel> SetCommentList(List<CommentDtoVO> comments)
+        {
+            return comments.Select(c => new CommentsModel
+            {
+                CommentNbr = c.CommentNbr,
+                commentType = c.CommentType,
+                CommentTxt = c.CommentTxt,
+                LastUpdUserid = c.LastUpdUserid,
+                LastUpdTs = c.LastUpdTs.ToString(TimestampFormat),
+            }).ToList();
         }
     }
 }

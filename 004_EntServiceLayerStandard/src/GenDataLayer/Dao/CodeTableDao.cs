@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using EntDataLayer.Standard.Dao;
+using Utility.Standard.Dto.Constant;
 using Utility.Standard.Dto.Enterprise;
 
 namespace GenDataLayer.Standard.Dao
 {
-    /// <summary>The code tables (dbo.CD_CODE_TABLE) and the pay types (dbo.CD_PAY_TYPE).</summary>
+    /// <summary>The code tables (dbo.CD_CODE_TABLE), the pay types (dbo.CD_PAY_TYPE) and the service fee types (dbo.CD_SRVC_FEE_TYPE).</summary>
     public class CodeTableDao : BasicDao
     {
         public List<KeyValuePair<string, string>> getCodeTable(string codeTable, bool french)
@@ -26,6 +28,17 @@ namespace GenDataLayer.Standard.Dao
                 PayTypeDesc = get<string>(r, "PAY_TYPE_DESC"),
                 CurrencyType = get<string>(r, "CURRENCY_TYPE"),
             });
+        }
+
+        /// <summary>A service fee type, or null.</summary>
+        public CdSrvcFeeTypeDto getSrvcFeeType(string srvcFeeType)
+        {
+            return query("SELECT SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT FROM dbo.CD_SRVC_FEE_TYPE WHERE SRVC_FEE_TYPE = @SRVC_FEE_TYPE", r => new CdSrvcFeeTypeDto
+            {
+                SrvcFeeType = get<string>(r, "SRVC_FEE_TYPE"),
+                FeeGlCd = get<string>(r, "FEE_GL_CD"),
+                SrvcFeeAmt = get<decimal>(r, "SRVC_FEE_AMT"),
+            }, "SRVC_FEE_TYPE", srvcFeeType).FirstOrDefault();
         }
     }
 }

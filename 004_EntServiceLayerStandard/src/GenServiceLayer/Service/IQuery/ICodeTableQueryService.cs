@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Utility.Standard.Dto.Constant;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 
@@ -7,7 +8,7 @@ namespace GenServiceLayer.Standard.Service.IQuery
     /// <summary>Code tables.</summary>
     public interface ICodeTableQueryService
     {
-        /// <summary>Code → description (French for language "F") of a code table, e.g. RESNCODE.</summary>
+        /// <summary>Code → description (French for language "F") of a code table (e.g. RESNCODE, BODYTYP), ordered by code.</summary>
         Dictionary<string, string> getAllCodeTable(string codeTable, string language);
 
         /// <summary>The pay types in their order.</summary>
@@ -20,5 +21,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>The description of a fee code (code table SRVCTRANS).</summary>
         CdSrvcTransDto getCdSrvcTransDto(string srvcTransFeeNm);
+
+        /// <summary>A service fee type, or null.</summary>
+        CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType);
     }
 }

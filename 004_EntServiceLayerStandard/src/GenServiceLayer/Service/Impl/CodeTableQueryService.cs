@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Constant;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 
@@ -39,6 +40,11 @@ namespace GenServiceLayer.Standard.Service.Impl
         public CdSrvcTransDto getCdSrvcTransDto(string srvcTransFeeNm)
         {
             return new CdSrvcTransDto { CdDesc = getCodeTableDesc("SRVCTRANS", srvcTransFeeNm, "E") };
+        }
+
+        public CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType)
+        {
+            return _codeTableDao.getSrvcFeeType(srvcFeeType);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             int reconId = _mvCdReconDao.insertRecon(cashDrId, "M", null, changeUsd, changeCad, null, context.UserId,
                 new List<MvCdReconPayTypeDto>(), denominations, denominationsCad, new List<CommentDtoVO>(), null);
             AppErrors messages = new AppErrors();
-            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH66", cashDrId.ToString(), _mvCdReconDao.getFloatAmt(reconId, true).ToString("0.00")), false));
+            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH66", cashDrId.ToString(), _mvCdReconDao.getFloatAmt(reconId, true).ToString("0.00")).getMessage(), false));
             return messages;
         }
 
@@ -34,7 +34,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
         {
             _mvCdReconDao.insertRecon(cashDrId, "H", bankCode, 0, 0, checkDetailFilePath, context.UserId, payTypes, denominations, denominationsCad, comments, "H");
             AppErrors messages = new AppErrors();
-            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH17", cashDrId.ToString(), userId), false));
+            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH17", cashDrId.ToString(), userId).getMessage(), false));
             return messages;
         }
     }

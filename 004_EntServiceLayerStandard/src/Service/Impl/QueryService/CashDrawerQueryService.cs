@@ -49,7 +49,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 if (StringUtil.isBlank(payType.AdjReason))
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", payType.PayTypeDesc, payType.CurrencyType));
                 // Over or short: a supervisor may accept it.
-                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, payType.CurrencyType, payType.AdjAmt.ToString("0.00")), true, true));
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, payType.CurrencyType, payType.AdjAmt.ToString("0.00")).getMessage(), true, true));
             }
             return errors;
         }
