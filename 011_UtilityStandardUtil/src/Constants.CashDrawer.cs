@@ -9,18 +9,18 @@ namespace Utility.Standard.Util
     /// <summary>The settings and helpers of the cash drawer screens (appsettings.json).</summary>
     public static partial class Constants
     {
-        /// <summary>A Canadian jurisdiction keeps CAD beside USD on every cash drawer screen.</summary>
-        public static bool IsCanadianJurisdiction => Setting("IsCanadianJurisdiction") == "Y";
-
         /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
         public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
 
-        /// <summary>Texts in the descriptions of invoices that are not of a program area.</summary>
+        /// <summary>
+        /// Texts in the descriptions and program transactions of invoices that are not of a program
+        /// area (the cart report compares BOND and ESCROW with case, the payment posting without).
+        /// </summary>
         public static class PayTypedESC
         {
             public const string BOND = "Bond";
             public const string ESCROW = "Escrow";
-            public const string PRE_PAY = "Prepay";
+            public const string PRE_PAY = "PRE-PAID";
             public const string MISCELLSNEOUDFEE = "Miscellaneous Fee";
         }
 

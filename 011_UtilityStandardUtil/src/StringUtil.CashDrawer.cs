@@ -18,16 +18,10 @@ namespace Utility.Standard.Util
             return value != null && value.Contains(text);
         }
 
+        /// <summary>True when value holds text, ignoring case; false when either is null.</summary>
         public static bool containsIgnoreCase(this string value, string text)
         {
-            return value != null && value.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
-        }
-
-        /// <summary>A number in the text (invariant culture); anything else gives 0.</summary>
-        public static decimal ConvertToDecimal(object value)
-        {
-            decimal result;
-            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return value != null && text != null && value.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         public static bool isBlank(string value)

@@ -135,7 +135,7 @@ namespace Enterprise.Tests
         {
             string cashier = NewUser("CASHIER");
             int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
-            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, INVOICE_NBR, SUP_NBR, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, 900000 + @ID, 3, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, INV_ID, SUP_NBR, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, 900000 + @ID, 3, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
             Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, TRANSACTION_KEY, VEH_DESC, VIN) VALUES (900000 + @ID, 'U7', '2020 Kenworth T680', 'VIN' || @ID)", drawer);
             HttpClient client = await SignIn(cashier);
 
@@ -160,7 +160,7 @@ namespace Enterprise.Tests
         {
             string cashier = NewUser("CASHIER");
             int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
-            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, INVOICE_NBR, AMT) SELECT FIN_TRANS_ID, 910000 + @ID, 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, INV_ID, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, 910000 + @ID, 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
             Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, VIN) SELECT 910000 + @ID, 'V' || n FROM generate_series(1, 51) n", drawer);
             int empty = OpenDrawer(cashier, 0m);
             HttpClient client = await SignIn(cashier);
@@ -181,11 +181,12 @@ namespace Enterprise.Tests
             int cart = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CART (PAYER_CAN) VALUES (@ID) RETURNING CART_ID", 800000 + drawer));
             Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@ID, 'Acme Trucking Ltd')", 800000 + drawer);
             Sql("UPDATE dbo.MV_FIN_PAY_METHOD SET PAY_REF_NBR = 'CHQ123' WHERE PAY_TYPE = 'UICHQ' AND FIN_TRANS_ID IN (SELECT FIN_TRANS_ID FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID)", drawer);
-            int irp = Invoice(drawer, cart, 1, "IRP", "IRP", 120m);
-            Invoice(drawer, cart, 2, "ENT", "Bond Payment", 30m);
-            int ifta = Invoice(drawer, cart, 3, "IFTA", "IFTA;LIC", 0m);
-            Sql("INSERT INTO dbo.MCS_IR_SUPPLEMENT SELECT INV_ID, INVOICE_NBR, 5001, 11, 'RNWL', DATE '2026-12-01', DATE '2026-12-02' FROM dbo.ENT_INVOICE WHERE INVOICE_NBR = @ID", irp);
-            Sql("INSERT INTO dbo.MV_CART_SRVC_FEE VALUES (@LOC::integer, @ID, 'IFTA', 'GL300', 10)", ifta, cart.ToString());
+            int irp = Invoice(drawer, cart, "IRP", "IRP", 120m);
+            Invoice(drawer, cart, "ENT", "Bond Payment", 30m);
+            int ifta = Invoice(drawer, cart, "IFTA", "IFTA;LIC", 0m);
+            Sql("INSERT INTO dbo.MCS_SUPPLEMENT (INVOICE_NBR, ACCOUNT_NBR, FLT_NBR, FLT_EXP_CCYY, FLT_EXP_MM, SUPP_NBR, SESSION_NBR, SUPP_TYPE_IND, SUPP_EFF_DATE, PAYMENT_DT)"
+                + " VALUES (@ID, 5001, 1, 2027, 12, 1, 11, 'RNWL', DATE '2026-12-01', DATE '2026-12-02')", irp);
+            Sql("INSERT INTO dbo.MV_CART_SRVC_FEE (CART_ID, INV_ID, SRVC_TRANS_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, FEE_M) VALUES (@LOC::integer, @ID, 1, 'IFTA', 'GL300', 10)", ifta, cart.ToString());
             Sql("INSERT INTO dbo.IFTA_FTAX_TRANS VALUES ('IFTA', @ID, 'License renewal')", ifta);
             HttpClient client = await SignIn(cashier);
 
@@ -205,14 +206,13 @@ namespace Enterprise.Tests
             Assert.Contains("<tr><td>Total</td><td></td><td>160.00</td></tr>", detail);
         }
 
-        /// <summary>An invoice (number 100 × drawer + n) paid in the drawer's payment within the cart, with a fee of the amount (none for 0).</summary>
-        private int Invoice(int drawer, int cart, int n, string programArea, string description, decimal fee)
+        /// <summary>A new invoice (its number returned) paid in the drawer's payment within the cart, with a fee of the amount (none for 0).</summary>
+        private int Invoice(int drawer, int cart, string programArea, string description, decimal fee)
         {
-            int invoiceNbr = drawer * 100 + n;
-            int invId = Convert.ToInt32(Scalar("INSERT INTO dbo.ENT_INVOICE (INVOICE_NBR, ACCOUNT_NO, SESSION_NBR, PROGRAM_AREA, DESCRIPTION) VALUES (@ID, 5001, 11, '" + programArea + "', '" + description + "') RETURNING INV_ID", invoiceNbr));
-            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, CART_ID, INV_ID, INVOICE_NBR, AMT) SELECT FIN_TRANS_ID, " + cart + ", " + invId + ", @ID, 0 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = " + drawer, invoiceNbr);
+            int invoiceNbr = Convert.ToInt32(Scalar("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, SESSION_NBR, PROGRAM_AREA, DESCRIPTION, WORK_STATION_ID) VALUES (5001, 11, '" + programArea + "', '" + description + "', 'CD' || @ID) RETURNING INVOICE_NO", drawer));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, CART_ID, INV_ID, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, " + cart + ", @ID, 0 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = " + drawer, invoiceNbr);
             if (fee != 0)
-                Sql("INSERT INTO dbo.MV_SRVC_TRANS_FEE (INV_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, SRVC_FEE_AMT) VALUES (@ID, '" + (programArea == "IRP" ? "REG" : "PMT") + "', '" + (programArea == "IRP" ? "GL100" : "GL200") + "', " + fee + ")", invId);
+                Sql("INSERT INTO dbo.MV_SRVC_TRANS_FEE (INV_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, SRVC_FEE_AMT) VALUES (@ID, '" + (programArea == "IRP" ? "REG" : "PMT") + "', '" + (programArea == "IRP" ? "GL100" : "GL200") + "', " + fee + ")", invoiceNbr);
             return invoiceNbr;
         }
 
@@ -234,9 +234,9 @@ namespace Enterprise.Tests
             Sql("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, START_FL_AMT_USD) VALUES (@ID, 'I', " + floatAmount + ")", drawer);
             if (payments.Length > 0)
             {
-                Sql("INSERT INTO dbo.MV_FIN_PAY (CASH_DR_ID, PAYER_CAN, PAY_NAME) VALUES (@ID, '1001', 'Acme Trucking')", drawer);
+                Sql("INSERT INTO dbo.MV_FIN_PAY (CASH_DR_ID, PAY_REF_ID, PAY_CAN, PAY_NAME) VALUES (@ID, 'CD' || @ID, 1001, 'Acme Trucking')", drawer);
                 foreach (var (payType, amount) in payments)
-                    Sql("INSERT INTO dbo.MV_FIN_PAY_METHOD (FIN_TRANS_ID, PAY_TYPE, AMT) SELECT FIN_TRANS_ID, '" + payType + "', " + amount + " FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+                    Sql("INSERT INTO dbo.MV_FIN_PAY_METHOD (FIN_TRANS_ID, PAY_TYPE, PAY_AMT) SELECT FIN_TRANS_ID, '" + payType + "', " + amount + " FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
             }
             return drawer;
         }

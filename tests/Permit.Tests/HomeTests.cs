@@ -23,7 +23,7 @@ namespace Permit.Tests
         private static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
         private const string UrlKey = "local-dev-url-key";
         private const string EnterpriseUrl = "http://127.0.0.1:5080/";
-        private const string ConnectionString = "Host=127.0.0.1;Port=5432;Database=permit;Username=permit;Password=permit";
+        private static readonly string ConnectionString = ApplicationStatusDbFixture.ConnectionString;
 
         private static HttpClient newBrowser()
         {

@@ -4,14 +4,9 @@ using Utility.Standard.Dto.Enterprise;
 
 namespace EntDataLayer.Standard.Dao
 {
-    /// <summary>dbo.MV_CART with the invoices paid in it (dbo.MV_INV_PAY) and its IFTA and fuel tax fees (dbo.MV_CART_SRVC_FEE).</summary>
+    /// <summary>The carts (dbo.MV_CART) paid in drawers, the invoices paid in a cart (dbo.MV_INV_PAY) and its IFTA and fuel tax fees (dbo.MV_CART_SRVC_FEE).</summary>
     public class CartDao : BasicDao
     {
-        public MvCartDto getCart(int cartId)
-        {
-            return query("SELECT CART_ID, PAYER_CAN FROM dbo.MV_CART WHERE CART_ID = @CART_ID", toCart, "CART_ID", cartId).FirstOrDefault();
-        }
-
         public List<MvCartDto> getCartsByCashDrIds(int[] cashDrIds)
         {
             return query("SELECT DISTINCT c.CART_ID, c.PAYER_CAN FROM dbo.MV_CART c JOIN dbo.MV_INV_PAY i ON i.CART_ID = c.CART_ID"
@@ -31,9 +26,10 @@ namespace EntDataLayer.Standard.Dao
 
         public List<MvCartSrvcFeeDto> getCartSrvcFees(int cartId)
         {
-            return query("SELECT INVOICE_NBR, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, FEE_M FROM dbo.MV_CART_SRVC_FEE WHERE CART_ID = @CART_ID", r => new MvCartSrvcFeeDto
+            return query("SELECT INV_ID, SRVC_TRANS_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, FEE_M FROM dbo.MV_CART_SRVC_FEE WHERE CART_ID = @CART_ID", r => new MvCartSrvcFeeDto
             {
-                InvId = get<int>(r, "INVOICE_NBR"),
+                InvId = get<int>(r, "INV_ID"),
+                SrvcTransId = get<long>(r, "SRVC_TRANS_ID"),
                 SrvcTransFeeNm = get<string>(r, "SRVC_TRANS_FEE_NM"),
                 SrvcTransGlCd = get<string>(r, "SRVC_TRANS_GL_CD"),
                 FeeM = get<decimal>(r, "FEE_M"),

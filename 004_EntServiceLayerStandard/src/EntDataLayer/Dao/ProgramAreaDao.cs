@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.IRP;
 
 namespace EntDataLayer.Standard.Dao
 {
     /// <summary>
-    /// What the invoices of the program areas were for: IRP supplements (dbo.MCS_IR_SUPPLEMENT),
+    /// What the invoices of the program areas were for: IRP supplements (dbo.MCS_SUPPLEMENT),
     /// O/O permit supplements (coo.MCS_PERMIT_ODOW_SUP), Enterprise permit supplements
     /// (dbo.ENT_PERMIT_SUP), IFTA and fuel tax transactions (dbo.IFTA_FTAX_TRANS); and the
     /// customers' names (dbo.MCS_BUS_CLIENT).
@@ -15,22 +14,10 @@ namespace EntDataLayer.Standard.Dao
     {
         public string getIrpSupplementType(int invoiceNo)
         {
-            return (string)scalar("SELECT c.DESC_E || '#' || c.DESC_F FROM dbo.MCS_IR_SUPPLEMENT s JOIN dbo.CD_CODE_TABLE c ON c.CODE_TABLE = 'IRPSUPTYPE' AND c.CODE = s.SUPP_TYPE_IND"
+            return (string)scalar("SELECT e.DESCRIPTION || '#' || f.DESCRIPTION FROM dbo.MCS_SUPPLEMENT s"
+                                  + " JOIN dbo.CD_CODE_TABLE e ON e.TABLE_NM = 'IRPSUPTYPE' AND e.CODE = s.SUPP_TYPE_IND AND e.LANG_PREF = 'E'"
+                                  + " JOIN dbo.CD_CODE_TABLE f ON f.TABLE_NM = 'IRPSUPTYPE' AND f.CODE = s.SUPP_TYPE_IND AND f.LANG_PREF = 'F'"
                                   + " WHERE s.INVOICE_NBR = @INVOICE_NBR", "INVOICE_NBR", invoiceNo) ?? string.Empty;
-        }
-
-        public SupplementDto getIrpSupplement(int invId)
-        {
-            return query("SELECT INVOICE_NBR, ACCOUNT_NBR, SESSION_NBR, SUPP_TYPE_IND, SUPP_EFF_DATE, PAYMENT_DT FROM dbo.MCS_IR_SUPPLEMENT WHERE INV_ID = @INV_ID",
-                r => new SupplementDto
-                {
-                    InvoiceNbrInd = get<int>(r, "INVOICE_NBR"),
-                    AccountNbr = get<int>(r, "ACCOUNT_NBR"),
-                    SessionNbr = get<int>(r, "SESSION_NBR"),
-                    SuppTypeInd = get<string>(r, "SUPP_TYPE_IND"),
-                    SuppEffDate = get<DateTime>(r, "SUPP_EFF_DATE"),
-                    PaymentD = get<DateTime>(r, "PAYMENT_DT"),
-                }, "INV_ID", invId).FirstOrDefault();
         }
 
         public string getPermitType(int invoiceNo)

@@ -6,18 +6,19 @@ using Utility.Standard.Dto.Enterprise;
 
 namespace GenDataLayer.Standard.Dao
 {
-    /// <summary>The code tables (dbo.CD_CODE_TABLE), the pay types (dbo.CD_PAY_TYPE) and the service fee types (dbo.CD_SRVC_FEE_TYPE).</summary>
+    /// <summary>The code tables (dbo.CD_CODE_TABLE, one row per language), the pay types (dbo.CD_PAY_TYPE) and the service fee types (dbo.CD_SRVC_FEE_TYPE).</summary>
     public class CodeTableDao : BasicDao
     {
         public List<KeyValuePair<string, string>> getCodeTable(string codeTable, bool french)
         {
-            return query("SELECT CODE, " + (french ? "DESC_F" : "DESC_E") + " AS DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE CODE_TABLE = @CODE_TABLE ORDER BY CODE",
-                r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "CODE_TABLE", codeTable);
+            return query("SELECT CODE, DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM AND LANG_PREF = @LANG_PREF ORDER BY CODE",
+                r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "TABLE_NM", codeTable, "LANG_PREF", french ? "F" : "E");
         }
 
         public string getCodeTableDesc(string codeTable, string code, bool french)
         {
-            return (string)scalar("SELECT " + (french ? "DESC_F" : "DESC_E") + " FROM dbo.CD_CODE_TABLE WHERE CODE_TABLE = @CODE_TABLE AND CODE = @CODE", "CODE_TABLE", codeTable, "CODE", code);
+            return (string)scalar("SELECT DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM AND CODE = @CODE AND LANG_PREF = @LANG_PREF",
+                "TABLE_NM", codeTable, "CODE", code, "LANG_PREF", french ? "F" : "E");
         }
 
         public List<CdPayTypeDto> getPayTypes()

@@ -10,5 +10,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         /// <summary>The carts paid in the drawers.</summary>
         List<MvCartDto> getCartsByCashDrIds(List<int> cashDrIds);
+
+        List<MvCartInvPayDto> getMvCartInvPayDtosbyCartIdOrInvId(int cartId, int invId);
     }
 }

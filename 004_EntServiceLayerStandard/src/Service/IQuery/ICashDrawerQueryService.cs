@@ -8,7 +8,7 @@ using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>Cash drawers, their counts and the payments taken in them.</summary>
+    /// <summary>Cash drawers, their counts and the payments taken in them; deposits' pay types and denominations.</summary>
     public interface ICashDrawerQueryService
     {
         /// <summary>
@@ -46,5 +46,8 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         /// <summary>One block (-1 all) of the vehicles of the invoices paid in the drawer.</summary>
         DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
+
+        List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDepId(int depId);
+        List<MvDepoDenominationDto> getMvDepoDenominationDtosByDepId(int depId);
     }
 }

@@ -1,6 +1,6 @@
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>IFTA licences.</summary>
+    /// <summary>IFTA licences (also a service of the report builder, EntGenerateReport).</summary>
     public interface IIFTAQueryServices
     {
         /// <summary>What the IFTA invoice was for, or empty.</summary>

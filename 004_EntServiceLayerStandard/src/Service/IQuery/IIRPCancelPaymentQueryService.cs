@@ -6,6 +6,6 @@ namespace EntServiceLayer.Standard.Service.IQuery
     public interface IIRPCancelPaymentQueryService
     {
         /// <summary>The supplement of the invoice, or null.</summary>
-        SupplementDto getSupplemtDto(int invId);
+        SupplementDto getSupplemtDto(int invoiceNo);
     }
 }

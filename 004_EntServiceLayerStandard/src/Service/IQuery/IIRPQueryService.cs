@@ -1,11 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>The vehicles of the transactions taken in cash drawers.</summary>
+    /// <summary>IRP supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
     public interface IIRPQueryService
     {
         /// <summary>
@@ -16,5 +18,12 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         /// <summary>The same for all the vehicles of the drawers of searchByCashDrIdUserId.</summary>
         Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicelsForAllUser(DataSet cashDrawers, bool export);
+
+        List<SupplementDto> getSupplementByInvoiceNbrs(List<int> invoiceNbrs);
+        List<VehicleSupplementDto> fetchVehicleSuppDetails(int accountNbr, short fltNbr, short fltExpCcYy, short fltExpMm, short suppNbr);
+        FleetVehicleDto getFleetVehicleDto(int accountNo, short fleetNo, short fltExpYr, short fltExpM, int vehId);
+        RegistrantDto fetchRegistrantDetails(int regId);
+        FleetDto getFleet(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm);
+        List<FleetDto> getFleetDtosByAccount(int accountNo);
     }
 }

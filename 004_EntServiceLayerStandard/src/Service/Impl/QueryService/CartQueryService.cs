@@ -1,27 +1,36 @@
 using System.Collections.Generic;
-using Utility.Standard.Dto.Enterprise;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class CartQueryService : ICartQueryService
     {
-        private readonly CartDao _dao;
+        private readonly CartDao _cartDao;
+        private readonly MvCartDao _MvCartDao;
+        private readonly MvCartInvPayDao _MvCartInvPayDao;
 
-        public CartQueryService(CartDao dao)
+        public CartQueryService(CartDao cartDao, MvCartDao mvCartDao, MvCartInvPayDao mvCartInvPayDao)
         {
-            _dao = dao;
+            _cartDao = cartDao;
+            _MvCartDao = mvCartDao;
+            _MvCartInvPayDao = mvCartInvPayDao;
         }
 
         public MvCartDto getMvCartDto(int cartId)
         {
-            return _dao.getCart(cartId);
+            return _MvCartDao.getMvCartDto(cartId);
         }
 
         public List<MvCartDto> getCartsByCashDrIds(List<int> cashDrIds)
         {
-            return _dao.getCartsByCashDrIds(cashDrIds.ToArray());
+            return _cartDao.getCartsByCashDrIds(cashDrIds.ToArray());
+        }
+
+        public List<MvCartInvPayDto> getMvCartInvPayDtosbyCartIdOrInvId(int cartId, int invId)
+        {
+            return _MvCartInvPayDao.getMvCartInvPayDtos(cartId, invId);
         }
     }
 }

@@ -16,12 +16,16 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         private readonly MvCashDrDao _mvCashDrDao;
         private readonly MvCdReconDao _mvCdReconDao;
         private readonly CartDao _cartDao;
+        private readonly MvDepositPayTypeDao _mvDepositPayTypeDao;
+        private readonly MvDenDao _mvDenDao;
 
-        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao, CartDao cartDao)
+        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao, CartDao cartDao, MvDepositPayTypeDao mvDepositPayTypeDao, MvDenDao mvDenDao)
         {
             _mvCashDrDao = mvCashDrDao;
             _mvCdReconDao = mvCdReconDao;
             _cartDao = cartDao;
+            _mvDepositPayTypeDao = mvDepositPayTypeDao;
+            _mvDenDao = mvDenDao;
         }
 
         public AppErrors validate(int cashDrId, string locId, string irpFunction, string userId, string userType, List<DenominationVo> denominations, string operationType, DateTime busDt, bool overrideError, List<decimal> minFloatAmounts, List<decimal> minCashAmounts, List<MvCdReconPayTypeDto> payTypes, neviagater step, SessionContext context)
@@ -97,6 +101,16 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
         {
             return _mvCashDrDao.searchVehicles(new[] { cashDrId }, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
+        }
+
+        public List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDepId(int depId)
+        {
+            return _mvDepositPayTypeDao.getMvDepositPayTypeDtos(depId);
+        }
+
+        public List<MvDepoDenominationDto> getMvDepoDenominationDtosByDepId(int depId)
+        {
+            return _mvDenDao.getMvDepoDenominationDtos(depId);
         }
     }
 }

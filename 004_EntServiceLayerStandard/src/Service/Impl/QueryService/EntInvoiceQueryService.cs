@@ -1,27 +1,27 @@
 using System.Collections.Generic;
-using Utility.Standard.Dto.Enterprise;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class EntInvoiceQueryService : IEntInvoiceQueryService
     {
-        private readonly EntInvoiceDao _dao;
+        private readonly EntInvoiceDao _EntInvoiceDao;
 
-        public EntInvoiceQueryService(EntInvoiceDao dao)
+        public EntInvoiceQueryService(EntInvoiceDao entInvoiceDao)
         {
-            _dao = dao;
+            _EntInvoiceDao = entInvoiceDao;
         }
 
-        public EntInvoiceDto fetchInvDtls(int invId)
+        public EntInvoiceDto fetchInvDtls(int invoiceNo)
         {
-            return _dao.getInvoice(invId);
+            return _EntInvoiceDao.fetchInvDtls(invoiceNo, "");
         }
 
         public List<MvSrvcTransFeeDto> getMvSrvcTransFeeDtoByInvId(int invId)
         {
-            return _dao.getFees(invId);
+            return _EntInvoiceDao.getFees(invId);
         }
     }
 }

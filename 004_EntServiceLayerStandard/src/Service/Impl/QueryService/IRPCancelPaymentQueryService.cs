@@ -1,21 +1,16 @@
-using Utility.Standard.Dto.IRP;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.IRP;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
-    public class IRPCancelPaymentQueryService : IIRPCancelPaymentQueryService
+    public class IRPCancelPaymentQueryService : DaoBase, IIRPCancelPaymentQueryService
     {
-        private readonly ProgramAreaDao _dao;
-
-        public IRPCancelPaymentQueryService(ProgramAreaDao dao)
+        /// <summary>The IRP supplement of the invoice (its number also as InvoiceNbrInd, its payment date as PaymentD), or null.</summary>
+        public SupplementDto getSupplemtDto(int invoiceNo)
         {
-            _dao = dao;
-        }
-
-        public SupplementDto getSupplemtDto(int invId)
-        {
-            return _dao.getIrpSupplement(invId);
+            return QueryOne<SupplementDto>("SELECT s.*, s.INVOICE_NBR AS INVOICE_NBR_IND, s.PAYMENT_DT AS PAYMENT_D FROM dbo.MCS_SUPPLEMENT s WHERE s.INVOICE_NBR = @invoiceNo",
+                "invoiceNo", invoiceNo);
         }
     }
 }

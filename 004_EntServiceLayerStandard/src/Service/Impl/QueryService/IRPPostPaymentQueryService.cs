@@ -3,8 +3,14 @@ using EntServiceLayer.Standard.Service.IQuery;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
-    public class IRPPostPaymentQueryService : IIRPPostPaymentQueryService
+    public class IRPPostPaymentQueryService : DaoBase, IIRPPostPaymentQueryService
     {
+        private class Denial
+        {
+            public int ParentRin { get; set; }
+            public decimal DenialAmt { get; set; }
+        }
+
         private readonly ProgramAreaDao _dao;
 
         public IRPPostPaymentQueryService(ProgramAreaDao dao)
@@ -15,6 +21,15 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public string getprogAreabyInvId(int invoiceNo)
         {
             return _dao.getIrpSupplementType(invoiceNo);
+        }
+
+        public decimal getDenialInfoFromIRP(int invoiceNo, ref int denialRin)
+        {
+            Denial denial = QueryOne<Denial>("SELECT PARENT_RIN, DENIAL_AMT FROM dbo.MCS_IR_DENIAL WHERE INVOICE_NBR = @invoiceNo", "invoiceNo", invoiceNo);
+            if (denial == null)
+                return 0;
+            denialRin = denial.ParentRin;
+            return denial.DenialAmt;
         }
     }
 }

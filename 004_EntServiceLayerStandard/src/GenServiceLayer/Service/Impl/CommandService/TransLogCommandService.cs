@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using Npgsql;
 using Utility.Standard.Dto.Enterprise;
@@ -11,6 +12,13 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
 {
     public class TransLogCommandService : ITransLogCommandService
     {
+        private readonly TransLogDao _transLogDao;
+
+        public TransLogCommandService(TransLogDao transLogDao)
+        {
+            _transLogDao = transLogDao;
+        }
+
         private const string SQL_NEXT_SESSION_NBR = "SELECT nextval('dbo.MV_SESSION_NBR_SEQ')";
         private const string SQL_INSERT_TRANS =
             "INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR, ACCOUNT_NBR, FLEET_EXP_CCYY, SUP_NBR, PERMIT_NBR, TRANS_STATUS, LAST_UPD_USERID, OFFICE_ID, LAST_UPD_TS)"
@@ -96,6 +104,16 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             }
             result.addAppError(Constants.UtilSettings.ApplicationMessages("IRPPMT01", new[] { srvcTransId.ToString() }));
             return result;
+        }
+
+        public void updateTransLogDto(TransLogDto dto)
+        {
+            _transLogDao.updateTransLogDto(dto);
+        }
+
+        public void UpdateTranlogForError(long srvcTransId, long transLogUid, string userId, string rowImage)
+        {
+            _transLogDao.updateTransLogForError(srvcTransId, transLogUid, userId, rowImage);
         }
     }
 }
