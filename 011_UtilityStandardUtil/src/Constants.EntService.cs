@@ -16,6 +16,7 @@ namespace Utility.Standard.Util
         /// <summary>The value of UtilSettings.DeploymentEnvironmentVariable on the back-office machines, where the gateways answer with test data.</summary>
         public const string BO_ENVIRONMENT_VARIABLE = "BO";
 
+        /// <summary>A Canadian jurisdiction keeps CAD beside USD on every cash drawer screen.</summary>
         public static bool IsCanadianJurisdiction => Setting("UtilSettings:IsCanadianJurisdiction") == "Y";
 
         public static bool ShowThirdPartyGlCodeDistribution => Setting("UtilSettings:ShowThirdPartyGlCodeDistribution") == "Y";
@@ -156,13 +157,6 @@ namespace Utility.Standard.Util
         {
             public const string PrePaid = "PREPAID";
             public const string PrePaidForOO = "PREPAIDOO";
-        }
-
-        public static class PayTypedESC
-        {
-            public const string ESCROW = "ESCROW";
-            public const string BOND = "BOND";
-            public const string PRE_PAY = "PRE-PAID";
         }
 
         public static class ProgArea

@@ -10,11 +10,6 @@ namespace Utility.Standard.Util
             return !string.IsNullOrEmpty(value);
         }
 
-        public static bool containsIgnoreCase(string value, string part)
-        {
-            return value != null && part != null && value.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
-        }
-
         public static string trim(string value)
         {
             return value?.Trim();
@@ -44,7 +39,7 @@ namespace Utility.Standard.Util
             return value.PadLeft((width + value.Length) / 2).PadRight(width);
         }
 
-        /// <summary>A value that is not a number gives 0.</summary>
+        /// <summary>A number in the text (invariant culture); anything else gives 0.</summary>
         public static decimal ConvertToDecimal(object value)
         {
             decimal result;
@@ -56,21 +51,6 @@ namespace Utility.Standard.Util
         {
             long result;
             return long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture)?.Trim(), out result) ? result : 0;
-        }
-
-        /// <summary>A value that is not a date gives DateTime.MinValue.</summary>
-        public static DateTime ConvertToDateTime(object value)
-        {
-            if (value is DateTime date)
-                return date;
-            DateTime result;
-            return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
-        }
-
-        /// <summary>yyyy-MM-dd.</summary>
-        public static string DateToString(DateTime value)
-        {
-            return value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         /// <summary>yyyy-MM-dd HH:mm:ss.</summary>

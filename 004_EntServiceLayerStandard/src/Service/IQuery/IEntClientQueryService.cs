@@ -2,9 +2,12 @@ using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>Enterprise customers.</summary>
+    /// <summary>Enterprise customers (business clients).</summary>
     public interface IEntClientQueryService
     {
+        /// <summary>The current business name of the customer.</summary>
+        string getEntClientName(int can);
+
         /// <summary>The current customer record of a CAN with its business, or null.</summary>
         EntClientDto getEntDetalsByCAN(int can);
 

@@ -2,7 +2,10 @@ using System;
 
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A customer's credit, prepaid or escrow balance (MV_CUST_CR_ESCROW); each change adds a row.</summary>
+    /// <summary>
+    /// A customer's credit, prepaid or escrow balance (dbo.MV_CUST_CR_ESCROW); each change adds a
+    /// row, with the credit before (CrAmtPrev) and after (CrAmtCur) the invoice InvoiceId used it.
+    /// </summary>
     public class MvCustCrEscrowDto
     {
         public int? EscrowNbr { get; set; }

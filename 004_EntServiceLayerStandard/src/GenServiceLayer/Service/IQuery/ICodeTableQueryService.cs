@@ -1,13 +1,26 @@
 using System.Collections.Generic;
 using Utility.Standard.Dto.Constant;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {
     /// <summary>Code tables.</summary>
     public interface ICodeTableQueryService
     {
-        /// <summary>The codes of a table with their descriptions in a language (E, F), ordered by code.</summary>
-        Dictionary<string, string> getAllCodeTable(string tableName, string languagePref);
+        /// <summary>Code → description (French for language "F") of a code table (e.g. RESNCODE, BODYTYP), ordered by code.</summary>
+        Dictionary<string, string> getAllCodeTable(string codeTable, string language);
+
+        /// <summary>The pay types in their order.</summary>
+        List<CdPayTypeDto> getPayTypeDtos(SessionContext context);
+
+        CdPayTypeDto getCdPayTypeDto(string payType);
+
+        /// <summary>The description of a code (French for language "F"), or null.</summary>
+        string getCodeTableDesc(string codeTable, string code, string language);
+
+        /// <summary>The description of a fee code (code table SRVCTRANS).</summary>
+        CdSrvcTransDto getCdSrvcTransDto(string srvcTransFeeNm);
 
         /// <summary>A service fee type, or null.</summary>
         CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType);

@@ -6,9 +6,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class IRPCancelPaymentQueryService : DaoBase, IIRPCancelPaymentQueryService
     {
+        /// <summary>The IRP supplement of the invoice (its number also as InvoiceNbrInd, its payment date as PaymentD), or null.</summary>
         public SupplementDto getSupplemtDto(int invoiceNo)
         {
-            return QueryOne<SupplementDto>("SELECT * FROM dbo.MCS_SUPPLEMENT WHERE INVOICE_NBR = @invoiceNo", "invoiceNo", invoiceNo);
+            return QueryOne<SupplementDto>("SELECT s.*, s.INVOICE_NBR AS INVOICE_NBR_IND, s.PAYMENT_DT AS PAYMENT_D FROM dbo.MCS_SUPPLEMENT s WHERE s.INVOICE_NBR = @invoiceNo",
+                "invoiceNo", invoiceNo);
         }
     }
 }

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using EntDataLayer.Standard.Dao;
+using Utility.Standard.Dto.Constant;
+using Utility.Standard.Dto.Enterprise;
+
+namespace GenDataLayer.Standard.Dao
+{
+    /// <summary>The code tables (dbo.CD_CODE_TABLE, one row per language), the pay types (dbo.CD_PAY_TYPE) and the service fee types (dbo.CD_SRVC_FEE_TYPE).</summary>
+    public class CodeTableDao : BasicDao
+    {
+        public List<KeyValuePair<string, string>> getCodeTable(string codeTable, bool french)
+        {
+            return query("SELECT CODE, DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM AND LANG_PREF = @LANG_PREF ORDER BY CODE",
+                r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "TABLE_NM", codeTable, "LANG_PREF", french ? "F" : "E");
+        }
+
+        public string getCodeTableDesc(string codeTable, string code, bool french)
+        {
+            return (string)scalar("SELECT DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM AND CODE = @CODE AND LANG_PREF = @LANG_PREF",
+                "TABLE_NM", codeTable, "CODE", code, "LANG_PREF", french ? "F" : "E");
+        }
+
+        public List<CdPayTypeDto> getPayTypes()
+        {
+            return query("SELECT PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE FROM dbo.CD_PAY_TYPE ORDER BY PRIORITY_ORDER", r => new CdPayTypeDto
+            {
+                PayType = get<string>(r, "PAY_TYPE"),
+                PayTypeDesc = get<string>(r, "PAY_TYPE_DESC"),
+                CurrencyType = get<string>(r, "CURRENCY_TYPE"),
+            });
+        }
+
+        /// <summary>A service fee type, or null.</summary>
+        public CdSrvcFeeTypeDto getSrvcFeeType(string srvcFeeType)
+        {
+            return query("SELECT SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT FROM dbo.CD_SRVC_FEE_TYPE WHERE SRVC_FEE_TYPE = @SRVC_FEE_TYPE", r => new CdSrvcFeeTypeDto
+            {
+                SrvcFeeType = get<string>(r, "SRVC_FEE_TYPE"),
+                FeeGlCd = get<string>(r, "FEE_GL_CD"),
+                SrvcFeeAmt = get<decimal>(r, "SRVC_FEE_AMT"),
+            }, "SRVC_FEE_TYPE", srvcFeeType).FirstOrDefault();
+        }
+    }
+}
