@@ -38,3 +38,26 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- The batch jobs' e-mail templates (issue 5; files under runner/LetterTemplates and the tests'
+-- copy): the restriction and hold-queue templates sit at the folder's top, the others under their
+-- template id.
+INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
+  ('RST1', 'RESTRICTION', 'E', '', 'Restriction.xslt'),
+  ('HQB1', 'HOLDQUEUE', 'E', '', 'HoldQueue.xslt'),
+  ('RWC1', 'RENEWAL', 'E', 'O/O', 'Renewal.xslt'),
+  ('ERN1', 'EXP_REMINDER_NOTICE', 'E', 'O/O', 'ExpReminderNotice.xslt'),
+  ('URE1', 'UPC_RESTRICTION_EXP', 'E', 'O/O', 'UpcRestrictionExp.xslt');
+-- The supplement types (SUP_TYPE_IND) with their texts (the same as issue 9's).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NAME, CODE, TABLE_E, TABLE_F) VALUES
+  ('PMTTRNS', 'NPT', 'New permit', 'Nouveau permis'),
+  ('PMTTRNS', 'NRQ', 'New request', 'Nouvelle demande'),
+  ('PMTTRNS', 'CPR', 'Amendment', 'Modification'),
+  ('PMTTRNS', 'RWC', 'Renewal', 'Renouvellement'),
+  ('PMTTRNS', 'RPT', 'Replacement', 'Remplacement'),
+  ('PMTTRNS', 'HPT', 'Hold', 'Suspension')
+  ON CONFLICT DO NOTHING;
+-- The annual permit types get renewal notices (definition property 105).
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'AN20', 1, 105, 'Y'),
+  ('ON', 'AN21', 1, 105, 'Y');

@@ -1,4 +1,3 @@
-using CrystalDecisions.CrystalReports.Engine;
 using PermitServiceLayer.Util;
 using System;
 using System.Collections;
@@ -14,29 +13,20 @@ using System.Web.Script.Serialization;
 using System.Web.SessionState;
 using System.Web.UI.WebControls;
 using GenDataLayer.Dao;
-using GenDataLayer.Dao.SysSecurityMgmt;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.Map;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.Large;
-using GenUtil.Dto.OO.PermitRenewalPayments;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.Routing.Geometry;
-using GenUtil.Dto.Routing.VO;
 using GenUtil.Dto.vo;
-using GenUtil.Permit.Dto;
 using GenUtil.Util;
 using GenUtil.Util.Email;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
-using PermitServiceLayer.service.ODOWServiceFactory;
 using PermitUICOutbound.RouteService;
-using TransXChange.PermitBlob;
-using GenUtil.IRPConstants;
+using static GenUtil.IRPConstants;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -790,19 +780,17 @@ namespace PermitServiceLayer.Service.Impl
                 bh.CommonProcess("Exception in ExecuteQueueHoldBatchJob");
                 bh.CommonProcess("Exception Message:" + e.Message);
                 bh.CommonProcess("Exception StackTrace:" + e.StackTrace);
-                // These messages name UpdateStaleDatedPermitApplicationStatus although they come
-                // from this job. Searching logs by this method's name will not find them.
-                response.Info.Append("Exception while BatchProcessServiceImpl.UpdateStaleDatedPermitApplicationStatus()" + e.Message);
+                response.Info.Append("Exception while BatchProcessServiceImpl.ExecuteQueueHoldBatchJob()" + e.Message);
                 response.InsertException(e);
-                logger.fatal("Exception in BatchProcessServiceImpl.UpdateStaleDatedPermitApplicationStatus():" + e);
+                logger.fatal("Exception in BatchProcessServiceImpl.ExecuteQueueHoldBatchJob():" + e);
             }
             finally
             {
                 insertBatchProcessDetail(onlineBatchDto, "Total number of records :" + response.TotalRecords);
                 insertBatchProcessDetail(onlineBatchDto, "Successful Records :" + response.SuccessRecords);
                 insertBatchProcessDetail(onlineBatchDto, "Failure Record :" + (response.TotalRecords - response.SuccessRecords));
-                insertBatchProcessDetail(onlineBatchDto, "Exiting UpdateStaleDatedPermitApplicationStatus()");
-                logger.debug("Exiting BatchProcessServiceImpl.UpdateStaleDatedPermitApplicationStatus()");
+                insertBatchProcessDetail(onlineBatchDto, "Exiting ExecuteQueueHoldBatchJob()");
+                logger.debug("Exiting BatchProcessServiceImpl.ExecuteQueueHoldBatchJob()");
                 if (bh != null)
                 {
                     bh.DisplayLog();

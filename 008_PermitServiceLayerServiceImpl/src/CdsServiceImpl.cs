@@ -3,7 +3,6 @@ using GenUtil.Util;
 using System;
 using System.Collections.Generic;
 using PermitDataLayer.Dao;
-using PermitDataLayer.Mapper;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 
@@ -120,9 +119,9 @@ namespace PermitServiceLayer.Service.Impl
             Dictionary<string, Object> data = new Dictionary<string, Object>();
             data.Add("currentdate", currentdate);
             CdQuaterDto cdQuaterDto = null;
-            List<CdQuaterDto> lstCdQuaters = odowDaoFactory.getCdsDao().GetQuaters(currentdate.Year);
             try
             {
+                List<CdQuaterDto> lstCdQuaters = odowDaoFactory.getCdsDao().GetQuaters(currentdate.Year);
                 foreach (CdQuaterDto quaterDto in lstCdQuaters)
                 {
                     DateTime startDate = CdQuaterDto.getCompleteDate(quaterDto.getBeginMonthDay(), quaterDto.getReturnYear());

@@ -20,7 +20,8 @@ namespace PermitServiceLayer.Service.Impl
 
             LETSUsdotSearchServiceSoapClient replaceClient = new LETSUsdotSearchServiceSoapClient();
             HeaderCredentials headerCredentials = new HeaderCredentials();
-            headerCredentials.SessionID = "YOUR_SESSION_ID";
+            headerCredentials.UserName = username;
+            headerCredentials.Password = password;
             object responceFromLetsUSdot = new object();
             if (usdotNo > 0)
             {

@@ -6,7 +6,7 @@ namespace GenDataLayer.Dao.sql
     public class MvUserDaoSql : MvUserDao
     {
         private const string SQL_GET_USER =
-            "SELECT USER_ID, USER_NAME, USER_TYPE, USER_ROLE, OFFICE_ID, LOC_ID, USER_LANGUAGE_PREFERENCE FROM dbo.MV_USER WHERE USER_ID = @USER_ID";
+            "SELECT USER_ID, USER_NAME, USER_TYPE, USER_ROLE, OFFICE_ID, LOC_ID, USER_LANGUAGE_PREFERENCE, USER_EMAIL FROM dbo.MV_USER WHERE USER_ID = @USER_ID";
 
         public MvUserDto getMvUserDto(string userId)
         {
@@ -18,7 +18,8 @@ namespace GenDataLayer.Dao.sql
                 UserRole = DaoSupport.text(reader, "USER_ROLE"),
                 OfficeId = DaoSupport.text(reader, "OFFICE_ID"),
                 LocId = DaoSupport.text(reader, "LOC_ID"),
-                UserLanguagePreference = DaoSupport.text(reader, "USER_LANGUAGE_PREFERENCE")
+                UserLanguagePreference = DaoSupport.text(reader, "USER_LANGUAGE_PREFERENCE"),
+                UserEmail = DaoSupport.text(reader, "USER_EMAIL")
             }, "@USER_ID", userId).FirstOrDefault();
         }
     }

@@ -4,7 +4,7 @@ using GenUtil.Util.OO;
 
 namespace PermitDataLayer.Dao
 {
-    public interface CdPermitTypesDao
+    public partial interface CdPermitTypesDao
     {
         /// <summary>
         /// The permit types in force on the date that the role may apply for (coo.CD_PERMIT_TYPE_ROLE).

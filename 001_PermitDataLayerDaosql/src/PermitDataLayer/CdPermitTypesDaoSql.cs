@@ -6,7 +6,7 @@ using GenUtil.Util.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class CdPermitTypesDaoSql : CdPermitTypesDao
+    public partial class CdPermitTypesDaoSql : CdPermitTypesDao
     {
         private const string SELECT_PERMIT_TYPE =
             "SELECT PT.PERMIT_CD, PT.PERMIT_SEQ_NBR, PT.BASE_JUR, PT.PERMIT_NAME, PT.PERMIT_NAME_F FROM coo.CD_PERMIT_TYPE PT ";

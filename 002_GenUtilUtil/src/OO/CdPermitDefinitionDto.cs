@@ -4,7 +4,7 @@ namespace GenUtil.Util.OO
     /// One property of a permit type's definition (coo.CD_PERMIT_DEFINITION), e.g. property 101,
     /// the permit category (ODOWConstants.PermitCategory).
     /// </summary>
-    public class CdPermitDefinitionDto
+    public partial class CdPermitDefinitionDto
     {
         public string BaseJur { get; set; }
         public string PermitCd { get; set; }

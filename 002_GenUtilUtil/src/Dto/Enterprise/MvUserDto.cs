@@ -3,7 +3,7 @@ namespace GenUtil.Dto.Enterprise
     /// <summary>
     /// A user of the Enterprise and permit apps (dbo.MV_USER).
     /// </summary>
-    public class MvUserDto
+    public partial class MvUserDto
     {
         public string UserId { get; set; }
         public string UserName { get; set; }

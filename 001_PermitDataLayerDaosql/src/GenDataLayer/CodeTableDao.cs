@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using GenUtil.Dto;
+
+namespace GenDataLayer.Dao
+{
+    /// <summary>
+    /// The code tables (dbo.CD_CODE_TABLE).
+    /// </summary>
+    public partial interface CodeTableDao
+    {
+        /// <summary>The codes of the table, by code.</summary>
+        List<CodeTableDto> getAllCodeTable(string tableName);
+    }
+}

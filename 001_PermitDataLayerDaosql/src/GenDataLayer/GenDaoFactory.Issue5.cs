@@ -1,0 +1,20 @@
+namespace GenDataLayer.Dao
+{
+    public partial class GenDaoFactory
+    {
+        public static OnlineBatchProcessDao getOnlineBatchProcesDao()
+        {
+            return new sql.OnlineBatchProcessDaoSql();
+        }
+
+        public static LetterTemplateDao getLetterTemplateDao()
+        {
+            return new sql.LetterTemplateDaoSql();
+        }
+
+        public static CodeTableDao getCodeTableDao()
+        {
+            return new sql.CodeTableDaoSql();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using GenServiceLayer.service.Impl;
+
+namespace GenServiceLayer.service
+{
+    public partial class GenServiceFactory
+    {
+        public static CorrespondenceService getCorrespondenceService()
+        {
+            return new CorrespondenceServiceImpl();
+        }
+
+        public static CodeTableService getCodeTableService()
+        {
+            return new CodeTableServiceImpl();
+        }
+    }
+}

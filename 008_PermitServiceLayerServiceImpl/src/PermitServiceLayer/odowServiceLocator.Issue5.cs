@@ -1,0 +1,37 @@
+using PermitServiceLayer.Service.Impl;
+
+namespace PermitServiceLayer.Service
+{
+    public partial class odowServiceLocator
+    {
+        public static PermitService getPermitService()
+        {
+            return new PermitServiceImpl();
+        }
+
+        public static ODSupplementService getODSupplementService()
+        {
+            return new ODSupplementServiceImpl();
+        }
+
+        public static ODWorkQueueService getODWorkQueueService()
+        {
+            return new ODWorkQueueServiceImpl();
+        }
+
+        public static McsPermitContactsService getMcsPermitContactsService()
+        {
+            return new McsPermitContactsServiceImpl();
+        }
+
+        public static CdsService getCdsService()
+        {
+            return new CdsServiceImpl();
+        }
+
+        public static CviewService getCviewService()
+        {
+            return new CviewServiceImpl();
+        }
+    }
+}
