@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
@@ -117,6 +119,20 @@ namespace Permit.Tests
             Assert.Contains("P50505", mail);
             Assert.Contains("RenewalNotice_50505_AN20", mail);
             Assert.Equal("C", BatchDb.LastRun("T5RWC", "RWC").Item1);
+        }
+
+        [Fact]
+        public void RenewalNoticesOfAccountsWithoutEmailAreMergedForPrinting()
+        {
+            BatchDb.Permit(50508, "", "AN21", "A", "COMPLETED", "1989-04-16", "1990-04-15", "C");
+            string printFolder = ConfigurationManager.AppSettings["RenewalNoticePrintFolder"];
+            DateTime start = DateTime.Now;
+
+            BatchResponse response = service.UpdateRenewalBatchProcessStatus(BatchDb.Context("T5RWP"), new AppErrors(), "R", 4, 1990, "http://127.0.0.1:5080", 50508);
+
+            Assert.True(response.SuccessFlag, response.toString());
+            string merged = Directory.GetFiles(printFolder, "Renewal_*_T5RWP.pdf").Single(file => File.GetLastWriteTime(file) >= start.AddSeconds(-1));
+            Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(merged, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
         }
 
         [Fact]
