@@ -1,22 +1,27 @@
 using System.Configuration;
+using System.Resources;
 
 namespace GenUtil.Util
 {
     /// <summary>
-    /// Settings shared with the IRP screens, read from appSettings.
+    /// The application's message catalog (Resources/ApplicationMessages.resx) and settings shared with
+    /// the IRP screens. Partial: each job adds its members in a file of its own.
     /// </summary>
-    public static class IrpSettings
+    public static partial class IrpSettings
     {
+        private static readonly ResourceManager messages =
+            new ResourceManager("GenUtil.Resources.ApplicationMessages", typeof(IrpSettings).Assembly);
+
         /// <summary>
-        /// The text of the message with the key (e.g. GEN4032), from the appSetting "Message.&lt;key&gt;".
+        /// The text of the message code (e.g. GEN4032).
         /// </summary>
-        public static string ErrorMessages(string key)
+        public static string ErrorMessages(string code)
         {
-            return ConfigurationManager.AppSettings["Message." + key];
+            return messages.GetString(code);
         }
 
         /// <summary>
-        /// How many notices one merged print file holds at most.
+        /// How many notices one merged print file holds at most (setting MargeFileSize).
         /// </summary>
         public static int MargeFileSize
         {

@@ -136,6 +136,18 @@ namespace Permit.Tests
         }
 
         [Fact]
+        public void RenewalNoticesWithoutPermitsSayThatNoneMatch()
+        {
+            BatchDb.Reset(50509);
+
+            BatchResponse response = service.UpdateRenewalBatchProcessStatus(BatchDb.Context("T5RWN"), new AppErrors(), "R", 4, 1990, "http://127.0.0.1:5080", 50509);
+
+            Assert.True(response.SuccessFlag, response.toString());
+            Assert.Equal(0, response.TotalRecords);
+            Assert.Contains("No records match the search.", response.Info.ToString());
+        }
+
+        [Fact]
         public void ExpirationRemindersAreMailedWithTheReminderAttached()
         {
             BatchDb.Permit(50506, "ern50506@carrier.example", "AN20", "A", "COMPLETED", "1989-03-16", "1990-03-15", "C");
