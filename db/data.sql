@@ -39,6 +39,31 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
 
+-- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('BODYTYP', 'TR', 'E', 'Tractor'),
+  ('BODYTYP', 'TK', 'E', 'Truck'),
+  ('BODYTYP', 'BU', 'E', 'Bus'),
+  ('BONDLIC', 'CNG', 'E', 'Compressed natural gas'),
+  ('BONDLIC', 'LPG', 'E', 'Liquefied petroleum gas'),
+  ('BONDLIC', 'IFTA', 'E', 'IFTA'),
+  ('BONDLIC', 'IRP', 'E', 'IRP'),
+  ('BONDTYP', 'CSH', 'E', 'Cash'),
+  ('BONDTYP', 'COD', 'E', 'Certificate of deposit'),
+  ('BONDTYP', 'ILC', 'E', 'Irrevocable letter of credit'),
+  ('BONDTYP', 'SRT', 'E', 'Surety'),
+  ('BONDSTS', 'A', 'E', 'Active'),
+  ('BONDSTS', 'C', 'E', 'Cancelled'),
+  ('BONDSTS', 'R', 'E', 'Released'),
+  ('BONDRSN', 'BP', 'E', 'Book permits'),
+  ('BONDRSN', 'IFTA', 'E', 'IFTA'),
+  ('BONDRSN', 'IRP', 'E', 'IRP payment plan');
+INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUES
+  ('TBT', 'Temporary breakdown permit', 'PMTTBT'),
+  ('TRP', 'Trip permit', 'PMTTRP');
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
+  ('PMTFEE', '4100', 25.00),
+  ('ADMFEE', '4200', 10.00);
 -- The batch jobs' e-mail templates (issue 5; files under runner/LetterTemplates and the tests'
 -- copy): the restriction and hold-queue templates sit at the folder's top, the others under their
 -- template id.
@@ -48,15 +73,14 @@ INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE
   ('RWC1', 'RENEWAL', 'E', 'O/O', 'Renewal.xslt'),
   ('ERN1', 'EXP_REMINDER_NOTICE', 'E', 'O/O', 'ExpReminderNotice.xslt'),
   ('URE1', 'UPC_RESTRICTION_EXP', 'E', 'O/O', 'UpcRestrictionExp.xslt');
--- The supplement types (SUP_TYPE_IND) with their texts (the same as issue 9's).
-INSERT INTO dbo.CD_CODE_TABLE (TABLE_NAME, CODE, TABLE_E, TABLE_F) VALUES
-  ('PMTTRNS', 'NPT', 'New permit', 'Nouveau permis'),
-  ('PMTTRNS', 'NRQ', 'New request', 'Nouvelle demande'),
-  ('PMTTRNS', 'CPR', 'Amendment', 'Modification'),
-  ('PMTTRNS', 'RWC', 'Renewal', 'Renouvellement'),
-  ('PMTTRNS', 'RPT', 'Replacement', 'Remplacement'),
-  ('PMTTRNS', 'HPT', 'Hold', 'Suspension')
-  ON CONFLICT DO NOTHING;
+-- The supplement types (SUP_TYPE_IND) with their English and French texts.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('PMTTRNS', 'NPT', 'E', 'New permit'), ('PMTTRNS', 'NPT', 'F', 'Nouveau permis'),
+  ('PMTTRNS', 'NRQ', 'E', 'New request'), ('PMTTRNS', 'NRQ', 'F', 'Nouvelle demande'),
+  ('PMTTRNS', 'CPR', 'E', 'Amendment'), ('PMTTRNS', 'CPR', 'F', 'Modification'),
+  ('PMTTRNS', 'RWC', 'E', 'Renewal'), ('PMTTRNS', 'RWC', 'F', 'Renouvellement'),
+  ('PMTTRNS', 'RPT', 'E', 'Replacement'), ('PMTTRNS', 'RPT', 'F', 'Remplacement'),
+  ('PMTTRNS', 'HPT', 'E', 'Hold'), ('PMTTRNS', 'HPT', 'F', 'Suspension');
 -- The annual permit types get renewal notices (definition property 105).
 INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
   ('ON', 'AN20', 1, 105, 'Y'),

@@ -6,7 +6,8 @@ namespace GenDataLayer.Dao.sql
     public partial class CodeTableDaoSql : CodeTableDao
     {
         private const string SQL_GET_CODES =
-            "SELECT CODE, TABLE_E, TABLE_F FROM dbo.CD_CODE_TABLE WHERE TABLE_NAME = @TABLE_NAME ORDER BY CODE";
+            "SELECT CODE, MAX(CASE WHEN LANG_PREF = 'E' THEN DESCRIPTION END) AS TABLE_E, MAX(CASE WHEN LANG_PREF = 'F' THEN DESCRIPTION END) AS TABLE_F"
+            + " FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM GROUP BY CODE ORDER BY CODE";
 
         public List<CodeTableDto> getAllCodeTable(string tableName)
         {
@@ -15,7 +16,7 @@ namespace GenDataLayer.Dao.sql
                 TableCode = DaoSupport.text(reader, "CODE"),
                 TableE = DaoSupport.text(reader, "TABLE_E"),
                 TableF = DaoSupport.text(reader, "TABLE_F")
-            }, "@TABLE_NAME", tableName);
+            }, "@TABLE_NM", tableName);
         }
     }
 }
