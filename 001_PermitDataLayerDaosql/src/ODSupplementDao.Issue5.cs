@@ -6,9 +6,6 @@ namespace PermitDataLayer.Dao
 {
     public partial interface ODSupplementDao
     {
-        /// <summary>The supplement with the permit key and SUP_NBR; null when none.</summary>
-        ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm);
-
         /// <summary>The supplement the work-queue item of the account holds; null when none.</summary>
         ODSupplementDto getSupplementByQueueId(int accountNbr, int queueId);
 

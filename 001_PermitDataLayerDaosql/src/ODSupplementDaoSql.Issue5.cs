@@ -9,9 +9,6 @@ namespace PermitDataLayer.Dao.sql
 {
     public partial class ODSupplementDaoSql
     {
-        private const string SQL_GET_SUPPLEMENT = SUPPLEMENT_COLUMNS
-            + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.PERMIT_CD = @PERMIT_CD AND SUP.PERMIT_CCYY = @PERMIT_CCYY"
-            + " AND SUP.SEQ_NBR = @SEQ_NBR AND SUP.SUP_NBR = @SUP_NBR AND SUP.PERMIT_MM = @PERMIT_MM";
         private const string SQL_GET_SUPPLEMENT_BY_QUEUE_ID = SUPPLEMENT_COLUMNS
             + " INNER JOIN coo.MCS_PERMIT_WORK_QUEUE WQ ON WQ.ACCOUNT_NBR = SUP.ACCOUNT_NBR AND WQ.PERMIT_CD = SUP.PERMIT_CD"
             + " AND WQ.PERMIT_CCYY = SUP.PERMIT_CCYY AND WQ.PERMIT_MM = SUP.PERMIT_MM AND WQ.SEQ_NBR = SUP.SEQ_NBR AND WQ.SUP_NBR = SUP.SUP_NBR"
@@ -24,12 +21,6 @@ namespace PermitDataLayer.Dao.sql
             + " INNER JOIN coo.MCS_PERMIT_ODOW_SUP SUP ON SUP.ACCOUNT_NBR = WQ.ACCOUNT_NBR AND SUP.PERMIT_CD = WQ.PERMIT_CD"
             + " AND SUP.PERMIT_CCYY = WQ.PERMIT_CCYY AND SUP.PERMIT_MM = WQ.PERMIT_MM AND SUP.SEQ_NBR = WQ.SEQ_NBR AND SUP.SUP_NBR = WQ.SUP_NBR"
             + " WHERE WQ.QUEUE_ID = ANY (@QUEUE_IDS) ORDER BY WQ.QUEUE_ID";
-
-        public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm)
-        {
-            return DaoSupport.query(SQL_GET_SUPPLEMENT, rsToDto, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@PERMIT_CCYY", permitCcyy,
-                "@SEQ_NBR", seqNbr, "@SUP_NBR", supNbr, "@PERMIT_MM", permitMm).FirstOrDefault();
-        }
 
         public ODSupplementDto getSupplementByQueueId(int accountNbr, int queueId)
         {

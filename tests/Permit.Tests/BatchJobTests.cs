@@ -97,10 +97,10 @@ namespace Permit.Tests
             Assert.Equal("A", BatchDb.Scalar("SELECT STATUS FROM coo.MCS_PERMIT_WORK_QUEUE WHERE QUEUE_ID = 50504"));
             Assert.Equal("A", BatchDb.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 50504"));
             Assert.Equal(3L, BatchDb.Scalar("SELECT COUNT(*) FROM dbo.MCS_TRANS_LOG WHERE SRVC_TRANS_ID = (SELECT MAX(SRVC_TRANS_ID) FROM dbo.MCS_TRANS_LOG"
-                + " WHERE ROW_IMAGE LIKE 'ACCOUNT_NBR=50504|%')"));
+                + " WHERE ROW_IMAGE_TEXT LIKE 'ACCOUNT_NBR=50504|%')"));
             string mail = BatchDb.Mail("hold50504@carrier.example", start);
             Assert.NotNull(mail);
-            Assert.Contains("NPT - New permit", mail);
+            Assert.Contains("NPT - New Permit", mail);
             Assert.Contains("Exiting ExecuteQueueHoldBatchJob()", BatchDb.LastRun("T5HQB", "HQB").Item2);
         }
 

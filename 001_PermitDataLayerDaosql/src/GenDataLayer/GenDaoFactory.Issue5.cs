@@ -11,10 +11,5 @@ namespace GenDataLayer.Dao
         {
             return new sql.LetterTemplateDaoSql();
         }
-
-        public static CodeTableDao getCodeTableDao()
-        {
-            return new sql.CodeTableDaoSql();
-        }
     }
 }

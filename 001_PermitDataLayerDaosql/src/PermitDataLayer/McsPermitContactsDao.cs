@@ -1,13 +1,15 @@
+using System.Collections.Generic;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The permits' contacts (coo.MCS_PERMIT_CONTACTS).
+    /// The contacts of the permit accounts, coo.MCS_PERMIT_CONTACTS.
     /// </summary>
     public interface McsPermitContactsDao
     {
-        /// <summary>The contact; null when none.</summary>
+        List<McsPermitContactsDto> getMcsPermitContactsDtoByAccountUid(int accountNbr, int accountUid);
+
         McsPermitContactsDto getMcsPermitContactsDtoByContactUid(int contactUid);
     }
 }

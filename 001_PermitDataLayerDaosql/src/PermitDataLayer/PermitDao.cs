@@ -5,18 +5,31 @@ using GenUtil.Dto.OO;
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The permits (coo.MCS_PERMIT_ODOW) and their history (coo.MCS_PERMIT_ODOW_HIST).
+    /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql), and their history (coo.MCS_PERMIT_ODOW_HIST).
     /// </summary>
     public partial interface PermitDao
     {
         /// <summary>The permit with the key; null when none.</summary>
         ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm);
 
+        ODPermitDto getPrevPermitDtoMaxEffDT(int accountNbr, string permitCd, int seqNbr, short supNbr);
+
+        ODPermitDto getPermitDtoByAnnualPermitNbr(string permitNbr, int accountNbr);
+
+        void insertPermit(ODPermitDto permitDto);
+
+        /// <summary>
+        /// Stores the dto's details on its permit row; its status date, office and last-update user
+        /// when set (the stored ones otherwise), its last update when set (now otherwise).
+        /// </summary>
+        void updateMcsPermitOdowDto(ODPermitDto permitDto);
+
+        short getPreviousNbrOfPermitPurchased(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
+        short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
         /// <summary>Keeps a copy of the stored permit row of the dto's key, stamped with dto.PermitTs.</summary>
         void insertPermitODOWHist(ODPermitHistDto dto);
-
-        /// <summary>Stores the dto's supplement, statuses, office and last update on its permit row.</summary>
-        void updateMcsPermitOdowDto(ODPermitDto dto);
 
         /// <summary>Stores the dto's application status, office and last update on the permit with the key.</summary>
         void UpdateForWorkflow(int accountNbr, string permitCd, short permitCcyy, int seqNbr, ODPermitDto dto, short permitMm);

@@ -1,11 +1,25 @@
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The transaction log (dbo.MCS_TRANS_LOG).
+    /// The service transactions (sessions of work on a supplement), dbo.MV_SERVICE_TRANS, the
+    /// backing out of a session's open supplement, and the transaction log (dbo.MCS_TRANS_LOG).
     /// </summary>
     public partial interface TransLogDao
     {
-        /// <summary>The id of a new service transaction (sequence dbo.SRVC_TRANS_ID_SEQ).</summary>
+        /// <summary>A new session number with its service transaction.</summary>
+        int createSession(string userId);
+
+        /// <summary>The service transaction of the session; 0 when there is none.</summary>
+        long getOldServiceTransId(int sessionNbr);
+
+        /// <summary>
+        /// Removes the open supplements of the transaction's session (with the permit row of a new
+        /// permit, their special field values and comments) and
+        /// marks the transaction backed out. The number of supplements removed.
+        /// </summary>
+        int backOut(int serviceTransId);
+
+        /// <summary>The id of a new service transaction (the sequence of dbo.MV_SRVC_TRANS.SRVC_TRANS_ID).</summary>
         int getNewServiceTransId();
 
         void insertTransLog(int srvcTransId, string tableName, string action, string beforeAfter, string process, string rowImage,

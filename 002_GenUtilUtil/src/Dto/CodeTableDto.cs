@@ -1,7 +1,7 @@
 namespace GenUtil.Dto
 {
     /// <summary>
-    /// A code of a code table (dbo.CD_CODE_TABLE) with its English and French texts.
+    /// A code of a code table (dbo.CD_CODE_TABLE), with its English and French descriptions.
     /// </summary>
     public partial class CodeTableDto
     {

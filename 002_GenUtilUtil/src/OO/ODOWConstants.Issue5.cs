@@ -5,15 +5,11 @@ namespace GenUtil.Util.OO
 {
     public static partial class ODOWConstants
     {
-        /// <summary>
-        /// Values of coo.MCS_PERMIT_ODOW_SUP.SUP_TYPE_IND (code table PMTTRNS); STALE_DATED is the
-        /// application status (PERMIT_APP_STATUS) of a stale-dated application.
-        /// </summary>
         public static partial class PermitSupplementType
         {
-            public const string NEW_PERMIT = "NPT";
-            public const string RENEW_PERMIT = "RWC";
-            public const string NEW_REQUEST = "NRQ";
+            /// <summary>
+            /// The application status (PERMIT_APP_STATUS) of a stale-dated application.
+            /// </summary>
             public const string STALE_DATED = "SD";
         }
 

@@ -8,10 +8,5 @@ namespace GenServiceLayer.service
         {
             return new CorrespondenceServiceImpl();
         }
-
-        public static CodeTableService getCodeTableService()
-        {
-            return new CodeTableServiceImpl();
-        }
     }
 }

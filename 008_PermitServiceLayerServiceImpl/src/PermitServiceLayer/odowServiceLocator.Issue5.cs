@@ -4,24 +4,9 @@ namespace PermitServiceLayer.Service
 {
     public partial class odowServiceLocator
     {
-        public static PermitService getPermitService()
-        {
-            return new PermitServiceImpl();
-        }
-
-        public static ODSupplementService getODSupplementService()
-        {
-            return new ODSupplementServiceImpl();
-        }
-
         public static ODWorkQueueService getODWorkQueueService()
         {
             return new ODWorkQueueServiceImpl();
-        }
-
-        public static McsPermitContactsService getMcsPermitContactsService()
-        {
-            return new McsPermitContactsServiceImpl();
         }
 
         public static CdsService getCdsService()

@@ -5,5 +5,10 @@ namespace Utility.Standard.Dto.Enterprise
     {
         public string BussName { get; set; }
         public string dbaName { get; set; }
+        public string FirstName { get; set; }
+        public string MiddleName { get; set; }
+        public string LastName { get; set; }
+        public string NameSuffix { get; set; }
+        public string emailId { get; set; }
     }
 }
