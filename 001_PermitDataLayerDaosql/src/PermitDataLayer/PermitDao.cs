@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using GenUtil.Dto.OO;
 
@@ -6,6 +7,7 @@ namespace PermitDataLayer.Dao
 {
     /// <summary>
     /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql), and their history (coo.MCS_PERMIT_ODOW_HIST).
+    /// Partial: each job adds its members in a file of its own.
     /// </summary>
     public partial interface PermitDao
     {
@@ -27,6 +29,12 @@ namespace PermitDataLayer.Dao
         short getPreviousNbrOfPermitPurchased(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
 
         short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
+        /// <summary>
+        /// The permits that the application (request) has supplements of, each as of its current
+        /// supplement.
+        /// </summary>
+        List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr);
 
         /// <summary>Keeps a copy of the stored permit row of the dto's key, stamped with dto.PermitTs.</summary>
         void insertPermitODOWHist(ODPermitHistDto dto);

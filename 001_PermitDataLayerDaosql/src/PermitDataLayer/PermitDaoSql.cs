@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
@@ -88,6 +89,11 @@ namespace PermitDataLayer.Dao.sql
             + " AND (@ACCOUNT_NBR = -1 OR ODOW.ACCOUNT_NBR = @ACCOUNT_NBR)"
             + " ORDER BY ODOW.ACCOUNT_NBR, ODOW.PERMIT_CD, ODOW.PERMIT_CCYY, ODOW.PERMIT_MM, ODOW.SEQ_NBR";
 
+        private const string SQL_GET_PERMITS_BY_REQUEST_NBR =
+            "SELECT ODOW.SUP_NBR FROM coo.MCS_PERMIT_ODOW ODOW WHERE EXISTS (SELECT 1 FROM coo.MCS_PERMIT_ODOW_SUP SUP"
+            + " WHERE SUP.APPLICATION_NBR = @APPLICATION_NBR AND SUP.ACCOUNT_NBR = ODOW.ACCOUNT_NBR AND SUP.PERMIT_CD = ODOW.PERMIT_CD"
+            + " AND SUP.PERMIT_CCYY = ODOW.PERMIT_CCYY AND SUP.PERMIT_MM = ODOW.PERMIT_MM AND SUP.SEQ_NBR = ODOW.SEQ_NBR)";
+
         public ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm)
         {
             return DaoSupport.query(SQL_GET_PERMIT, read, key(accountNbr, permitCd, permitCcyy, seqNbr, permitMm)).FirstOrDefault();
@@ -140,6 +146,12 @@ namespace PermitDataLayer.Dao.sql
         {
             return Convert.ToInt16(DaoSupport.scalar(SQL_GET_NBR_OF_ACTIVE_PERMITS, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd,
                 "@FROM_DT", fromDate, "@TO_DT", toDate));
+        }
+
+        public List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr)
+        {
+            return DaoSupport.query(SQL_GET_PERMITS_BY_REQUEST_NBR,
+                reader => new ODPermitDto { SuppNbr = Convert.ToInt16(reader["SUP_NBR"]) }, "@APPLICATION_NBR", applNbr);
         }
 
         public DataSet getExpiredPermitDataSet(DateTime processDate)

@@ -1,8 +1,12 @@
+using System;
+
 namespace GenUtil.Dto
 {
     /// <summary>
-    /// A code of a code table (dbo.CD_CODE_TABLE), with its English and French descriptions.
+    /// One code of a code table (dbo.CD_CODE_TABLE) with its English and French descriptions.
+    /// Partial: each job adds its members in a file of its own.
     /// </summary>
+    [Serializable]
     public partial class CodeTableDto
     {
         public string TableCode { get; set; }

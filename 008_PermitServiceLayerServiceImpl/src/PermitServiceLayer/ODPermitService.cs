@@ -59,5 +59,10 @@ namespace PermitServiceLayer.Service
 
         /// <summary>Starts a new service transaction (TransectionId) in the context for the supplement's change.</summary>
         void setSessionNbrAndTransectionIdInContext(SessionContext context, ODSupplementDto supplementDto);
+
+        /// <summary>
+        /// The permits that the application (request) has supplements of.
+        /// </summary>
+        List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr);
     }
 }

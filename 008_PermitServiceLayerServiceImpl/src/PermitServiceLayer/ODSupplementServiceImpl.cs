@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Web.UI.WebControls;
 using GenServiceLayer.service;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
@@ -9,7 +10,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class ODSupplementServiceImpl : ODSupplementService
+    public partial class ODSupplementServiceImpl : ODSupplementService
     {
         public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm)
         {
@@ -74,6 +75,13 @@ namespace PermitServiceLayer.Service.Impl
         public bool CheckPermitCountVariance(short previousNbrOfPermits, short requestedNbrOfPermits, short allowedVariance, short months, short activeNbrOfPermits)
         {
             return GetPercentageValue(previousNbrOfPermits, requestedNbrOfPermits, activeNbrOfPermits) > allowedVariance;
+        }
+
+        public DataSet getSupplementsForCancelPayment(int accountNbr, short permitCcYy, string permitNbr, string permitCd, short suppNbr,
+            ref int totalCount, int pageNbr, string sortExpression, SortDirection sortDirection, int blockSize, string language, string baseJuris)
+        {
+            return odowDaoFactory.getODSupplementDao().getSupplementsForCancelPayment(accountNbr, permitCcYy, permitNbr, permitCd, suppNbr,
+                ref totalCount, pageNbr, sortExpression, sortDirection, blockSize, language, baseJuris);
         }
     }
 }

@@ -7,6 +7,7 @@ namespace GenUtil.Dto.OO
     /// PermitCCYY, PermitMm, SeqNbr). Unset dates are DateTime.MinValue; MailingAddrUid and ContactUid
     /// 0 when none is chosen. PermitStatusDT, OfficeId, LastUpdUserId and LastUpdTs: when the
     /// permit's status last changed, and by which office and user the row was last changed.
+    /// Partial: each job adds its members in a file of its own.
     /// </summary>
     [Serializable]
     public partial class ODPermitDto
