@@ -31,6 +31,11 @@ namespace PermitDataLayer.Dao.sql
             + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY"
             + " AND PERMIT_MM = @PERMIT_MM AND SEQ_NBR = @SEQ_NBR AND SUP_NBR = @SUP_NBR";
 
+        private const string SQL_NEXT_SRVC_TRANS_ID = "SELECT nextval(pg_get_serial_sequence('dbo.MV_SRVC_TRANS', 'srvc_trans_id'))";
+        private const string SQL_INSERT_TRANS_LOG =
+            "INSERT INTO dbo.MCS_TRANS_LOG (SRVC_TRANS_ID, TABLE_NAME, ACTION_CD, BEFORE_AFTER, PROCESS, ROW_IMAGE_TEXT, USER_ID)"
+            + " VALUES (@SRVC_TRANS_ID, @TABLE_NAME, @ACTION_CD, @BEFORE_AFTER, @PROCESS, @ROW_IMAGE_TEXT, @USER_ID)";
+
         public int createSession(string userId, int accountNbr)
         {
             int sessionNbr = Convert.ToInt32(DaoSupport.scalar(SQL_NEXT_SESSION));
@@ -79,6 +84,22 @@ namespace PermitDataLayer.Dao.sql
                 transaction.Commit();
                 return true;
             }
+        }
+
+        /// <summary>
+        /// From the sequence of the service transactions (dbo.MV_SRVC_TRANS), so that the ids in the
+        /// transaction log, which the Enterprise services write too, name one transaction each.
+        /// </summary>
+        public int getNewServiceTransId()
+        {
+            return Convert.ToInt32(DaoSupport.scalar(SQL_NEXT_SRVC_TRANS_ID));
+        }
+
+        public void insertTransLog(int srvcTransId, string tableName, string action, string beforeAfter, string process, string rowImage,
+            string userId)
+        {
+            DaoSupport.execute(SQL_INSERT_TRANS_LOG, "@SRVC_TRANS_ID", (long)srvcTransId, "@TABLE_NAME", tableName, "@ACTION_CD", action,
+                "@BEFORE_AFTER", beforeAfter, "@PROCESS", process, "@ROW_IMAGE_TEXT", rowImage, "@USER_ID", userId);
         }
 
         /// <summary>

@@ -12,5 +12,10 @@ namespace GenUtil.Dto
         public string TableCode { get; set; }
         public string TableE { get; set; }
         public string TableF { get; set; }
+
+        public string getTableCode()
+        {
+            return TableCode;
+        }
     }
 }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
@@ -44,6 +44,21 @@ namespace PermitServiceLayer.Service
 
         /// <summary>The account's active permits of the code issued in the 12 months before the date.</summary>
         short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime date);
+
+        /// <summary>The active permits that expired before the date.</summary>
+        DataSet getExpiredPermitDataSet(SessionContext context, DateTime processDate);
+
+        /// <summary>The permits whose open application's effective date passed before the date.</summary>
+        DataSet getStaleDatedPermitDataSet(SessionContext context, DateTime processDate);
+
+        /// <summary>The active permits expiring in the month of the year, of the account (all when -1).</summary>
+        DataSet getRenewalNoticeDataSet(SessionContext context, int month, int year, int accountNo);
+
+        /// <summary>A history copy of the permit, stamped now.</summary>
+        ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto);
+
+        /// <summary>Starts a new service transaction (TransectionId) in the context for the supplement's change.</summary>
+        void setSessionNbrAndTransectionIdInContext(SessionContext context, ODSupplementDto supplementDto);
 
         /// <summary>
         /// The permits that the application (request) has supplements of.

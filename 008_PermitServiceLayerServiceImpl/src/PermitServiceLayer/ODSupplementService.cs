@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
@@ -17,6 +16,9 @@ namespace PermitServiceLayer.Service
     {
         /// <summary>The supplement; null when there is none.</summary>
         ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm);
+
+        /// <summary>The supplement the work-queue item of the account holds; null when none.</summary>
+        ODSupplementDto getSupplemetDetailsByQueueId(int accountNbr, int queueId);
 
         /// <summary>The supplement before supNbr of the permit; null when there is none.</summary>
         ODSupplementDto getPrevsupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short permitMm, short supNbr);
