@@ -47,12 +47,8 @@ namespace Utility.Standard.Util
             public const string CLIENT_CREATE = "CLIENT_CREATE";
         }
 
-        // UtilSettings.BaseJuris and ApplicationMessages are in Constants.IrpPermit.cs.
-        public static partial class UtilSettings
-        {
-            /// <summary>Address of the report server (here: this app, which serves the documents).</summary>
-            public static string AppUrl => Setting("UtilSettings:AppUrl");
-        }
+        // UtilSettings.BaseJuris and ApplicationMessages are in Constants.IrpPermit.cs, AppUrl (the address
+        // of the report server: here this app, which serves the documents) in Constants.CashDrawer.cs.
 
         /// <summary>Keys of the message catalog the self-registration pages use (UtilSettings.ApplicationMessages).</summary>
         public static partial class ErrorMessages

@@ -1,8 +1,11 @@
 namespace Utility.Standard.Util
 {
-    /// <summary>Sort order of a query.</summary>
+    /// <summary>The order of a sorted grid column (ASC is the name the report code uses).</summary>
     public enum SortDirection
     {
-        ASC
+        Unsorted,
+        Ascending,
+        Descending,
+        ASC = Ascending,
     }
 }

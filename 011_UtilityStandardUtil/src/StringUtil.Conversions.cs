@@ -26,7 +26,7 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>True when the value equals one of the others, ignoring case.</summary>
-        public static bool equalsIgnoreCaseOr(string value, params string[] others)
+        public static bool equalsIgnoreCaseOr(this string value, params string[] others)
         {
             return others != null && others.Any(o => equalsIgnoreCase(value, o));
         }

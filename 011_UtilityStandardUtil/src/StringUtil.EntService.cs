@@ -4,14 +4,9 @@ using System.Globalization;
 namespace Utility.Standard.Util
 {
     // isNotEmpty and DateToString (MM/dd/yyyy, as the first-commit callers expect: CashDrawerController
-    // replaces its "/") are in StringUtil.Conversions.cs.
+    // replaces its "/") are in StringUtil.Conversions.cs; containsIgnoreCase in StringUtil.CashDrawer.cs.
     public static partial class StringUtil
     {
-        public static bool containsIgnoreCase(string value, string part)
-        {
-            return value != null && part != null && value.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
-        }
-
         public static string trim(string value)
         {
             return value?.Trim();
@@ -41,7 +36,7 @@ namespace Utility.Standard.Util
             return value.PadLeft((width + value.Length) / 2).PadRight(width);
         }
 
-        /// <summary>A value that is not a number gives 0.</summary>
+        /// <summary>A number in the text (invariant culture); anything else gives 0.</summary>
         public static decimal ConvertToDecimal(object value)
         {
             decimal result;

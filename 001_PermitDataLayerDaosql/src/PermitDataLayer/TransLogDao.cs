@@ -4,8 +4,8 @@ namespace PermitDataLayer.Dao
 {
     /// <summary>
     /// The service transactions (sessions of work on a supplement), dbo.MV_SRVC_TRANS (TRANS_STATUS
-    /// A active, B backed out), and their backing out. Partial: each job adds its members in a file
-    /// of its own.
+    /// A active, B backed out), their backing out, and the transaction log (dbo.MCS_TRANS_LOG).
+    /// Partial: each job adds its members in a file of its own.
     /// </summary>
     public partial interface TransLogDao
     {
@@ -30,5 +30,11 @@ namespace PermitDataLayer.Dao
         /// when the transaction is not an active one.
         /// </summary>
         bool backOutPayment(long oldServiceTransId, string process, SessionContext context);
+
+        /// <summary>The id of a new service transaction (the sequence of dbo.MV_SRVC_TRANS.SRVC_TRANS_ID).</summary>
+        int getNewServiceTransId();
+
+        void insertTransLog(int srvcTransId, string tableName, string action, string beforeAfter, string process, string rowImage,
+            string userId);
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {

@@ -7,7 +7,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -16,6 +15,11 @@ namespace PermitServiceLayer.Service.Impl
         public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm)
         {
             return odowDaoFactory.getODSupplementDao().getSupplement(accountNbr, permitCd, permitCcyy, seqNbr, supNbr, permitMm);
+        }
+
+        public ODSupplementDto getSupplemetDetailsByQueueId(int accountNbr, int queueId)
+        {
+            return odowDaoFactory.getODSupplementDao().getSupplementByQueueId(accountNbr, queueId);
         }
 
         public ODSupplementDto getPrevsupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short permitMm, short supNbr)

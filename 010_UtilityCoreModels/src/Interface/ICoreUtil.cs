@@ -1,4 +1,6 @@
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Utility.Core.Models;
 using Utility.Core.Util;
 using Utility.Standard.Util;
 
@@ -10,10 +12,15 @@ namespace Utility.Core.Interface
         /// <summary>Shows the errors and messages on the page through the model state.</summary>
         void setModelErrors(AppErrors errors, ModelStateDictionary modelState);
 
+        /// <summary>The column (one of columns) and order a DataTables grid asks to sort by (iSortCol_0, sSortDir_0).</summary>
+        void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortExpression, out SortDirection sortDirection);
+
         /// <summary>
-        /// Shows a report or document: for mode "D" the stored document rptName (full path) is
-        /// kept in the session (ReportPath) and url is the address under appUrl that sends it.
+        /// Puts a report where the browser can open it and gives its address in url: a report
+        /// file (its path in report), or with title "excel" the HTML table in report as an Excel
+        /// workbook. A stored document (full path in report) without a title is kept in the
+        /// session (ReportPath) and url is the address under appUrl that sends it.
         /// </summary>
-        void ShowOrPrintReport(string rptName, string parameters, string mode, string appUrl, out string url, WebSessionContext webContext);
+        AppErrors ShowOrPrintReport(string report, string title, string mode, string appUrl, out string url, WebSessionContext webContext);
     }
 }

@@ -3,10 +3,13 @@ using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>Enterprise customers (clients), each as its current row.</summary>
+    /// <summary>Enterprise customers (business clients).</summary>
     public interface IEntClientQueryService
     {
-        /// <summary>The customer of a CAN with its business and addresses, or null.</summary>
+        /// <summary>The current business name of the customer.</summary>
+        string getEntClientName(int can);
+
+        /// <summary>The current customer record of a CAN with its business and addresses, or null.</summary>
         EntClientDto getEntDetalsByCAN(int can);
 
         BusinessClientDto getBusinessClientDtoByCan(int can);

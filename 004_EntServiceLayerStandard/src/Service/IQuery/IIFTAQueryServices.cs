@@ -1,7 +1,9 @@
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>A service of the report builder (EntGenerateReport); no member is used yet.</summary>
+    /// <summary>IFTA licences (also a service of the report builder, EntGenerateReport).</summary>
     public interface IIFTAQueryServices
     {
+        /// <summary>What the IFTA invoice was for, or empty.</summary>
+        string ProgAreaFromInvoiceNo(int invoiceNo);
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>An invoice (MCS_INVOICE).</summary>
+    /// <summary>An invoice (dbo.MCS_INVOICE) of a program area (IRP, IFTA, FTAX, O/O, ENT…).</summary>
     public class EntInvoiceDto
     {
         public int InvoiceNo { get; set; }
@@ -19,6 +19,7 @@ namespace Utility.Standard.Dto.Enterprise
         public string OfficeId { get; set; }
         public string WorkStationId { get; set; }
         public string LastUpdUserId { get; set; }
+        public DateTime InvoiceDt { get; set; }
         public DateTime LastUpdTs { get; set; }
         public int getInvoiceNo() => InvoiceNo;
         public string getProgramArea() => ProgramArea;

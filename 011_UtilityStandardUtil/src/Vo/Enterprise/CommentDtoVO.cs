@@ -2,7 +2,7 @@ using System;
 
 namespace Utility.Standard.Vo.Enterprise
 {
-    /// <summary>A comment (dbo.MCS_COMMENTS) on a record of a module, e.g. a rejection comment (type SLFREJ) on a self-registration request.</summary>
+    /// <summary>A comment (dbo.MCS_COMMENTS) on a record of a module, e.g. a rejection comment (type SLFREJ) on a self-registration request; or a comment on a cash drawer count (dbo.MV_CD_COMMENT).</summary>
     public class CommentDtoVO
     {
         public int CommentNbr { get; set; }

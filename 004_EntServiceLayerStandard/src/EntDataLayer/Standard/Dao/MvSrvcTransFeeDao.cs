@@ -1,4 +1,4 @@
-using Utility.Standard.Dto.IRP;
+using Utility.Standard.Dto.Enterprise;
 
 namespace EntDataLayer.Standard.Dao
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
 using Npgsql;
 using Utility.Standard.Dto.Enterprise;
@@ -11,6 +12,18 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class EntClientQueryService : IEntClientQueryService
     {
+        private readonly ProgramAreaDao _dao;
+
+        public EntClientQueryService(ProgramAreaDao dao)
+        {
+            _dao = dao;
+        }
+
+        public string getEntClientName(int can)
+        {
+            return _dao.getClientName(can);
+        }
+
         // The current row of each CAN (its newest UID1).
         private const string SQL_CLIENTS =
             "SELECT C.CAN, C.TIN, C.USDOT_NBR, C.CLIENT_TYPE, C.CLIENT_STATUS, C.REG_TYPE, C.CARRIER_TYPE, C.CRED_LANG_PREF"

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
@@ -11,13 +12,44 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class PaymentQueryService : IPaymentQueryService
     {
+        private readonly MvCdReconDao _mvCdReconDao;
+        private readonly MvFinPayDao _mvFinPayDao;
         private readonly MvWebPayDao _MvWebPayDao;
         private readonly IIRPCancelPaymentQueryService _irpCancelPaymentQueryService;
 
-        public PaymentQueryService(MvWebPayDao mvWebPayDao, IIRPCancelPaymentQueryService irpCancelPaymentQueryService)
+        public PaymentQueryService(MvCdReconDao mvCdReconDao, MvFinPayDao mvFinPayDao, MvWebPayDao mvWebPayDao, IIRPCancelPaymentQueryService irpCancelPaymentQueryService)
         {
+            _mvCdReconDao = mvCdReconDao;
+            _mvFinPayDao = mvFinPayDao;
             _MvWebPayDao = mvWebPayDao;
             _irpCancelPaymentQueryService = irpCancelPaymentQueryService;
+        }
+
+        public decimal getFloatAmt(int reconId, string payType)
+        {
+            return _mvCdReconDao.getFloatAmt(reconId, payType != "CICSH");
+        }
+
+        public MvFinPayDto getMvFinPayDto(int finTransId)
+        {
+            return _mvFinPayDao.getFinPay(finTransId);
+        }
+
+        public List<MvFinPayMethodDto> getMvFinPayMethodDtos(int finTransId)
+        {
+            return _mvFinPayDao.getMethods(finTransId);
+        }
+
+        public List<MvCustCrEscrowDto> getMvCustCrEscrowListByInvId(int invId)
+        {
+            return _mvFinPayDao.getEscrows(invId);
+        }
+
+        public List<MvFinPayMethodDto> getInvPayMethodList(List<MvFinPayMethodDto> payMethods, MvFinPayMethodDto miscPayMethod, int cartId)
+        {
+            List<MvFinPayMethodDto> methods = _mvFinPayDao.getCartMethods(cartId);
+            methods.Add(new MvFinPayMethodDto { PaymentType = "Total", PayAmt = methods.Sum(m => m.PayAmt) });
+            return methods;
         }
 
         public DataSet getCreditCardPaymentReportData(int accountNo, DateTime frmDt, DateTime toDt, string payerUserID, string creditCardMaskNBR, string[] paymentStatus,

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Utility.Standard.Resources;
+using Utility.Standard.Vo;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>The settings and helpers of the cash drawer screens (appsettings.json).</summary>
+    public static partial class Constants
+    {
+        /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
+        public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
+
+        /// <summary>
+        /// Texts in the descriptions and program transactions of invoices that are not of a program
+        /// area (the cart report compares BOND and ESCROW with case, the payment posting without).
+        /// </summary>
+        public static class PayTypedESC
+        {
+            public const string BOND = "Bond";
+            public const string ESCROW = "Escrow";
+            public const string PRE_PAY = "PRE-PAID";
+            public const string MISCELLSNEOUDFEE = "Miscellaneous Fee";
+        }
+
+        public static partial class UtilSettings
+        {
+            /// <summary>
+            /// The message of a key, its {0}, {1}… filled from args: the catalog entry of the section
+            /// ApplicationMessages ("E|text" for an error, "I|text" for information), else the text of
+            /// Resources/AppResources.resx (an error). An unknown key gives an error whose text is the key.
+            /// </summary>
+            public static AppError ApplicationMessages(string key, params string[] args)
+            {
+                string entry = Setting("ApplicationMessages:" + key) ?? "E|" + (AppResources.ResourceManager.GetString(key) ?? key);
+                string text = args == null || args.Length == 0 ? entry.Substring(2) : string.Format(entry.Substring(2), args);
+                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
+            }
+
+            /// <summary>The text of a key's message (see ApplicationMessages).</summary>
+            public static string ErrorMessages(string key)
+            {
+                return ApplicationMessages(key).Message;
+            }
+
+            public static string AppUrl => Setting("UtilSettings:AppUrl");
+            public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
+            public static int BlockSize => StringUtil.ConvertToInt(BLOCK_SIZE);
+            public static string BatchOfficeLocation => Setting("UtilSettings:BatchOfficeLocation");
+            public static string RoleLBP => Setting("UtilSettings:RoleLBP");
+            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles");
+            /// <summary>The drawer statuses ("E", "W", "O") for which open drawers block reconciling.</summary>
+            public static string CashDrawerHoldAllRecon => Setting("UtilSettings:CashDrawerHoldAllRecon");
+        }
+
+        public static partial class IrpSettings
+        {
+            public static string SuperRoles => Setting("IrpSettings:SuperRoles");
+        }
+
+        public static partial class AppUtil
+        {
+            /// <summary>Options of a code → description map, the option of code selected chosen; blankRow puts an empty option first.</summary>
+            public static List<SelectListItemVo> getSelectListItemsWithCode(Dictionary<string, string> codes, bool blankRow, string selected = "")
+            {
+                List<SelectListItemVo> items = codes.Select(c => new SelectListItemVo { Value = c.Key, Text = c.Value, Selected = c.Key == selected }).ToList();
+                if (blankRow)
+                    items.Insert(0, new SelectListItemVo { Value = string.Empty, Text = string.Empty });
+                return items;
+            }
+
+            /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>
+            public static string getPasswordDecrypted(string password, DateTime lastUpdTs)
+            {
+                return password;
+            }
+        }
+    }
+}
