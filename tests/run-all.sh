@@ -4,6 +4,8 @@
 # Ends with one line "Tests: N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")/.."
+# Many test hosts each watch their settings files; polling keeps clear of the inotify limit.
+export DOTNET_USE_POLLING_FILE_WATCHER=1
 passed=0; failed=0; status=0
 dotnet build VehiclePermit.slnx -nologo -v q || exit 1
 for proj in tests/Enterprise.Tests tests/FeeCalc.Tests; do
