@@ -13,7 +13,7 @@ namespace PermitDataLayer.Dao.sql
         private const string BILLING_COLUMNS =
             "SUP.DELIVERY_METHOD, SUP.DELIVERY_TYPE, SUP.DELIVERY_TYPE_VALUE, SUP.PICKUP_LOCATION, SUP.COURIER_N, SUP.COURIER_ACCT_NBR,"
             + " SUP.COURIER_PHONE, SUP.COURIER_PHONE_EXT, SUP.ADMIN_FEE_AMOUNT, SUP.INDIVIDUAL_FEE, SUP.BILL_DATE, SUP.INVOICE_D, SUP.WAIVER_F,"
-            + " SUP.ROUTE_UID, SUP.QUEUE_ID, SUP.AUTH_MVMT_E, SUP.AUTH_MVMT_F, SUP.INVOICE_NBR";
+            + " SUP.ROUTE_UID, SUP.QUEUE_ID, SUP.AUTH_MVMT_E, SUP.AUTH_MVMT_F";
         private const string SQL_GET_SUPPLEMENT_BY_VCE_NBR = SUPPLEMENT_DETAIL_COLUMNS
             + " WHERE SUP.PERMIT_NBR = @PERMIT_NBR AND SUP.PERMIT_CD IN (SELECT PERMIT_CD FROM coo.CD_PERMIT_DEFINITION"
             + " WHERE PROPERTY_ID = 101 AND PROPERTY_VALUE = 'VCE') ORDER BY SUP.SUP_NBR DESC LIMIT 1";
@@ -70,7 +70,6 @@ namespace PermitDataLayer.Dao.sql
             dto.QueueId = dbReader["QUEUE_ID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["QUEUE_ID"]);
             dto.AuthMvmtE = DaoSupport.text(dbReader, "AUTH_MVMT_E");
             dto.AuthMvmtF = DaoSupport.text(dbReader, "AUTH_MVMT_F");
-            dto.InvoiceNbr = dbReader["INVOICE_NBR"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["INVOICE_NBR"]);
         }
     }
 }

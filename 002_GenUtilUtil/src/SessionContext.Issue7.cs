@@ -13,8 +13,6 @@ namespace GenUtil.Util
         public bool IsTripPermit { get; set; }
         /// <summary>The number of identical permits requested.</summary>
         public int PermitCount { get; set; }
-        /// <summary>The Enterprise session (MV_SESSION) the work is logged under.</summary>
-        public int SessionNbr { get; set; }
         /// <summary>The supplement's state (ODOWConstants.SupplementStatusCode: O open, I invoiced, C closed).</summary>
         public string SuppStatus { get; set; }
         /// <summary>The permit type's name as shown.</summary>
@@ -32,11 +30,6 @@ namespace GenUtil.Util
             return documentNameArray;
         }
 
-        public int getSessionNbr()
-        {
-            return SessionNbr;
-        }
-
         public string getSuppStatus()
         {
             return SuppStatus;
@@ -45,11 +38,6 @@ namespace GenUtil.Util
         public string getSupplementDesc()
         {
             return SupplementDesc;
-        }
-
-        public void setPermitNo(string permitNo)
-        {
-            PermitNo = permitNo;
         }
 
         public void setPermitType(string permitType)

@@ -11,7 +11,8 @@ using EntServiceLayer.Standard.Util;
 using EntUICOutbound.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.Impl.CommandService;
 using EntUICOutbound.Standard.Service.Impl.QueryService;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
@@ -59,9 +60,21 @@ builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBond
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CodeTableQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
+
+// Issue 16: carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
+// and ICodeTableQueryService are registered above; IUtilSettings, IMvUserQueryService, IIRPQueryService,
+// IOOQueryService and IUICConnectorQueryService below, with issue 17's services).
+builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
+builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegAddrQueryService, McsSelfRegAddrQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegDocQueryService, McsSelfRegDocQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationQueryService, McsSelfRegistrationQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistrationCommandService>();
+builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
+builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
 
 // Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
 // card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
@@ -98,6 +111,25 @@ builder.Services.AddTransient(services =>
     return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
 });
 
+// issue 13: the cash drawer screens' services and DAOs, over the Enterprise database (the DAOs on
+// BasicDao; those on DaoBase and the services issue 17 registers above are registered once, there).
+EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCashDrDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCdReconDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CodeTableDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CdLocationDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.MvUserSecurityDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.ICashDrawerCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.CashDrawerCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService, GenServiceLayer.Standard.Service.Impl.CdLocationQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IMvUserSecurityQueryService, GenServiceLayer.Standard.Service.Impl.MvUserSecurityQueryService>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.CartDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.ProgramAreaDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMvCartSrvcFeeQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.MvCartSrvcFeeQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.OOPostPaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIFTAQueryServices, EntServiceLayer.Standard.Service.Impl.QueryService.IFTAQueryServices>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IFTAXQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.FTAXQueryService>();
+
 var app = builder.Build();
 
 app.UseStaticFiles();
@@ -105,6 +137,10 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
+// issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
+string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
+Directory.CreateDirectory(reportOutputPath);
+app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(reportOutputPath), RequestPath = "/reports" });
 app.UseRouting();
 app.UseSession();
 // Every page is /{controller}/ProcessRequest/{displayPage}; "/" is the sign-in page.

@@ -36,12 +36,12 @@ namespace Enterprise.Tests
             string usd = PdfText(report.generateDepositForUSD(context, new DateTime(2026, 12, 11), "123", depId, "D", "", new AppErrors(), "USD"));
 
             Assert.StartsWith("DepostInfoDeposit_Info", cad);
-            Assert.Contains("CASH | CASHIER1 |  | CAD | 120.50", cad);
+            Assert.Contains("Cash | CASHIER1 |  | CAD | 120.50", cad);
             Assert.Contains("X20 | CASHIER1 |  |  |  | 5", cad);
-            Assert.Contains("Total Deposit | Initial: | Initial: |  | 199.75 | 5 | 2026-12-11 | 123 | " + depId + " | 256-421-9 | 000000123007 | 89", cad);
+            Assert.Contains("Total Deposit | Initial: | Initial: |  | 199.75 | 5 | 12/11/2026 | 123 | " + depId + " | 256-421-9 | 000000123007 | 89", cad);
             Assert.DoesNotContain("USD", cad);
             Assert.StartsWith("DepostInfoForUsdDeposit_Info", usd);
-            Assert.Contains("USD CASH | CASHIER1 |  | USD | 40.00", usd);
+            Assert.Contains("Cash | CASHIER1 |  | USD | 40.00", usd);
             Assert.Contains("Total Deposit | CASHIER1 |  | USD | 40.00 | 4", usd);
         }
 

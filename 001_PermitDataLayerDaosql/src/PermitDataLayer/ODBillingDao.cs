@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GenUtil.Dto;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao

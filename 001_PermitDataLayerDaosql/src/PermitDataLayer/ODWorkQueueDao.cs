@@ -1,16 +1,33 @@
+using System;
 using System.Collections.Generic;
 using GenUtil.Dto.OO;
 using GenUtil.dto;
 
 namespace PermitDataLayer.Dao
 {
-    /// <summary>The work queue, the reasons an application is in it, and the tags of a billed supplement.</summary>
+    /// <summary>
+    /// The permit work queue (coo.MCS_PERMIT_WORK_QUEUE).
+    /// </summary>
     public interface ODWorkQueueDao
     {
+        /// <summary>The held items (status H) to be released for approval whose hold ended by the date.</summary>
+        List<int> getHoldedQueueIdForApproval(DateTime validateDate);
+
+        /// <summary>The held items to be released for submission whose hold ended by the date, but for the excluded ones.</summary>
+        List<int> getHoldedQueueIdForSubmit(DateTime validateDate, List<int> excludedQueueIds);
+
+        /// <summary>The item; null when none.</summary>
         ODWorkQueueDto getWorkQueueDto(int queueId);
 
-        /// <summary>Writes the supplement's queue row with its reasons and gives its id.</summary>
-        int insertWorkQueue(ODSupplementDto supplement, string queueType, string workGroup, string holdF, string userId, List<McsWorkQueueReasonsDto> reasons);
+        /// <summary>Stores the item's status, office and last update.</summary>
+        void updateWorkQueue(ODWorkQueueDto dto);
+
+        /// <summary>
+        /// Puts the supplement in the work queue for the work group with its reasons (held until the
+        /// date when hold, else submitted) and gives its queue id.
+        /// </summary>
+        int insertWorkQueue(ODSupplementDto supplement, string queueType, string workGroup, bool hold, DateTime holdUntil, string userId,
+            List<McsWorkQueueReasonsDto> reasons);
 
         /// <summary>Replaces the supplement's tags.</summary>
         void replaceTags(ODSupplementDto supplement, List<string> tags);

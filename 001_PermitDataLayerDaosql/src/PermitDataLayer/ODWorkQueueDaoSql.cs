@@ -9,11 +9,19 @@ namespace PermitDataLayer.Dao.sql
 {
     public class ODWorkQueueDaoSql : ODWorkQueueDao
     {
-        private const string SQL_GET_QUEUE = "SELECT QUEUE_ID, STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = @QUEUE_ID";
+        private const string SQL_GET_HELD =
+            "SELECT QUEUE_ID FROM coo.MCS_PERMIT_WORK_QUEUE WHERE STATUS = 'H' AND HOLD_FOR = @HOLD_FOR AND HOLD_UNTIL_DT <= @VALIDATE_DT"
+            + " AND NOT (QUEUE_ID = ANY (@EXCLUDED)) ORDER BY QUEUE_ID";
+        private const string SQL_GET_ITEM =
+            "SELECT QUEUE_ID, STATUS, OFFICE_ID, LAST_UPD_USERID, LAST_UPD_TS FROM coo.MCS_PERMIT_WORK_QUEUE WHERE QUEUE_ID = @QUEUE_ID";
+        private const string SQL_UPDATE_ITEM =
+            "UPDATE coo.MCS_PERMIT_WORK_QUEUE SET STATUS = @STATUS, OFFICE_ID = @OFFICE_ID, LAST_UPD_USERID = @LAST_UPD_USERID,"
+            + " LAST_UPD_TS = @LAST_UPD_TS WHERE QUEUE_ID = @QUEUE_ID";
         private const string SQL_INSERT_QUEUE =
-            "INSERT INTO coo.MCS_WORK_QUEUE (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, QUEUE_TYPE, WORK_GROUP, STATUS,"
-            + " HOLD_F, CREATE_USERID) VALUES (@ACCOUNT_NBR, @PERMIT_CD, @PERMIT_CCYY, @PERMIT_MM, @SEQ_NBR, @SUP_NBR, @QUEUE_TYPE, @WORK_GROUP,"
-            + " 'S', @HOLD_F, @CREATE_USERID) RETURNING QUEUE_ID";
+            "INSERT INTO coo.MCS_PERMIT_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, HOLD_FOR, HOLD_UNTIL_DT,"
+            + " STATUS, QUEUE_TYPE, WORK_GROUP, LAST_UPD_USERID) SELECT COALESCE(MAX(QUEUE_ID), 0) + 1, @ACCOUNT_NBR, @PERMIT_CD, @PERMIT_CCYY,"
+            + " @PERMIT_MM, @SEQ_NBR, @SUP_NBR, 'S', @HOLD_UNTIL_DT, @STATUS, @QUEUE_TYPE, @WORK_GROUP, @LAST_UPD_USERID"
+            + " FROM coo.MCS_PERMIT_WORK_QUEUE RETURNING QUEUE_ID";
         private const string SQL_INSERT_REASON =
             "INSERT INTO coo.MCS_WORK_QUEUE_REASONS (QUEUE_ID, REASON_EN_TEXT, REASON_FR_TEXT, REASON_VALUE)"
             + " VALUES (@QUEUE_ID, @REASON_EN_TEXT, @REASON_FR_TEXT, @REASON_VALUE)";
@@ -25,19 +33,40 @@ namespace PermitDataLayer.Dao.sql
             "INSERT INTO coo.MCS_PERMIT_TAG (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, TAG)"
             + " VALUES (@ACCOUNT_NBR, @PERMIT_CD, @PERMIT_CCYY, @PERMIT_MM, @SEQ_NBR, @SUP_NBR, @TAG)";
 
+        public List<int> getHoldedQueueIdForApproval(DateTime validateDate)
+        {
+            return held("A", validateDate, new List<int>());
+        }
+
+        public List<int> getHoldedQueueIdForSubmit(DateTime validateDate, List<int> excludedQueueIds)
+        {
+            return held("S", validateDate, excludedQueueIds);
+        }
+
         public ODWorkQueueDto getWorkQueueDto(int queueId)
         {
-            return DaoSupport.query(SQL_GET_QUEUE, reader => new ODWorkQueueDto
+            return DaoSupport.query(SQL_GET_ITEM, reader => new ODWorkQueueDto
             {
                 QueueId = Convert.ToInt32(reader["QUEUE_ID"]),
-                Status = DaoSupport.text(reader, "STATUS")
+                Status = DaoSupport.text(reader, "STATUS"),
+                OfficeId = DaoSupport.text(reader, "OFFICE_ID"),
+                LastUpdUserId = DaoSupport.text(reader, "LAST_UPD_USERID"),
+                LastUpdTs = Convert.ToDateTime(reader["LAST_UPD_TS"])
             }, "@QUEUE_ID", queueId).FirstOrDefault();
         }
 
-        public int insertWorkQueue(ODSupplementDto supplement, string queueType, string workGroup, string holdF, string userId, List<McsWorkQueueReasonsDto> reasons)
+        public void updateWorkQueue(ODWorkQueueDto dto)
+        {
+            DaoSupport.execute(SQL_UPDATE_ITEM, "@STATUS", dto.Status, "@OFFICE_ID", dto.OfficeId, "@LAST_UPD_USERID", dto.LastUpdUserId,
+                "@LAST_UPD_TS", dto.LastUpdTs, "@QUEUE_ID", dto.QueueId);
+        }
+
+        public int insertWorkQueue(ODSupplementDto supplement, string queueType, string workGroup, bool hold, DateTime holdUntil, string userId,
+            List<McsWorkQueueReasonsDto> reasons)
         {
             List<object> parameters = new List<object>(key(supplement));
-            parameters.AddRange(new object[] { "@QUEUE_TYPE", queueType, "@WORK_GROUP", workGroup, "@HOLD_F", holdF, "@CREATE_USERID", userId });
+            parameters.AddRange(new object[] { "@HOLD_UNTIL_DT", holdUntil.Date, "@STATUS", hold ? "H" : "S", "@QUEUE_TYPE", queueType,
+                "@WORK_GROUP", workGroup, "@LAST_UPD_USERID", userId });
             int queueId = Convert.ToInt32(DaoSupport.scalar(SQL_INSERT_QUEUE, parameters.ToArray()));
             foreach (McsWorkQueueReasonsDto reason in reasons)
             {
@@ -61,6 +90,12 @@ namespace PermitDataLayer.Dao.sql
         {
             return new object[] { "@ACCOUNT_NBR", supplement.AccountNbr, "@PERMIT_CD", supplement.PermitCode, "@PERMIT_CCYY", supplement.PermitYear,
                 "@PERMIT_MM", supplement.PermitMm, "@SEQ_NBR", supplement.SupplimentSeqNbr, "@SUP_NBR", supplement.SuppNbr };
+        }
+
+        private static List<int> held(string holdFor, DateTime validateDate, List<int> excludedQueueIds)
+        {
+            return DaoSupport.query(SQL_GET_HELD, reader => Convert.ToInt32(reader["QUEUE_ID"]),
+                "@HOLD_FOR", holdFor, "@VALIDATE_DT", validateDate.Date, "@EXCLUDED", excludedQueueIds.ToArray());
         }
     }
 }

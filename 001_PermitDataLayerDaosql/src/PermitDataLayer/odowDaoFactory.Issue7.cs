@@ -12,11 +12,6 @@ namespace PermitDataLayer.Dao
             return new sql.ODBillingDaoSql();
         }
 
-        public static ODWorkQueueDao getODWorkQueueDao()
-        {
-            return new sql.ODWorkQueueDaoSql();
-        }
-
         public static McsDocumentDao getMcsDocumentDao()
         {
             return new sql.McsDocumentDaoSql();

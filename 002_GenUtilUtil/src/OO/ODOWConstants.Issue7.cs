@@ -16,8 +16,6 @@ namespace GenUtil.Util.OO
 
         public static partial class SupplementStatusCode
         {
-            /// <summary>The supplement is billed (an invoice is written); also an invoice's status before payment.</summary>
-            public const string INVOICED = "I";
             /// <summary>An invoice's status once paid.</summary>
             public const string PAID = "P";
         }
@@ -26,11 +24,6 @@ namespace GenUtil.Util.OO
         public static class ApprovalStatus
         {
             public const string APPROVED = "A";
-        }
-
-        public static class CredentialFileSuffix
-        {
-            public const string PDF = ".pdf";
         }
 
         public static class McsCommonPayStatus
@@ -50,9 +43,9 @@ namespace GenUtil.Util.OO
         }
 
         /// <summary>Where the permit side keeps its files, under the site's App_Data.</summary>
-        public static class ReportFolderPath
+        public static partial class ReportFolderPath
         {
-            public static class Permit
+            public static partial class Permit
             {
                 /// <summary>The payment attachments (PDF) of billed applications.</summary>
                 public static string ApplicationFromPdfPath

@@ -1,10 +1,15 @@
-using GenUtil.Dto.OO;
+using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
-    public interface EntInvoiceService
+    /// <summary>
+    /// The Enterprise invoices. Partial: each job adds its members in a file of its own.
+    /// </summary>
+    public partial interface EntInvoiceService
     {
-        /// <summary>The invoice (dbo.MCS_INVOICE); null when there is none.</summary>
-        EntInvoiceDto fetchInvDtls(int invoiceNo);
+        /// <summary>
+        /// The invoice; null when there is none.
+        /// </summary>
+        EntInvoiceDto fetchInvDtls(int invoiceNbr);
     }
 }

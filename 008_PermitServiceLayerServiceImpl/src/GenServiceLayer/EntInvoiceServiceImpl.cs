@@ -1,13 +1,13 @@
-using GenUtil.Dto.OO;
+using GenUtil.Dto;
 using PermitDataLayer.Dao;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class EntInvoiceServiceImpl : EntInvoiceService
+    public partial class EntInvoiceServiceImpl : EntInvoiceService
     {
-        public EntInvoiceDto fetchInvDtls(int invoiceNo)
+        public EntInvoiceDto fetchInvDtls(int invoiceNbr)
         {
-            return odowDaoFactory.getODBillingDao().getInvoice(invoiceNo);
+            return odowDaoFactory.getEntInvoiceDao().fetchInvDtls(invoiceNbr);
         }
     }
 }

@@ -8,10 +8,5 @@ namespace GenServiceLayer.service
         {
             return new CartServiceImpl();
         }
-
-        public static EntInvoiceService getEntInvoiceService()
-        {
-            return new EntInvoiceServiceImpl();
-        }
     }
 }

@@ -1,3 +1,4 @@
+using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using PermitDataLayer.Dao;
 

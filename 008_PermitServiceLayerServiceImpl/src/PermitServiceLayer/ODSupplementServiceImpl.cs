@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Web.UI.WebControls;
 using GenServiceLayer.service;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -15,6 +15,11 @@ namespace PermitServiceLayer.Service.Impl
         public ODSupplementDto getSupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm)
         {
             return odowDaoFactory.getODSupplementDao().getSupplement(accountNbr, permitCd, permitCcyy, seqNbr, supNbr, permitMm);
+        }
+
+        public ODSupplementDto getSupplemetDetailsByQueueId(int accountNbr, int queueId)
+        {
+            return odowDaoFactory.getODSupplementDao().getSupplementByQueueId(accountNbr, queueId);
         }
 
         public ODSupplementDto getPrevsupplement(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short permitMm, short supNbr)
@@ -70,6 +75,13 @@ namespace PermitServiceLayer.Service.Impl
         public bool CheckPermitCountVariance(short previousNbrOfPermits, short requestedNbrOfPermits, short allowedVariance, short months, short activeNbrOfPermits)
         {
             return GetPercentageValue(previousNbrOfPermits, requestedNbrOfPermits, activeNbrOfPermits) > allowedVariance;
+        }
+
+        public DataSet getSupplementsForCancelPayment(int accountNbr, short permitCcYy, string permitNbr, string permitCd, short suppNbr,
+            ref int totalCount, int pageNbr, string sortExpression, SortDirection sortDirection, int blockSize, string language, string baseJuris)
+        {
+            return odowDaoFactory.getODSupplementDao().getSupplementsForCancelPayment(accountNbr, permitCcYy, permitNbr, permitCd, suppNbr,
+                ref totalCount, pageNbr, sortExpression, sortDirection, blockSize, language, baseJuris);
         }
     }
 }

@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
-using System.Net.Mail;
 using GenUtil.Dto.OO;
+using System.Net.Mail;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.dto;
@@ -13,15 +14,26 @@ namespace PermitServiceLayer.Service.Impl
 {
     public class ODWorkQueueServiceImpl : ODWorkQueueService
     {
+        public List<int> getHoldedQueueIdForSubmit(DateTime validateDate, List<int> excludedQueueIds)
+        {
+            return odowDaoFactory.getODWorkQueueDao().getHoldedQueueIdForSubmit(validateDate, excludedQueueIds);
+        }
+
         public ODWorkQueueDto getWorkQueueDto(int queueId)
         {
             return odowDaoFactory.getODWorkQueueDao().getWorkQueueDto(queueId);
+        }
+
+        public void updateWorkQueue(SessionContext context, ODWorkQueueDto dto)
+        {
+            odowDaoFactory.getODWorkQueueDao().updateWorkQueue(dto);
         }
 
         public void insertinMcsWorkQueue(SessionContext context, WorkflowParamVo workflowParamVo, List<McsWorkQueueReasonsDto> reasons, bool holdDays,
             bool isEligibleForQueue, ODPermitDto permit, ref string responseDoubleCheck, ref string responseRule)
         {
             string queueType = workflowParamVo.SuperLoadAutoIssuance == "Y" ? "SINGLE TRIP SUPERLOAD" : context.PermitCategory;
+            Assignment assignment = new PermitWorkFlowEditMatrix().getDefaultAssignmentForQueue(queueType);
             string workGroup;
             if (workflowParamVo.AlwaysToHOFalg == "Y" || workflowParamVo.ForwardToHOFlag == "Y")
             {
@@ -33,12 +45,12 @@ namespace PermitServiceLayer.Service.Impl
             }
             else
             {
-                Assignment assignment = new PermitWorkFlowEditMatrix().getDefaultAssignmentForQueue(queueType);
                 workGroup = assignment == null ? null : assignment.DefaultGroup;
             }
+            DateTime holdUntil = holdDays ? permit.PermitEffDT.AddDays(-Convert.ToInt32(assignment.QueueHoldDays)) : DateTime.Today;
             ODSupplementDto supplement = odowDaoFactory.getODSupplementDao().getSupplement(context.PermitAccountNo, context.PermitCd,
                 context.PermitCcYy, context.PermitSupSeqNo, context.SupplementNbr, context.PermitMm);
-            context.QueueId = odowDaoFactory.getODWorkQueueDao().insertWorkQueue(supplement, queueType, workGroup, holdDays ? "Y" : "N",
+            context.QueueId = odowDaoFactory.getODWorkQueueDao().insertWorkQueue(supplement, queueType, workGroup, holdDays, holdUntil,
                 context.getUserId(), reasons);
             responseRule = workGroup;
         }
@@ -59,7 +71,8 @@ namespace PermitServiceLayer.Service.Impl
             message.Body = "<p>Account " + supplement.AccountNbr + ", work group " + responseRule + "</p>" + email.BillingPageCom;
             SmtpClient client = new SmtpClient();
             client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
-            client.PickupDirectoryLocation = UtilSettings.MailPickupFolder;
+            string folder = UtilSettings.MailPickupFolder;
+            client.PickupDirectoryLocation = folder.StartsWith("~") ? System.Web.Hosting.HostingEnvironment.MapPath(folder) : folder;
             System.IO.Directory.CreateDirectory(client.PickupDirectoryLocation);
             client.Send(message);
         }

@@ -1,21 +1,19 @@
-using System.Collections.Generic;
-using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.OO;
-using AppErrors = Utility.Standard.Util.AppErrors;
-
 namespace PermitServiceLayer.Service
 {
-    public interface PaymentService
+    /// <summary>
+    /// The payments of permit supplements. Partial: each job adds its members in a file of its own.
+    /// </summary>
+    public partial interface PaymentService
     {
-        /// <summary>The invoices paid under the payment reference.</summary>
-        EntPaymentDto[] searchPaymentDetailsByPayRefId(int payRefId);
+        /// <summary>
+        /// Whether the cart of the financial transaction has been posted to RMS.
+        /// </summary>
+        bool IsCartInsertedIntoRMS(string financialTrans);
 
-        /// <summary>Records the payment of the invoices (paymentInvoiceNos) and gives the collection's outcome.</summary>
-        PaymentCollectionResponseDto doODOWPaymentCollection(PaymentDto payment, DailyDepositDto deposit, List<PayCollForm> invoiceList, List<int> paymentInvoiceNos,
-            string can, bool isPayMore, string userId, string appType, string depositType, decimal totalAmt, decimal appAmt, decimal negAmt,
-            int sessionNbr, string ipAddress);
-
-        /// <summary>Puts the invoice in a new cart of its account (PERMITBILL18 when it is in a cart already).</summary>
-        AppErrors addToCart(int invoiceNbr, List<MvSrvcTransFeeDto> fees);
+        /// <summary>
+        /// The error that keeps a payment from being backed out when the stored credit its invoice
+        /// left on the account has been used; none otherwise.
+        /// </summary>
+        AppErrors CheckStoredCreditForBackOut(int accountNbr, int invoiceNbr);
     }
 }

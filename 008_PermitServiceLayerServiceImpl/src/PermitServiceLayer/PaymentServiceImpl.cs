@@ -1,46 +1,23 @@
-using System.Collections.Generic;
-using GenDataLayer.Dao;
-using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.OO;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class PaymentServiceImpl : PaymentService
+    public partial class PaymentServiceImpl : PaymentService
     {
-        public EntPaymentDto[] searchPaymentDetailsByPayRefId(int payRefId)
+        public bool IsCartInsertedIntoRMS(string financialTrans)
         {
-            return GenDaoFactory.getEntPaymentDao().getPaymentsByPayRefId(payRefId.ToString()).ToArray();
+            return odowDaoFactory.getPaymentDao().IsCartInsertedIntoRMS(financialTrans);
         }
 
-        public PaymentCollectionResponseDto doODOWPaymentCollection(PaymentDto payment, DailyDepositDto deposit, List<PayCollForm> invoiceList, List<int> paymentInvoiceNos,
-            string can, bool isPayMore, string userId, string appType, string depositType, decimal totalAmt, decimal appAmt, decimal negAmt,
-            int sessionNbr, string ipAddress)
+        public AppErrors CheckStoredCreditForBackOut(int accountNbr, int invoiceNbr)
         {
-            GenDaoFactory.getEntPaymentDao().insertPayment(payment.PayRefNbr.ToString(), int.Parse(can), sessionNbr, userId,
-                paymentInvoiceNos ?? new List<int> { payment.PayRefNbr });
-            PaymentCollectionResponseDto response = new PaymentCollectionResponseDto();
-            response.setPaymentRefId(payment.PayRefNbr.ToString());
-            response.setAppType(appType);
-            response.setCan(can);
-            return response;
-        }
-
-        public AppErrors addToCart(int invoiceNbr, List<MvSrvcTransFeeDto> fees)
-        {
-            AppErrors errors = new AppErrors();
-            if (GenDaoFactory.getMvCartDao().getMvCartInvPayDtobyInvId(invoiceNbr) != null)
+            AppErrors appErrors = new AppErrors();
+            if (odowDaoFactory.getPaymentDao().isStoredCreditUsed(accountNbr, invoiceNbr))
             {
-                errors.addAppError(IrpSettings.ApplicationMessages("PERMITBILL18"));
-                return errors;
+                appErrors.addAppError(IrpSettings.ApplicationMessages("IRPPAY57", new string[] { accountNbr.ToString(), invoiceNbr.ToString() }));
             }
-            EntInvoiceDto invoice = odowDaoFactory.getODBillingDao().getInvoice(invoiceNbr);
-            decimal amount = 0;
-            fees.ForEach(fee => amount += fee.SrvcFeeAmt);
-            GenDaoFactory.getMvCartDao().addToNewCart(invoice.AccountNo, invoiceNbr, amount);
-            return errors;
+            return appErrors;
         }
     }
 }

@@ -6,7 +6,6 @@ using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.dto;
 using PermitGenUtil.Util.SpecConditionConstants;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {

@@ -11,7 +11,6 @@ using GenUtil.Util.OO;
 using GenUtil.dto;
 using PermitDataLayer.Dao;
 using PermitGenUtil.Util.SpecConditionConstants;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {

@@ -43,15 +43,5 @@ namespace PermitServiceLayer.Service
         {
             return new ODSupplementFeeServiceImpl();
         }
-
-        public static ODWorkQueueService getODWorkQueueService()
-        {
-            return new ODWorkQueueServiceImpl();
-        }
-
-        public static PaymentService getPaymentService()
-        {
-            return new PaymentServiceImpl();
-        }
     }
 }

@@ -1,14 +1,44 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>The comments of one type on a page.</summary>
+    /// <summary>The comments (of one type) shown or entered on a page (the field names are commentsVM&lt;index&gt;.CommentList[i].…).</summary>
     public class CommentsVM
     {
-        public List<CommentsModel> CommentList { get; set; }
+        private const string TimestampFormat = "yyyy-MM-dd HH:mm:ss";
 
+        public string index { get; set; }
+
+        /// <summary>The type of the comments added on the page.</summary>
+        public CommentsModel editComment { get; set; }
+
+        private List<CommentsModel> commentList = new List<CommentsModel>();
+
+        /// <summary>The comments that have text (a posted empty comment box adds none).</summary>
+        public List<CommentsModel> CommentList
+        {
+            get { return commentList; }
+            set { commentList = (value ?? new List<CommentsModel>()).FindAll(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)); }
+        }
+
+        /// <summary>The comments with a text as VOs (to be saved), a new one typed as editComment.</summary>
+        public List<CommentDtoVO> getCommentList()
+        {
+            return CommentList.Where(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)).Select(c => new CommentDtoVO
+            {
+                CommentNbr = c.CommentNbr,
+                CommentType = c.commentType ?? editComment?.commentType,
+                CommentTxt = c.CommentTxt.Trim(),
+                LastUpdUserid = c.LastUpdUserid,
+                LastUpdTs = DateTime.TryParseExact(c.LastUpdTs, TimestampFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime lastUpdTs) ? lastUpdTs : default(DateTime),
+            }).ToList();
+        }
+
+        /// <summary>The comments as shown on a page.</summary>
         public List<CommentsModel> SetCommentList(List<CommentDtoVO> comments)
         {
             return comments.Select(c => new CommentsModel
@@ -17,7 +47,7 @@ namespace Utility.Core.Models.Comments
                 commentType = c.CommentType,
                 CommentTxt = c.CommentTxt,
                 LastUpdUserid = c.LastUpdUserid,
-                LastUpdTs = c.LastUpdTs.ToString("yyyy-MM-dd HH:mm:ss"),
+                LastUpdTs = c.LastUpdTs.ToString(TimestampFormat),
             }).ToList();
         }
     }

@@ -15,7 +15,6 @@ namespace GenUtil.Dto.OO
         public string CourierPhoneExt { get; set; }
         public double AdminFeeAmount { get; set; }
         public decimal IndividualFee { get; set; }
-        public int InvoiceNbr { get; set; }
         public DateTime BillDate { get; set; }
         public DateTime InvoiceD { get; set; }
         public string WaiverF { get; set; }
@@ -74,11 +73,6 @@ namespace GenUtil.Dto.OO
         public int getAccountNbr()
         {
             return AccountNbr;
-        }
-
-        public string getSuppStateInd()
-        {
-            return SuppStateInd;
         }
     }
 }

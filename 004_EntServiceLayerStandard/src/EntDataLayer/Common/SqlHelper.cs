@@ -59,8 +59,13 @@ namespace EntDataLayer.Common
 
         public static DateTime GetDate(this NpgsqlDataReader reader, string column)
         {
-            object value = reader[column];
-            return value == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(value);
+            // date and timestamp columns as Npgsql reads them; a date kept as text is parsed.
+            int ordinal = reader.GetOrdinal(column);
+            if (reader.IsDBNull(ordinal))
+                return DateTime.MinValue;
+            return reader.GetFieldType(ordinal) == typeof(string)
+                ? Convert.ToDateTime(reader.GetString(ordinal))
+                : reader.GetFieldValue<DateTime>(ordinal);
         }
     }
 }

@@ -237,7 +237,7 @@ namespace WebApp.Billing
 
                     ODSupplementDto odSupplementDto = convertToODSupplementDto(context, userId);
 
-                    EntInvoiceDto entInvoiceDto = convertToEntInvoiceDto(context, odSupplementDto);
+                    GenUtil.Dto.EntInvoiceDto entInvoiceDto = convertToEntInvoiceDto(context, odSupplementDto);
 
                     MainPanel.Visible = true;
 

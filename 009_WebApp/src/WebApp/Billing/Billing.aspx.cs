@@ -95,7 +95,7 @@ namespace WebApp.Billing
                 AppUtil.setDefaultButton(MainPanel, ProceedBtn);
 
                 String pageViewMode = context.IsInternal == true ? "Billing" : "BillingExternal  ";
-                GenServiceLayer.Util.HelpUtil.setHelpLink(btnHelp, context, pageViewMode);
+                HelpUtil.setHelpLink(btnHelp, context, pageViewMode);
 
                 OdowTabAction tabAction = new OdowTabAction();
                 this.TransactTabMenu.Select("Billing", context.getIrpFunction());

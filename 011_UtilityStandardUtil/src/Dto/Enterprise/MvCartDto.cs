@@ -1,6 +1,6 @@
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A payment cart (MV_CART).</summary>
+    /// <summary>A cart of invoices paid together (dbo.MV_CART) by the customer PayerCan.</summary>
     public class MvCartDto
     {
         public int CartId { get; set; }

@@ -1,6 +1,8 @@
+using System;
+
 namespace Utility.Standard.Dto.IRP
 {
-    /// <summary>An IRP supplement (MCS_SUPPLEMENT).</summary>
+    /// <summary>An IRP supplement (dbo.MCS_SUPPLEMENT) by invoice, also a row of a cart's transactions.</summary>
     public class SupplementDto
     {
         public int AccountNbr { get; set; }
@@ -9,5 +11,11 @@ namespace Utility.Standard.Dto.IRP
         public short FltExpMm { get; set; }
         public short SuppNbr { get; set; }
         public string SuppTypeInd { get; set; }
+        public int InvoiceNbrInd { get; set; }
+        public int SessionNbr { get; set; }
+        public int SrvcTransId { get; set; }
+        public DateTime SuppEffDate { get; set; }
+        public DateTime PaymentD { get; set; }
+        public decimal EscrowConcumed { get; set; }
     }
 }

@@ -1,9 +1,11 @@
+using Utility.Standard.Util;
+
 namespace Utility.Standard.Dto.UIC
 {
-    /// <summary>The answer of a call through the UIC connector.</summary>
+    /// <summary>The answer of a UIC connector call: the response and the messages.</summary>
     public class UICOutput
     {
-        public Utility.Standard.Util.AppErrors AppErrors { get; set; }
         public object ResponseDto { get; set; }
+        public AppErrors AppErrors { get; set; }
     }
 }

@@ -12,5 +12,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
         /// number of 0 takes the account's comments of every fleet and supplement.
         /// </summary>
         List<CommentDtoVO> getCommentDtosForIRP(SessionContext sessionContext, int fleetNbr, string commentType, int supNbr);
+
+        /// <summary>The comments of a type on a record (key of a key type) of a module, oldest first.</summary>
+        List<CommentDtoVO> getCommentDtosForCommon(string moduleCd, string key, string keyType, string commentType);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml.Linq;
@@ -39,8 +40,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             XElement baseline = new XElement("PermitBaseline", new XAttribute("operation", operationCode), new XAttribute("fleetType", fleetType));
             foreach (Permit permit in permits)
                 baseline.Add(new XElement("Permit", new XElement("AccountNumber", permit.AccountNbr), new XElement("PermitNumber", permit.PermitNbr),
-                    new XElement("PermitType", permit.PermitCd), new XElement("EffectiveDate", StringUtil.DateToString(permit.PermitEffDt)),
-                    new XElement("ExpiryDate", StringUtil.DateToString(permit.PermitExpDt))));
+                    new XElement("PermitType", permit.PermitCd), new XElement("EffectiveDate", permit.PermitEffDt.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)),
+                    new XElement("ExpiryDate", permit.PermitExpDt.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))));
             string folder = Path.Combine(_iUtilSettings.OutPutPath, "PermitCviewBaseline", "ENT", Constants.UtilSettings.XmlFileFolderName);
             Directory.CreateDirectory(folder);
             string file = Path.Combine(folder, operationCode + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".xml");

@@ -7,11 +7,13 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class CartQueryService : ICartQueryService
     {
+        private readonly CartDao _cartDao;
         private readonly MvCartDao _MvCartDao;
         private readonly MvCartInvPayDao _MvCartInvPayDao;
 
-        public CartQueryService(MvCartDao mvCartDao, MvCartInvPayDao mvCartInvPayDao)
+        public CartQueryService(CartDao cartDao, MvCartDao mvCartDao, MvCartInvPayDao mvCartInvPayDao)
         {
+            _cartDao = cartDao;
             _MvCartDao = mvCartDao;
             _MvCartInvPayDao = mvCartInvPayDao;
         }
@@ -19,6 +21,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public MvCartDto getMvCartDto(int cartId)
         {
             return _MvCartDao.getMvCartDto(cartId);
+        }
+
+        public List<MvCartDto> getCartsByCashDrIds(List<int> cashDrIds)
+        {
+            return _cartDao.getCartsByCashDrIds(cashDrIds.ToArray());
         }
 
         public List<MvCartInvPayDto> getMvCartInvPayDtosbyCartIdOrInvId(int cartId, int invId)

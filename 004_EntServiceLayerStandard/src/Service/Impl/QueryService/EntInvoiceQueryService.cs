@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
@@ -16,6 +17,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public EntInvoiceDto fetchInvDtls(int invoiceNo)
         {
             return _EntInvoiceDao.fetchInvDtls(invoiceNo, "");
+        }
+
+        public List<MvSrvcTransFeeDto> getMvSrvcTransFeeDtoByInvId(int invId)
+        {
+            return _EntInvoiceDao.getFees(invId);
         }
     }
 }

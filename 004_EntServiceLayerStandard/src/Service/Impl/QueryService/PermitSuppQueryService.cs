@@ -2,13 +2,27 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
+using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class PermitSuppQueryService : IPermitSuppQueryService
     {
+        private readonly ProgramAreaDao _dao;
+
+        public PermitSuppQueryService(ProgramAreaDao dao)
+        {
+            _dao = dao;
+        }
+
+        public PermitSuppDto getPermitDto(int invoiceNo)
+        {
+            return _dao.getPermitSupplement(invoiceNo);
+        }
+
         private const string SQL_SUPP =
             "SELECT SUP_NBR, PERMIT_YR FROM dbo.MCS_IRP_PERMIT_SUPP"
             + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FLEET_EXP_CCYY = @FLEET_EXP_CCYY AND FLEET_NBR = @FLEET_NBR AND SUP_NBR = @SUP_NBR";
