@@ -100,7 +100,7 @@ namespace WebApp.Billing
             // a value with no '-' is used whole after trimming.
             var typeOfTrans = hdfSupplementTypDesc.Value.Split('-')[0].Trim();
             var specialConditionService = odowServiceLocator.GetSpecialConditionService();
-            List<XElement> rulsetCollection = new List<XElement>();
+            List<XElement> rulsetCollection = specialConditionService.GetRulsetCollectionByRefCode(specialConditionService.GetRulsetCollectionByPermit(XmlCollectionElement.RULE_COLLECTION, ExecutionType.INTERNAL, context.PermitCd), "TRANSDOCS").ToList();
             List<string> docCodeListInxml = new List<string>();
             foreach (XElement xE in rulsetCollection)
             {
@@ -156,7 +156,7 @@ namespace WebApp.Billing
                                 // IsMandatory here shows in both lists and lets it pass the
                                 // mandatory filter further down in either branch. This must stay
                                 // before that filter.
-                                var missingMandatoryDoc = docDefListFiltered.Find(a => a.DocName == "LTOAP");
+                                var missingMandatoryDoc = docDefListFiltered.Find(a => a.DocName == code);
                                 if (missingMandatoryDoc != null)
                                 {
                                     missingMandatoryDoc.IsMandatory = Constants.YES;
@@ -213,14 +213,13 @@ namespace WebApp.Billing
                         for (var j = 0; j < mcsListFiltered.Count; j++)
                         {
                             // Only rows with status "O" are checked. They are looked up in the
-                            // session's document names by the key "DocName - DocDesc", for example
-                            // "ABC - Some desc".
+                            // session's document names by DocName.
                             if (mcsListFiltered[j].Status == "O")
                             {
                                 docList = context.getDocumentNameArray();
                                 if (docList != null)
                                 {
-                                    if (!docList.ContainsKey(mcsListFiltered[j].DocName + " - " + mcsListFiltered[j].DocDesc))
+                                    if (!docList.ContainsKey(mcsListFiltered[j].DocName))
                                     {
                                         // A key missing from the session is an error only for
                                         // internal users. Other users pass silently.
@@ -242,8 +241,7 @@ namespace WebApp.Billing
                                                 mcs.DocumentRefNo =
                                                     Convert.ToInt32(
                                                         docList[
-                                                            mcsListFiltered[j].DocName + " - " +
-                                                            mcsListFiltered[j].DocDesc]);
+                                                            mcsListFiltered[j].DocName]);
                                             }
                                         }
                                     }

@@ -97,7 +97,7 @@ namespace WebApp.Billing
             }
             else
             {
-                PageControllerForPermit.redirectToPage(ServiceUtil.getWelvidexEncrypted("PaymentCollectino"), false, false, true);
+                PageControllerForPermit.redirectToPage(ServiceUtil.getWelvidexEncrypted("PaymentCollection"), false, false, true);
             }
         }
 
