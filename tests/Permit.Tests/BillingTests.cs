@@ -13,7 +13,7 @@ namespace Permit.Tests
 {
     /// <summary>
     /// The Billing page of a permit application against the running app (PERMIT_BASE_URL) and its
-    /// database: Fixtures/Billing.sql's accounts 70001-70003. Each test opens a new annual oversize
+    /// database: Fixtures/Billing.sql's accounts 70001-70004. Each test opens a new annual oversize
     /// permit (AN20) from the home page's menu, confirms its details and goes on to the Billing tab.
     /// </summary>
     public class BillingTests
@@ -216,6 +216,22 @@ namespace Permit.Tests
                 Assert.Null(scalar("SELECT INVOICE_NO FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70003));
                 Assert.Null(scalar("SELECT FEE_TYPE FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 70003));
                 Assert.Equal("O", scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND INVOICE_NBR IS NULL", 70003));
+            }
+        }
+
+        [Fact]
+        public async Task AddToCartPutsTheInvoiceInANewCart()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await billingOfNewPermit(clerk, 70004);
+                await click(clerk, html, "ProceedBtn", "Proceed");
+                string invoiced = await (await clerk.GetAsync(billingUrl)).Content.ReadAsStringAsync();
+
+                Assert.StartsWith("redirect:", await click(clerk, invoiced, "btnAddToCart", "Add to Cart"));
+                Assert.Equal(720.00m, scalar("SELECT C.CART_PAY_AMT_CAD FROM dbo.MV_CART_INV_PAY C JOIN dbo.MCS_INVOICE I ON I.INVOICE_NO = C.INVOICE_NBR"
+                    + " WHERE I.ACCOUNT_NO = @ACCOUNT_NBR", 70004));
+                Assert.Contains("The invoice is already in the cart.", await click(clerk, invoiced, "btnAddToCart", "Add to Cart"));
             }
         }
     }
