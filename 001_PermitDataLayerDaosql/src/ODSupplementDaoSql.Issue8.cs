@@ -16,7 +16,7 @@ namespace PermitDataLayer.Dao.sql
             + " SUP.APPLICATION_NBR, SUP.PERMIT_NBR, SUP.SUP_TYPE_IND, SUP.SUP_STAT_IND, SUP.SRVC_PROVIDER_CAN,"
             + " SUP.CREATE_USERID, SUP.CREATE_TS, SUP.PERMIT_DEF_SEQ_NBR, SUP.GEN_SVC_PERMIT_NAME, SUP.FLEET_PERMIT_F,"
             + " SUP.REFS_AN_PERMIT_NBR, SUP.PERMIT_CNT, SUP.TARIFF_F, SUP.REPORT_F, SUP.NBR_OF_LOADS, SUP.FARM_PLATE_NBR,"
-            + " SUP.PREV_NBR_PERMIT_PURCHASED, SUP.NBR_ACTIVE_PERMITS_PREV_YR, SUP.SESSION_NBR, SUP.LD_UID"
+            + " SUP.PREV_NBR_PERMIT_PURCHASED, SUP.NBR_ACTIVE_PERMITS_PREV_YR, SUP.SESSION_NBR, SUP.LD_UID, SUP.ROUTE_UID"
             + " FROM coo.MCS_PERMIT_ODOW_SUP SUP";
         private const string SQL_GET_SUPPLEMENT = SUPPLEMENT_DETAIL_COLUMNS
             + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.PERMIT_CD = @PERMIT_CD AND SUP.PERMIT_CCYY = @PERMIT_CCYY"
@@ -109,6 +109,7 @@ namespace PermitDataLayer.Dao.sql
             dto.NoOfActivePermitsCreatedInPrevYear = dbReader["NBR_ACTIVE_PERMITS_PREV_YR"] == DBNull.Value ? (short)0 : Convert.ToInt16(dbReader["NBR_ACTIVE_PERMITS_PREV_YR"]);
             dto.SessionNbr = dbReader["SESSION_NBR"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["SESSION_NBR"]);
             dto.LdUid = dbReader["LD_UID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["LD_UID"]);
+            dto.RouteUid = dbReader["ROUTE_UID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["ROUTE_UID"]);
             return dto;
         }
     }

@@ -4,7 +4,7 @@ namespace GenUtil.Dto.OO
     /// The load and dimensions of a supplement (coo.MCS_PERMIT_ODOW_LOAD_DIM): its load chart, its
     /// axle group and the VCE weight type.
     /// </summary>
-    public class McsPermitOdowLoadDimDto
+    public partial class McsPermitOdowLoadDimDto
     {
         public int LdUid { get; set; }
         public int LoadChartUid { get; set; }

@@ -3,7 +3,7 @@ namespace GenUtil.Dto.OO.Vo
     /// <summary>
     /// A row of a load chart (coo.MCS_PERMIT_LOAD_CHART_VAL): a load type with its axle group.
     /// </summary>
-    public class PermitLoadChartValDtoVo
+    public partial class PermitLoadChartValDtoVo
     {
         public int LoadChartUid { get; set; }
         public string LoadType { get; set; }
