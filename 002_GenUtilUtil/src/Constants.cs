@@ -17,7 +17,7 @@ namespace GenUtil.Util {
     /// approved in LetterTemplateStatus, and "P" means something different in almost every class.
     /// Compare a code only against the class it came from.
     /// </summary>
-    public class Constants {
+    public partial class Constants {
         public static string ReportMainHeaderName = "PROVINCIAL CARRIER SERVICES";
         public static string TransactionRevenueHeader = "TRANSACTION REVENUE";
         public const int MaxYear = 2100;

@@ -3,7 +3,7 @@ namespace GenUtil.Util
     /// <summary>
     /// A 10-digit phone or fax number (area code, exchange, line).
     /// </summary>
-    public class PhoneFaxForm
+    public partial class PhoneFaxForm
     {
         private readonly string number;
 

@@ -2,7 +2,7 @@ using GenUtil.Dto.Enterprise;
 
 namespace PermitDataLayer.Dao
 {
-    public interface EntClientDao
+    public partial interface EntClientDao
     {
         /// <summary>
         /// The newest client row of the CAN (dbo.MCS_CLIENT); null when there is none.

@@ -5,7 +5,7 @@ using GenUtil.Dto.Enterprise;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class EntClientDaoSql : EntClientDao
+    public partial class EntClientDaoSql : EntClientDao
     {
         private const string SQL_GET_CLIENT_BY_CAN =
             "SELECT C.UID1, C.CAN, C.CLIENT_STATUS, C.RIN_COVE_IND, C.PARENT_RIN, C.NSC_NO, C.NSC_EXEMP_CODE,"

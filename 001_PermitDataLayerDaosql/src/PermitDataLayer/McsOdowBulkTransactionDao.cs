@@ -6,7 +6,7 @@ namespace PermitDataLayer.Dao
     /// <summary>
     /// The permits the bulk transactions take along, coo.MCS_ODOW_BULK_TRANSACTION.
     /// </summary>
-    public interface McsOdowBulkTransactionDao
+    public partial interface McsOdowBulkTransactionDao
     {
         McsOdowBulkTransactionDto getMcsOdowBulkTransactionDtoByDestination(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm, short supNbr);
 

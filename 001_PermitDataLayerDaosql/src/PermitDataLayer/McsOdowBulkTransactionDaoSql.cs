@@ -7,7 +7,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class McsOdowBulkTransactionDaoSql : McsOdowBulkTransactionDao
+    public partial class McsOdowBulkTransactionDaoSql : McsOdowBulkTransactionDao
     {
         private const string SELECT_BULK =
             "SELECT SRC_ACCOUNT_NBR, SRC_PERMIT_CD, SRC_PERMIT_CCYY, SRC_PERMIT_MM, SRC_SEQ_NBR, SRC_SUP_NBR, ACCOUNT_NBR, PERMIT_CD,"

@@ -6,7 +6,7 @@ namespace PermitDataLayer.Dao
     /// <summary>
     /// The addresses of the permit accounts, coo.MCS_PERMIT_ADDR.
     /// </summary>
-    public interface McsPermitAddrDao
+    public partial interface McsPermitAddrDao
     {
         List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr);
     }

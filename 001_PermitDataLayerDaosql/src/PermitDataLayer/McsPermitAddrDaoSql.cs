@@ -5,7 +5,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class McsPermitAddrDaoSql : McsPermitAddrDao
+    public partial class McsPermitAddrDaoSql : McsPermitAddrDao
     {
         private const string SQL_GET_ADDRESSES =
             "SELECT ADDR_UID, ACCOUNT_NBR, ADDR_TYPE_IND, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY FROM coo.MCS_PERMIT_ADDR"

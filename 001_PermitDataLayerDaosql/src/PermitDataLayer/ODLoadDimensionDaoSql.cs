@@ -11,7 +11,8 @@ namespace PermitDataLayer.Dao.sql
     {
         private const string SQL_GET_LOAD_DIM =
             "SELECT LD_UID, LOAD_CHART_UID, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, GROSS_WEIGHT_HTA_F, VCE_WEIGHT_TYPE,"
-            + " GROUP_WEIGHT, OVER_ALL_WIDTH, OVER_ALL_HEIGHT, OVER_ALL_LENGTH FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
+            + " GROUP_WEIGHT, OVER_ALL_WIDTH, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, RAR_OVERHANG, VEH_LENGTH, TRAILER_WIDTH, TRAILER_LENGTH,"
+            + " MFG_RATING, BILL_LADING_NBR, LOAD_LENGTH, LOAD_HEIGHT, LOAD_WIDTH, LD_WEIGHT FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
         /// <summary>The load type in French (LOAD_TYPE_F) for French users when there is one.</summary>
         private const string SQL_GET_LOAD_CHART =
             "SELECT LOAD_CHART_UID, CASE WHEN @LANGUAGE = 'F' AND LOAD_TYPE_F IS NOT NULL THEN LOAD_TYPE_F ELSE LOAD_TYPE END AS LOAD_TYPE,"
@@ -35,7 +36,17 @@ namespace PermitDataLayer.Dao.sql
                 GroupWeight = reader["GROUP_WEIGHT"] == DBNull.Value ? 0 : Convert.ToDouble(reader["GROUP_WEIGHT"]),
                 OverAllWidth = reader["OVER_ALL_WIDTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["OVER_ALL_WIDTH"]),
                 OverAllHeight = reader["OVER_ALL_HEIGHT"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["OVER_ALL_HEIGHT"]),
-                OverAllLength = reader["OVER_ALL_LENGTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["OVER_ALL_LENGTH"])
+                OverAllLength = reader["OVER_ALL_LENGTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["OVER_ALL_LENGTH"]),
+                RAROverhang = reader["RAR_OVERHANG"] == DBNull.Value ? -1 : Convert.ToDouble(reader["RAR_OVERHANG"]),
+                VehLength = reader["VEH_LENGTH"] == DBNull.Value ? -1 : Convert.ToDecimal(reader["VEH_LENGTH"]),
+                TrailerWidth = reader["TRAILER_WIDTH"] == DBNull.Value ? -1 : Convert.ToDecimal(reader["TRAILER_WIDTH"]),
+                TrailerLength = reader["TRAILER_LENGTH"] == DBNull.Value ? -1 : Convert.ToDecimal(reader["TRAILER_LENGTH"]),
+                MfgRating = reader["MFG_RATING"] == DBNull.Value ? -1 : Convert.ToInt32(reader["MFG_RATING"]),
+                BillLadingNbr = DaoSupport.text(reader, "BILL_LADING_NBR"),
+                LoadLength = reader["LOAD_LENGTH"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_LENGTH"]),
+                LoadHeight = reader["LOAD_HEIGHT"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_HEIGHT"]),
+                LoadWidth = reader["LOAD_WIDTH"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_WIDTH"]),
+                LdWeigth = reader["LD_WEIGHT"] == DBNull.Value ? -1 : Convert.ToInt32(reader["LD_WEIGHT"])
             }, "@LD_UID", ldUid).FirstOrDefault();
         }
 

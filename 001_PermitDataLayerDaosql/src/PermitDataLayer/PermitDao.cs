@@ -6,7 +6,7 @@ namespace PermitDataLayer.Dao
     /// <summary>
     /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql).
     /// </summary>
-    public interface PermitDao
+    public partial interface PermitDao
     {
         ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm);
 

@@ -6,13 +6,13 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class PermitDaoSql : PermitDao
+    public partial class PermitDaoSql : PermitDao
     {
         private const string SELECT_PERMIT =
             "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS, PERMIT_APP_STATUS,"
             + " APP_STATUS_DT, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_EFF_DT2, PERMIT_EXP_DT2, ORIGINAL_APPLICATION_F, NBR_OF_IDENTICAL_PERMIT,"
             + " EXEMPTION_CD, MAILING_ADDR_UID, SRVC_PRVDR_MAILING_ADDR_F, SRVC_LOCATION, CONTACT_UID, BILINGUAL_F, FARM_PLT_VEH_F,"
-            + " EVALUATION_ONLY_F, WEEKEND_TRAVEL_F FROM coo.MCS_PERMIT_ODOW ";
+            + " EVALUATION_ONLY_F, WEEKEND_TRAVEL_F, PERMIT_EXP_DT3, LAST_UPD_USERID, LAST_UPD_TS, OFFICE_ID FROM coo.MCS_PERMIT_ODOW ";
         private const string SQL_GET_PERMIT = SELECT_PERMIT
             + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY AND SEQ_NBR = @SEQ_NBR AND PERMIT_MM = @PERMIT_MM";
         /// <summary>The account's permit of the code that took effect last, other than the one in hand.</summary>
@@ -141,7 +141,11 @@ namespace PermitDataLayer.Dao.sql
                 BilingualF = DaoSupport.text(reader, "BILINGUAL_F") ?? "N",
                 FarmPltVehF = DaoSupport.text(reader, "FARM_PLT_VEH_F") ?? "N",
                 EvaluationOnlyF = DaoSupport.text(reader, "EVALUATION_ONLY_F") ?? "N",
-                WeekendTravelF = DaoSupport.text(reader, "WEEKEND_TRAVEL_F") ?? "N"
+                WeekendTravelF = DaoSupport.text(reader, "WEEKEND_TRAVEL_F") ?? "N",
+                PermitExpDt3 = date(reader, "PERMIT_EXP_DT3"),
+                LastUpdUserId = DaoSupport.text(reader, "LAST_UPD_USERID"),
+                LastUpdTs = date(reader, "LAST_UPD_TS"),
+                OfficeId = DaoSupport.text(reader, "OFFICE_ID")
             };
         }
     }

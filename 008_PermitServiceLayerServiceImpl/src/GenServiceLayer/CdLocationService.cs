@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
-    public interface CdLocationService
+    public partial interface CdLocationService
     {
         List<CdLocationDto> getCdLocationDtoList();
     }

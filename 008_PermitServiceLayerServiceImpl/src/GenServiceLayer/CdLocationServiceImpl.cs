@@ -4,7 +4,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class CdLocationServiceImpl : CdLocationService
+    public partial class CdLocationServiceImpl : CdLocationService
     {
         public List<CdLocationDto> getCdLocationDtoList()
         {

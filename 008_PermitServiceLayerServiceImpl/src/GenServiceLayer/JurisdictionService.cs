@@ -2,7 +2,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
-    public interface JurisdictionService
+    public partial interface JurisdictionService
     {
         JurisdictionDto[] getAllJurisdiction();
     }

@@ -3,7 +3,7 @@ using GenUtil.Dto;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class JurisdictionServiceImpl : JurisdictionService
+    public partial class JurisdictionServiceImpl : JurisdictionService
     {
         public JurisdictionDto[] getAllJurisdiction()
         {

@@ -3,7 +3,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface McsOdowBulkTransactionService
+    public partial interface McsOdowBulkTransactionService
     {
         /// <summary>The bulk transaction that takes the supplement along; null when none does.</summary>
         McsOdowBulkTransactionDto getMcsOdowBulkTransactionDtoByDestination(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm, short supNbr);

@@ -4,7 +4,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class McsOdowBulkTransactionServiceImpl : McsOdowBulkTransactionService
+    public partial class McsOdowBulkTransactionServiceImpl : McsOdowBulkTransactionService
     {
         public McsOdowBulkTransactionDto getMcsOdowBulkTransactionDtoByDestination(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm, short supNbr)
         {

@@ -3,7 +3,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface McsPermitAddrService
+    public partial interface McsPermitAddrService
     {
         List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr);
     }

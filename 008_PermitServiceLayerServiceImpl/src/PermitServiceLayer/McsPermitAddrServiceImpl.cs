@@ -4,7 +4,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class McsPermitAddrServiceImpl : McsPermitAddrService
+    public partial class McsPermitAddrServiceImpl : McsPermitAddrService
     {
         public List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr)
         {

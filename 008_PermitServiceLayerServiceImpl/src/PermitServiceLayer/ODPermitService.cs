@@ -7,7 +7,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
-    public interface ODPermitService
+    public partial interface ODPermitService
     {
         /// <summary>The permit; null when there is none.</summary>
         ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm);

@@ -10,7 +10,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class ODPermitServiceImpl : ODPermitService
+    public partial class ODPermitServiceImpl : ODPermitService
     {
         public ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm)
         {

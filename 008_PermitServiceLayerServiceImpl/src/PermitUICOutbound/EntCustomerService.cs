@@ -2,7 +2,7 @@ using GenUtil.Dto.Enterprise;
 
 namespace PermitUICOutbound.Service
 {
-    public interface EntCustomerService
+    public partial interface EntCustomerService
     {
         /// <summary>
         /// The Enterprise client of the CAN; null when there is none.

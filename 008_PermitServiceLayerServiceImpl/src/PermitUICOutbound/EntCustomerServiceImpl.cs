@@ -3,7 +3,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitUICOutbound.Service.Impl
 {
-    public class EntCustomerServiceImpl : EntCustomerService
+    public partial class EntCustomerServiceImpl : EntCustomerService
     {
         public EntClientDto getEntClientDtoByCan(int can)
         {

@@ -8,7 +8,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using static PermitGenUtil.Util.CustomControls;
+using PermitGenUtil.Util.CustomControls;
 
 namespace PermitWebApp.UserControl
 {

@@ -1,13 +1,16 @@
 namespace PermitGenUtil.Util.CustomControls
 {
     /// <summary>
-    /// Whether a user control shows its values read-only or for editing (EditMode and Edit are the
-    /// same mode under the two names the pages use).
+    /// Whether a user control shows its values read-only or for editing (EditMode, EDIT_MODE and
+    /// Edit are the same mode, as are View, VIEW and READ_ONLY_MODE, under the names the pages use).
     /// </summary>
     public enum UCViewMode
     {
         View,
         Edit,
-        EditMode = Edit
+        EditMode = Edit,
+        EDIT_MODE = Edit,
+        READ_ONLY_MODE = View,
+        VIEW = View
     }
 }

@@ -1,0 +1,9 @@
+using GenUtil.Dto.OO;
+
+namespace PermitDataLayer.Dao
+{
+    public partial interface McsPermitAddrDao
+    {
+        McsPermitAddrDto getMcsPermitAddrDtoByUid(int addrUid);
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace GenUtil.Dto.OO
+{
+    public partial class ODPermitDto
+    {
+        /// <summary>The end of the third travel period of a single trip; DateTime.MinValue when none.</summary>
+        public DateTime PermitExpDt3 { get; set; }
+        public string LastUpdUserId { get; set; }
+        public DateTime LastUpdTs { get; set; }
+        /// <summary>The office that last changed the permit.</summary>
+        public string OfficeId { get; set; }
+    }
+}

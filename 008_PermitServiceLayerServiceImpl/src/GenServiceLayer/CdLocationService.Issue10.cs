@@ -1,0 +1,10 @@
+using GenUtil.Dto;
+
+namespace GenServiceLayer.service
+{
+    public partial interface CdLocationService
+    {
+        /// <summary>The office of the location id; null for an unknown id.</summary>
+        CdLocationDto getCdLocationDto(string locId);
+    }
+}

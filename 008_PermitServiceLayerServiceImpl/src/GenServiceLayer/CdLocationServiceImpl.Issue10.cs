@@ -1,0 +1,13 @@
+using System.Linq;
+using GenUtil.Dto;
+
+namespace GenServiceLayer.service.Impl
+{
+    public partial class CdLocationServiceImpl
+    {
+        public CdLocationDto getCdLocationDto(string locId)
+        {
+            return getCdLocationDtoList().FirstOrDefault(location => location.LocId == locId);
+        }
+    }
+}
