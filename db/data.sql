@@ -124,3 +124,29 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VAL
   ('UICSH', '1020-USD', 1), ('UICRD', '1030-USDCARD', 1),
   ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
   ON CONFLICT DO NOTHING;
+
+-- Issue 10: the project load chart permit (OPT-3) with its load types (property 132, code table
+-- PLOADTYP), and the rule sets of the project loads' dimensions (36 rear overhang, 37 width,
+-- 38 height, 39 length).
+INSERT INTO coo.CD_PERMIT_TYPE (PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, EFF_DT, EXP_DT) VALUES
+  ('PR20', 1, 'ON', 'Project Load Chart', 'Tableau de chargement de projet', DATE '2000-01-01', NULL)
+  ON CONFLICT DO NOTHING;
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'PR20', 1, 101, 'Project'),
+  ('ON', 'PR20', 1, 132, 'BRG,TRF,OTR'),
+  ('ON', 'PR20', 1, 153, 'OPT-3')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('PLOADTYP', 'BRG', 'E', 'Bridge Beam'),
+  ('PLOADTYP', 'BRG', 'F', 'Poutre de pont'),
+  ('PLOADTYP', 'TRF', 'E', 'Transformer'),
+  ('PLOADTYP', 'TRF', 'F', 'Transformateur'),
+  ('PLOADTYP', 'OTR', 'E', 'Other'),
+  ('PLOADTYP', 'OTR', 'F', 'Autre')
+  ON CONFLICT DO NOTHING;
+INSERT INTO coo.MCS_PERMIT_RULESET (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TYPE, SEQ_NBR, RULE_XML) VALUES
+  (36, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERHANG" operator="GT" value="4.0"/><Action>HS</Action><Message lang="E">The rear overhang may not exceed 4.0 m.</Message><Message lang="F">Le porte-à-faux arrière ne peut dépasser 4,0 m.</Message></Rule>'),
+  (37, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERALL WIDTH" operator="GT" value="5.0"/><Action>HS</Action><Message lang="E">The overall width may not exceed 5.0 m.</Message><Message lang="F">La largeur hors tout ne peut dépasser 5,0 m.</Message></Rule>'),
+  (38, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERALL HEIGHT" operator="GT" value="4.88"/><Action>HS</Action><Message lang="E">The overall height may not exceed 4.88 m.</Message><Message lang="F">La hauteur hors tout ne peut dépasser 4,88 m.</Message></Rule>'),
+  (39, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERALL LENGTH" operator="GT" value="40"/><Action>HS</Action><Message lang="E">The overall length may not exceed 40 m.</Message><Message lang="F">La longueur hors tout ne peut dépasser 40 m.</Message></Rule>')
+  ON CONFLICT DO NOTHING;

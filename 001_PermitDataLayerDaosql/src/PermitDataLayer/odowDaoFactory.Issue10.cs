@@ -6,5 +6,10 @@ namespace PermitDataLayer.Dao
         {
             return new sql.McsPermitRouteDaoSql();
         }
+
+        public static McsPermitRulesetDao getMcsPermitRulesetDao()
+        {
+            return new sql.McsPermitRulesetDaoSql();
+        }
     }
 }

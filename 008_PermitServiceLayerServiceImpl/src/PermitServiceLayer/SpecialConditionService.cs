@@ -4,7 +4,7 @@ using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {
-    public interface SpecialConditionService
+    public partial interface SpecialConditionService
     {
         /// <summary>The conditions linked to the permit type version.</summary>
         List<McsPermitCondLnkDefDto> getMcsPermitCondLnkDefDto(string permitCd, int permitSeqNbr);
