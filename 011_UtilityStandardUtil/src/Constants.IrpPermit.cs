@@ -17,23 +17,6 @@ namespace Utility.Standard.Util
             public static string FuelTaxBondAmount => Setting("UtilSettings:FuelTaxBondAmount");
             public static string IftaBondAmount => Setting("UtilSettings:IftaBondAmount");
             public static string IRPBondAmount => Setting("UtilSettings:IRPBondAmount");
-
-            /// <summary>
-            /// The catalog message of a key (section ApplicationMessages: "E|text" for an error,
-            /// "I|text" for information), its {0}, {1}… filled from args. An unknown key gives an
-            /// error whose text is the key.
-            /// </summary>
-            public static AppError ApplicationMessages(string key, params string[] args)
-            {
-                string entry = Setting("ApplicationMessages:" + key) ?? "E|" + key;
-                string text = args == null ? entry.Substring(2) : string.Format(entry.Substring(2), args);
-                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
-            }
-
-            public static AppError ApplicationMessages(string key)
-            {
-                return ApplicationMessages(key, null);
-            }
         }
 
         public static partial class AppUtil

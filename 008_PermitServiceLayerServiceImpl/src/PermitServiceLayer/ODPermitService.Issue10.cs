@@ -10,8 +10,5 @@ namespace PermitServiceLayer.Service
 
         /// <summary>The permit of the history row (a copy).</summary>
         ODPermitDto convertToPermitDto(ODPermitHistDto permitHistDto);
-
-        /// <summary>The permit as a history row (a copy).</summary>
-        ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto);
     }
 }

@@ -18,10 +18,5 @@ namespace PermitServiceLayer.Service.Impl
         {
             return JsonConvert.DeserializeObject<ODPermitDto>(JsonConvert.SerializeObject(permitHistDto));
         }
-
-        public ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto)
-        {
-            return JsonConvert.DeserializeObject<ODPermitHistDto>(JsonConvert.SerializeObject(permitDto));
-        }
     }
 }

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using GenDataLayer.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -49,7 +49,7 @@ namespace PermitServiceLayer.Service.Impl
             supplementDto.SuppStateInd = ODOWConstants.SupplementStatusCode.OPEN;
             supplementDto.CreateUserId = context.UserId;
             supplementDto.PermitDefSeqNbr = context.PermitSeqNbr;
-            supplementDto.SessionNbr = odowDaoFactory.getTransLogDao().createSession(context.UserId);
+            supplementDto.SessionNbr = odowDaoFactory.getTransLogDao().createSession(context.UserId, context.PermitAccountNo);
             supplementDao.insertSupplement(supplementDto);
 
             permitDto.AccountNbr = context.PermitAccountNo;
@@ -103,6 +103,34 @@ namespace PermitServiceLayer.Service.Impl
             return odowDaoFactory.getPermitDao().getNbrOfActivePermitsCreatedInPrev12Months(permitCd, accountNbr, date.Date.AddMonths(-12), date.Date.AddDays(1));
         }
 
+        public DataSet getExpiredPermitDataSet(SessionContext context, DateTime processDate)
+        {
+            return odowDaoFactory.getPermitDao().getExpiredPermitDataSet(processDate);
+        }
+
+        public DataSet getStaleDatedPermitDataSet(SessionContext context, DateTime processDate)
+        {
+            return odowDaoFactory.getPermitDao().getStaleDatedPermitDataSet(processDate);
+        }
+
+        public DataSet getRenewalNoticeDataSet(SessionContext context, int month, int year, int accountNo)
+        {
+            return odowDaoFactory.getPermitDao().getRenewalNoticeDataSet(month, year, accountNo);
+        }
+
+        /// <summary>All the permit's values (the enquiry compares them with a history row's).</summary>
+        public ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto)
+        {
+            ODPermitHistDto permitHistDto = Newtonsoft.Json.JsonConvert.DeserializeObject<ODPermitHistDto>(Newtonsoft.Json.JsonConvert.SerializeObject(permitDto));
+            permitHistDto.PermitTs = DateTime.Now;
+            return permitHistDto;
+        }
+
+        public void setSessionNbrAndTransectionIdInContext(SessionContext context, ODSupplementDto supplementDto)
+        {
+            context.TransectionId = odowDaoFactory.getTransLogDao().getNewServiceTransId();
+        }
+
         /// <summary>
         /// The special field values replace the supplement's; only the comments not saved yet
         /// (CommentNbr 0) are added.
@@ -117,6 +145,11 @@ namespace PermitServiceLayer.Service.Impl
                 GenDaoFactory.getCommentDao().insertComment(permitDto.AccountNbr, permitDto.PermitCD, permitDto.PermitCCYY, permitDto.PermitMm,
                     permitDto.SeqNbr, supNbr, permitDto.PermitNbr, comment);
             }
+        }
+
+        public List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr)
+        {
+            return odowDaoFactory.getPermitDao().getPermitDtoListByRequestNbr(applNbr);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {

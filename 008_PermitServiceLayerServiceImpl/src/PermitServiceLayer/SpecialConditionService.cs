@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GenUtil.Dto.OO;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {

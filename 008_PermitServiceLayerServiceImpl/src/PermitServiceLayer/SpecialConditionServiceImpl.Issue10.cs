@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {

@@ -6,9 +6,5 @@ namespace GenUtil.Dto.OO
     {
         /// <summary>The end of the third travel period of a single trip; DateTime.MinValue when none.</summary>
         public DateTime PermitExpDt3 { get; set; }
-        public string LastUpdUserId { get; set; }
-        public DateTime LastUpdTs { get; set; }
-        /// <summary>The office that last changed the permit.</summary>
-        public string OfficeId { get; set; }
     }
 }

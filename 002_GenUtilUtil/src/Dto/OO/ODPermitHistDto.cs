@@ -3,11 +3,10 @@ using System;
 namespace GenUtil.Dto.OO
 {
     /// <summary>
-    /// A permit as of one of its supplements, a row of coo.MCS_PERMIT_ODOW_HIST (the columns of
-    /// coo.MCS_PERMIT_ODOW plus SUP_NBR's version).
+    /// An earlier version of a permit row, a row of coo.MCS_PERMIT_ODOW_HIST (PermitTs: when it was kept).
     /// </summary>
-    [Serializable]
     public class ODPermitHistDto : ODPermitDto
     {
+        public DateTime PermitTs { get; set; }
     }
 }

@@ -1,8 +1,9 @@
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A user (MV_USER).</summary>
+    /// <summary>An Enterprise user (dbo.MV_USER); AccountNo is a service provider's own account.</summary>
     public class MvUserDto
     {
+        public int AccountNo { get; set; }
         public string MainframeUserId { get; set; }
     }
 }

@@ -1,8 +1,9 @@
 namespace Utility.Standard.Dto.OO
 {
-    /// <summary>An O/O account (MCS_OD_ACCOUNT).</summary>
+    /// <summary>A customer's permit (O/O) account (coo.MCS_OD_ACCOUNT); its number is the customer's CAN.</summary>
     public class ODAccountDto
     {
+        public int AccountNbr { get; set; }
         public decimal PrepaidThreshold { get; set; }
     }
 }

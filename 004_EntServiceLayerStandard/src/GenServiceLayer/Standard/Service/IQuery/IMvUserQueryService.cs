@@ -4,6 +4,7 @@ namespace GenServiceLayer.Standard.Service.IQuery
 {
     public interface IMvUserQueryService
     {
+        /// <summary>The user, or null.</summary>
         MvUserDto getMvUserDto(string userId);
     }
 }
