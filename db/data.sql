@@ -64,3 +64,23 @@ INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUE
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
   ('PMTFEE', '4100', 25.00),
   ('ADMFEE', '4200', 10.00);
+
+-- The ledger reports (issue 11): report types (LEDREP), delivery types (DELTYPE; the page offers
+-- D and E), the offices and the e-mail template of a report sent as attachment.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('LEDREP', 'A', 'E', 'Daily Ledger Report'), ('LEDREP', 'A', 'F', 'Rapport quotidien du grand livre'),
+  ('LEDREP', 'D', 'E', 'Daily Detail Report'), ('LEDREP', 'D', 'F', 'Rapport quotidien détaillé'),
+  ('LEDREP', 'S', 'E', 'Daily Summary Report'), ('LEDREP', 'S', 'F', 'Rapport sommaire quotidien'),
+  ('LEDREP', 'W', 'E', 'Web Summary Report'), ('LEDREP', 'W', 'F', 'Rapport sommaire Web'),
+  ('DELTYPE', 'D', 'E', 'Download'), ('DELTYPE', 'D', 'F', 'Télécharger'),
+  ('DELTYPE', 'E', 'E', 'E-mail'), ('DELTYPE', 'E', 'F', 'Courriel'),
+  ('DELTYPE', 'P', 'E', 'Print'), ('DELTYPE', 'P', 'F', 'Imprimer'),
+  ('DELTYPE', 'F', 'E', 'Fax'), ('DELTYPE', 'F', 'F', 'Télécopieur')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE) VALUES
+  ('01', 'Head Office', 'O'),
+  ('WEB', 'Web', 'W')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
+  ('PAT1', 'PermitAttachment', 'E', '', 'PermitAttachment.xslt')
+  ON CONFLICT DO NOTHING;

@@ -1,6 +1,6 @@
 namespace GenUtil
 {
-    public class IRPConstants
+    public partial class IRPConstants
     {
         /// <summary>
         /// Script text that opens url in the browser window named windowName (a new one when empty)

@@ -8,7 +8,7 @@ namespace GenUtil.Util
     /// Base of the pages that need a signed-in user (one handed over from the Enterprise app by
     /// ODOWEnterprise.aspx); without one the request goes to the time-out address.
     /// </summary>
-    public class McsPage : Page
+    public partial class McsPage : Page
     {
         protected override void OnPreInit(EventArgs e)
         {

@@ -12,7 +12,8 @@ namespace GenServiceLayer.Util
         private static readonly Dictionary<string, string> pages = new Dictionary<string, string>
         {
             { "FINISH", "~/ODOW_Default.aspx" },
-            { "MainMenu", "~/ODOW_Default.aspx" }
+            { "MainMenu", "~/ODOW_Default.aspx" },
+            { "LedgerReport", "~/Ledger_Report/LedgerReport.aspx" }
         };
 
         /// <summary>

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using GenUtil.Dto.Enterprise;
+
+namespace GenDataLayer.Dao
+{
+    /// <summary>
+    /// The offices (dbo.CD_LOCATION).
+    /// </summary>
+    public interface CdLocationDao
+    {
+        /// <summary>All offices, by id.</summary>
+        List<CdLocationDto> getCdLocationDtoList();
+    }
+}

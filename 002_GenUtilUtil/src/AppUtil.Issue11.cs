@@ -1,0 +1,72 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Net.Mail;
+using System.Web.UI;
+using AppErrors = Utility.Standard.Util.AppErrors;
+
+namespace GenUtil.Util
+{
+    public partial class AppUtil
+    {
+        /// <summary>
+        /// The date as text in Constants.DateFormat (dd/MM/yyyy).
+        /// </summary>
+        public static string DateToString(DateTime date)
+        {
+            return date.ToString(Constants.DateFormat, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// GEN4223 when the date is blank, GEN4130 when it is not a date in Constants.DateFormat.
+        /// </summary>
+        public static AppErrors ValidateDate(string label, string value)
+        {
+            AppErrors appErrors = new AppErrors();
+            DateTime date;
+            if (StringUtil.isBlank(value))
+            {
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", new[] { label }));
+            }
+            else if (!DateTime.TryParseExact(value, Constants.DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            {
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4130", new[] { label }));
+            }
+            return appErrors;
+        }
+
+        /// <summary>
+        /// GEN4251 when the value is not an e-mail address.
+        /// </summary>
+        public static AppErrors ValidateEmailId(string label, string value)
+        {
+            AppErrors appErrors = new AppErrors();
+            try
+            {
+                new MailAddress(value);
+            }
+            catch (FormatException)
+            {
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", new[] { label }));
+            }
+            return appErrors;
+        }
+
+        /// <summary>
+        /// Hands the report file at path to the browser: copies it into the site's Reports folder
+        /// and opens it in a window of its own (relativePath leads from the page's folder to the
+        /// site's root). mode "D" downloads; any other shows it the same way. Gives the message
+        /// to show, empty when there is none.
+        /// </summary>
+        public static string ShowOrPrintReport(Page page, string path, string reportName, string mode, string relativePath)
+        {
+            string name = Path.GetFileName(path);
+            string folder = page.Server.MapPath("~/Reports");
+            Directory.CreateDirectory(folder);
+            File.Copy(path, Path.Combine(folder, name), true);
+            ScriptManager.RegisterStartupScript(page, page.GetType(), "ShowReport",
+                "window.open('" + relativePath + "Reports/" + name + "','" + reportName.Replace(" ", "") + "');", true);
+            return string.Empty;
+        }
+    }
+}

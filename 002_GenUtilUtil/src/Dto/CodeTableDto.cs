@@ -1,0 +1,15 @@
+using System;
+
+namespace GenUtil.Dto
+{
+    /// <summary>
+    /// One code of a code table (dbo.CD_CODE_TABLE) with its description (TableE; TableF the
+    /// French one where both are read). Partial: each job adds its members in a file of its own.
+    /// </summary>
+    [Serializable]
+    public partial class CodeTableDto
+    {
+        public string TableCode { get; set; }
+        public string TableE { get; set; }
+    }
+}

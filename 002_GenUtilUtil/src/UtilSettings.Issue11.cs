@@ -1,0 +1,50 @@
+using System;
+using System.Configuration;
+using System.IO;
+using AppError = Utility.Standard.Util.AppError;
+
+namespace GenUtil.Util
+{
+    public static partial class UtilSettings
+    {
+        /// <summary>
+        /// The message of the code, its {0}, {1} ... filled from args (IrpSettings.ApplicationMessages).
+        /// </summary>
+        public static AppError ApplicationMessages(string code, string[] args)
+        {
+            return IrpSettings.ApplicationMessages(code, args);
+        }
+
+        /// <summary>
+        /// Folder that SmtpClient drops the e-mails into (its pickup directory).
+        /// </summary>
+        public static string MailPickupFolder
+        {
+            get { return ConfigurationManager.AppSettings["MailPickupFolder"]; }
+        }
+
+        /// <summary>
+        /// Sender address of the e-mails.
+        /// </summary>
+        public static string MailFrom
+        {
+            get { return ConfigurationManager.AppSettings["MailFrom"]; }
+        }
+
+        /// <summary>
+        /// Folder of the e-mail templates (dbo.LETTER_TEMPLATE), relative to the program's folder.
+        /// </summary>
+        public static string LetterTemplateFolder
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["LetterTemplateFolder"]); }
+        }
+
+        /// <summary>
+        /// Folder the reports are written to.
+        /// </summary>
+        public static string ReportOutputFolder
+        {
+            get { return ConfigurationManager.AppSettings["ReportOutputFolder"]; }
+        }
+    }
+}
