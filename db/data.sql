@@ -84,3 +84,10 @@ INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE) VALUES
 INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
   ('PAT1', 'PermitAttachment', 'E', '', 'PermitAttachment.xslt')
   ON CONFLICT DO NOTHING;
+-- The certificates (issue 11): the status a validated certificate may get (OOPMTSTS D) and the
+-- client statuses shown with the account (ENTCLSTS).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OOPMTSTS', 'D', 'E', 'Certificate Validated'), ('OOPMTSTS', 'D', 'F', 'Certificat validé'),
+  ('ENTCLSTS', 'A', 'E', 'Active'), ('ENTCLSTS', 'A', 'F', 'Actif'),
+  ('ENTCLSTS', 'I', 'E', 'Inactive'), ('ENTCLSTS', 'I', 'F', 'Inactif')
+  ON CONFLICT DO NOTHING;

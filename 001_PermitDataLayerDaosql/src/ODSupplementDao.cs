@@ -8,7 +8,7 @@ namespace PermitDataLayer.Dao
     /// <summary>
     /// The supplements (applications) of the permits, coo.MCS_PERMIT_ODOW_SUP (sql.ODSupplementDaoSql).
     /// </summary>
-    public interface ODSupplementDao
+    public partial interface ODSupplementDao
     {
         ODSupplementDto getIssuedVCEDtoByVCENbr(string permitNbr);
 

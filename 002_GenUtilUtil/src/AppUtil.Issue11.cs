@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Net.Mail;
+using System.Web;
+using System.Web.Hosting;
 using System.Web.UI;
 using AppErrors = Utility.Standard.Util.AppErrors;
 
@@ -67,6 +69,46 @@ namespace GenUtil.Util
             ScriptManager.RegisterStartupScript(page, page.GetType(), "ShowReport",
                 "window.open('" + relativePath + "Reports/" + name + "','" + reportName.Replace(" ", "") + "');", true);
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Hides the page's progress bar once a download started by a postback has come back
+        /// (the response sets the cookie "fileDownload").
+        /// </summary>
+        public static void registerScriptOnPageForAdditionOfCookieCheckingForDisbalingProgressBar(Page page)
+        {
+            ScriptManager.RegisterStartupScript(page, page.GetType(), "CookieCheckingForProgressBar",
+                "setInterval(function(){if(document.cookie.indexOf('fileDownload=true')>=0){document.cookie='fileDownload=; path=/';"
+                + "var bar=document.getElementById('imgProcessing');if(bar){bar.style.display='none';}}},1000);", true);
+        }
+
+        /// <summary>
+        /// The file path of the site path (~/...), also outside a request.
+        /// </summary>
+        public static string getServerMapPathForAsync(string path)
+        {
+            return HostingEnvironment.MapPath(path);
+        }
+
+        /// <summary>
+        /// Sends the file as the response, for the browser to open or save.
+        /// </summary>
+        public static void fileOpenSaveCancelDisplay(HttpResponse response, string path)
+        {
+            response.Clear();
+            response.ContentType = "application/octet-stream";
+            response.AppendHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(path));
+            response.SetCookie(new HttpCookie("fileDownload", "true") { Path = "/" });
+            response.TransmitFile(path);
+            response.End();
+        }
+
+        /// <summary>
+        /// The time in Ontario (Eastern time).
+        /// </summary>
+        public static DateTime getCanadianTime()
+        {
+            return TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "America/Toronto");
         }
     }
 }

@@ -12,6 +12,14 @@ namespace GenUtil.Util
             new ResourceManager("GenUtil.Resources.ApplicationMessages", typeof(IrpSettings).Assembly);
 
         /// <summary>
+        /// The message of the code.
+        /// </summary>
+        public static AppError ApplicationMessages(string code)
+        {
+            return ApplicationMessages(code, new string[0]);
+        }
+
+        /// <summary>
         /// The message of the code, its {0}, {1} ... filled from args.
         /// </summary>
         public static AppError ApplicationMessages(string code, string[] args)

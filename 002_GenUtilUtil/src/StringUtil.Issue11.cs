@@ -18,5 +18,15 @@ namespace GenUtil.Util
         {
             return value == null ? null : value.ToUpper();
         }
+
+        public static string join(string[] values, string separator)
+        {
+            return string.Join(separator, values);
+        }
+
+        public static string numberToString(int value)
+        {
+            return value.ToString();
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace GenDataLayer.Dao.sql
     /// Runs a query through the connection string "PermitDb" and the provider it names (registered
     /// with DbProviderFactories in web.config), with the values as parameters.
     /// </summary>
-    internal static class DaoSupport
+    internal static partial class DaoSupport
     {
         /// <summary>
         /// The rows the query gives, each made into a T by read; parameters are name/value pairs.

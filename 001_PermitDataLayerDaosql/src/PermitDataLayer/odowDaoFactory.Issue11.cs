@@ -6,5 +6,25 @@ namespace PermitDataLayer.Dao
         {
             return new sql.PermitLedgerDaoSql();
         }
+
+        public static PermitDao getPermitDao()
+        {
+            return new sql.PermitDaoSql();
+        }
+
+        public static McsDocumentDao getMcsDocumentDao()
+        {
+            return new sql.McsDocumentDaoSql();
+        }
+
+        public static ODWorkQueueDao getODWorkQueueDao()
+        {
+            return new sql.ODWorkQueueDaoSql();
+        }
+
+        public static TransLogDao getTransLogDao()
+        {
+            return new sql.TransLogDaoSql();
+        }
     }
 }

@@ -11,5 +11,6 @@ namespace GenUtil.Dto
     {
         public string TableCode { get; set; }
         public string TableE { get; set; }
+        public string TableF { get; set; }
     }
 }

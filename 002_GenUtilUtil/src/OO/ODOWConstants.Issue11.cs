@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Configuration;
 
 namespace GenUtil.Util.OO
 {
@@ -19,6 +20,35 @@ namespace GenUtil.Util.OO
                 { "A", "Daily Ledger Report" },
                 { "W", "Web Summary Report" }
             };
+        }
+
+        /// <summary>
+        /// Script text that opens url in the inquiry pop-up window; withScriptTags is not used.
+        /// </summary>
+        public static string GiveInquiryPopUpString(string url, bool withScriptTags)
+        {
+            return GiveInquiryPopUpString(url);
+        }
+
+        /// <summary>
+        /// The folders of the permit files (settings of the same names), each ending with a '/'.
+        /// </summary>
+        public static class ReportFolderPath
+        {
+            public static class Permit
+            {
+                /// <summary>Where uploaded files wait until they are confirmed.</summary>
+                public static string ApplicationFromPdfTempPath
+                {
+                    get { return ConfigurationManager.AppSettings["ApplicationFromPdfTempPath"]; }
+                }
+
+                /// <summary>Where the confirmed certificates are kept.</summary>
+                public static string ApplicationCertificatePath
+                {
+                    get { return ConfigurationManager.AppSettings["ApplicationCertificatePath"]; }
+                }
+            }
         }
     }
 }

@@ -19,5 +19,29 @@ namespace GenUtil.Util.OO
         {
             get { return ConfigurationManager.AppSettings["OOSuperRole"]; }
         }
+
+        /// <summary>
+        /// Comma-separated permit codes whose certificates are the tow-truck certificates.
+        /// </summary>
+        public static string TowTruckCertificates
+        {
+            get { return ConfigurationManager.AppSettings["TowTruckCertificates"]; }
+        }
+
+        /// <summary>
+        /// Comma-separated permit codes whose certificates are the single-trip batch certificates.
+        /// </summary>
+        public static string SingleTripBatchCertificates
+        {
+            get { return ConfigurationManager.AppSettings["SingleTripBatchCertificates"]; }
+        }
+
+        /// <summary>
+        /// Minutes a transaction (TransactionScope) may take.
+        /// </summary>
+        public static int TransactionTimeout
+        {
+            get { return int.Parse(ConfigurationManager.AppSettings["TransactionTimeout"]); }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
+using GenUtil.Dto;
 
 namespace GenServiceLayer.service
 {
@@ -13,5 +14,15 @@ namespace GenServiceLayer.service
         /// the code as value.
         /// </summary>
         List<ListItem> getCodeTableListItemsWoCode(string tableName);
+
+        /// <summary>
+        /// The description of the code in the user's language; "" when the table has no such code.
+        /// </summary>
+        string getCodeTableDescNew(string tableName, string code);
+
+        /// <summary>
+        /// The codes of the table with their English (TableE) and French (TableF) descriptions, by code.
+        /// </summary>
+        List<CodeTableDto> getAllCodeTable(string tableName);
     }
 }

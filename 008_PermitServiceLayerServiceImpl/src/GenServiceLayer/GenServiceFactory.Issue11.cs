@@ -18,5 +18,10 @@ namespace GenServiceLayer.service
         {
             return new CorrespondenceServiceImpl();
         }
+
+        public static DocumentService getDocumentService()
+        {
+            return new DocumentServiceImpl();
+        }
     }
 }

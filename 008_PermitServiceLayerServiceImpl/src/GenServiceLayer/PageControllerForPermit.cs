@@ -44,6 +44,11 @@ namespace GenServiceLayer.Util
                 UtilSettings.SessionContext.PermitCd = actionAndCode[1];
                 url = "~/Permit/PermitDetails.aspx";
             }
+            else if (certificateFunctions.Contains(key))
+            {
+                UtilSettings.SessionContext.IrpFunction = key;
+                url = "~/Certificate/ValidateCertificate.aspx";
+            }
             else
             {
                 url = pages[key];

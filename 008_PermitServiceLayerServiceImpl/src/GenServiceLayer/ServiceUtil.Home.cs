@@ -13,18 +13,22 @@ namespace GenServiceLayer.Util
     {
         /// <summary>
         /// Signs in the user that the Enterprise app hands over with the request's MCSToken:
-        /// getWelvidexEncrypted("&lt;user id&gt;|&lt;UTC ticks when issued&gt;"), valid for
+        /// getWelvidexEncrypted("&lt;user id&gt;|&lt;UTC ticks when issued&gt;[|&lt;account in hand&gt;[|&lt;function&gt;]]"), valid for
         /// UtilSettings.MCSTokenValidMinutes. The session gets a new SessionContext for the user
         /// (dbo.MV_USER), with the menu XML of the user's type (~/Menu/InternalMenu.xml or
         /// ExternalMenu.xml), and that context is returned. A changed, unknown or expired token
-        /// leads to the time-out address instead (PageControllerForPermit, TIMEOUT).
+        /// leads to the time-out address instead (PageControllerForPermit, TIMEOUT). The account in hand
+        /// (the Enterprise app's customer) becomes the permit account; the function (a
+        /// PageControllerForPermit key, e.g. "RenewalPermit-&lt;permit number&gt;") the IrpFunction
+        /// that ODOWEnterprise.aspx starts.
         /// </summary>
         public static SessionContext ValidateCommunicationString()
         {
             MvUserDto mvUserDto = null;
+            string[] userAndTicks = null;
             try
             {
-                string[] userAndTicks = getWelvidexDecrypted(HttpContext.Current.Request.QueryString["MCSToken"]).Split('|');
+                userAndTicks = getWelvidexDecrypted(HttpContext.Current.Request.QueryString["MCSToken"]).Split('|');
                 TimeSpan age = DateTime.UtcNow - new DateTime(long.Parse(userAndTicks[1]), DateTimeKind.Utc);
                 if (age <= TimeSpan.FromMinutes(UtilSettings.MCSTokenValidMinutes))
                 {
@@ -58,6 +62,15 @@ namespace GenServiceLayer.Util
             sessionContext.SessionGUID = Guid.NewGuid().ToString();
             sessionContext.PermitMenu = File.ReadAllText(HttpContext.Current.Server.MapPath(
                 "~/Menu/" + (sessionContext.IsInternal ? "InternalMenu.xml" : "ExternalMenu.xml")));
+            if (userAndTicks.Length > 2 && userAndTicks[2] != "")
+            {
+                sessionContext.Can = int.Parse(userAndTicks[2]);
+                sessionContext.PermitAccountNo = sessionContext.Can;
+            }
+            if (userAndTicks.Length > 3)
+            {
+                sessionContext.IrpFunction = userAndTicks[3];
+            }
             ODOWSettings.SessionContext = sessionContext;
             return sessionContext;
         }

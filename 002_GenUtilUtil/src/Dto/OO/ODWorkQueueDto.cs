@@ -1,0 +1,12 @@
+namespace GenUtil.Dto.OO
+{
+    /// <summary>
+    /// An item of the permit work queue (coo.MCS_PERMIT_WORK_QUEUE); Status A approved.
+    /// </summary>
+    public class ODWorkQueueDto
+    {
+        public int QueueId { get; set; }
+        public string Status { get; set; }
+        public string PermitNo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GenUtil.Dto.vo
+{
+    /// <summary>
+    /// The tracking of a scanned document.
+    /// </summary>
+    public class McsDocumentTrackingVO
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace GenUtil.Util
+{
+    public partial class SessionContext
+    {
+        /// <summary>The status the certificate search keeps to ("" any).</summary>
+        public string PermitStatus { get; set; }
+        public short PermitCcYy { get; set; }
+        public short PermitMm { get; set; }
+        /// <summary>The permit's sequence number (SEQ_NBR).</summary>
+        public int PermitSupSeqNo { get; set; }
+        public short SupplementNbr { get; set; }
+        public string ModuleName { get; set; }
+        /// <summary>The service transaction the changes are logged under (dbo.MCS_TRANS_LOG).</summary>
+        public int TransectionId { get; set; }
+
+        /// <summary>
+        /// The documents scanned in this session (the document management service hands them back):
+        /// document reference number by permit number.
+        /// </summary>
+        public Dictionary<string, string> DocumentNameArray { get; set; } = new Dictionary<string, string>();
+
+        public Dictionary<string, string> getDocumentNameArray()
+        {
+            return DocumentNameArray;
+        }
+
+        public short getSupplementNbr()
+        {
+            return SupplementNbr;
+        }
+
+        public int getTransectionId()
+        {
+            return TransectionId;
+        }
+    }
+}

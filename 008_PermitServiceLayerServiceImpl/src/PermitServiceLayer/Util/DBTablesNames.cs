@@ -1,0 +1,10 @@
+namespace PermitServiceLayer.Util
+{
+    /// <summary>
+    /// Table names as the trans log records them.
+    /// </summary>
+    public static class DBTablesNames
+    {
+        public const string MCS_DOCUMENT = "MCS_DOCUMENT";
+    }
+}
