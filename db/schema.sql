@@ -448,3 +448,11 @@ CREATE TABLE IF NOT EXISTS dbo.MCS_TRANS_LOG (
   LAST_UPD_USERID VARCHAR(30),
   LAST_UPD_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+-- Issue 11: the special conditions of the permits, in English and French; LOAD_F Y: they may be
+-- loaded into a permit type's definition (PermitWebApp Permit/SpecialConditionLoad).
+CREATE TABLE coo.MCS_PERMIT_CONDITION (
+  CONDITION_ID SERIAL PRIMARY KEY,
+  EN_TEXT VARCHAR(2000),
+  FR_TEXT VARCHAR(2000),
+  LOAD_F VARCHAR(1) NOT NULL DEFAULT 'N'
+);

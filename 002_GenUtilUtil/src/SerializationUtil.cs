@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 namespace GenUtil.Util
 {
-    public class SerializationUtil
+    public partial class SerializationUtil
     {
         /// <summary>
         /// Reads an object of type T from its XML form; returns obj when xml is empty.

@@ -22,6 +22,11 @@ namespace PermitDataLayer.Dao
             return new sql.ODWorkQueueDaoSql();
         }
 
+        public static SpecialConditionDao getSpecialConditionDao()
+        {
+            return new sql.SpecialConditionDaoSql();
+        }
+
         public static TransLogDao getTransLogDao()
         {
             return new sql.TransLogDaoSql();

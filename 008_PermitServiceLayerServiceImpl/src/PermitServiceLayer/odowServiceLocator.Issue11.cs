@@ -19,6 +19,11 @@ namespace PermitServiceLayer.Service
             return new ODWorkQueueServiceImpl();
         }
 
+        public static SpecialConditionService GetSpecialConditionService()
+        {
+            return new SpecialConditionServiceImpl();
+        }
+
         public static McsDocumentService getMcsDocumentService()
         {
             return new McsDocumentServiceImpl();
