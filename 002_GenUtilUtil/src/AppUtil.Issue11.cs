@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Net.Mail;
 using System.Web;
@@ -11,32 +10,6 @@ namespace GenUtil.Util
 {
     public partial class AppUtil
     {
-        /// <summary>
-        /// The date as text in Constants.DateFormat (dd/MM/yyyy).
-        /// </summary>
-        public static string DateToString(DateTime date)
-        {
-            return date.ToString(Constants.DateFormat, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// GEN4223 when the date is blank, GEN4130 when it is not a date in Constants.DateFormat.
-        /// </summary>
-        public static AppErrors ValidateDate(string label, string value)
-        {
-            AppErrors appErrors = new AppErrors();
-            DateTime date;
-            if (StringUtil.isBlank(value))
-            {
-                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", new[] { label }));
-            }
-            else if (!DateTime.TryParseExact(value, Constants.DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
-            {
-                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4130", new[] { label }));
-            }
-            return appErrors;
-        }
-
         /// <summary>
         /// GEN4251 when the value is not an e-mail address.
         /// </summary>

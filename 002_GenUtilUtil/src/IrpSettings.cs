@@ -4,7 +4,8 @@ using AppError = Utility.Standard.Util.AppError;
 namespace GenUtil.Util
 {
     /// <summary>
-    /// The application messages of the permit pages (Resources/ApplicationMessages.resx), by code.
+    /// The application's message catalog: the texts of the message codes (GEN4223 ...), English
+    /// and French, in Resources/ApplicationMessages.resx.
     /// </summary>
     public static partial class IrpSettings
     {
@@ -12,27 +13,14 @@ namespace GenUtil.Util
             new ResourceManager("GenUtil.Resources.ApplicationMessages", typeof(IrpSettings).Assembly);
 
         /// <summary>
-        /// The message of the code.
+        /// The error of the message code in the user's language, its {0}, {1} ... filled with args.
         /// </summary>
-        public static AppError ApplicationMessages(string code)
+        public static AppError ApplicationMessages(string code, params string[] args)
         {
-            return ApplicationMessages(code, new string[0]);
-        }
-
-        /// <summary>
-        /// The message of the code, its {0}, {1} ... filled from args.
-        /// </summary>
-        public static AppError ApplicationMessages(string code, string[] args)
-        {
-            return new AppError("", code, string.Format(messages.GetString(code) ?? code, args), code);
-        }
-
-        /// <summary>
-        /// The message of the code as an error.
-        /// </summary>
-        public static AppError ErrorMessages(string code)
-        {
-            return ApplicationMessages(code, new string[0]);
+            SessionContext context = UtilSettings.SessionContext;
+            bool french = context != null && StringUtil.equalsIgnoreCase(context.UserLanguagePref, Constants.LanguagePreferences.FRENCH);
+            string text = messages.GetString(code, new System.Globalization.CultureInfo(french ? "fr" : "en"));
+            return new AppError(code, string.Format(text, args), true, false);
         }
     }
 }

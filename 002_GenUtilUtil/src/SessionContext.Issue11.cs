@@ -6,11 +6,6 @@ namespace GenUtil.Util
     {
         /// <summary>The status the certificate search keeps to ("" any).</summary>
         public string PermitStatus { get; set; }
-        public short PermitCcYy { get; set; }
-        public short PermitMm { get; set; }
-        /// <summary>The permit's sequence number (SEQ_NBR).</summary>
-        public int PermitSupSeqNo { get; set; }
-        public short SupplementNbr { get; set; }
         public string ModuleName { get; set; }
         /// <summary>The service transaction the changes are logged under (dbo.MCS_TRANS_LOG).</summary>
         public int TransectionId { get; set; }
@@ -24,11 +19,6 @@ namespace GenUtil.Util
         public Dictionary<string, string> getDocumentNameArray()
         {
             return DocumentNameArray;
-        }
-
-        public short getSupplementNbr()
-        {
-            return SupplementNbr;
         }
 
         public int getTransectionId()

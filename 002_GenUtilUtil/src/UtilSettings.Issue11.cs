@@ -1,20 +1,11 @@
 using System;
 using System.Configuration;
 using System.IO;
-using AppError = Utility.Standard.Util.AppError;
 
 namespace GenUtil.Util
 {
     public static partial class UtilSettings
     {
-        /// <summary>
-        /// The message of the code, its {0}, {1} ... filled from args (IrpSettings.ApplicationMessages).
-        /// </summary>
-        public static AppError ApplicationMessages(string code, string[] args)
-        {
-            return IrpSettings.ApplicationMessages(code, args);
-        }
-
         /// <summary>
         /// Folder that SmtpClient drops the e-mails into (its pickup directory).
         /// </summary>

@@ -1,11 +1,9 @@
-// Stands in for AjaxControlToolkit.CalendarExtender (AjaxControlToolkit 7.x): the pop-up calendar
-// of a date text box. Here nothing pops up; the date is typed into the text box.
-using System.Web.UI;
-
+// Stands in for AjaxControlToolkit.CalendarExtender (AjaxControlToolkit 7.x), a pop-up calendar
+// for a date text box. The stand-in shows no calendar; the date is typed (Format).
 namespace AjaxControlToolkit
 {
-    public class CalendarExtender : Control
+    public class CalendarExtender : ExtenderControlBase
     {
-        public string TargetControlID { get; set; }
+        public string Format { get; set; }
     }
 }

@@ -1,21 +1,21 @@
-// Stands in for AjaxControlToolkit.TextBoxWatermarkExtender (AjaxControlToolkit 7.x): the grey hint
-// text of an empty text box. Here it becomes the text box's placeholder attribute.
-using System;
-using System.Web.UI;
+// Stands in for AjaxControlToolkit.TextBoxWatermarkExtender (AjaxControlToolkit 7.x), which shows a
+// hint in an empty text box. The stand-in gives the hint as the text box's placeholder.
 using System.Web.UI.WebControls;
 
 namespace AjaxControlToolkit
 {
-    public class TextBoxWatermarkExtender : Control
+    public class TextBoxWatermarkExtender : ExtenderControlBase
     {
-        public string TargetControlID { get; set; }
-
         public string WatermarkText { get; set; }
 
-        protected override void OnPreRender(EventArgs e)
+        protected override void OnPreRender(System.EventArgs e)
         {
-            ((WebControl)NamingContainer.FindControl(TargetControlID)).Attributes["placeholder"] = WatermarkText;
             base.OnPreRender(e);
+            TextBox target = TargetControl as TextBox;
+            if (target != null)
+            {
+                target.Attributes["placeholder"] = WatermarkText;
+            }
         }
     }
 }

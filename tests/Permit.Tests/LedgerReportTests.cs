@@ -48,13 +48,12 @@ namespace Permit.Tests
                 {
                     { Page + "ddlOfficeID", "11001" }, { Page + "txtPaymentDate", "11/11/2025" }, { Page + "ddlElecDelType", "D" }, { Page + "ProceedBtn", "Proceed" }
                 });
-                string report = Regex.Match(html, "window.open\\('\\.\\./(Reports/DailyDetail_[0-9]+\\.pdf)'").Groups[1].Value;
+                string report = Regex.Match(html, "window.open\\('\\.\\./(Reports/DailyDetailReport_[0-9]+\\.pdf)'").Groups[1].Value;
                 Assert.NotEqual("", report);
                 string text = pdfText(await supervisor.GetByteArrayAsync(baseUrl + "/" + report));
-                Assert.Contains("office 11001", text);
-                Assert.Contains("ACCOUNT_NBR=11001", text);
-                Assert.Contains("PAYMENT_AMT=75.25", text);
-                Assert.DoesNotContain("ACCOUNT_NBR=11003", text);
+                Assert.Contains("P11001", text);
+                Assert.Contains("75.25", text);
+                Assert.DoesNotContain("P11003", text);
             }
         }
 
@@ -93,9 +92,10 @@ namespace Permit.Tests
                     { Page + "ddlOfficeID", "11002" }, { Page + "txtFromDT", "10/11/2025" }, { Page + "txtToDate", "11/11/2025" }, { Page + "ProceedBtn", "Proceed" }
                 });
                 string text = pdfText(await supervisor.GetByteArrayAsync(baseUrl + "/"
-                    + Regex.Match(html, "window.open\\('\\.\\./(Reports/WebSummary_[0-9]+\\.pdf)'").Groups[1].Value));
-                Assert.Contains("OFFICE_ID=11002", text);
-                Assert.Contains("TOTAL_AMT=40.00", text);
+                    + Regex.Match(html, "window.open\\('\\.\\./(Reports/WebSummaryReport_[0-9]+\\.pdf)'").Groups[1].Value));
+                Assert.Contains("11002", text);
+                Assert.Contains("40.00", text);
+                Assert.DoesNotContain("150.00", text);
                 Assert.DoesNotContain("No payments were found", html);
 
                 html = await post(supervisor, html, null, new Dictionary<string, string>
@@ -120,18 +120,18 @@ namespace Permit.Tests
 
                 refused = await post(supervisor, html, null, new Dictionary<string, string>
                     { { Page + "ddlReportType", "A" }, { Page + "txtPaymentDate", "31/02/2025" }, { Page + "ProceedBtn", "Proceed" } });
-                Assert.Contains("Payment Date must be a date in the form DD/MM/YYYY.", refused);
+                Assert.Contains("Payment Date is not a valid date (dd/mm/yyyy).", refused);
 
                 html = await post(supervisor, html, Page + "ddlReportType", new Dictionary<string, string> { { Page + "ddlReportType", "S" } });
                 refused = await post(supervisor, html, null, new Dictionary<string, string>
                     { { Page + "txtFromDT", "11/11/2025" }, { Page + "txtToDate", "10/11/2025" }, { Page + "ProceedBtn", "Proceed" } });
-                Assert.Contains("From Date cannot be after To Date.", refused);
+                Assert.Contains("From Date must not be after To Date.", refused);
 
                 html = await post(supervisor, html, Page + "ddlElecDelType", new Dictionary<string, string> { { Page + "ddlElecDelType", "E" } });
                 refused = await post(supervisor, html, null, new Dictionary<string, string> { { Page + "ProceedBtn", "Proceed" } });
                 Assert.Contains("E-mail is required.", refused);
                 refused = await post(supervisor, html, null, new Dictionary<string, string> { { Page + "txtEmail", "not-an-address" }, { Page + "ProceedBtn", "Proceed" } });
-                Assert.Contains("E-mail is not a valid e-mail address.", refused);
+                Assert.Contains("E-mail is not valid.", refused);
             }
         }
 

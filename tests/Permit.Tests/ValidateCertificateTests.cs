@@ -30,13 +30,13 @@ namespace Permit.Tests
 
         public ValidateCertificateTests()
         {
-            execute("DELETE FROM dbo.MCS_TRANS_LOG WHERE ROW_IMAGE LIKE '%ACCOUNT_NBR=11101|%';"
+            execute("DELETE FROM dbo.MCS_TRANS_LOG WHERE ROW_IMAGE_TEXT LIKE '%ACCOUNT_NBR=11101|%';"
                 + "DELETE FROM coo.MCS_DOCUMENT_REL_CPARS WHERE ACCOUNT_NBR = 11101;"
                 + "DELETE FROM dbo.MCS_DOCUMENT WHERE ACCOUNT_NBR = 11101;"
                 + "DELETE FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 11101;"
                 + "DELETE FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 11101;"
                 + "DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = 11101; DELETE FROM dbo.MCS_CLIENT WHERE CAN = 11101;"
-                + "INSERT INTO dbo.MCS_CLIENT (CAN, CLIENT_STATUS, TIN, NSC_NBR, NSC_EXEMP_CD) VALUES (11101, 'A', 123456789, 'NSC11101', 'N');"
+                + "INSERT INTO dbo.MCS_CLIENT (CAN, CLIENT_STATUS, TIN, NSC_NO, NSC_EXEMP_CODE) VALUES (11101, 'A', 123456789, 'NSC11101', 'N');"
                 + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (11101, 'Tow 11101 Ltd');"
                 + "INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS) VALUES"
                 + " (11101, 'SV20', 2026, 1, 11101, 1, 'TT11101', 'A');"
@@ -92,14 +92,14 @@ namespace Permit.Tests
                 {
                     { Row + "chkSelect", "on" }, { Row + "ddlCertificateStatus", "D" }, { Page + "DmsScan", "rdoScanLater" }, { Page + "btnProceed", "Proceed" }
                 });
-                Assert.Contains("Certificate Validated", html);
+                Assert.Contains("Replaced", html);
                 HttpResponseMessage done = await supervisor.PostAsync(baseUrl + Url, new FormUrlEncodedContent(form(html, new Dictionary<string, string> { { Page + "btnProceedConfm", "Proceed" } })));
                 Assert.Contains("The certificates have been validated.", await done.Content.ReadAsStringAsync());
             }
             Assert.Equal("D", row("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE PERMIT_NBR = 'TT11101'")[0]);
             object[] document = row("SELECT D.DOC_NBR, D.QUEUE_ID FROM dbo.MCS_DOCUMENT D JOIN coo.MCS_DOCUMENT_REL_CPARS R USING (DOC_NBR) WHERE R.PERMIT_NBR = 'TT11101'");
             Assert.Equal(document[0], document[1]);
-            Assert.Equal(2L, row("SELECT COUNT(*) FROM dbo.MCS_TRANS_LOG WHERE TABLE_NAME = 'MCS_DOCUMENT' AND ROW_IMAGE LIKE 'DOC_NBR=" + document[0] + "|%'")[0]);
+            Assert.Equal(2L, row("SELECT COUNT(*) FROM dbo.MCS_TRANS_LOG WHERE TABLE_NAME = 'MCS_DOCUMENT' AND ROW_IMAGE_TEXT LIKE 'DOC_NBR=" + document[0] + "|%'")[0]);
         }
 
         [Fact]

@@ -4,11 +4,10 @@ using GenUtil.Dto.Enterprise;
 namespace GenDataLayer.Dao
 {
     /// <summary>
-    /// The offices (dbo.CD_LOCATION).
+    /// The offices, dbo.CD_LOCATION.
     /// </summary>
     public interface CdLocationDao
     {
-        /// <summary>All offices, by id.</summary>
         List<CdLocationDto> getCdLocationDtoList();
     }
 }

@@ -5,7 +5,8 @@ namespace GenDataLayer.Dao.sql
 {
     public class CdLocationDaoSql : CdLocationDao
     {
-        private const string SQL_GET_LOCATIONS = "SELECT LOC_ID, LOC_NAME, OFF_TYPE FROM dbo.CD_LOCATION ORDER BY LOC_ID";
+        private const string SQL_GET_LOCATIONS =
+            "SELECT LOC_ID, LOC_NAME, OFF_TYPE, ADDRESS, CITY, JUR, POST_CD FROM dbo.CD_LOCATION ORDER BY LOC_ID";
 
         public List<CdLocationDto> getCdLocationDtoList()
         {
@@ -13,7 +14,11 @@ namespace GenDataLayer.Dao.sql
             {
                 LocId = DaoSupport.text(reader, "LOC_ID"),
                 LocName = DaoSupport.text(reader, "LOC_NAME"),
-                OffType = DaoSupport.text(reader, "OFF_TYPE")
+                OffType = DaoSupport.text(reader, "OFF_TYPE"),
+                Address = DaoSupport.text(reader, "ADDRESS"),
+                City = DaoSupport.text(reader, "CITY"),
+                Jur = DaoSupport.text(reader, "JUR"),
+                PostCd = DaoSupport.text(reader, "POST_CD")
             });
         }
     }

@@ -2,30 +2,50 @@ using System;
 using System.Linq;
 using GenDataLayer.Dao.sql;
 using GenUtil.Dto.Enterprise;
-using BusinessClientDto = Utility.Standard.Dto.Enterprise.BusinessClientDto;
 
 namespace PermitDataLayer.Dao.sql
 {
     public class EntClientDaoSql : EntClientDao
     {
         private const string SQL_GET_CLIENT_BY_CAN =
-            "SELECT C.CAN, C.CLIENT_STATUS, COALESCE(C.TIN, 0) AS TIN, C.RIN_COVR_IND, COALESCE(C.PARENT_RIN, 0) AS PARENT_RIN, C.NSC_NBR, "
-            + "COALESCE(C.NSC_EXEMP_CD, 'N') AS NSC_EXEMP_CD, (SELECT B.BUS_NAME FROM dbo.MCS_BUS_CLIENT B WHERE B.CAN = C.CAN ORDER BY B.UID1 DESC LIMIT 1) AS BUS_NAME "
-            + "FROM dbo.MCS_CLIENT C WHERE C.CAN = @CAN ORDER BY C.UID1 DESC";
+            "SELECT C.UID1, C.CAN, C.CLIENT_STATUS, COALESCE(C.TIN, 0) AS TIN, C.RIN_COVE_IND, C.PARENT_RIN, C.NSC_NO, C.NSC_EXEMP_CODE,"
+            + " (SELECT B.BUS_NAME FROM dbo.MCS_BUS_CLIENT B WHERE B.CAN = C.CAN ORDER BY B.UID1 DESC LIMIT 1) AS BUS_NAME"
+            + " FROM dbo.MCS_CLIENT C WHERE C.CAN = @CAN ORDER BY C.UID1 DESC";
+        private const string SQL_GET_CLIENT_ADDRESSES =
+            "SELECT UID1, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JURIS, ZIP, COUNTRY FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN ORDER BY UID1";
 
+        /// <summary>
+        /// The client with its business name and addresses; missing parts of an address are empty.
+        /// </summary>
         public EntClientDto getEntClientDtoByCan(int can)
         {
-            return DaoSupport.query(SQL_GET_CLIENT_BY_CAN, reader => new EntClientDto
+            EntClientDto client = DaoSupport.query(SQL_GET_CLIENT_BY_CAN, reader => new EntClientDto
             {
+                uid = Convert.ToInt32(reader["UID1"]),
                 can = Convert.ToInt32(reader["CAN"]),
                 clientStatus = DaoSupport.text(reader, "CLIENT_STATUS"),
                 tin = Convert.ToInt32(reader["TIN"]),
-                RinCoveInd = DaoSupport.text(reader, "RIN_COVR_IND"),
-                ParentRin = Convert.ToInt32(reader["PARENT_RIN"]),
-                NscNo = DaoSupport.text(reader, "NSC_NBR"),
-                NscExempCode = DaoSupport.text(reader, "NSC_EXEMP_CD"),
-                bussClient = new BusinessClientDto { BussName = DaoSupport.text(reader, "BUS_NAME") }
+                RinCoveInd = DaoSupport.text(reader, "RIN_COVE_IND"),
+                ParentRin = reader["PARENT_RIN"] == DBNull.Value ? 0 : Convert.ToInt64(reader["PARENT_RIN"]),
+                NscNo = DaoSupport.text(reader, "NSC_NO"),
+                NscExempCode = DaoSupport.text(reader, "NSC_EXEMP_CODE"),
+                bussClient = new EntBussClientDto { BussName = DaoSupport.text(reader, "BUS_NAME") }
             }, "@CAN", can).FirstOrDefault();
+            if (client != null)
+            {
+                client.address = DaoSupport.query(SQL_GET_CLIENT_ADDRESSES, reader => new EntClientAddressDto
+                {
+                    uid = Convert.ToInt32(reader["UID1"]),
+                    addrType = DaoSupport.text(reader, "ADDR_TYPE"),
+                    addrlineOne = DaoSupport.text(reader, "ADDR_LINE1") ?? "",
+                    addrlineTwo = DaoSupport.text(reader, "ADDR_LINE2") ?? "",
+                    city = DaoSupport.text(reader, "CITY") ?? "",
+                    juris = DaoSupport.text(reader, "JURIS") ?? "",
+                    zip = DaoSupport.text(reader, "ZIP") ?? "",
+                    country = DaoSupport.text(reader, "COUNTRY") ?? ""
+                }, "@CAN", can);
+            }
+            return client;
         }
     }
 }

@@ -1,30 +1,32 @@
 using System;
-using System.Data;
-using System.Web.UI.WebControls;
+using System.Collections.Generic;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao
 {
     /// <summary>
-    /// The permits (coo.MCS_PERMIT_ODOW) and their certificates.
+    /// The permits, coo.MCS_PERMIT_ODOW (sql.PermitDaoSql). Partial: each job adds its members in a file of its own.
     /// </summary>
-    public interface PermitDao
+    public partial interface PermitDao
     {
+        ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm);
+
+        ODPermitDto getPrevPermitDtoMaxEffDT(int accountNbr, string permitCd, int seqNbr, short supNbr);
+
+        ODPermitDto getPermitDtoByAnnualPermitNbr(string permitNbr, int accountNbr);
+
+        void insertPermit(ODPermitDto permitDto);
+
+        void updateMcsPermitOdowDto(ODPermitDto permitDto);
+
+        short getPreviousNbrOfPermitPurchased(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
+        short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime fromDate, DateTime toDate);
+
         /// <summary>
-        /// The current supplements of the account's permits of the permit codes with their permit's
-        /// status, by certificate (permit) number and annual permit number when given ("" any) and
-        /// status ("" any); for validation ("V") only those with a certificate file. Columns:
-        /// ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, APPLICATION_NBR, PERMIT_NBR,
-        /// PERMIT_STATUS, REFS_AN_PERMIT_NBR, TOW_TRUCK_CERTIFICATE_PATH, QUEUE_ID, LAST_UPD_USERID,
-        /// PERMIT_ISSUE_TS, SUP_STAT_IND; ordered by the column sortOrder.
+        /// The permits that the application (request) has supplements of, each as of its current
+        /// supplement.
         /// </summary>
-        DataSet getCertificateRecords(int accountNbr, string permitNbr, string annualPermitNbr, string permitStatus, string uploadOrValidate,
-            string[] permitCodes, string sortOrder, SortDirection sortDirection);
-
-        /// <summary>The permit with the key; null when none.</summary>
-        ODPermitDto getPermitDto(int accountNbr, string permitCd, short permitCcyy, int seqNbr, short permitMm);
-
-        /// <summary>Sets the permit's status, by the user.</summary>
-        void updatePermitStatus(ODPermitDto permitDto, string userId);
+        List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr);
     }
 }

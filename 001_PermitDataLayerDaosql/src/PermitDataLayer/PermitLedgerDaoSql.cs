@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Data.Common;
-using System.Linq;
+using System.Data;
 using GenDataLayer.Dao.sql;
 
 namespace PermitDataLayer.Dao.sql
@@ -25,34 +23,29 @@ namespace PermitDataLayer.Dao.sql
             + "FROM coo.MCS_PERMIT_ODOW_PAYMENT P INNER JOIN dbo.CD_LOCATION L ON L.LOC_ID = P.OFFICE_ID AND L.OFF_TYPE = 'W' "
             + WHERE_PERIOD_OFFICE + "GROUP BY CAST(P.PAYMENT_TS AS DATE), P.OFFICE_ID ORDER BY 1, 2";
 
-        public List<string> getDailyDetail(DateTime paymentDate, string officeId)
+        public DataSet getDailyDetail(DateTime paymentDate, string officeId)
         {
             return lines(SQL_DAILY_DETAIL, paymentDate, paymentDate, officeId);
         }
 
-        public List<string> getDailySummary(DateTime fromDate, DateTime toDate, string officeId)
+        public DataSet getDailySummary(DateTime fromDate, DateTime toDate, string officeId)
         {
             return lines(SQL_DAILY_SUMMARY, fromDate, toDate, officeId);
         }
 
-        public List<string> getDailyLedger(DateTime paymentDate, string officeId)
+        public DataSet getDailyLedger(DateTime paymentDate, string officeId)
         {
             return lines(SQL_DAILY_LEDGER, paymentDate, paymentDate, officeId);
         }
 
-        public List<string> getWebSummary(DateTime fromDate, DateTime toDate, string officeId)
+        public DataSet getWebSummary(DateTime fromDate, DateTime toDate, string officeId)
         {
             return lines(SQL_WEB_SUMMARY, fromDate, toDate, officeId);
         }
 
-        private static List<string> lines(string sql, DateTime fromDate, DateTime toDate, string officeId)
+        private static DataSet lines(string sql, DateTime fromDate, DateTime toDate, string officeId)
         {
-            return DaoSupport.query(sql, line, "@FROM_DT", fromDate.Date, "@TO_DT", toDate.Date.AddDays(1), "@OFFICE_ID", officeId ?? string.Empty);
-        }
-
-        private static string line(DbDataReader reader)
-        {
-            return string.Join("  ", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetName(i).ToUpper() + "=" + Convert.ToString(reader[i])));
+            return DaoSupport.dataSet(sql, "@FROM_DT", fromDate.Date, "@TO_DT", toDate.Date.AddDays(1), "@OFFICE_ID", officeId ?? string.Empty);
         }
     }
 }

@@ -7,10 +7,6 @@ namespace PermitDataLayer.Dao
             return new sql.PermitLedgerDaoSql();
         }
 
-        public static PermitDao getPermitDao()
-        {
-            return new sql.PermitDaoSql();
-        }
 
         public static McsDocumentDao getMcsDocumentDao()
         {
@@ -27,9 +23,5 @@ namespace PermitDataLayer.Dao
             return new sql.SpecialConditionDaoSql();
         }
 
-        public static TransLogDao getTransLogDao()
-        {
-            return new sql.TransLogDaoSql();
-        }
     }
 }

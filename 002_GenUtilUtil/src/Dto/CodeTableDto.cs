@@ -3,8 +3,8 @@ using System;
 namespace GenUtil.Dto
 {
     /// <summary>
-    /// One code of a code table (dbo.CD_CODE_TABLE) with its description (TableE; TableF the
-    /// French one where both are read). Partial: each job adds its members in a file of its own.
+    /// One code of a code table (dbo.CD_CODE_TABLE) with its English and French descriptions.
+    /// Partial: each job adds its members in a file of its own.
     /// </summary>
     [Serializable]
     public partial class CodeTableDto

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Web.UI.WebControls;
 using GenUtil.Dto;
 
 namespace GenServiceLayer.service
@@ -9,20 +8,16 @@ namespace GenServiceLayer.service
     /// </summary>
     public partial interface CodeTableService
     {
-        /// <summary>
-        /// The codes of the table as list items: the description in the user's language as text,
-        /// the code as value.
-        /// </summary>
-        List<ListItem> getCodeTableListItemsWoCode(string tableName);
-
-        /// <summary>
-        /// The description of the code in the user's language; "" when the table has no such code.
-        /// </summary>
-        string getCodeTableDescNew(string tableName, string code);
-
-        /// <summary>
-        /// The codes of the table with their English (TableE) and French (TableF) descriptions, by code.
-        /// </summary>
+        /// <summary>The codes of the code table.</summary>
         List<CodeTableDto> getAllCodeTable(string tableName);
+
+        /// <summary>The code of the table (with its descriptions); null when there is none.</summary>
+        CodeTableDto getCodeTableDesc(string tableName, string tableCode);
+
+        /// <summary>The code's description in the user's language; empty when there is no such code.</summary>
+        string getCodeTableDescNew(string tableName, string tableCode);
+
+        /// <summary>"code - description" in the user's language; empty when there is no such code.</summary>
+        string getCodeTableDescNewWithhif(string tableName, string tableCode);
     }
 }

@@ -4,15 +4,6 @@ namespace GenServiceLayer.service
 {
     public partial class GenServiceFactory
     {
-        public static CodeTableService getCodeTableService()
-        {
-            return new CodeTableServiceImpl();
-        }
-
-        public static CdLocationService getCdLocationService()
-        {
-            return new CdLocationServiceImpl();
-        }
 
         public static CorrespondenceService getCorrespondenceService()
         {

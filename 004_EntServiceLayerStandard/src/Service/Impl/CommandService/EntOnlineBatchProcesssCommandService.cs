@@ -6,22 +6,15 @@ using System.Text;
 using Utility.Standard.Dto.Enterprise;
 using EntDataLayer.Standard.Dao;
 using Utility.Standard.Vo.Enterprise;
-using Unity;
 using Utility.Standard.Util;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Threading;
 using EntServiceLayer.Standard.Service.ICommand;
 using System.Linq;
-using Utility.Standard.Converter.Enterprise;
-using Utility.Standard.Dto.Enterprise.Ifta;
 using Utility.Standard.Dto.IRP;
-using EntDataLayer.Standard.ISAP;
 using System.Threading.Tasks;
-using EntOutbound.Standard.Service;
-using Utility.Standard.Converter.ImageMap;
 using System.Runtime;
-using EntDataLayer.Standard.DaoFactory;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {
@@ -78,8 +71,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         cview.AppendLine("Process start to copy generated XML files into Permit CVIEW Baseline specific folder");
 
-                        string sourceXmlFilesDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\ENT\\" +
-                            Constants.UtilSettings.XmlFileFolderName + "\\";
+                        string sourceXmlFilesDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline/ENT/" +
+                            Constants.UtilSettings.XmlFileFolderName + "/";
 
                         string destXmlFilesDir = Constants.UtilSettings.SAFERPermitCVIEWBaselineXmlFileFolderName;
 
@@ -144,7 +137,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         insertBatchProcessDetail(cviewtrans, "Error in file generation for one or more transactions.");
                     }
                     String RenewalbatchType = "ENT";
-                    string RenewalxmlFileDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\" + RenewalbatchType + "\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                    string RenewalxmlFileDir = _iUtilSettings.OutPutPath + "PermitCviewBaseline/" + RenewalbatchType + "/" + Constants.UtilSettings.LogFilesFolderName + "/";
                     if (!Directory.Exists(RenewalxmlFileDir))
                         Directory.CreateDirectory(RenewalxmlFileDir);
                     // The millisecond timestamp gives each run its own log file name, for example
@@ -156,7 +149,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     StreamWriter ocvlog = new StreamWriter(cr.FinalPath);
                     ocvlog.Write(cview.ToString());
                     ocvlog.Close();
-                    String gpath = _iUtilSettings.OutPutPath + "PermitCviewBaseline\\" + Constants.UtilSettings.LogXmlFileName;
+                    String gpath = _iUtilSettings.OutPutPath + "PermitCviewBaseline/" + Constants.UtilSettings.LogXmlFileName;
                     // The true argument opens the file in append mode, so successive runs add to
                     // one daily file.
                     StreamWriter swDaily = new StreamWriter(gpath, true);
@@ -213,7 +206,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     if (subDirList.Count() > 0)
                     {
                         var archiveFolder =
-                            new DirectoryInfo(directoryInfo.FullName + "\\Archive\\" +
+                            new DirectoryInfo(directoryInfo.FullName + "/Archive/" +
                                               DateTime.Now.ToString("MM.dd.yyyy.HH.mm.sss"));
                         if (!archiveFolder.Exists)
                         {
@@ -222,7 +215,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                         foreach (var dir in subDirList)
                         {
-                            var folder = new DirectoryInfo(archiveFolder.FullName + "\\" + dir.Name);
+                            var folder = new DirectoryInfo(archiveFolder.FullName + "/" + dir.Name);
                             if (!folder.Exists)
                             {
                                 folder.Create();
@@ -233,7 +226,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             var folders = dir.GetDirectories().ToList().Where(a => !a.FullName.Contains("LogFiles")).ToList();
                             foreach (var di in folders)
                             {
-                                di.MoveTo(folder?.ToString() + "\\" + di.Name);
+                                di.MoveTo(folder?.ToString() + "/" + di.Name);
                             }
                         }
                         // Top-level files are moved only when at least one subfolder qualified
@@ -241,7 +234,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         var fileInfos = directoryInfo.GetFiles().ToList();
                         foreach (var fileInfo in fileInfos)
                         {
-                            fileInfo.MoveTo(archiveFolder.FullName + "\\" + fileInfo.Name);
+                            fileInfo.MoveTo(archiveFolder.FullName + "/" + fileInfo.Name);
                         }
                     }
                 }
@@ -334,9 +327,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         if (emailBlastCounter >= emailBlastCountForSleep)
                         {
                             emailBlastCounter = 0;
-                            // Thread.Sleep reads this value as milliseconds, and it blocks the
-                            // calling thread.
-                            System.Threading.Thread.Sleep(emailBlastSleepMinute);
+                            // The pause blocks the calling thread.
+                            System.Threading.Thread.Sleep(emailBlastSleepMinute * 60000);
                         }
 
                         // A failed send or an exception affects only this recipient; the loop
