@@ -7,8 +7,6 @@ namespace GenUtil.Util
         /// <summary>The status the certificate search keeps to ("" any).</summary>
         public string PermitStatus { get; set; }
         public string ModuleName { get; set; }
-        /// <summary>The service transaction the changes are logged under (dbo.MCS_TRANS_LOG).</summary>
-        public int TransectionId { get; set; }
 
         /// <summary>
         /// The documents scanned in this session (the document management service hands them back):

@@ -59,7 +59,6 @@ builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBond
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CodeTableQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
@@ -98,6 +97,25 @@ builder.Services.AddTransient(services =>
     return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
 });
 
+// issue 13: the cash drawer screens' services and DAOs, over the Enterprise database (the DAOs on
+// BasicDao; those on DaoBase and the services issue 17 registers above are registered once, there).
+EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCashDrDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCdReconDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CodeTableDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.CdLocationDao>();
+builder.Services.AddSingleton<GenDataLayer.Standard.Dao.MvUserSecurityDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.ICashDrawerCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.CashDrawerCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService, GenServiceLayer.Standard.Service.Impl.CdLocationQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IMvUserSecurityQueryService, GenServiceLayer.Standard.Service.Impl.MvUserSecurityQueryService>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.CartDao>();
+builder.Services.AddSingleton<EntDataLayer.Standard.Dao.ProgramAreaDao>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMvCartSrvcFeeQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.MvCartSrvcFeeQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.OOPostPaymentQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIFTAQueryServices, EntServiceLayer.Standard.Service.Impl.QueryService.IFTAQueryServices>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IFTAXQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.FTAXQueryService>();
+
 var app = builder.Build();
 
 app.UseStaticFiles();
@@ -105,6 +123,10 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
+// issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
+string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
+Directory.CreateDirectory(reportOutputPath);
+app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(reportOutputPath), RequestPath = "/reports" });
 app.UseRouting();
 app.UseSession();
 // Every page is /{controller}/ProcessRequest/{displayPage}; "/" is the sign-in page.

@@ -13,11 +13,6 @@ namespace PermitDataLayer.Dao
             return new sql.McsDocumentDaoSql();
         }
 
-        public static ODWorkQueueDao getODWorkQueueDao()
-        {
-            return new sql.ODWorkQueueDaoSql();
-        }
-
         public static SpecialConditionDao getSpecialConditionDao()
         {
             return new sql.SpecialConditionDaoSql();

@@ -33,9 +33,9 @@ namespace GenUtil.Util.OO
         /// <summary>
         /// The folders of the permit files (settings of the same names), each ending with a '/'.
         /// </summary>
-        public static class ReportFolderPath
+        public static partial class ReportFolderPath
         {
-            public static class Permit
+            public static partial class Permit
             {
                 /// <summary>Where uploaded files wait until they are confirmed.</summary>
                 public static string ApplicationFromPdfTempPath

@@ -4,12 +4,6 @@ namespace GenServiceLayer.service
 {
     public partial class GenServiceFactory
     {
-
-        public static CorrespondenceService getCorrespondenceService()
-        {
-            return new CorrespondenceServiceImpl();
-        }
-
         public static DocumentService getDocumentService()
         {
             return new DocumentServiceImpl();

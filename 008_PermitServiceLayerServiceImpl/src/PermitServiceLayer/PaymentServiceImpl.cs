@@ -1,4 +1,3 @@
-using AppErrors = Utility.Standard.Util.AppErrors;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 

@@ -1,5 +1,4 @@
 using GenUtil.Util;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service
 {

@@ -2,7 +2,6 @@ using GenServiceLayer.Util;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 using AppError = Utility.Standard.Util.AppError;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {

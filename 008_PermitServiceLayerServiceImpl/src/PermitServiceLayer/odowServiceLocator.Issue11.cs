@@ -4,13 +4,6 @@ namespace PermitServiceLayer.Service
 {
     public partial class odowServiceLocator
     {
-
-        public static ODWorkQueueService getODWorkQueueService()
-        {
-            return new ODWorkQueueServiceImpl();
-        }
-
-
         public static McsDocumentService getMcsDocumentService()
         {
             return new McsDocumentServiceImpl();

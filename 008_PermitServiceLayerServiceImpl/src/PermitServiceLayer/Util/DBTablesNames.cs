@@ -6,5 +6,7 @@ namespace PermitServiceLayer.Util
     public static class DBTablesNames
     {
         public const string MCS_DOCUMENT = "MCS_DOCUMENT";
+        public const string MCS_PERMIT_ODOW = "MCS_PERMIT_ODOW";
+        public const string MCS_PERMIT_ODOW_HIST = "MCS_PERMIT_ODOW_HIST";
     }
 }

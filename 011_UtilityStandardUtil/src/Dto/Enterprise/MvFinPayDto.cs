@@ -1,6 +1,8 @@
+using System;
+
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A payment (MV_FIN_PAY).</summary>
+    /// <summary>A payment (dbo.MV_FIN_PAY), taken in the drawer CashDrId on FinPayDt.</summary>
     public class MvFinPayDto
     {
         public int FinTransId { get; set; }
@@ -10,6 +12,7 @@ namespace Utility.Standard.Dto.Enterprise
         public int CashDrId { get; set; }
         public int SessionNbr { get; set; }
         public long SrvcTransId { get; set; }
+        public DateTime FinPayDt { get; set; }
         public string LastUpdUserid { get; set; }
     }
 }

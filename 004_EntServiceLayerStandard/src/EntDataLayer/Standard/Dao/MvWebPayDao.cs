@@ -68,7 +68,7 @@ namespace EntDataLayer.Standard.Dao
                 "WHERE w.CREATE_TS >= @frmDt AND w.CREATE_TS < @toDt AND (@accountNo = 0 OR i.ACCOUNT_NO = @accountNo) AND (@payerUserID = '' OR w.CREATE_USERID = @payerUserID) " +
                 "AND (@mask = '' OR w.CC_MASK_NBR = @mask) AND (cardinality(@paymentStatus) = 0 OR w.PAY_STAT_IND = ANY(@paymentStatus)) AND (@auth = '' OR w.AUTH = @auth) " +
                 "AND (cardinality(@appType) = 0 OR i.PROGRAM_AREA = ANY(@appType)) AND (@ccAmount = 0 OR w.PAY_AMT = @ccAmount) AND (@invoiceNo = 0 OR i.INVOICE_NO = @invoiceNo) " +
-                "AND (@cartId = 0 OR c.CART_ID = @cartId) ORDER BY " + sortColumn + " " + sortDirection + ", WP_CREATE_TS, INV_ID LIMIT CASE WHEN @maxRank > 0 THEN @maxRank END",
+                "AND (@cartId = 0 OR c.CART_ID = @cartId) ORDER BY " + sortColumn + (sortDirection == SortDirection.Descending ? " DESC" : " ASC") + ", WP_CREATE_TS, INV_ID LIMIT CASE WHEN @maxRank > 0 THEN @maxRank END",
                 "frmDt", frmDt.Date, "toDt", toDt.Date.AddDays(1), "accountNo", accountNo, "payerUserID", payerUserID ?? "", "mask", creditCardMaskNBR ?? "",
                 "paymentStatus", paymentStatus, "auth", authorizationNo ?? "", "appType", appType, "ccAmount", ccAmount, "invoiceNo", invoiceNo, "cartId", cartId, "maxRank", maxRank);
         }

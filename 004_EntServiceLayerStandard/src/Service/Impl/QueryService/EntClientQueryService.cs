@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
 using Npgsql;
 using Utility.Standard.Dto.Enterprise;
@@ -11,6 +12,18 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class EntClientQueryService : IEntClientQueryService
     {
+        private readonly ProgramAreaDao _dao;
+
+        public EntClientQueryService(ProgramAreaDao dao)
+        {
+            _dao = dao;
+        }
+
+        public string getEntClientName(int can)
+        {
+            return _dao.getClientName(can);
+        }
+
         // The newest client and business rows of the CAN changed before @BEFORE.
         private const string SQL_CLIENT =
             "SELECT c.CAN, c.TIN, c.USDOT_NBR, b.BUS_NAME, b.DBA_NAME, b.FIRST_NAME, b.MIDDLE_NAME, b.LAST_NAME, b.NAME_SUFFIX, b.EMAIL_ID"
