@@ -85,6 +85,9 @@ namespace Utility.Standard.Util
                 public static string DepositInfoPdfPath => Setting("ReportFolderPath:Enterprise:DepositInfoPdfPath");
                 public static string CCPaymentReportFilePath => Setting("ReportFolderPath:Enterprise:CCPaymentReportFilePath");
                 public static string CredentialPath => Setting("ReportFolderPath:Enterprise:CredentialPath");
+
+                /// <summary>Folder of the self-registration uploads (setting ReportFolderPath:SelfRegistrationFilePath).</summary>
+                public static string SelfRegistrationFilePath => Setting("ReportFolderPath:SelfRegistrationFilePath");
             }
         }
 
@@ -96,12 +99,6 @@ namespace Utility.Standard.Util
                 public static string DepositInfoForUSD => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepostInfoForUsd.rpt";
                 public static string CCPaymentReport => Setting("Urls:ReportTemplate") + "EnterpriseReport/CCPaymentReport.rpt";
             }
-        }
-
-        public static class CMV_FLEET_TYPES
-        {
-            public const string IRP = "IRP";
-            public const string INTRASTATE = "INTRASTATE";
         }
 
         public static class EntBatchProcessCode
@@ -121,7 +118,7 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>Keys of the message catalog (UtilSettings.ApplicationMessages).</summary>
-        public static class ErrorMessages
+        public static partial class ErrorMessages
         {
             public const string IRPVEH397 = "IRPVEH397";
             public const string ENTPAY203 = "ENTPAY203";
@@ -164,10 +161,16 @@ namespace Utility.Standard.Util
             public const string PAY = "PAY";
         }
 
+        /// <summary>The suffixes of the reports' files and of the files a carrier may upload.</summary>
         public static class CredentialFileSuffix
         {
             public const string PDF = ".pdf";
             public const string XLS = ".xlsx";
+            public const string JPG = ".jpg";
+            public const string JPEG = ".jpeg";
+            public const string GIF = ".gif";
+            public const string BMP = ".bmp";
+            public const string PNG = ".png";
         }
 
         public static class LanguagePreferences

@@ -1,19 +1,13 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Xml.Serialization;
 
 namespace Utility.Standard.Util
 {
-    /// <summary>Blank tests and conversions of the IRP permit pages (isBlank, equalsIgnoreCaseOr and ConvertToDateTime: StringUtil.CashDrawer.cs).</summary>
+    /// <summary>Conversions of the IRP permit pages (isBlank, isEmpty, equalsIgnoreCaseOr and ConvertToDateTime are in StringUtil.Conversions.cs). Dates are MM/dd/yyyy.</summary>
     public static partial class StringUtil
     {
-        public static bool isEmpty(string value)
-        {
-            return string.IsNullOrEmpty(value);
-        }
-
         public static string trimToEmpty(string value)
         {
             return value == null ? string.Empty : value.Trim();

@@ -1,6 +1,6 @@
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>A comment on a page.</summary>
+    /// <summary>A comment on a page; CommentNbr 0 for a new one.</summary>
     public class CommentsModel
     {
         public int CommentNbr { get; set; }
@@ -9,5 +9,6 @@ namespace Utility.Core.Models.Comments
         public string LastUpdUserid { get; set; }
         /// <summary>yyyy-MM-dd HH:mm:ss, so the text sorts as the time.</summary>
         public string LastUpdTs { get; set; }
+        public bool CmntDeleted { get; set; }
     }
 }

@@ -2,13 +2,13 @@ using System;
 
 namespace Utility.Standard.Vo.Enterprise
 {
-    /// <summary>A comment (dbo.MCS_COMMENTS), or a comment on a cash drawer count (dbo.MV_CD_COMMENT).</summary>
+    /// <summary>A comment (dbo.MCS_COMMENTS) on a record of a module, e.g. a rejection comment (type SLFREJ) on a self-registration request; or a comment on a cash drawer count (dbo.MV_CD_COMMENT).</summary>
     public class CommentDtoVO
     {
         public int CommentNbr { get; set; }
         public string CommentType { get; set; }
         public string CommentTxt { get; set; }
-        public string LastUpdUserid { get; set; }
         public DateTime LastUpdTs { get; set; }
+        public string LastUpdUserid { get; set; }
     }
 }

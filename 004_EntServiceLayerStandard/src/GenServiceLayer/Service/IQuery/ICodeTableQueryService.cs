@@ -24,5 +24,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>A service fee type, or null.</summary>
         CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType);
+
+        /// <summary>True when the zip code of the jurisdiction belongs to the city and county (ignoring case).</summary>
+        bool checkZipCountyAndCityValidity(string zip, string city, string county, string juris);
     }
 }

@@ -46,5 +46,10 @@ namespace GenServiceLayer.Standard.Service.Impl
         {
             return _codeTableDao.getSrvcFeeType(srvcFeeType);
         }
+
+        public bool checkZipCountyAndCityValidity(string zip, string city, string county, string juris)
+        {
+            return _codeTableDao.isZipOfCityAndCounty(zip, city, county, juris);
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.IO;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
