@@ -1,4 +1,4 @@
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service
 {

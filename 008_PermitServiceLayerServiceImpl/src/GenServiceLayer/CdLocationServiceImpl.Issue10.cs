@@ -1,5 +1,5 @@
 using System.Linq;
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service.Impl
 {

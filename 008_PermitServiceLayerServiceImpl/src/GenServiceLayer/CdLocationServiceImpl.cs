@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using GenDataLayer.Dao;
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service.Impl
 {
