@@ -38,3 +38,16 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
   WHERE PERMIT_CD IN ('AN20', 'AN21', 'SN20', 'PJ20', 'SV20', 'CT20', 'VC20', 'AN22');
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
+
+-- Customer maintenance (issue 14): code tables of the customer screens.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NAME, CODE, LANG, DESCRIPTION) VALUES
+  ('ENTCLSTS', 'A', 'E', 'ACTIVE'), ('ENTCLSTS', 'I', 'E', 'INACTIVE'), ('ENTCLSTS', 'S', 'E', 'SUSPENDED'), ('ENTCLSTS', 'C', 'E', 'CLOSED'),
+  ('IFFLTSTS', 'A', 'E', 'ACTIVE'), ('IFFLTSTS', 'S', 'E', 'SUSPENDED'), ('IFFLTSTS', 'N', 'E', 'NONE'),
+  ('DOCSTAT', 'R', 'E', 'RECEIVED'), ('DOCSTAT', 'P', 'E', 'PENDING'), ('DOCSTAT', 'W', 'E', 'WAIVED'),
+  ('SUPPSTS', 'IN', 'E', 'INVOICED'), ('SUPPSTS', 'PD', 'E', 'PAID');
+INSERT INTO dbo.CD_SRVC_TRANS (SRVC_TRANS_CD, SRVC_FEE_AMT) VALUES ('RINST', 25.00);
+INSERT INTO dbo.CD_JUR (JUR, JUR_NAME) VALUES
+  ('AL', 'Alabama'), ('CA', 'California'), ('ID', 'Idaho'), ('NY', 'New York'), ('ON', 'Ontario'), ('QC', 'Quebec'), ('TX', 'Texas'), ('WA', 'Washington');
+INSERT INTO dbo.CD_COUNTY (FIPS_CNTY_CD, CNTY_NAME) VALUES (1, 'ADA'), (27, 'CANYON'), (55, 'KOOTENAI');
+INSERT INTO dbo.CD_CITY (CITY_CD, CITY_NAME, JUR, FIPS_CNTY_CD, ZIP, PO_BOX_F) VALUES
+  ('BOI', 'BOISE', 'ID', 1, '83702', 'Y'), ('NAM', 'NAMPA', 'ID', 27, '83651', 'N');

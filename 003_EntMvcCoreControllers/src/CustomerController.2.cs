@@ -21,9 +21,6 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenServiceLayer.Standard.DB20;
-using EntServiceLayer.Standard.Dto.Enterprise;
-using GridHelper.EntMvc;
 namespace EntMvc.Core.Controllers
 {
     public partial class CustomerController : BaseController
@@ -501,14 +498,14 @@ namespace EntMvc.Core.Controllers
             {
                 if (webContext.CurrentData.Length > 0)
                 {
-                    // The positional reads below need the decrypted value to hold at least 18
+                    // The positional reads below need the decrypted value to hold at least 19
                     // fields. A shorter value throws IndexOutOfRangeException.
                     string[] currentDataArray = _ServiceUtil.getWelvidexDecrypted(webContext.CurrentData).Split(Constants.CmndStrSep);
                     mdlCustomerSearch.LegalName = currentDataArray[2];
                     mdlCustomerSearch.CustomerTypeID = currentDataArray[3];
-                    if (StringUtil.isNotBlank(currentDataArray[17]))
+                    if (StringUtil.isNotBlank(currentDataArray[18]))
                     {
-                        mdlCustomerSearch.USDOTNo = currentDataArray[17].PadLeft(9, '0');
+                        mdlCustomerSearch.USDOTNo = currentDataArray[18].PadLeft(9, '0');
                     }
                     // The zip is prefilled only when the physical jurisdiction equals the
                     // configured BaseJuris, with dashes removed, so "12345-6789" becomes

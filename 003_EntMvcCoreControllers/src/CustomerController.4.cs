@@ -1,25 +1,10 @@
 using EntDataLayer;
 using EntMvc.Core.Controllers;
 
-using EntMvc.ViewModels.VMClasses;
-using EntOutbound;
-using EntOutbound.Outbound;
-using EntServiceLayer.Common;
-using EntServiceLayer.CommonData;
-using EntServiceLayer.WebService.Enterprise;
-using GenDataLayer.dto.IRP;
 using GenOutbound;
-using GenOutbound.Outbound;
-using GenServiceLayer.CommonData;
-using GenServiceLayer.Paginate;
-using GenServiceLayer.WebService;
-using MDOutbound;
-using MDOutbound.Outbound;
-using MDWebServiceLayer.ApiCommonService;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Options;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -29,43 +14,22 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Web;
-using Unity;
-using UntDataLayer;
-using UntDataLayer.Common;
 using Utility;
 using Utility.Core;
-using Utility.Core.BaseClasses;
-using Utility.Core.Common;
-using Utility.Core.dataservices;
 using Utility.Core.Extensions;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Customer;
 using Utility.Core.MVC;
-using Utility.Core.MVC.Controllers;
 using Utility.Core.Util;
-using Utility.Core.Util.Jqgrid;
-using Utility.Core.Util.ReportServices;
-using Utility.Core.Util.WebService;
-using Utility.Models.IRP;
-using Utility.Models.IRP.SAO;
-using Utility.Standard.Dbase;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.io;
-using Utility.Standard.log4net;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Configuration;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using Utility.Standard.Util.Enum;
-using Utility.Standard.Util.ReportSetting;
 using Utility.Standard.Vo.Enterprise;
-using UtilityService.Util;
 
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("CustomerInquiry")]
-    public class CustomerController : BaseController
+    public partial class CustomerController : BaseController
 	{
         #region actionresult
         /// <summary>

@@ -467,10 +467,7 @@ namespace EntMvc.Core.Controllers
                 if (ph_ins | mlg_ins)
                 {
                     var tmpComments = new List<Utility.Core.Models.Comments.CommentsModel>();
-                    // This compares against "UPDATE CLIENT" while the branch is entered only for
-                    // "Update Customer", so the address-change comment is never built here and a
-                    // null entry is added to the list.
-                    if (!webContext.IsInternal && Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "UPDATE CLIENT" }))
+                    if (!webContext.IsInternal && Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "Update Customer" }))
                     {
                         var CmtsModel = new Utility.Core.Models.Comments.CommentsModel();
                         CmtsModel.commentType = "CLIENT";

@@ -7,7 +7,6 @@ using Utility.Core.Models.Customer;
 using Utility.Standard.Vo.Enterprise;
 using EntComnDto = Utility.Standard.Dto.Enterprise;
 using System.Web;
-using Unity;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
@@ -57,10 +56,10 @@ namespace EntMvc.Core.Controllers
             MainClient.setClientType("");
             MainClient.CredLangPref = customerModel.CredLangPref;
             // Convert.ToInt32 throws FormatException for a blank or non-numeric value and
-            // OverflowException beyond Int32 range. ParentRin and BN must therefore be numeric
+            // OverflowException beyond Int32 range. ParentRin and TIN must therefore be numeric
             // whenever they are not null; a value of spaces trims to empty and throws.
             MainClient.ParentRin = ((customerModel.ParentRin == null) ? 0 : Convert.ToInt32(customerModel.ParentRin.Trim()));
-            MainClient.tin = ((customerModel.BN == null) ? 0 : Convert.ToInt32(customerModel.BN.ToString().Trim()));
+            MainClient.tin = ((customerModel.TIN == null) ? 0 : Convert.ToInt32(customerModel.TIN.ToString().Trim()));
             MainClient.RinCoveInd = (customerModel.CvorRinTypeID == null) ? string.Empty : customerModel.CvorRinTypeID;
             MainClient.clientStatus = customerModel.McsStatusID;
             if (customerModel.NscNumber != null)
@@ -148,17 +147,16 @@ namespace EntMvc.Core.Controllers
             MainClient.setRetentionDate(DateTime.Now);
             MainClient.clientStatus = customerModel.McsStatusID;
             MainClient.tinType = (customerModel.EntityType != null) ? customerModel.EntityType : "";
-            MainClient.tin = (customerModel.BN == null) ? 0 : Convert.ToInt32(customerModel.BN.ToString().Trim());
+            MainClient.tin = (customerModel.TIN == null) ? 0 : Convert.ToInt32(customerModel.TIN.ToString().Trim());
             MainClient.ParentRin = (customerModel.ParentRin == null) ? 0 : Convert.ToInt32(customerModel.ParentRin.Trim());
             MainClient.RinCoveInd = (customerModel.CvorRinTypeID == null) ? string.Empty : customerModel.CvorRinTypeID;
             MainClient.regType = (customerModel.RegistrantTypeID == null) ? string.Empty : customerModel.RegistrantTypeID;
             MainClient.ContactTitle = customerModel.ContactTitle;
             MainClient.Bond_M = customerModel.SuretyBondAmount != null ? Utility.Standard.Util.StringUtil.ConvertToDecimal(customerModel.SuretyBondAmount) : 0.00m;
             MainClient.Bond_Nbr = customerModel.SuretyBondNo;
-            // This replaces the BusinessClientDto built earlier. Every value set on bussClient
-            // before this line, the e-filer value included, is lost; only assignments from here on
-            // reach the returned record.
-            MainClient.bussClient = new EntComnDto.BusinessClientDto();
+            // This replaces the BusinessClientDto built earlier; of the values set on bussClient
+            // before this line only the e-filer value is kept.
+            MainClient.bussClient = new EntComnDto.BusinessClientDto { Efiler = MainClient.bussClient.getEfiler() };
             MainClient.bussClient.BussName = (customerModel.LegalName == null) ? string.Empty : customerModel.LegalName.ToString().Trim();
             MainClient.bussClient.FirstName = (customerModel.FirstName == null) ? string.Empty : customerModel.FirstName.ToString().Trim();
             MainClient.bussClient.MiddleName = (customerModel.MiddleName == null) ? string.Empty : customerModel.MiddleName.ToString().Trim();

@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using Utility.Standard.Util;
-using Utility.Standard.Config;
 using GenServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Core.Util;
 using Utility.Core.Models.Customer;
-using Utility.Standard.Dto.Insight;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto;
 using System.Linq;
@@ -19,14 +17,10 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Portal;
-using Utility.Standard.Vo.ZTBAM;
-using Utility.Standard.Dto.ZTBAM;
 using Microsoft.Extensions.Configuration;
 using Utility.Core.Models;
 using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.MVC;
-using Utility.Core.Util.Constants;
 using System.Net.Mail;
 using System.Net;
 using GenOutbound.Standard.UICService.Service.IQuery;
@@ -35,14 +29,6 @@ using Serilog;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
 using System.Security.Claims;
-using Utility.Standard.Dto.Forms;
-using static Utility.Core.Models.Customer.QuickFindVM;
-using static Utility.Standard.Dto.GRATIS.EzReportFactory;
-using static Utility.Core.Models.Customer.SelectClientVM;
-using static Utility.Standard.Dto.Enterprise.EntClientDba;
-using static Utility.Standard.Dto.Insight.EntClientInsightDto;
-using static Utility.Standard.Vo.CommonVo;
-using static Utility.Standard.Vo.DashboardVo;
 
 namespace EntMvc.Core.Controllers
 {
@@ -622,7 +608,7 @@ namespace EntMvc.Core.Controllers
             string sortColumn = string.Empty;
             SortDirection sortDirection = SortDirection.ASC;
 
-            string[] sortingColumns = { "CAN", "PARENT_RIN", "TIN", "BN", "NSC", "BUS_NAME", "CLIENT_APP_TYPE", "CLIENT_STATUS" };
+            string[] sortingColumns = { "", "CAN", "PARENT_RIN", "TIN", "NSC", "BUS_NAME", "CLIENT_APP_TYPE", "CLIENT_STATUS" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortingColumns, out sortColumn, out sortDirection);
 
 

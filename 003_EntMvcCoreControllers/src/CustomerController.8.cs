@@ -14,19 +14,15 @@ using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Core.MVC;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.Workflow;
+using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.Reference;
-using Utility.Standard.Dto.OO;
-using Utility.Standard.Dto.GRATIS;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Vo.Renewal;
 using Utility.Standard.Dto.IRP;
 using Microsoft.AspNetCore.Http;
 
@@ -44,7 +40,7 @@ namespace EntMvc.Core.Controllers
             int totalDBRecs = -1;
             SortDirection WebSortDirection;
             string sortExpression = string.Empty;
-            String[] sortColumnNames = { "LIC_ID", "LIC_EXP_CCYY", "SUP_NBR", "LIC_TYPE", "SUP_TYPE_IND", "SUP_STAT_IND", "INVOICE_AMT_DUE_USD", "INVOICE_DT" };
+            String[] sortColumnNames = { "LIC_ID", "LIC_EXP_CCYY", "LIC_TYPE", "SUP_NBR", "SUP_TYPE_IND", "SUP_STAT_IND", "INVOICE_AMT_DUE_USD", "INVOICE_DT" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortColumnNames, out sortExpression, out WebSortDirection);
             if (StringUtil.isBlank(sortExpression)) { sortExpression = "LIC_ID"; }
 

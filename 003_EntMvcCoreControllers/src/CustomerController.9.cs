@@ -1,14 +1,10 @@
-using Newtonsoft.Json;
 using System.Collections.Generic;
 using Utility.Core;
 using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc;
 using System.Data;
 
-using EntUICOutbound.Standard.Mvc;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.General;
-using Utility.Standard.MVC;
 
 namespace EntMvc.Core.Controllers
 {

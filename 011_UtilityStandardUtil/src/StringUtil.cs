@@ -10,7 +10,7 @@ namespace Utility.Standard.Util
         /// <summary>
         /// Case-insensitive comparison; two nulls are equal, a null and a text are not.
         /// </summary>
-        public static bool equalsIgnoreCase(string first, string second)
+        public static bool equalsIgnoreCase(this string first, string second)
         {
             return string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
         }

@@ -33,6 +33,12 @@ namespace GenServiceLayer.Standard.Util
             return getWelvidexDecrypted(text);
         }
 
+        /// <summary>A new one-time token that identifies a call to an outside service.</summary>
+        public string getTokenId()
+        {
+            return Guid.NewGuid().ToString("N");
+        }
+
         /// <summary>
         /// The MCSToken that hands the signed-in user to the permit web app
         /// (ODOWEnterprise.aspx?MCSToken=…). Format: UrlCipher.encrypt(UrlEncryptionKey,

@@ -1,4 +1,8 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Utility.Core.Models;
+using Utility.Core.Util;
 using Utility.Standard.Util;
 
 namespace Utility.Core.Interface
@@ -8,5 +12,14 @@ namespace Utility.Core.Interface
     {
         /// <summary>Shows the errors and messages on the page through the model state.</summary>
         void setModelErrors(AppErrors errors, ModelStateDictionary modelState);
+
+        /// <summary>Records the page shown (modelName) as the session's current page.</summary>
+        void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext);
+
+        /// <summary>The name of the page a result shows or redirects to.</summary>
+        string getModelNameFromActionResult(ActionResult result);
+
+        /// <summary>The column (from columns, by the grid's iSortCol_0) and direction (sSortDir_0) a DataTables grid asks to sort by.</summary>
+        void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortColumn, out SortDirection sortDirection);
     }
 }

@@ -7,6 +7,7 @@ namespace Utility.Core.Util
     public static class Buttons
     {
         public const string Add = "Add";
+        public const string AddrOverride = "AddrOverride";
         public const string Approve = "Approve";
         public const string Back = "Back";
         public const string Cancel = "Cancel";

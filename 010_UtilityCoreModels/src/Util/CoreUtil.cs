@@ -1,4 +1,7 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Utility.Core.Models;
 using Utility.Core.Interface;
 using Utility.Standard.Util;
 
@@ -16,6 +19,27 @@ namespace Utility.Core.Util
                 return;
             foreach (AppError error in errors.getIrpError())
                 modelState.AddModelError(error.FieldName ?? string.Empty, error.getMessage());
+        }
+
+        public void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext)
+        {
+            webContext.CurrentAction = modelName;
+        }
+
+        public string getModelNameFromActionResult(ActionResult result)
+        {
+            if (result is ViewResult view)
+                return view.ViewName;
+            if (result is RedirectToActionResult redirect)
+                return redirect.RouteValues?["displayPage"]?.ToString() ?? redirect.ActionName;
+            return null;
+        }
+
+        public void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortColumn, out SortDirection sortDirection)
+        {
+            int column;
+            sortColumn = int.TryParse(request.Form["iSortCol_0"], out column) && column >= 0 && column < columns.Length ? columns[column] : string.Empty;
+            sortDirection = StringUtil.equalsIgnoreCase(request.Form["sSortDir_0"], "desc") ? SortDirection.DESC : SortDirection.ASC;
         }
     }
 }

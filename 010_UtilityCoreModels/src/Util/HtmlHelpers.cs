@@ -36,7 +36,13 @@ namespace Utility.Core.Util
     {
         public static string cNameFor<TModel, TResult>(this IHtmlHelper<TModel> html, Expression<Func<TModel, TResult>> expression)
         {
-            return html.NameFor(expression);
+            // The member path of the expression (e.g. "ContactDetail.Name"), as NameFor gives it on a
+            // page without a prefix; NameFor itself needs a view context, which a helper injected into
+            // a controller does not have.
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            for (Expression part = expression.Body; part is MemberExpression member; part = member.Expression)
+                names.Insert(0, member.Member.Name);
+            return string.Join(".", names);
         }
 
         public static string cIdFor<TModel, TResult>(this IHtmlHelper<TModel> html, Expression<Func<TModel, TResult>> expression)

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc.Rendering;
+
+namespace Utility.Core.Models.Address
+{
+    /// <summary>An address on a form; AddressType P physical, M mailing.</summary>
+    public class AddressVM
+    {
+        public string AddressType { get; set; }
+        public string AddrLine1 { get; set; }
+        public string AddrLine2 { get; set; }
+        public string City { get; set; }
+        public string Zip { get; set; }
+        public string Jur { get; set; }
+        public List<SelectListItem> JurList { get; set; } = new List<SelectListItem>();
+        public string County { get; set; }
+        public string CountyCode { get; set; }
+        public string Country { get; set; }
+        public string AttnTo { get; set; }
+        public bool NoPhyAddr { get; set; }
+        public string addressOverridenFlag { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Utility.Core.Models.Comments
+{
+    /// <summary>A comment on a form.</summary>
+    public class CommentsModel
+    {
+        public int CommentNbr { get; set; }
+        public string commentType { get; set; }
+        public string CommentTxt { get; set; }
+        public string AccessLevel { get; set; }
+        public char ApplicationType { get; set; }
+        public bool DelAllowed { get; set; }
+        public bool EditableComment { get; set; }
+        public bool CmntDeleted { get; set; }
+        public string LastUpdUserid { get; set; }
+        public string LastUpdTs { get; set; }
+    }
+}

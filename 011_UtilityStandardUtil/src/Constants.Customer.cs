@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Utility.Standard.Vo;
+
+namespace Utility.Standard.Util
+{
+    // The settings, names and helpers of the customer screens (issue 14).
+    public static partial class Constants
+    {
+        /// <summary>Feature switches and lists from the "Constants" section of the settings.</summary>
+        private static bool Switch(string key) { return StringUtil.equalsIgnoreCase(Setting("Constants:" + key), "Y"); }
+
+        public static bool IsIRPAppPresent => Switch("IsIRPAppPresent");
+        public static bool IsIFTAAppPresent => Switch("IsIFTAAppPresent");
+        public static bool IsPermitAppPresent => Switch("IsPermitAppPresent");
+        public static bool IsFuelTaxAppPresent => Switch("IsFuelTaxAppPresent");
+        public static bool IsLicenseAppPresent => Switch("IsLicenseAppPresent");
+        public static bool IsAllowDuplicate_USDOT_TIN => Switch("IsAllowDuplicate_USDOT_TIN");
+        public static bool ShowCustomerDocumentsOnAccount => Switch("ShowCustomerDocumentsOnAccount");
+        public static bool isCustomerNoEnable => Switch("isCustomerNoEnable");
+        /// <summary>The physical-address jurisdictions a carrier may have (comma-separated setting).</summary>
+        public static string[] AllowedPhyscialJur => (Setting("Constants:AllowedPhyscialJur") ?? string.Empty).Split(',');
+
+        public const string BaseJuris_ON = "ON";
+        public const string PROXY = "PROXY";
+        public const string YesInd = "Y";
+        /// <summary>Separates the fields of a value carried between pages.</summary>
+        public const char CmndStrSep = '~';
+
+        /// <summary>The texts of the account status codes.</summary>
+        public static readonly Dictionary<string, string> AccStatusDescription = new Dictionary<string, string>
+        {
+            { "A", "ACTIVE" }, { "I", "INACTIVE" }, { "S", "SUSPENDED" }, { "R", "REVOKED" }, { "C", "CLOSED" }, { "P", "PENDING" },
+        };
+
+        public static class ApplicationMessages
+        {
+            public const string ENTCLT270 = "ENTCLT270";
+            public const string ENTCLT284 = "ENTCLT284";
+        }
+
+        public static class ErrorMessages
+        {
+            public const string ENTCLT64 = "ENTCLT64";
+            public const string ENTCLT74 = "ENTCLT74";
+            public const string ENTCLT76 = "ENTCLT76";
+            public const string ENTCLT174 = "ENTCLT174";
+            public const string ENTCLT179 = "ENTCLT179";
+            public const string ENTCLT187 = "ENTCLT187";
+            public const string ENTCLT192 = "ENTCLT192";
+            public const string ENTCLT207 = "ENTCLT207";
+            public const string GEN1225 = "GEN1225";
+            public const string IRPERRCORR72 = "IRPERRCORR72";
+            public const string IRPERRCORR73 = "IRPERRCORR73";
+            public const string IRPERRCORR74 = "IRPERRCORR74";
+            public const string IRPERRCORR76 = "IRPERRCORR76";
+            public const string IRPERRCORR77 = "IRPERRCORR77";
+            public const string IRPERRCORR78 = "IRPERRCORR78";
+            public const string IRPERRCORR79 = "IRPERRCORR79";
+            public const string IRPERRCORR80 = "IRPERRCORR80";
+            public const string IRPERRCORR81 = "IRPERRCORR81";
+            public const string IRPERRCORR82 = "IRPERRCORR82";
+        }
+
+        public static class ClientType
+        {
+            public const string ServiceProvider = "S";
+        }
+
+        public static class CodeTableCodes
+        {
+            public const string DOCSTAT = "DOCSTAT";
+            public const string ENTCLSTS = "ENTCLSTS";
+        }
+
+        public static class DisplayMessages
+        {
+            public const string ERR568 = "ERR568";
+        }
+
+        public static class EntAddressTypes
+        {
+            public const string Physical = "P";
+            public const string Mailing = "M";
+            public const string Shipping = "S";
+        }
+
+        public static class Entity
+        {
+            public const string CLIENT_CREATE = "CLIENT_CREATE";
+        }
+
+        public static class FleetStatusCodes
+        {
+            public const string ACTIVE = "A";
+        }
+
+        /// <summary>How a registrant lookup reports "not found": as an error or as a message.</summary>
+        public enum MessageType
+        {
+            Error,
+            MSG,
+        }
+
+        public static class OperationName
+        {
+            public const string GetRegistrantInfo = "GetRegistrantInfo";
+            public const string GetSingleUSDOTSearchData = "GetSingleUSDOTSearchData";
+        }
+
+        public static partial class UtilSettings
+        {
+            public static string BaseJuris => Setting("UtilSettings:BaseJuris");
+            public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
+            public static string BlockSize => Setting("UtilSettings:BlockSize");
+            public static string CLIENT_SIDE_MAX_RECORDS => Setting("UtilSettings:CLIENT_SIDE_MAX_RECORDS");
+            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles") ?? string.Empty;
+            public static string FinanceRolesToChangeNSF => Setting("UtilSettings:FinanceRolesToChangeNSF") ?? string.Empty;
+            public static string ROUser => Setting("UtilSettings:ROUser") ?? string.Empty;
+            public static string RoleLBP => Setting("UtilSettings:RoleLBP") ?? string.Empty;
+            public static string IsAPServiceAvailable => Setting("UtilSettings:IsAPServiceAvailable");
+            public static string IsCVIEWPrismAvailable => Setting("UtilSettings:IsCVIEWPrismAvailable");
+            public static string IsUpdateDocumentByWebService => Setting("UtilSettings:IsUpdateDocumentByWebService");
+            public static string NsfCheckEntry => Setting("UtilSettings:NsfCheckEntry") ?? "0";
+            public static string TestingFlag => Setting("UtilSettings:TestingFlag");
+            public const short ZeroInShort = 0;
+
+            /// <summary>
+            /// The message of a key from the "ApplicationMessages" settings section, formatted with
+            /// args. A text is "kind|text": E error, O error a supervisor may override, W warning,
+            /// I information.
+            /// </summary>
+            public static AppError ApplicationMessages(string key, string[] args = null)
+            {
+                string entry = Setting("ApplicationMessages:" + key) ?? ("E|" + key);
+                string kind = entry.Substring(0, 1);
+                string text = string.Format(CultureInfo.InvariantCulture, entry.Substring(2), args ?? new string[0]);
+                if (kind == "I")
+                    return new AppError(text, false, "info");
+                return new AppError(text, kind == "E" || kind == "O", kind == "O");
+            }
+
+            /// <summary>The text of a message key (see ApplicationMessages), to be formatted by the caller.</summary>
+            public static string ErrorMessages(string key)
+            {
+                string entry = Setting("ApplicationMessages:" + key) ?? ("E|" + key);
+                return entry.Substring(2);
+            }
+        }
+
+        public static partial class IrpSettings
+        {
+            public static string PCLookUp => Setting("IrpSettings:PCLookUp");
+            public static string SuperRoles => Setting("IrpSettings:SuperRoles") ?? string.Empty;
+        }
+
+        public static partial class AppUtil
+        {
+            /// <summary>An error when the text is not a date (MM/dd/yyyy).</summary>
+            public static AppErrors ValidateDate(string label, string date)
+            {
+                AppErrors errors = new AppErrors();
+                if (!ValidateDate(date))
+                    errors.addAppError(UtilSettings.ApplicationMessages("GEN1352", new[] { label }));
+                return errors;
+            }
+
+            public static bool ValidateDate(string date)
+            {
+                System.DateTime result;
+                return System.DateTime.TryParseExact(date, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
+            }
+
+            /// <summary>A nine-digit US zip becomes 12345-6789; other zips are kept.</summary>
+            public static string convertZipCode(string zip, string jur)
+            {
+                string digits = (zip ?? string.Empty).Replace("-", "").Trim();
+                return getCountryCode(jur) == "US" && digits.Length == 9 ? digits.Substring(0, 5) + "-" + digits.Substring(5) : zip;
+            }
+
+            /// <summary>Ten digits become 123-456-7890; other texts are kept.</summary>
+            public static string convertPhoneNo(string phone)
+            {
+                string digits = (phone ?? string.Empty).Replace("-", "").Trim();
+                return digits.Length == 10 ? digits.Substring(0, 3) + "-" + digits.Substring(3, 3) + "-" + digits.Substring(6) : phone;
+            }
+
+            /// <summary>At most the first 8 characters of a user id.</summary>
+            public static string TruncatedUserId(string userId)
+            {
+                return userId != null && userId.Length > 8 ? userId.Substring(0, 8) : userId;
+            }
+
+            private static readonly string[] CanadianJurisdictions = { "AB", "BC", "MB", "NB", "NL", "NS", "NT", "NU", "ON", "PE", "QC", "SK", "YT" };
+
+            /// <summary>CA for a Canadian province or territory, US for any other jurisdiction, "" for none.</summary>
+            public static string getCountryCode(string jur)
+            {
+                if (StringUtil.isBlank(jur))
+                    return string.Empty;
+                return CanadianJurisdictions.Contains(jur.Trim().ToUpperInvariant()) ? "CA" : "US";
+            }
+
+            /// <summary>"LAST, FIRST MIDDLE SUFFIX" without the blank parts.</summary>
+            public static string getIndividualCustomerName(string first, string last, string middle, string suffix)
+            {
+                string given = string.Join(" ", new[] { first, middle, suffix }.Where(StringUtil.isNotBlank));
+                return StringUtil.isBlank(given) ? last : last + ", " + given;
+            }
+
+            /// <summary>"code - text" options, with a blank first option when addBlank is set; the one of selected is marked.</summary>
+            public static List<SelectListItemVo> getSelectListItemsWithCode(Dictionary<string, string> items, bool addBlank, string selected)
+            {
+                List<SelectListItemVo> list = new List<SelectListItemVo>();
+                if (addBlank)
+                    list.Add(new SelectListItemVo { Text = string.Empty, Value = string.Empty });
+                foreach (KeyValuePair<string, string> item in items)
+                    list.Add(new SelectListItemVo { Value = item.Key, Text = item.Key + " - " + item.Value, Selected = item.Key == selected });
+                return list;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Utility.Standard.Util
+{
+    public enum SortDirection
+    {
+        ASC,
+        DESC,
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Utility.Standard.Vo.Enterprise
+{
+    /// <summary>A comment (dbo.MCS_COMMENTS) on a key, e.g. an account number; AccessLevel P public.</summary>
+    public class CommentDtoVO
+    {
+        public int CommentNbr { get; set; }
+        public string CommentType { get; set; }
+        public string CommentTxt { get; set; }
+        public string AccessLevel { get; set; }
+        public char ApplicationType { get; set; }
+        public bool EditableComment { get; set; }
+        public bool CmntDeleted { get; set; }
+        public string LastUpdUserid { get; set; }
+        public DateTime LastUpdTs { get; set; }
+    }
+}
