@@ -74,7 +74,7 @@ namespace EntMvc.Core.Controllers
                     var mcsAccountDto = _irpQueryService.getAccountDto(MainClient.can);
                     if (mcsAccountDto != null)
                     {
-                        customertab.Can = mdlCustomerDetails.Can;
+                        customertab.Can = MainClient.can;
                         customertab.StatusCode = mcsAccountDto.AcStatusInd + "-" + statusDescriptionMap[mcsAccountDto.AcStatusInd];
                         customertab.StatusEffDate = StringUtil.DateToString(mcsAccountDto.AcStatEffDt);
                     }

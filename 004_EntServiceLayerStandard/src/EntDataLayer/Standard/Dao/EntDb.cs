@@ -116,8 +116,8 @@ namespace EntDataLayer.Standard.Dao
 
         public static DateTime Date(DbDataReader reader, string column)
         {
-            object value = reader[column];
-            return value == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(value);
+            int ordinal = reader.GetOrdinal(column);
+            return reader.IsDBNull(ordinal) ? DateTime.MinValue : reader.GetDateTime(ordinal);
         }
 
         /// <summary>DateTime.MinValue (no date) is stored as NULL.</summary>

@@ -1,0 +1,364 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+using Utility.Standard.Util;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>Customer maintenance (issue 14), signed in, over the database of db/setup.sh with rows each test inserts.</summary>
+    public class CustomerTests : IClassFixture<WebApplicationFactory<Program>>
+    {
+        private readonly WebApplicationFactory<Program> factory;
+
+        public CustomerTests(WebApplicationFactory<Program> factory)
+        {
+            this.factory = factory;
+        }
+
+        [Fact]
+        public async Task SearchFindsACustomerByNameAndRefusesItsTinForANewCustomer()
+        {
+            int tin = NewTin();
+            int can = InsertCustomer(tin, "FINDME " + tin);
+            HttpClient client = await SignedIn("clerk1");
+
+            string byName = await Page(client, "CustomerSearch", new() { ["LegalName"] = "FINDME " + tin, ["form_button_Name"] = "Proceed" });
+            Assert.Contains("id=\"CustomerInsertGrid\"", byName);
+            string list = await (await client.PostAsync("/Customer/getCustomerListForInsert", Form(new() { ["CustomerName"] = "FINDME " + tin }))).Content.ReadAsStringAsync();
+            Assert.Contains("\"" + can + "\"", list);
+
+            string byTin = await Page(client, "CustomerSearch", new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" });
+            Assert.Contains("<h1>Customer search</h1>", byTin);
+            Assert.Contains("TIN already exists: {Account No.: " + can + ", Status: ACTIVE}.", byTin);
+        }
+
+        [Fact]
+        public async Task ANewClientIsCreatedAndReadBack()
+        {
+            int tin = NewTin();
+            HttpClient client = await SignedIn("clerk1");
+
+            HttpResponseMessage search = await client.PostAsync("/Customer/ProcessRequest/CustomerSearch", Form(new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" }));
+            Assert.Equal("/Customer/ProcessRequest/CustomerDetails", search.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("value=\"" + tin.ToString("000000000") + "\"", await search.Content.ReadAsStringAsync());
+
+            Dictionary<string, string> details = Details(tin, "NEW CARRIER " + tin);
+            Assert.Contains("<h1>Customer summary</h1>", await Page(client, "CustomerDetails", details));
+            string message = await Page(client, "CustomerDetailsSummary", details);
+
+            int can = Convert.ToInt32(Scalar("SELECT CAN FROM dbo.MCS_CLIENT WHERE TIN = @TIN", "TIN", tin));
+            Assert.Contains("Customer No. " + can + " has been created.", message);
+            Assert.Equal("NEW CARRIER " + tin, Scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN", "CAN", can));
+            Assert.Equal("A", Scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = @CAN", "CAN", can));
+            Assert.Equal("1 MAIN ST|Boise|83702", Scalar("SELECT ADDR_LINE1 || '|' || CITY || '|' || ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = 'P'", "CAN", can));
+            Assert.Equal("first note", Scalar("SELECT COMMENT_TXT FROM dbo.MCS_COMMENTS WHERE KEY_VALUE = @CAN", "CAN", can.ToString()));
+        }
+
+        [Fact]
+        public async Task AnUpdateChangesTheAddress()
+        {
+            int tin = NewTin();
+            int can = InsertCustomer(tin, "MOVING CO " + tin);
+            HttpClient client = await SignedIn("clerk1");
+            string form = await OpenForUpdate(client, can);
+            Assert.Contains("<h1>Customer details</h1>", form);
+            Assert.Contains("value=\"MOVING CO " + tin + "\"", form);
+
+            Dictionary<string, string> details = Details(tin, "MOVING CO " + tin);
+            details["Can"] = can.ToString();
+            details["Addressess[0].AddrLine1"] = "9 NEW RD";
+            details["Addressess[0].City"] = "Nampa";
+            details["Addressess[0].Zip"] = "83651";
+            Assert.Contains("<h1>Customer summary</h1>", await Page(client, "CustomerDetails", details));
+            Assert.Contains("Customer No. " + can + " has been updated.", await Page(client, "CustomerDetailsSummary", details));
+
+            Assert.Equal("9 NEW RD|Nampa|83651", Scalar("SELECT ADDR_LINE1 || '|' || CITY || '|' || ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = 'P'", "CAN", can));
+        }
+
+        [Fact]
+        public async Task TheInquiryFindsTheCustomerAndShowsItsProgramTabsAndEscrow()
+        {
+            int tin = NewTin();
+            int can = InsertCustomer(tin, "INQUIRY CO " + tin);
+            Execute("INSERT INTO dbo.MCS_IRP_ACCOUNT (ACCOUNT_NBR, AC_STATUS_IND, AC_STAT_EFF_DT) VALUES (@CAN, 'S', DATE '2024-05-06')", "CAN", can);
+            Execute("INSERT INTO dbo.IF_CLIENT (CAN, AC_STATUS_IND, AC_STAT_EFF_DT, PRV_IF_JUR_SUS) VALUES (@CAN, 'A', DATE '2023-01-02', 'N')", "CAN", can);
+            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NBR, APP_TYPE, INVOICE_AMT_DUE_USD) VALUES (@CAN, 'IFTA', 12.5)", "CAN", can);
+            Execute("INSERT INTO dbo.MV_CUST_CR_ESCROW (CAN, ESCROW_PAY_TYPE, CR_AMT_CUR) VALUES (@CAN, 'UIESCENT', 25.5), (@CAN, 'UIESCENT', 10), (@CAN, 'UIESCIRP', 7)", "CAN", can);
+            HttpClient client = await SignedIn("clerk1");
+
+            Assert.Contains("id=\"CustomerGrid\"", await Page(client, "CustomerInquirySearch", new() { ["AccountNo"] = can.ToString(), ["form_button_Name"] = "PROCEED_BTN" }));
+            JsonElement grid = await Json(client, "/Customer/getCustListForEnq", new() { ["AccountNo"] = can.ToString(), ["USDOT"] = "", ["BN"] = "", ["ParentRin"] = "", ["NscNumber"] = "",
+                ["LegalName"] = "", ["ClientType"] = "", ["DbaName"] = "", ["HistCheck"] = "False", ["iDisplayStart"] = "0", ["iDisplayLength"] = "10" });
+            JsonElement row = grid.GetProperty("aaData")[0];
+            Assert.Equal("INQUIRY CO " + tin, row[5].GetString());
+            Assert.Equal("A - ACTIVE", row[7].GetString());
+
+            string inquiry = await (await client.GetAsync("/Customer/ProcessRequest/CustomerUpdate?id=" + row[8].GetString())).Content.ReadAsStringAsync();
+            Assert.Contains("<tr><td>IRP</td><td>" + can + "</td><td>S-SUSPENDED</td><td>05/06/2024</td>", inquiry);
+            Assert.Contains("<tr><td>IFTA</td><td>" + can + "</td><td>A - ACTIVE N - NONE</td><td>01/02/2023</td><td>$12.50</td></tr>", inquiry);
+            Assert.Contains("<tr><td>35.50</td><td>7.00</td><td>0.00</td></tr>", inquiry);
+        }
+
+        [Fact]
+        public async Task TheInquirySearchNeedsACriterion()
+        {
+            HttpClient client = await SignedIn("clerk1");
+
+            string page = await Page(client, "CustomerInquirySearch", new() { ["form_button_Name"] = "PROCEED_BTN" });
+
+            Assert.Contains("Enter at least one search criterion.", page);
+            Assert.DoesNotContain("id=\"CustomerGrid\"", page);
+        }
+
+        [Fact]
+        public async Task APendingSelfRegistrationBlocksANewCustomerWithItsTin()
+        {
+            int tin = NewTin();
+            Execute("INSERT INTO dbo.MCS_SELF_REGISTRATION (TIN, STATUS_IND, REQUEST_TYPE) VALUES (@TIN, 'P', '1')", "TIN", tin);
+            HttpClient client = await SignedIn("clerk1");
+
+            string page = await Page(client, "CustomerSearch", new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" });
+
+            Assert.Contains("New Customer: a self-registration request for TIN " + tin + " is pending.", page);
+        }
+
+        [Fact]
+        public async Task TheCviewLookupPrefillsTheGratisSearchAndAnOutOfServiceCarrierIsRefused()
+        {
+            HttpClient client = await SignedIn("clerk1");
+
+            string refused = await Page(client, "CustomerSearch", new() { ["TIN"] = NewTin().ToString(), ["USDOTNo"] = "7654321", ["cviewCheck"] = "true", ["form_button_Name"] = "Proceed" });
+            Assert.Contains("CVIEW: USDOT 7654321 is out of service.", refused);
+
+            HttpResponseMessage found = await client.PostAsync("/Customer/ProcessRequest/CustomerSearch",
+                Form(new() { ["TIN"] = NewTin().ToString(), ["USDOTNo"] = "1234567", ["cviewCheck"] = "true", ["form_button_Name"] = "Proceed" }));
+            Assert.Equal("/Customer/ProcessRequest/CustomerDetails", found.RequestMessage.RequestUri.AbsolutePath);
+            string details = await found.Content.ReadAsStringAsync();
+            Assert.Contains("value=\"CVIEW EXPRESS LLC\"", details);
+            Assert.Contains("value=\"100 MAIN ST\"", details);
+
+            string gratis = await client.GetStringAsync("/Customer/ProcessRequest/CustomerSearchGratis");
+            Assert.Contains("id=\"LegalName\" name=\"LegalName\" type=\"text\" value=\"CVIEW EXPRESS LLC\"", gratis);
+            Assert.Contains("id=\"USDOTNo\" name=\"USDOTNo\" type=\"text\" value=\"001234567\"", gratis);
+        }
+
+        [Fact]
+        public async Task TheParentRinIsLookedUpAtIms()
+        {
+            HttpClient client = await SignedIn("clerk1");
+
+            Assert.Contains("The registrant was merged into RIN 100000001.",
+                await Page(client, "CustomerSearch", new() { ["ParentRin"] = "100000002", ["form_button_Name"] = "Proceed" }));
+            Assert.Contains("ERR568 RIN 999 not found.", await Page(client, "CustomerSearch", new() { ["ParentRin"] = "999", ["form_button_Name"] = "Proceed" }));
+
+            HttpResponseMessage found = await client.PostAsync("/Customer/ProcessRequest/CustomerSearch", Form(new() { ["ParentRin"] = "100000001", ["form_button_Name"] = "Proceed" }));
+            string details = await found.Content.ReadAsStringAsync();
+            Assert.Equal("/Customer/ProcessRequest/CustomerDetails", found.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("value=\"LCS HAULING INC\"", details);
+            Assert.Contains("value=\"100000001\"", details);
+        }
+
+        [Fact]
+        public async Task TheDetailsFormRefusesMissingAndWrongValues()
+        {
+            HttpClient client = await NewClientForm();
+            int tin = NewTin();
+
+            Dictionary<string, string> empty = Details(tin, "");
+            empty["Addressess[0].AddrLine1"] = "";
+            string missing = await Page(client, "CustomerDetails", empty);
+            Assert.Contains("Legal Name is required.", missing);
+            Assert.Contains("Physical Address is required.", missing);
+
+            Dictionary<string, string> wrong = Details(tin, "WRONG CO");
+            wrong["TIN"] = "1234567890";
+            wrong["SuretyBondExpiryDate"] = "01/01/2001";
+            string refused = await Page(client, "CustomerDetails", wrong);
+            Assert.Contains("<h1>Customer details</h1>", refused);
+            Assert.Contains("TIN must be between 1 and 999999999.", refused);
+            Assert.Contains("Surety Bond Expiry Date is in the past.", refused);
+
+            Dictionary<string, string> badZip = Details(tin, "ZIP CO");
+            badZip["Addressess[0].Zip"] = "12";
+            Assert.Contains("Postal/zip code 12 is not valid for ID. [Physical Address]", await Page(client, "CustomerDetails", badZip));
+
+            Dictionary<string, string> foreign = Details(tin, "FOREIGN CO");
+            foreign["Addressess[0].Jur"] = "ON";
+            foreign["Addressess[0].Zip"] = "M5H1A1";
+            foreign["EmailID"] = "";
+            string outside = await Page(client, "CustomerDetails", foreign);
+            Assert.Contains("The physical address jurisdiction is not allowed.", outside);
+            Assert.Contains("No e-mail address was given.", outside);
+        }
+
+        [Fact]
+        public async Task AnUpdateIsRefusedForABondedCustomersNameAndAnActiveFleetsTin()
+        {
+            int tin = NewTin();
+            int can = InsertCustomer(tin, "BONDED CO " + tin);
+            Execute("INSERT INTO dbo.MCS_BOND (ACCOUNT_NBR, BOND_NBR, BOND_STATUS) VALUES (@CAN, 'B1', 'A')", "CAN", can);
+            Execute("INSERT INTO dbo.MCS_FLEET (ACCOUNT_NBR, FLEET_NBR, FLT_EXP_YEAR, FLT_EXP_MONTH, FLT_STATUS) VALUES (@CAN, 7, @YEAR, 12, 'A')", "CAN", can, "YEAR", DateTime.Today.Year + 1);
+            HttpClient client = await SignedIn("clerk1");
+            await OpenForUpdate(client, can);
+
+            Dictionary<string, string> details = Details(NewTin(), "RENAMED CO " + tin);
+            details["Can"] = can.ToString();
+            details["commentsVM1.CommentList[0].CommentTxt"] = "renamed";
+            string page = await Page(client, "CustomerDetails", details);
+
+            Assert.Contains("The customer has an active surety bond; its name or numbers can&#x27;t change.", page);
+            Assert.Contains("Fleets 007 of customer No. " + can + " are active", page);
+            Assert.Equal("BONDED CO " + tin, Scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN", "CAN", can));
+        }
+
+        [Fact]
+        public async Task AnUnknownApVendorNeedsASupervisorsOverrideAndAKnownOneShowsItsAddress()
+        {
+            int tin = NewTin();
+            int can = InsertCustomer(tin, "VENDOR CO " + tin);
+            Dictionary<string, string> details = Details(tin, "VENDOR CO " + tin);
+            details["Can"] = can.ToString();
+            details["ApVendorId"] = "1002";
+            details["ApAddressId"] = "1";
+
+            HttpClient clerk = await SignedIn("clerk1");
+            await OpenForUpdate(clerk, can);
+            details["OverrideAuthenticated"] = "true";
+            string refused = await Page(clerk, "CustomerDetails", details);
+            Assert.Contains("<h1>Customer details</h1>", refused);
+            Assert.Contains("AP vendor 1002 address 1 not found.", refused);
+
+            HttpClient supervisor = await SignedIn("supervisor1");
+            await OpenForUpdate(supervisor, can);
+            details["ApVendorId"] = "1001";
+            Assert.Contains("AP vendor address: 200 STATE ST, BOISE, ID, 83702.", await Page(supervisor, "CustomerDetails", details));
+        }
+
+        [Fact]
+        public async Task TheLicenceSupplementGridSortsByTheColumnAskedFor()
+        {
+            int can = InsertCustomer(NewTin(), "LICENCE CO");
+            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NBR, APP_TYPE, INVOICE_AMT_DUE_USD, INVOICE_DT, LIC_ID, LIC_EXP_CCYY, SUP_NBR, LIC_TYPE, SUP_TYPE_IND, SUP_STAT_IND) VALUES"
+                + " (@CAN, 'LIC', 10, DATE '2024-01-02', 1, 2025, 2, 'ZZ', 'N', 'IN'), (@CAN, 'LIC', 20.5, DATE '2024-03-04', 2, 2025, 1, 'AA', 'N', 'PD')", "CAN", can);
+            HttpClient client = await SignedIn("clerk1");
+
+            JsonElement grid = await Json(client, "/Customer/getLicSuppInvDetails", new() { ["AccountNo"] = can.ToString(), ["iDisplayStart"] = "0", ["iDisplayLength"] = "10", ["iSortCol_0"] = "2", ["sSortDir_0"] = "asc" });
+
+            Assert.Equal(2, grid.GetProperty("iTotalRecords").GetInt32());
+            JsonElement first = grid.GetProperty("aaData")[0];
+            Assert.Equal(new[] { "002", "2025", "AA", "001", "N", "PD - PAID", "20.50", "03/04/2024" }, JsonSerializer.Deserialize<string[]>(first.GetRawText()));
+        }
+
+        [Fact]
+        public async Task ADuplicateContactNameGetsItsMessage()
+        {
+            HttpClient client = await SignedIn("clerk1");
+
+            JsonElement answer = await Json(client, "/Customer/DuplicateContactNameError", new() { ["args"] = "PAT" });
+
+            Assert.Equal("Contact PAT is listed twice.", answer.GetProperty("msg").GetString());
+        }
+
+        // ---- helpers ----
+
+        private static int NewTin()
+        {
+            return Random.Shared.Next(200000000, 899999999);
+        }
+
+        private static Dictionary<string, string> Details(int tin, string legalName)
+        {
+            return new Dictionary<string, string>
+            {
+                ["TIN"] = tin.ToString(),
+                ["LegalName"] = legalName,
+                ["RegistrantTypeID"] = "B",
+                ["ClientType"] = "C",
+                ["EmailID"] = "office@example.com",
+                ["Addressess[0].AddressType"] = "P",
+                ["Addressess[0].AddrLine1"] = "1 MAIN ST",
+                ["Addressess[0].City"] = "Boise",
+                ["Addressess[0].Jur"] = "ID",
+                ["Addressess[0].Zip"] = "83702",
+                ["Addressess[0].Country"] = "US",
+                ["Addressess[1].AddressType"] = "M",
+                ["commentsVM1.CommentList[0].CommentTxt"] = "first note",
+                ["commentsVM1.CommentList[0].commentType"] = "CLIENT",
+                ["NsfClient[0].CheckNbr"] = "",
+                ["DisableProp"] = "Can",
+                ["form_button_Name"] = "Proceed",
+            };
+        }
+
+        /// <summary>A signed-in clerk on the details form of a new customer.</summary>
+        private async Task<HttpClient> NewClientForm()
+        {
+            HttpClient client = await SignedIn("clerk1");
+            await client.GetAsync("/Customer/ProcessRequest/CarrierNumber");
+            return client;
+        }
+
+        /// <summary>Opens the customer's inquiry from the grid's link and presses Edit: the update form.</summary>
+        private async Task<string> OpenForUpdate(HttpClient client, int can)
+        {
+            string key = factory.Services.GetRequiredService<IConfiguration>()["UtilSettings:UrlEncryptionKey"];
+            await client.GetAsync("/Customer/ProcessRequest/CustomerUpdate?id=" + UrlCipher.encrypt(key, "CustomerUpdate" + Constants.CmndStrSep + can));
+            return await Page(client, "CustomerInquiry", new() { ["form_button_Name"] = "Edit" });
+        }
+
+        private int InsertCustomer(int tin, string legalName)
+        {
+            int can = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(CAN), 100000) + 1 FROM dbo.MCS_CLIENT"));
+            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, TIN, CLIENT_TYPE, CLIENT_STATUS, REG_TYPE, LAST_UPD_USERID) VALUES (@CAN, @TIN, 'C', 'A', 'B', 'TEST')", "CAN", can, "TIN", tin);
+            Execute("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@CAN, @NAME)", "CAN", can, "NAME", legalName);
+            Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);
+            return can;
+        }
+
+        private async Task<HttpClient> SignedIn(string userId)
+        {
+            HttpClient client = factory.CreateClient();
+            await client.PostAsync("/Login/ProcessRequest/Login", Form(new() { ["userId"] = userId, ["password"] = "permit" }));
+            return client;
+        }
+
+        private static async Task<string> Page(HttpClient client, string page, Dictionary<string, string> form)
+        {
+            return await (await client.PostAsync("/Customer/ProcessRequest/" + page, Form(form))).Content.ReadAsStringAsync();
+        }
+
+        private static async Task<JsonElement> Json(HttpClient client, string url, Dictionary<string, string> form)
+        {
+            return JsonDocument.Parse(await (await client.PostAsync(url, Form(form))).Content.ReadAsStringAsync()).RootElement;
+        }
+
+        private static FormUrlEncodedContent Form(Dictionary<string, string> values)
+        {
+            return new FormUrlEncodedContent(values);
+        }
+
+        private object Scalar(string sql, params object[] parameters)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("Enterprise")))
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
+            {
+                for (int i = 0; i < parameters.Length; i += 2)
+                    command.Parameters.AddWithValue((string)parameters[i], parameters[i + 1]);
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        private void Execute(string sql, params object[] parameters)
+        {
+            Scalar(sql, parameters);
+        }
+    }
+}
