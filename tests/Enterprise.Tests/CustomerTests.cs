@@ -62,6 +62,28 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public async Task ANewServiceProviderIsCreatedWithItsContact()
+        {
+            int tin = NewTin();
+            HttpClient client = await SignedIn("clerk1");
+            await client.GetAsync("/Customer/ProcessRequest/CustomerSearch?irpFunction=New%20Service%20Provider");
+            string form = await (await client.PostAsync("/Customer/ProcessRequest/CustomerSearch", Form(new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" }))).Content.ReadAsStringAsync();
+            Assert.Contains("name=\"ContactList[0].Name\"", form);
+
+            Dictionary<string, string> details = Details(tin, "PROVIDER " + tin);
+            details["ClientType"] = "S";
+            details["ContactList[0].Name"] = "PAT CONTACT";
+            details["ContactList[0].PhoneNo"] = "208-555-0100";
+            Assert.Contains("<h1>Customer summary</h1>", await Page(client, "CustomerDetails", details));
+            string message = await Page(client, "CustomerDetailsSummary", details);
+
+            int can = Convert.ToInt32(Scalar("SELECT CAN FROM dbo.MCS_CLIENT WHERE TIN = @TIN", "TIN", tin));
+            Assert.Contains("Service provider No. " + can + " has been created.", message);
+            Assert.Equal("S", Scalar("SELECT CLIENT_TYPE FROM dbo.MCS_CLIENT WHERE CAN = @CAN", "CAN", can));
+            Assert.Equal("PAT CONTACT|2085550100", Scalar("SELECT CONTACT_NAME || '|' || BUS_PHONE FROM dbo.MCS_PERMIT_CONTACTS WHERE ACCOUNT_NBR = @CAN", "CAN", can));
+        }
+
+        [Fact]
         public async Task AnUpdateChangesTheAddress()
         {
             int tin = NewTin();
@@ -185,10 +207,6 @@ namespace Enterprise.Tests
             Assert.Contains("TIN must be between 1 and 999999999.", refused);
             Assert.Contains("Surety Bond Expiry Date is in the past.", refused);
 
-            Dictionary<string, string> badZip = Details(tin, "ZIP CO");
-            badZip["Addressess[0].Zip"] = "12";
-            Assert.Contains("Postal/zip code 12 is not valid for ID. [Physical Address]", await Page(client, "CustomerDetails", badZip));
-
             Dictionary<string, string> foreign = Details(tin, "FOREIGN CO");
             foreign["Addressess[0].Jur"] = "ON";
             foreign["Addressess[0].Zip"] = "M5H1A1";
@@ -199,7 +217,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task AnUpdateIsRefusedForABondedCustomersNameAndAnActiveFleetsTin()
+        public async Task AnAddressTheLookupRefusesIsOverriddenOnTheConsentFormAndLogged()
+        {
+            HttpClient client = await NewClientForm();
+            int tin = NewTin();
+            Dictionary<string, string> details = Details(tin, "OVERRIDE CO " + tin);
+            details["Addressess[0].Zip"] = "12";
+            string refused = await Page(client, "CustomerDetails", details);
+            Assert.Contains("Postal/zip code 12 is not valid for ID. [Physical Address]", refused);
+            Assert.Contains("id=\"HdnPhyAddValidate\" name=\"HdnPhyAddValidate\" type=\"hidden\" value=\"E\"", refused);
+
+            long logged = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MCS_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'"));
+            details["HdnPhyAddValidate"] = "E";
+            details["form_button_Name"] = "AddrOverride";
+            string consent = await Page(client, "CustomerDetails", details);
+            Assert.Contains("<h1>Address consent</h1>", consent);
+            Assert.Contains("The physical address was overridden.", consent);
+            Assert.Equal(logged + 1, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MCS_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'")));
+
+            details["HdnPhyAddValidate"] = "O";
+            details["form_button_Name"] = "Proceed";
+            await Page(client, "ConsentForm", details);
+            Assert.Equal("O|12", Scalar("SELECT A.VALID_ADDRESS_IND || '|' || A.ZIP FROM dbo.MCS_CLIENT_ADDR A JOIN dbo.MCS_CLIENT C ON C.CAN = A.CAN WHERE C.TIN = @TIN", "TIN", tin));
+        }
+
+        [Fact]
+        public async Task AnUpdateIsRefusedForABondedCustomersNameAnActiveFleetsTinAndAHalfFilledBadCheque()
         {
             int tin = NewTin();
             int can = InsertCustomer(tin, "BONDED CO " + tin);
@@ -211,34 +254,35 @@ namespace Enterprise.Tests
             Dictionary<string, string> details = Details(NewTin(), "RENAMED CO " + tin);
             details["Can"] = can.ToString();
             details["commentsVM1.CommentList[0].CommentTxt"] = "renamed";
+            details["NsfClient[0].CheckNbr"] = "77";
             string page = await Page(client, "CustomerDetails", details);
 
             Assert.Contains("The customer has an active surety bond; its name or numbers can&#x27;t change.", page);
             Assert.Contains("Fleets 007 of customer No. " + can + " are active", page);
+            Assert.Contains("NSF Check is required.", page);
             Assert.Equal("BONDED CO " + tin, Scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN", "CAN", can));
         }
 
         [Fact]
-        public async Task AnUnknownApVendorNeedsASupervisorsOverrideAndAKnownOneShowsItsAddress()
+        public async Task AnUpdatedApVendorIsLookedUpAndAnUnknownOneKeepsTheFormOpen()
         {
             int tin = NewTin();
             int can = InsertCustomer(tin, "VENDOR CO " + tin);
+            HttpClient client = await SignedIn("clerk1");
+            await OpenForUpdate(client, can);
             Dictionary<string, string> details = Details(tin, "VENDOR CO " + tin);
             details["Can"] = can.ToString();
-            details["ApVendorId"] = "1002";
             details["ApAddressId"] = "1";
 
-            HttpClient clerk = await SignedIn("clerk1");
-            await OpenForUpdate(clerk, can);
-            details["OverrideAuthenticated"] = "true";
-            string refused = await Page(clerk, "CustomerDetails", details);
+            details["ApVendorId"] = "1002";
+            string refused = await Page(client, "CustomerDetails", details);
             Assert.Contains("<h1>Customer details</h1>", refused);
             Assert.Contains("AP vendor 1002 address 1 not found.", refused);
 
-            HttpClient supervisor = await SignedIn("supervisor1");
-            await OpenForUpdate(supervisor, can);
             details["ApVendorId"] = "1001";
-            Assert.Contains("AP vendor address: 200 STATE ST, BOISE, ID, 83702.", await Page(supervisor, "CustomerDetails", details));
+            string found = await Page(client, "CustomerDetails", details);
+            Assert.Contains("<h1>Customer summary</h1>", found);
+            Assert.Contains("AP vendor address: 200 STATE ST, BOISE, ID, 83702.", found);
         }
 
         [Fact]
