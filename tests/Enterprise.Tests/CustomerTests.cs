@@ -62,7 +62,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task ANewServiceProviderIsCreatedWithItsContact()
+        public async Task ANewServiceProviderIsCreatedWithItsContactAndDocument()
         {
             int tin = NewTin();
             HttpClient client = await SignedIn("clerk1");
@@ -74,6 +74,8 @@ namespace Enterprise.Tests
             details["ClientType"] = "S";
             details["ContactList[0].Name"] = "PAT CONTACT";
             details["ContactList[0].PhoneNo"] = "208-555-0100";
+            details["Document.ServiceProviderAuthorization"] = "R";
+            details["Document.SPADocNumber"] = "5001";
             Assert.Contains("<h1>Customer summary</h1>", await Page(client, "CustomerDetails", details));
             string message = await Page(client, "CustomerDetailsSummary", details);
 
@@ -81,6 +83,7 @@ namespace Enterprise.Tests
             Assert.Contains("Service provider No. " + can + " has been created.", message);
             Assert.Equal("S", Scalar("SELECT CLIENT_TYPE FROM dbo.MCS_CLIENT WHERE CAN = @CAN", "CAN", can));
             Assert.Equal("PAT CONTACT|2085550100", Scalar("SELECT CONTACT_NAME || '|' || BUS_PHONE FROM dbo.MCS_PERMIT_CONTACTS WHERE ACCOUNT_NBR = @CAN", "CAN", can));
+            Assert.Equal("SPAUT|5001|R", Scalar("SELECT DOC_TYPE || '|' || DOC_REF_NBR || '|' || DOC_STAT_IND FROM dbo.MCS_DOCUMENT WHERE ACCOUNT_NBR = @CAN", "CAN", can));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Utility.Core.Interface
         /// <summary>Shows the errors and messages on the page through the model state.</summary>
         void setModelErrors(AppErrors errors, ModelStateDictionary modelState);
 
-        /// <summary>Records the page shown (modelName) as the session's current page.</summary>
+        /// <summary>Records the page shown (modelName) as the session's active menu entry.</summary>
         void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext);
 
         /// <summary>The name of the page a result shows or redirects to.</summary>

@@ -23,7 +23,7 @@ namespace Utility.Core.Util
 
         public void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext)
         {
-            webContext.CurrentAction = modelName;
+            webContext.ActiveSideMenu = modelName;
         }
 
         public string getModelNameFromActionResult(ActionResult result)
