@@ -20,7 +20,6 @@ using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using GenOutbound.Standard.UICService.Service.IQuery;
 namespace EntMvc.Core.Controllers
 {
     public partial class CustomerController : BaseController

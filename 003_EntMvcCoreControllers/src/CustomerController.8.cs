@@ -16,7 +16,6 @@ using Utility.Core.MVC;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
-using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Microsoft.AspNetCore.Mvc.Rendering;

@@ -1,4 +1,18 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using EntDataLayer.Standard.Dao;
+using EntServiceLayer.Standard.Service.ICommand;
+using EntServiceLayer.Standard.Service.IQuery;
+using EntServiceLayer.Standard.Service.Impl.CommandService;
+using EntServiceLayer.Standard.Service.Impl.QueryService;
+using EntServiceLayer.Standard.Util;
+using EntUICOutbound.Standard.Service.ICommand;
+using EntUICOutbound.Standard.Service.Impl.CommandService;
+using EntUICOutbound.Standard.Service.Impl.QueryService;
+using EntUICOutbound.Standard.Service.IQuery;
+using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
@@ -7,6 +21,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Hosting;
 using Serilog;
+using Stubs.Cps;
+using Stubs.Mpg;
 using Utility.Core.Interface;
 using Utility.Core.Util;
 using Utility.Standard.Util;
@@ -31,28 +47,69 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
+// Issue 15: IRP permit pages and bond details (their services and the query string that
+// Constants.AppUtil.getQueryStringValue reads).
+Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.PermitSuppQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.ISearchVehForPermitQuery, EntServiceLayer.Standard.Service.Impl.QueryService.SearchVehForPermitQuery>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsBondQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.McsBondQueryService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IMcsBondCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.McsBondCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.TransLogQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CommentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.CodeTableQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
+
+// Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
+// card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
+// that are registered, the others (not used by its reports) are null.
+foreach (Type dao in typeof(DaoBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DaoBase)) && t.Name.EndsWith("Dao")))
+    builder.Services.AddTransient(dao);
+builder.Services.AddSingleton<Utility.Standard.Interface.IUtilSettings, UtilSettingsInstance>();
+builder.Services.AddTransient<TransLog>();
+builder.Services.AddTransient<GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
+builder.Services.AddTransient<ICartCommandService, CartCommandService>();
+builder.Services.AddTransient<IUserActivityLogCommandService, UserActivityLogCommandService>();
+builder.Services.AddTransient<IPermitBaselineCommandService, PermitBaselineCommandService>();
+builder.Services.AddTransient<IPaymentQueryService, PaymentQueryService>();
+builder.Services.AddTransient<ICashDrawerQueryService, CashDrawerQueryService>();
+builder.Services.AddTransient<IEntInvoiceQueryService, EntInvoiceQueryService>();
+builder.Services.AddTransient<ICartQueryService, CartQueryService>();
+builder.Services.AddTransient<IIRPQueryService, IRPQueryService>();
+builder.Services.AddTransient<IIRPCancelPaymentQueryService, IRPCancelPaymentQueryService>();
+builder.Services.AddTransient<IIRPPostPaymentQueryService, IRPPostPaymentQueryService>();
+builder.Services.AddTransient<IOOQueryService, OOQueryService>();
+builder.Services.AddTransient<ICorrespondenceQueryService, CorrespondenceQueryService>();
+builder.Services.AddTransient<IMvUserQueryService, MvUserQueryService>();
+builder.Services.AddTransient<IUICConnectorQueryService, UICConnectorQueryService>();
+builder.Services.AddTransient<IPaymentCommandService, PaymentCommandService>();
+builder.Services.AddTransient<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
+builder.Services.AddTransient<GenerateCreditCardReport>();
+builder.Services.AddTransient<IWebUserCardPaymentCommandService, WebUserCardPaymentCommandService>();
+// The payment gateways' stand-ins (stubs/) listen where the settings point.
+MpgGatewayStandIn.Start(AppSettings.EndPointAEndpointAddress_WebUserCardPaymentServiceProxy);
+CpsGatewayStandIn.Start(Constants.UtilSettings.CpsPaymentServiceUrl);
+builder.Services.AddTransient(services =>
+{
+    ConstructorInfo constructor = typeof(EntGenerateReport).GetConstructors()[0];
+    return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
+});
 
 // Issue 14: customer maintenance — the database provider of the services, the client services,
-// the services of the customer screens, the outside-service stand-ins (stubs/) and the override
-// authenticator of the pages with overridable errors.
+// the services of the customer screens, the document-index stand-in (stubs/) and the override
+// authenticator of the pages with overridable errors. The client, IRP, bond, code-table, comment,
+// document, payment, user and activity-log services and the UIC connector are registered above.
 EntDataLayer.Standard.Dao.EntDb.Factory = Npgsql.NpgsqlFactory.Instance;
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Query.EntClientQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IEntClientCommandService, EntServiceLayer.Standard.Service.Command.EntClientCommandService>();
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIRPQueryService, EntServiceLayer.Standard.Service.Query.IRPQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IDashboardQueryService, EntServiceLayer.Standard.Service.Query.DashboardQueryService>();
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsBondQueryService, EntServiceLayer.Standard.Service.Query.McsBondQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsSelfRegistrationQueryService, EntServiceLayer.Standard.Service.Query.McsSelfRegistrationQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService, GenServiceLayer.Standard.Service.Query.CodeTableQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQueryService, GenServiceLayer.Standard.Service.Query.CommentQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Query.DocumentQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IPaymentQueryService, GenServiceLayer.Standard.Service.Query.PaymentQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdCountyQueryService, GenServiceLayer.Standard.Service.Query.CdCountyQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdJurQueryService, GenServiceLayer.Standard.Service.Query.CdJurQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IMvUserQueryService, GenServiceLayer.Standard.Service.Query.MvUserQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IUtilityQueryService, GenServiceLayer.Standard.Service.Query.UtilityQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Command.ActivityLog>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IDocumentIndexUpdateCommandService, GenServiceLayer.Standard.Service.Command.DocumentIndexUpdateCommandService>();
-builder.Services.AddSingleton<GenOutbound.Standard.UICService.Service.IQuery.IUICConnectorQueryService, GenOutbound.Standard.UICService.Service.Query.UICConnectorQueryService>();
 builder.Services.AddSingleton<EntMvc.Core.Util.IPageControllerForEnterprise, EntMvc.Core.Util.PageControllerForEnterprise>();
 builder.Services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.Filters.Add(new EntMvc.Core.Filters.OverrideAuthenticatorFilter()));
 

@@ -25,8 +25,6 @@ namespace Utility.Standard.Util
         public const string BaseJuris_ON = "ON";
         public const string PROXY = "PROXY";
         public const string YesInd = "Y";
-        /// <summary>Separates the fields of a value carried between pages.</summary>
-        public const char CmndStrSep = '~';
 
         /// <summary>The texts of the account status codes.</summary>
         public static readonly Dictionary<string, string> AccStatusDescription = new Dictionary<string, string>
@@ -38,29 +36,6 @@ namespace Utility.Standard.Util
         {
             public const string ENTCLT270 = "ENTCLT270";
             public const string ENTCLT284 = "ENTCLT284";
-        }
-
-        public static class ErrorMessages
-        {
-            public const string ENTCLT64 = "ENTCLT64";
-            public const string ENTCLT74 = "ENTCLT74";
-            public const string ENTCLT76 = "ENTCLT76";
-            public const string ENTCLT174 = "ENTCLT174";
-            public const string ENTCLT179 = "ENTCLT179";
-            public const string ENTCLT187 = "ENTCLT187";
-            public const string ENTCLT192 = "ENTCLT192";
-            public const string ENTCLT207 = "ENTCLT207";
-            public const string GEN1225 = "GEN1225";
-            public const string IRPERRCORR72 = "IRPERRCORR72";
-            public const string IRPERRCORR73 = "IRPERRCORR73";
-            public const string IRPERRCORR74 = "IRPERRCORR74";
-            public const string IRPERRCORR76 = "IRPERRCORR76";
-            public const string IRPERRCORR77 = "IRPERRCORR77";
-            public const string IRPERRCORR78 = "IRPERRCORR78";
-            public const string IRPERRCORR79 = "IRPERRCORR79";
-            public const string IRPERRCORR80 = "IRPERRCORR80";
-            public const string IRPERRCORR81 = "IRPERRCORR81";
-            public const string IRPERRCORR82 = "IRPERRCORR82";
         }
 
         public static class ClientType
@@ -111,7 +86,6 @@ namespace Utility.Standard.Util
 
         public static partial class UtilSettings
         {
-            public static string BaseJuris => Setting("UtilSettings:BaseJuris");
             public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
             public static string BlockSize => Setting("UtilSettings:BlockSize");
             public static string CLIENT_SIDE_MAX_RECORDS => Setting("UtilSettings:CLIENT_SIDE_MAX_RECORDS");
@@ -125,21 +99,6 @@ namespace Utility.Standard.Util
             public static string NsfCheckEntry => Setting("UtilSettings:NsfCheckEntry") ?? "0";
             public static string TestingFlag => Setting("UtilSettings:TestingFlag");
             public const short ZeroInShort = 0;
-
-            /// <summary>
-            /// The message of a key from the "ApplicationMessages" settings section, formatted with
-            /// args. A text is "kind|text": E error, O error a supervisor may override, W warning,
-            /// I information.
-            /// </summary>
-            public static AppError ApplicationMessages(string key, string[] args = null)
-            {
-                string entry = Setting("ApplicationMessages:" + key) ?? ("E|" + key);
-                string kind = entry.Substring(0, 1);
-                string text = string.Format(CultureInfo.InvariantCulture, entry.Substring(2), args ?? new string[0]);
-                if (kind == "I")
-                    return new AppError(text, false, "info");
-                return new AppError(text, kind == "E" || kind == "O", kind == "O");
-            }
 
             /// <summary>The text of a message key (see ApplicationMessages), to be formatted by the caller.</summary>
             public static string ErrorMessages(string key)
@@ -172,13 +131,6 @@ namespace Utility.Standard.Util
                 return System.DateTime.TryParseExact(date, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
             }
 
-            /// <summary>A nine-digit US zip becomes 12345-6789; other zips are kept.</summary>
-            public static string convertZipCode(string zip, string jur)
-            {
-                string digits = (zip ?? string.Empty).Replace("-", "").Trim();
-                return getCountryCode(jur) == "US" && digits.Length == 9 ? digits.Substring(0, 5) + "-" + digits.Substring(5) : zip;
-            }
-
             /// <summary>Ten digits become 123-456-7890; other texts are kept.</summary>
             public static string convertPhoneNo(string phone)
             {
@@ -200,13 +152,6 @@ namespace Utility.Standard.Util
                 if (StringUtil.isBlank(jur))
                     return string.Empty;
                 return CanadianJurisdictions.Contains(jur.Trim().ToUpperInvariant()) ? "CA" : "US";
-            }
-
-            /// <summary>"LAST, FIRST MIDDLE SUFFIX" without the blank parts.</summary>
-            public static string getIndividualCustomerName(string first, string last, string middle, string suffix)
-            {
-                string given = string.Join(" ", new[] { first, middle, suffix }.Where(StringUtil.isNotBlank));
-                return StringUtil.isBlank(given) ? last : last + ", " + given;
             }
 
             /// <summary>"code - text" options, with a blank first option when addBlank is set; the one of selected is marked.</summary>

@@ -8,21 +8,6 @@ namespace Utility.Standard.Util
     // The helpers of the customer screens (issue 14).
     public static partial class StringUtil
     {
-        public static bool isBlank(string value)
-        {
-            return string.IsNullOrWhiteSpace(value);
-        }
-
-        public static bool isEmpty(string value)
-        {
-            return string.IsNullOrEmpty(value);
-        }
-
-        public static bool isNotEmpty(string value)
-        {
-            return !string.IsNullOrEmpty(value);
-        }
-
         public static bool equals(this string first, string second)
         {
             return string.Equals(first, second);
@@ -45,32 +30,10 @@ namespace Utility.Standard.Util
             return value ?? 0;
         }
 
-        /// <summary>Null or text that is not a number gives 0.</summary>
-        public static decimal ConvertToDecimal(object value)
-        {
-            decimal result;
-            return decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture)?.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : 0m;
-        }
-
-        /// <summary>Null or text that is not a date gives DateTime.MinValue.</summary>
-        public static DateTime ConvertToDateTime(object value)
-        {
-            if (value is DateTime date)
-                return date;
-            DateTime result;
-            return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
-        }
-
         /// <summary>MM/dd/yyyy; DateTime.MinValue gives an empty text.</summary>
         public static string DateToString(DateTime value)
         {
             return value == DateTime.MinValue ? string.Empty : value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>MM/dd/yyyy HH:mm:ss; DateTime.MinValue gives an empty text.</summary>
-        public static string DateTimeToString(DateTime value)
-        {
-            return value == DateTime.MinValue ? string.Empty : value.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         public static string numberToString(this int value)

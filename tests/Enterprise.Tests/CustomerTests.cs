@@ -114,7 +114,7 @@ namespace Enterprise.Tests
             int can = InsertCustomer(tin, "INQUIRY CO " + tin);
             Execute("INSERT INTO dbo.MCS_IRP_ACCOUNT (ACCOUNT_NBR, AC_STATUS_IND, AC_STAT_EFF_DT) VALUES (@CAN, 'S', DATE '2024-05-06')", "CAN", can);
             Execute("INSERT INTO dbo.IF_CLIENT (CAN, AC_STATUS_IND, AC_STAT_EFF_DT, PRV_IF_JUR_SUS) VALUES (@CAN, 'A', DATE '2023-01-02', 'N')", "CAN", can);
-            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NBR, APP_TYPE, INVOICE_AMT_DUE_USD) VALUES (@CAN, 'IFTA', 12.5)", "CAN", can);
+            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, PROGRAM_AREA, INVOICE_AMT_DUE_USD) VALUES (@CAN, 'IFTA', 12.5)", "CAN", can);
             Execute("INSERT INTO dbo.MV_CUST_CR_ESCROW (CAN, ESCROW_PAY_TYPE, CR_AMT_CUR) VALUES (@CAN, 'UIESCENT', 25.5), (@CAN, 'UIESCENT', 10), (@CAN, 'UIESCIRP', 7)", "CAN", can);
             HttpClient client = await SignedIn("clerk1");
 
@@ -230,13 +230,13 @@ namespace Enterprise.Tests
             Assert.Contains("Postal/zip code 12 is not valid for ID. [Physical Address]", refused);
             Assert.Contains("id=\"HdnPhyAddValidate\" name=\"HdnPhyAddValidate\" type=\"hidden\" value=\"E\"", refused);
 
-            long logged = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MCS_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'"));
+            long logged = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MV_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'"));
             details["HdnPhyAddValidate"] = "E";
             details["form_button_Name"] = "AddrOverride";
             string consent = await Page(client, "CustomerDetails", details);
             Assert.Contains("<h1>Address consent</h1>", consent);
             Assert.Contains("The physical address was overridden.", consent);
-            Assert.Equal(logged + 1, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MCS_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'")));
+            Assert.Equal(logged + 1, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbo.MV_ACTIVITY_LOG WHERE ACTIVITY = 'OVERRIDE ADDRESS' AND USER_ID = 'CLERK1'")));
 
             details["HdnPhyAddValidate"] = "O";
             details["form_button_Name"] = "Proceed";
@@ -292,7 +292,7 @@ namespace Enterprise.Tests
         public async Task TheLicenceSupplementGridSortsByTheColumnAskedFor()
         {
             int can = InsertCustomer(NewTin(), "LICENCE CO");
-            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NBR, APP_TYPE, INVOICE_AMT_DUE_USD, INVOICE_DT, LIC_ID, LIC_EXP_CCYY, SUP_NBR, LIC_TYPE, SUP_TYPE_IND, SUP_STAT_IND) VALUES"
+            Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, PROGRAM_AREA, INVOICE_AMT_DUE_USD, INVOICE_DT, LIC_ID, LIC_EXP_CCYY, SUP_NBR, LIC_TYPE, SUP_TYPE_IND, SUP_STAT_IND) VALUES"
                 + " (@CAN, 'LIC', 10, DATE '2024-01-02', 1, 2025, 2, 'ZZ', 'N', 'IN'), (@CAN, 'LIC', 20.5, DATE '2024-03-04', 2, 2025, 1, 'AA', 'N', 'PD')", "CAN", can);
             HttpClient client = await SignedIn("clerk1");
 
@@ -365,7 +365,7 @@ namespace Enterprise.Tests
             int can = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(CAN), 100000) + 1 FROM dbo.MCS_CLIENT"));
             Execute("INSERT INTO dbo.MCS_CLIENT (CAN, TIN, CLIENT_TYPE, CLIENT_STATUS, REG_TYPE, LAST_UPD_USERID) VALUES (@CAN, @TIN, 'C', 'A', 'B', 'TEST')", "CAN", can, "TIN", tin);
             Execute("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@CAN, @NAME)", "CAN", can, "NAME", legalName);
-            Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);
+            Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JURIS, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);
             return can;
         }
 

@@ -3,9 +3,10 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace Utility.Core.Models.Address
 {
-    /// <summary>An address on a form; AddressType P physical, M mailing.</summary>
+    /// <summary>An address on a form (Addressess[i].Field).</summary>
     public class AddressVM
     {
+        /// <summary>P physical, M mailing.</summary>
         public string AddressType { get; set; }
         public string AddrLine1 { get; set; }
         public string AddrLine2 { get; set; }
@@ -18,6 +19,7 @@ namespace Utility.Core.Models.Address
         public string Country { get; set; }
         public string AttnTo { get; set; }
         public bool NoPhyAddr { get; set; }
+        /// <summary>Y when the user kept an address that failed validation; blank or N otherwise.</summary>
         public string addressOverridenFlag { get; set; }
     }
 }

@@ -15,17 +15,17 @@ namespace EntServiceLayer.Standard.Service.Command
 
         private const string SQL_INSERT_CLIENT =
             "INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR, PARENT_RIN, OWNER_RIN, CLIENT_TYPE, CLIENT_STATUS, CLIENT_APP_TYPE, REG_TYPE, TIN_TYPE, CRED_LANG_PREF,"
-            + " NSC_NBR, NSC_EXEMP_CD, RIN_COV_IND, USDOT_TYPE_F, CONTACT_SUPERVISOR_F, CONTACT_TITLE, BANK_RPTCY_F, BANK_RPTCY_START_DT, BANK_RPTCY_END_DT,"
+            + " NSC_NO, NSC_EXEMP_CODE, RIN_COVE_IND, USDOT_TYPE_F, CONTACT_SUPERVISOR_F, CONTACT_TITLE, BANK_RPTCY_F, BANK_RPTCY_START_DT, BANK_RPTCY_END_DT,"
             + " BAD_CHECK_LAST_DT, CASH_ONLY_F, PRE_PAID_F, ESCROW_ALLOWED_F, NSF_F, BOND_F, BOND_NBR, BOND_M, BOND_EXP_DT, MIN_ESCROW_BAL_M, IRP_LEGACY_NBR,"
             + " OFFICE_ID, LAST_UPD_USERID, LAST_UPD_TS) VALUES (@CAN, @TIN, @USDOT_NBR, @PARENT_RIN, @OWNER_RIN, @CLIENT_TYPE, @CLIENT_STATUS, @CLIENT_APP_TYPE,"
-            + " @REG_TYPE, @TIN_TYPE, @CRED_LANG_PREF, @NSC_NBR, @NSC_EXEMP_CD, @RIN_COV_IND, @USDOT_TYPE_F, @CONTACT_SUPERVISOR_F, @CONTACT_TITLE, @BANK_RPTCY_F,"
+            + " @REG_TYPE, @TIN_TYPE, @CRED_LANG_PREF, @NSC_NO, @NSC_EXEMP_CODE, @RIN_COVE_IND, @USDOT_TYPE_F, @CONTACT_SUPERVISOR_F, @CONTACT_TITLE, @BANK_RPTCY_F,"
             + " @BANK_RPTCY_START_DT, @BANK_RPTCY_END_DT, @BAD_CHECK_LAST_DT, @CASH_ONLY_F, @PRE_PAID_F, @ESCROW_ALLOWED_F, @NSF_F, @BOND_F, @BOND_NBR, @BOND_M,"
             + " @BOND_EXP_DT, @MIN_ESCROW_BAL_M, @IRP_LEGACY_NBR, @OFFICE_ID, @LAST_UPD_USERID, CURRENT_TIMESTAMP)";
 
         private const string SQL_UPDATE_CLIENT =
             "UPDATE dbo.MCS_CLIENT SET TIN = @TIN, USDOT_NBR = @USDOT_NBR, PARENT_RIN = @PARENT_RIN, OWNER_RIN = @OWNER_RIN, CLIENT_TYPE = @CLIENT_TYPE,"
             + " CLIENT_STATUS = @CLIENT_STATUS, CLIENT_APP_TYPE = @CLIENT_APP_TYPE, REG_TYPE = @REG_TYPE, TIN_TYPE = @TIN_TYPE, CRED_LANG_PREF = @CRED_LANG_PREF,"
-            + " NSC_NBR = @NSC_NBR, NSC_EXEMP_CD = @NSC_EXEMP_CD, RIN_COV_IND = @RIN_COV_IND, USDOT_TYPE_F = @USDOT_TYPE_F, CONTACT_SUPERVISOR_F = @CONTACT_SUPERVISOR_F,"
+            + " NSC_NO = @NSC_NO, NSC_EXEMP_CODE = @NSC_EXEMP_CODE, RIN_COVE_IND = @RIN_COVE_IND, USDOT_TYPE_F = @USDOT_TYPE_F, CONTACT_SUPERVISOR_F = @CONTACT_SUPERVISOR_F,"
             + " CONTACT_TITLE = @CONTACT_TITLE, BANK_RPTCY_F = @BANK_RPTCY_F, BANK_RPTCY_START_DT = @BANK_RPTCY_START_DT, BANK_RPTCY_END_DT = @BANK_RPTCY_END_DT,"
             + " BAD_CHECK_LAST_DT = @BAD_CHECK_LAST_DT, CASH_ONLY_F = @CASH_ONLY_F, PRE_PAID_F = @PRE_PAID_F, ESCROW_ALLOWED_F = @ESCROW_ALLOWED_F, NSF_F = @NSF_F,"
             + " BOND_F = @BOND_F, BOND_NBR = @BOND_NBR, BOND_M = @BOND_M, BOND_EXP_DT = @BOND_EXP_DT, MIN_ESCROW_BAL_M = @MIN_ESCROW_BAL_M,"
@@ -48,8 +48,8 @@ namespace EntServiceLayer.Standard.Service.Command
 
         private const string SQL_DELETE_ADDRESSES = "DELETE FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN";
         private const string SQL_INSERT_ADDRESS =
-            "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY, COUNTY, COUNTY_CD, ATTN_TO, VALID_ADDRESS_IND, EFF_DT, EXP_DT)"
-            + " VALUES (@CAN, @ADDR_TYPE, @ADDR_LINE1, @ADDR_LINE2, @CITY, @JUR, @ZIP, @COUNTRY, @COUNTY, @COUNTY_CD, @ATTN_TO, @VALID_ADDRESS_IND, @EFF_DT, @EXP_DT)";
+            "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JURIS, ZIP, COUNTRY, COUNTY, COUNTY_CD, ATTN_TO, VALID_ADDRESS_IND, EFF_DT, EXP_DT)"
+            + " VALUES (@CAN, @ADDR_TYPE, @ADDR_LINE1, @ADDR_LINE2, @CITY, @JURIS, @ZIP, @COUNTRY, @COUNTY, @COUNTY_CD, @ATTN_TO, @VALID_ADDRESS_IND, @EFF_DT, @EXP_DT)";
         private const string SQL_DELETE_NSF_CHECKS = "DELETE FROM dbo.MCS_NSF_CHECK WHERE CAN = @CAN";
         private const string SQL_INSERT_NSF_CHECK = "INSERT INTO dbo.MCS_NSF_CHECK (CAN, CHECK_NO, CHECK_AMT, CHECK_DATE) VALUES (@CAN, @CHECK_NO, @CHECK_AMT, @CHECK_DATE)";
         private const string SQL_INSERT_COMMENT =
@@ -108,7 +108,7 @@ namespace EntServiceLayer.Standard.Service.Command
         {
             return client.address.Select(a => new object[]
             {
-                SQL_INSERT_ADDRESS, "CAN", client.can, "ADDR_TYPE", a.addrType, "ADDR_LINE1", a.addrlineOne, "ADDR_LINE2", a.addrlineTwo, "CITY", a.city, "JUR", a.juris,
+                SQL_INSERT_ADDRESS, "CAN", client.can, "ADDR_TYPE", a.addrType, "ADDR_LINE1", a.addrlineOne, "ADDR_LINE2", a.addrlineTwo, "CITY", a.city, "JURIS", a.juris,
                 "ZIP", a.zip, "COUNTRY", a.country, "COUNTY", a.county, "COUNTY_CD", a.countyCd, "ATTN_TO", a.AttnTo, "VALID_ADDRESS_IND", a.ValidAddressInd,
                 "EFF_DT", EntDb.DateOrNull(a.addEffDate), "EXP_DT", EntDb.DateOrNull(a.addExpDate),
             });
@@ -133,7 +133,7 @@ namespace EntServiceLayer.Standard.Service.Command
             {
                 sql, "CAN", c.can, "TIN", c.tin, "USDOT_NBR", c.usdotNo, "PARENT_RIN", c.ParentRin, "OWNER_RIN", c.OwnerRin, "CLIENT_TYPE", c.clientType,
                 "CLIENT_STATUS", c.clientStatus, "CLIENT_APP_TYPE", c.clientAppType, "REG_TYPE", c.regType, "TIN_TYPE", c.tinType, "CRED_LANG_PREF", c.CredLangPref,
-                "NSC_NBR", c.NscNo, "NSC_EXEMP_CD", c.NscExempCode, "RIN_COV_IND", c.RinCoveInd, "USDOT_TYPE_F", c.UsdotTypeF, "CONTACT_SUPERVISOR_F", c.ContactSupervisorF,
+                "NSC_NO", c.NscNo, "NSC_EXEMP_CODE", c.NscExempCode, "RIN_COVE_IND", c.RinCoveInd, "USDOT_TYPE_F", c.UsdotTypeF, "CONTACT_SUPERVISOR_F", c.ContactSupervisorF,
                 "CONTACT_TITLE", c.ContactTitle, "BANK_RPTCY_F", c.BankRPTCY_F, "BANK_RPTCY_START_DT", EntDb.DateOrNull(c.BankRPCT_StartDate),
                 "BANK_RPTCY_END_DT", EntDb.DateOrNull(c.BankEndDate), "BAD_CHECK_LAST_DT", EntDb.DateOrNull(c.BadCheckLastDate), "CASH_ONLY_F", c.CashOnly_F,
                 "PRE_PAID_F", c.PrePaidF, "ESCROW_ALLOWED_F", c.ESCROW_ALLOWED_F, "NSF_F", c.NSFFlag, "BOND_F", c.BondF, "BOND_NBR", c.Bond_Nbr, "BOND_M", c.Bond_M,

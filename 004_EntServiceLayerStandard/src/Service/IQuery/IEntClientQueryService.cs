@@ -10,8 +10,12 @@ namespace EntServiceLayer.Standard.Service.IQuery
     /// <summary>The Enterprise clients (customers): lookups and the checks of the customer pages.</summary>
     public interface IEntClientQueryService
     {
-        /// <summary>The client with its business data, addresses and bad cheques, or null.</summary>
+        /// <summary>The current customer record of a CAN with its business data, addresses and bad cheques, or null.</summary>
         EntClientDto getEntDetalsByCAN(int can);
+
+        /// <summary>The customer record of a CAN as it was on a date (MM/dd/yyyy), or null.</summary>
+        EntClientDto searchEntClientUsingHistory(int can, string effectiveDate);
+
         EntClientDto getEntClientDto(int can);
         BusinessClientDto getBusinessClientDtoByCan(int can);
         IfClientDto getCANAccountIFTA(int can);

@@ -1,11 +1,15 @@
 namespace Utility.Standard.Dto.IRP
 {
-    /// <summary>A fleet of an IRP account (dbo.MCS_FLEET).</summary>
+    /// <summary>An IRP fleet (dbo.MCS_FLEET).</summary>
     public class FleetDto
     {
-        public int FleetNbr { get; set; }
-        public int FltExpYear { get; set; }
-        public int FltExpMonth { get; set; }
+        public int AccountNbr { get; set; }
+        public short FleetNbr { get; set; }
+        public short FltExpYear { get; set; }
+        public short FltExpMonth { get; set; }
         public string FltStatus { get; set; }
+        public string CMVFleetType { get; set; }
+        public string EMailID { get; set; }
+        public string RegistrantName { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace GenServiceLayer.Standard.Service.IQuery
     {
         /// <summary>The active web users of an account.</summary>
         List<MvUserRoleDto> getMvUserRoleDtoListByCAN(int can);
+
+        MvUserDto getMvUserDto(string userId);
     }
 }
