@@ -125,6 +125,17 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VAL
   ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
   ON CONFLICT DO NOTHING;
 
+-- Supplement states (SUPPSTS) of the permit pages (issue 9); the supplement types (PMTTRNS) are
+-- those of issue 8 above.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('SUPPSTS', 'O', 'E', 'Open'),
+  ('SUPPSTS', 'O', 'F', 'Ouvert'),
+  ('SUPPSTS', 'I', 'E', 'Invoiced'),
+  ('SUPPSTS', 'I', 'F', 'Facturé'),
+  ('SUPPSTS', 'C', 'E', 'Closed'),
+  ('SUPPSTS', 'C', 'F', 'Fermé')
+  ON CONFLICT DO NOTHING;
+
 -- Customer maintenance (issue 14): code tables of the customer screens.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('ENTCLSTS', 'A', 'E', 'ACTIVE'), ('ENTCLSTS', 'I', 'E', 'INACTIVE'), ('ENTCLSTS', 'S', 'E', 'SUSPENDED'), ('ENTCLSTS', 'C', 'E', 'CLOSED'),

@@ -382,7 +382,7 @@ ALTER TABLE coo.MCS_PERMIT_ODOW ADD COLUMN IF NOT EXISTS FARM_PLT_VEH_F VARCHAR(
 ALTER TABLE coo.MCS_PERMIT_ODOW ADD COLUMN IF NOT EXISTS EVALUATION_ONLY_F VARCHAR(1);
 ALTER TABLE coo.MCS_PERMIT_ODOW ADD COLUMN IF NOT EXISTS WEEKEND_TRAVEL_F VARCHAR(1);
 -- The supplement's details: the permit type version, the fleet choice, a certificate's annual
--- permit, the counts, the farm plate, the session (MV_SERVICE_TRANS) that opened it and its
+-- permit, the counts, the farm plate, the session (its service transaction, dbo.MV_SRVC_TRANS) that opened it and its
 -- load/dimension record (MCS_PERMIT_ODOW_LOAD_DIM).
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS PERMIT_DEF_SEQ_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS GEN_SVC_PERMIT_NAME VARCHAR(100);
@@ -398,15 +398,6 @@ ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS NBR_ACTIVE_PERMITS_
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS SESSION_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS LD_UID INTEGER;
 CREATE SEQUENCE IF NOT EXISTS coo.APPLICATION_NBR_SEQ START 100000;
--- A session of work on a supplement (a service transaction); STATUS_IND B when it was backed out.
-CREATE TABLE IF NOT EXISTS dbo.MV_SERVICE_TRANS (
-  SERVICE_TRANS_ID SERIAL PRIMARY KEY,
-  SESSION_NBR INTEGER NOT NULL,
-  STATUS_IND VARCHAR(1) NOT NULL DEFAULT 'A',
-  CREATE_USERID VARCHAR(30),
-  CREATE_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP
-);
-CREATE SEQUENCE IF NOT EXISTS dbo.SESSION_NBR_SEQ;
 -- The client's name, numbers (CVOR when covered by its parent's, NSC, exemption flag Y) and its
 -- addresses (ADDR_TYPE M mailing).
 ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS RIN_COVE_IND VARCHAR(1);
@@ -622,7 +613,8 @@ CREATE TABLE IF NOT EXISTS dbo.MV_CUST_CR_ESCROW (
   LAST_UPD_TS TIMESTAMP,
   LAST_UPD_USERID VARCHAR(30)
 );
--- Invoices (PROGRAM_AREA IRP, O/O, IFTA, FTAX; INVOICE_STATUS P paid) and their shares of payments.
+-- Invoices (PROGRAM_AREA IRP, O/O, IFTA, FTAX; INVOICE_STATUS P paid) and their shares of payments;
+-- an amount due below zero is a credit, kept on the account as stored credit (MCS_STORED_CREDIT).
 CREATE TABLE IF NOT EXISTS dbo.MCS_INVOICE (
   INVOICE_NO SERIAL PRIMARY KEY,
   ACCOUNT_NO INTEGER,
@@ -657,9 +649,13 @@ CREATE TABLE IF NOT EXISTS dbo.MV_INV_PAY (
   PRIMARY KEY (INV_ID, PAY_REF_ID)
 );
 -- Carts, their invoices (MV_CART_INV_PAY above) and the service fees of their IFTA/FTAX invoices.
+-- A paid cart has its payment (financial transaction); RMS_INSERT_F Y once the cart has been posted
+-- to RMS, the revenue system.
 CREATE TABLE IF NOT EXISTS dbo.MV_CART (
   CART_ID SERIAL PRIMARY KEY,
   PAYER_CAN INTEGER,
+  FINANCIAL_TRANS VARCHAR(20),
+  RMS_INSERT_F VARCHAR(1) NOT NULL DEFAULT 'N',
   LAST_UPD_TS TIMESTAMP
 );
 ALTER TABLE dbo.MV_CART_INV_PAY ADD COLUMN IF NOT EXISTS PRIORITY_ID INTEGER NOT NULL DEFAULT 1;
@@ -1037,4 +1033,18 @@ CREATE TABLE dbo.CD_CITY (
   FIPS_CNTY_CD INTEGER,
   ZIP VARCHAR(10),
   PO_BOX_F VARCHAR(1)
+);
+
+-- Cancelling a permit payment (issue 9, WebApp Payment/CancelPaymentSearch). A paid supplement has
+-- its payment's FINANCIAL_TRANS (an Enterprise cart's, dbo.MV_CART above) and PAYMENT_D; SESSION_NBR
+-- keys its service transactions in dbo.MV_SRVC_TRANS.
+ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS PAYMENT_D TIMESTAMP;
+-- The stored credit of an account from an invoice in credit (dbo.MCS_INVOICE above); BALANCE_CAD is
+-- what is left unused of CREDIT_AMT_CAD.
+CREATE TABLE IF NOT EXISTS dbo.MCS_STORED_CREDIT (
+  ACCOUNT_NBR INTEGER NOT NULL,
+  INVOICE_NBR INTEGER NOT NULL,
+  CREDIT_AMT_CAD NUMERIC(12,2) NOT NULL,
+  BALANCE_CAD NUMERIC(12,2) NOT NULL,
+  PRIMARY KEY (ACCOUNT_NBR, INVOICE_NBR)
 );

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using GenDataLayer.Dao.sql;
@@ -6,7 +7,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class PermitDaoSql : PermitDao
+    public partial class PermitDaoSql : PermitDao
     {
         private const string SELECT_PERMIT =
             "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, PERMIT_STATUS, PERMIT_APP_STATUS,"
@@ -48,6 +49,11 @@ namespace PermitDataLayer.Dao.sql
             "SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD"
             + " AND PERMIT_STATUS = 'A' AND PERMIT_ISSUE_TS >= @FROM_DT AND PERMIT_ISSUE_TS < @TO_DT";
 
+        private const string SQL_GET_PERMITS_BY_REQUEST_NBR =
+            "SELECT ODOW.SUP_NBR FROM coo.MCS_PERMIT_ODOW ODOW WHERE EXISTS (SELECT 1 FROM coo.MCS_PERMIT_ODOW_SUP SUP"
+            + " WHERE SUP.APPLICATION_NBR = @APPLICATION_NBR AND SUP.ACCOUNT_NBR = ODOW.ACCOUNT_NBR AND SUP.PERMIT_CD = ODOW.PERMIT_CD"
+            + " AND SUP.PERMIT_CCYY = ODOW.PERMIT_CCYY AND SUP.PERMIT_MM = ODOW.PERMIT_MM AND SUP.SEQ_NBR = ODOW.SEQ_NBR)";
+
         public ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm)
         {
             return DaoSupport.query(SQL_GET_PERMIT, read, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@PERMIT_CCYY", (short)permitCcyy,
@@ -85,6 +91,12 @@ namespace PermitDataLayer.Dao.sql
         {
             return Convert.ToInt16(DaoSupport.scalar(SQL_GET_NBR_OF_ACTIVE_PERMITS, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd,
                 "@FROM_DT", fromDate, "@TO_DT", toDate));
+        }
+
+        public List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr)
+        {
+            return DaoSupport.query(SQL_GET_PERMITS_BY_REQUEST_NBR,
+                reader => new ODPermitDto { SuppNbr = Convert.ToInt16(reader["SUP_NBR"]) }, "@APPLICATION_NBR", applNbr);
         }
 
         private static object[] parameters(ODPermitDto dto)

@@ -49,7 +49,7 @@ namespace PermitServiceLayer.Service.Impl
             supplementDto.SuppStateInd = ODOWConstants.SupplementStatusCode.OPEN;
             supplementDto.CreateUserId = context.UserId;
             supplementDto.PermitDefSeqNbr = context.PermitSeqNbr;
-            supplementDto.SessionNbr = odowDaoFactory.getTransLogDao().createSession(context.UserId);
+            supplementDto.SessionNbr = odowDaoFactory.getTransLogDao().createSession(context.UserId, context.PermitAccountNo);
             supplementDao.insertSupplement(supplementDto);
 
             permitDto.AccountNbr = context.PermitAccountNo;
@@ -117,6 +117,11 @@ namespace PermitServiceLayer.Service.Impl
                 GenDaoFactory.getCommentDao().insertComment(permitDto.AccountNbr, permitDto.PermitCD, permitDto.PermitCCYY, permitDto.PermitMm,
                     permitDto.SeqNbr, supNbr, permitDto.PermitNbr, comment);
             }
+        }
+
+        public List<ODPermitDto> getPermitDtoListByRequestNbr(int applNbr)
+        {
+            return odowDaoFactory.getPermitDao().getPermitDtoListByRequestNbr(applNbr);
         }
     }
 }
