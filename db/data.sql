@@ -39,35 +39,73 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
 
+-- Cash drawers (issue 13): the offices (the users' office 01, the batch office 99; issue 8's permit
+-- offices), pay types (also of the deposit statements and card payments, issue 17), reasons, banks.
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, DEN_LOG, BANK_CODE_REQ_F, ADDRESS, CITY, JUR, POST_CD) VALUES
+  ('01', 'Toronto Permit Office', 'O', 'N', 'Y', '301 St Paul St', 'St Catharines', 'ON', 'L2R7R4'),
+  ('02', 'Thunder Bay Permit Office', 'O', 'N', 'N', '615 James St S', 'Thunder Bay', 'ON', 'P7E6P6'),
+  ('99', 'Head Office Archive', 'O', 'N', 'N', '777 Bay St', 'Toronto', 'ON', 'M7A1Z8');
+INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE, PRIORITY_ORDER) VALUES
+  ('UICSH', 'Cash', 'USD', 1),
+  ('UICHQ', 'Cheque', 'USD', 2),
+  ('UIMO', 'Money Order', 'USD', 3),
+  ('UICEF', 'Certified Funds', 'USD', 4),
+  ('UIESCPMT', 'Escrow Payment', 'USD', 5),
+  ('CICSH', 'Cash', 'CAD', 6),
+  ('CICHQ', 'Cheque', 'CAD', 7),
+  ('CICEF', 'Certified Funds', 'CAD', 8),
+  ('CICRD', 'Credit Card', 'CAD', 9),
+  ('CIDEC', 'Debit Card', 'CAD', 10),
+  ('UICRD', 'Credit Card', 'USD', 11),
+  ('UIDEC', 'Debit Card', 'USD', 12);
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('RESNCODE', 'CNT', 'E', 'Counting error'), ('RESNCODE', 'CNT', 'F', 'Erreur de comptage'),
+  ('RESNCODE', 'CHG', 'E', 'Wrong change given'), ('RESNCODE', 'CHG', 'F', 'Mauvaise monnaie rendue'),
+  ('RESNCODE', 'OTH', 'E', 'Other'), ('RESNCODE', 'OTH', 'F', 'Autre'),
+  ('BANKS', 'FNB', 'E', 'First National Bank'), ('BANKS', 'FNB', 'F', 'Première Banque Nationale'),
+  ('BANKS', 'USB', 'E', 'US Bank'), ('BANKS', 'USB', 'F', 'US Bank');
+-- The cart report (issue 13): IRP supplement types, fee codes, the GL codes' SABHRS accounts.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('IRPSUPTYPE', 'RNWL', 'E', 'Renewal'), ('IRPSUPTYPE', 'RNWL', 'F', 'Renouvellement'),
+  ('IRPSUPTYPE', 'ADDV', 'E', 'Add vehicle'), ('IRPSUPTYPE', 'ADDV', 'F', 'Ajout de véhicule'),
+  ('SRVCTRANS', 'REG', 'E', 'Registration fee'), ('SRVCTRANS', 'REG', 'F', 'Droits d''immatriculation'),
+  ('SRVCTRANS', 'PMT', 'E', 'Permit fee'), ('SRVCTRANS', 'PMT', 'F', 'Droits de permis'),
+  ('SRVCTRANS', 'IFTA', 'E', 'IFTA licence fee'), ('SRVCTRANS', 'IFTA', 'F', 'Droits de licence IFTA'),
+  ('TTLFUNCTION', '7', 'E', 'Title transfer'), ('TTLFUNCTION', '7', 'F', 'Transfert de titre');
+INSERT INTO dbo.CD_GL_CODE (GL_CD, SABHRS_ACCOUNT_CODE, SABHRS_ACCOUNT_FUND) VALUES
+  ('GL100', '420110', '02422'),
+  ('GL200', '420120', '02422'),
+  ('GL300', '420130', '06100');
+
 -- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
-  ('BODYTYP', 'TR', 'E', 'Tractor'),
-  ('BODYTYP', 'TK', 'E', 'Truck'),
-  ('BODYTYP', 'BU', 'E', 'Bus'),
-  ('BONDLIC', 'CNG', 'E', 'Compressed natural gas'),
-  ('BONDLIC', 'LPG', 'E', 'Liquefied petroleum gas'),
-  ('BONDLIC', 'IFTA', 'E', 'IFTA'),
-  ('BONDLIC', 'IRP', 'E', 'IRP'),
-  ('BONDTYP', 'CSH', 'E', 'Cash'),
-  ('BONDTYP', 'COD', 'E', 'Certificate of deposit'),
-  ('BONDTYP', 'ILC', 'E', 'Irrevocable letter of credit'),
-  ('BONDTYP', 'SRT', 'E', 'Surety'),
-  ('BONDSTS', 'A', 'E', 'Active'),
-  ('BONDSTS', 'C', 'E', 'Cancelled'),
-  ('BONDSTS', 'R', 'E', 'Released'),
-  ('BONDRSN', 'BP', 'E', 'Book permits'),
-  ('BONDRSN', 'IFTA', 'E', 'IFTA'),
-  ('BONDRSN', 'IRP', 'E', 'IRP payment plan');
+  ('BODYTYP', 'TR', 'E', 'Tractor'), ('BODYTYP', 'TR', 'F', 'Tracteur'),
+  ('BODYTYP', 'TK', 'E', 'Truck'), ('BODYTYP', 'TK', 'F', 'Camion'),
+  ('BODYTYP', 'BU', 'E', 'Bus'), ('BODYTYP', 'BU', 'F', 'Autobus'),
+  ('BONDLIC', 'CNG', 'E', 'Compressed natural gas'), ('BONDLIC', 'CNG', 'F', 'Gaz naturel comprimé'),
+  ('BONDLIC', 'LPG', 'E', 'Liquefied petroleum gas'), ('BONDLIC', 'LPG', 'F', 'Gaz de pétrole liquéfié'),
+  ('BONDLIC', 'IFTA', 'E', 'IFTA'), ('BONDLIC', 'IFTA', 'F', 'IFTA'),
+  ('BONDLIC', 'IRP', 'E', 'IRP'), ('BONDLIC', 'IRP', 'F', 'IRP'),
+  ('BONDTYP', 'CSH', 'E', 'Cash'), ('BONDTYP', 'CSH', 'F', 'Espèces'),
+  ('BONDTYP', 'COD', 'E', 'Certificate of deposit'), ('BONDTYP', 'COD', 'F', 'Certificat de dépôt'),
+  ('BONDTYP', 'ILC', 'E', 'Irrevocable letter of credit'), ('BONDTYP', 'ILC', 'F', 'Lettre de crédit irrévocable'),
+  ('BONDTYP', 'SRT', 'E', 'Surety'), ('BONDTYP', 'SRT', 'F', 'Cautionnement'),
+  ('BONDSTS', 'A', 'E', 'Active'), ('BONDSTS', 'A', 'F', 'Actif'),
+  ('BONDSTS', 'C', 'E', 'Cancelled'), ('BONDSTS', 'C', 'F', 'Annulé'),
+  ('BONDSTS', 'R', 'E', 'Released'), ('BONDSTS', 'R', 'F', 'Libéré'),
+  ('BONDRSN', 'BP', 'E', 'Book permits'), ('BONDRSN', 'BP', 'F', 'Carnets de permis'),
+  ('BONDRSN', 'IFTA', 'E', 'IFTA'), ('BONDRSN', 'IFTA', 'F', 'IFTA'),
+  ('BONDRSN', 'IRP', 'E', 'IRP payment plan'), ('BONDRSN', 'IRP', 'F', 'Plan de paiement IRP');
 INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUES
   ('TBT', 'Temporary breakdown permit', 'PMTTBT'),
   ('TRP', 'Trip permit', 'PMTTRP');
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
   ('PMTFEE', '4100', 25.00),
   ('ADMFEE', '4200', 10.00);
--- The permit details page (issue 8): the code tables it lists, the jurisdictions and offices, and
--- the definition properties of the permit types: 102 duration, 104 identical permits allowed,
--- 120 the most permits per request, 122 how amendments may change the count, 123 on to the load
--- and dimension step, 153 the axle validation option.
+-- The permit details page (issue 8): the code tables it lists, the jurisdictions (its offices are
+-- with the cash drawers' above), and the definition properties of the permit types: 102 duration,
+-- 104 identical permits allowed, 120 the most permits per request, 122 how amendments may change
+-- the count, 123 on to the load and dimension step, 153 the axle validation option.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('OOAPPSTS', 'NS', 'E', 'Not Submitted'), ('OOAPPSTS', 'NS', 'F', 'Non soumise'),
   ('OOAPPSTS', 'SUB', 'E', 'Submitted'), ('OOAPPSTS', 'SUB', 'F', 'Soumise'),
@@ -92,11 +130,6 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
 INSERT INTO dbo.CD_JURISDICTION (JURI_CODE, JURISDICTION) VALUES
   ('ON', 'Ontario'), ('QC', 'Quebec'), ('MB', 'Manitoba'), ('NY', 'New York'), ('MI', 'Michigan')
   ON CONFLICT DO NOTHING;
-INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, ADDRESS, CITY, JUR, POST_CD) VALUES
-  ('01', 'Toronto Permit Office', 'O', '301 St Paul St', 'St Catharines', 'ON', 'L2R7R4'),
-  ('02', 'Thunder Bay Permit Office', 'O', '615 James St S', 'Thunder Bay', 'ON', 'P7E6P6'),
-  ('99', 'Head Office Archive', 'O', '777 Bay St', 'Toronto', 'ON', 'M7A1Z8')
-  ON CONFLICT DO NOTHING;
 INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
   ('ON', 'AN20', 1, 102, '1 Y'),
   ('ON', 'AN20', 1, 104, 'Y'),
@@ -114,11 +147,8 @@ INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPE
   ('ON', 'CT20', 1, 102, '1 Y')
   ON CONFLICT DO NOTHING;
 
--- Issue 17: the pay types (deposit statements) and the GL codes that fees and pay types are split over.
-INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC) VALUES
-  ('CICSH', 'CASH'), ('CICHQ', 'CHEQUE'), ('CICEF', 'CERTIFIED FUNDS'), ('CICRD', 'CREDIT CARD'), ('CIDEC', 'DEBIT CARD'),
-  ('UICSH', 'USD CASH'), ('UICHQ', 'USD CHEQUE'), ('UICRD', 'USD CREDIT CARD'), ('UIDEC', 'USD DEBIT CARD')
-  ON CONFLICT DO NOTHING;
+-- Issue 17: the GL codes that fees and pay types are split over (the pay types: with the cash
+-- drawers' above).
 INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VALUES
   ('CICSH', '1000-CASH', 1), ('CICHQ', '1000-CASH', 1), ('CICRD', '1010-CARD', 1), ('CIDEC', '1010-CARD', 1),
   ('UICSH', '1020-USD', 1), ('UICRD', '1030-USDCARD', 1),

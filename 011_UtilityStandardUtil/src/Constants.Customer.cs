@@ -86,13 +86,9 @@ namespace Utility.Standard.Util
 
         public static partial class UtilSettings
         {
-            public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
-            public static string BlockSize => Setting("UtilSettings:BlockSize");
             public static string CLIENT_SIDE_MAX_RECORDS => Setting("UtilSettings:CLIENT_SIDE_MAX_RECORDS");
-            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles") ?? string.Empty;
             public static string FinanceRolesToChangeNSF => Setting("UtilSettings:FinanceRolesToChangeNSF") ?? string.Empty;
             public static string ROUser => Setting("UtilSettings:ROUser") ?? string.Empty;
-            public static string RoleLBP => Setting("UtilSettings:RoleLBP") ?? string.Empty;
             public static string IsAPServiceAvailable => Setting("UtilSettings:IsAPServiceAvailable");
             public static string IsCVIEWPrismAvailable => Setting("UtilSettings:IsCVIEWPrismAvailable");
             public static string IsUpdateDocumentByWebService => Setting("UtilSettings:IsUpdateDocumentByWebService");
@@ -100,18 +96,11 @@ namespace Utility.Standard.Util
             public static string TestingFlag => Setting("UtilSettings:TestingFlag");
             public const short ZeroInShort = 0;
 
-            /// <summary>The text of a message key (see ApplicationMessages), to be formatted by the caller.</summary>
-            public static string ErrorMessages(string key)
-            {
-                string entry = Setting("ApplicationMessages:" + key) ?? ("E|" + key);
-                return entry.Substring(2);
-            }
         }
 
         public static partial class IrpSettings
         {
             public static string PCLookUp => Setting("IrpSettings:PCLookUp");
-            public static string SuperRoles => Setting("IrpSettings:SuperRoles") ?? string.Empty;
         }
 
         public static partial class AppUtil
@@ -152,17 +141,6 @@ namespace Utility.Standard.Util
                 if (StringUtil.isBlank(jur))
                     return string.Empty;
                 return CanadianJurisdictions.Contains(jur.Trim().ToUpperInvariant()) ? "CA" : "US";
-            }
-
-            /// <summary>"code - text" options, with a blank first option when addBlank is set; the one of selected is marked.</summary>
-            public static List<SelectListItemVo> getSelectListItemsWithCode(Dictionary<string, string> items, bool addBlank, string selected)
-            {
-                List<SelectListItemVo> list = new List<SelectListItemVo>();
-                if (addBlank)
-                    list.Add(new SelectListItemVo { Text = string.Empty, Value = string.Empty });
-                foreach (KeyValuePair<string, string> item in items)
-                    list.Add(new SelectListItemVo { Value = item.Key, Text = item.Key + " - " + item.Value, Selected = item.Key == selected });
-                return list;
             }
         }
     }

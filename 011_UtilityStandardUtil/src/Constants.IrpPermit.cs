@@ -18,21 +18,6 @@ namespace Utility.Standard.Util
             public static string FuelTaxBondAmount => Setting("UtilSettings:FuelTaxBondAmount");
             public static string IftaBondAmount => Setting("UtilSettings:IftaBondAmount");
             public static string IRPBondAmount => Setting("UtilSettings:IRPBondAmount");
-
-            /// <summary>
-            /// The catalog message of a key (section ApplicationMessages: "kind|text", kind E an error,
-            /// O an error a supervisor may override, W a warning, I information), its {0}, {1}… filled
-            /// from args. An unknown key gives an error whose text is the key.
-            /// </summary>
-            public static AppError ApplicationMessages(string key, params string[] args)
-            {
-                string entry = Setting("ApplicationMessages:" + key) ?? "E|" + key;
-                string kind = entry.Substring(0, 1);
-                string text = args == null || args.Length == 0 ? entry.Substring(2) : string.Format(CultureInfo.InvariantCulture, entry.Substring(2), args);
-                if (kind == "I")
-                    return new AppError(null, key, text, key, false, "info");
-                return new AppError(null, key, text, key, kind == "E" || kind == "O") { IsOverridable = kind == "O" };
-            }
         }
 
         public static partial class AppUtil

@@ -1,8 +1,12 @@
 namespace Utility.Standard.Util
 {
+    /// <summary>The order of a sorted grid column (ASC is the name the report code uses).</summary>
     public enum SortDirection
     {
-        ASC,
-        DESC,
+        Unsorted,
+        Ascending,
+        Descending,
+        ASC = Ascending,
+        DESC = Descending,
     }
 }

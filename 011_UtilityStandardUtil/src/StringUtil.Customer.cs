@@ -13,12 +13,6 @@ namespace Utility.Standard.Util
             return string.Equals(first, second);
         }
 
-        /// <summary>True when value equals one of the choices, ignoring case.</summary>
-        public static bool equalsIgnoreCaseOr(this string value, params string[] choices)
-        {
-            return choices != null && choices.Any(choice => equalsIgnoreCase(value, choice));
-        }
-
         public static bool equalsIgnoreCaseOr(string value, List<string> choices)
         {
             return choices != null && equalsIgnoreCaseOr(value, choices.ToArray());
@@ -28,12 +22,6 @@ namespace Utility.Standard.Util
         public static int ConvertToInt(int? value)
         {
             return value ?? 0;
-        }
-
-        /// <summary>MM/dd/yyyy; DateTime.MinValue gives an empty text.</summary>
-        public static string DateToString(DateTime value)
-        {
-            return value == DateTime.MinValue ? string.Empty : value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
         }
 
         public static string numberToString(this int value)
@@ -55,18 +43,6 @@ namespace Utility.Standard.Util
         public static string amtToString(this decimal value, bool withSign)
         {
             return (withSign ? "$" : string.Empty) + value.ToString("0.00", CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>The errors that can't be overridden, or null (see Constants.AppUtil.extractErrors).</summary>
-        public static AppErrors extractErrors(this AppErrors errors)
-        {
-            return Constants.AppUtil.extractErrors(errors);
-        }
-
-        /// <summary>The warnings and information entries, or null (see Constants.AppUtil.extractMessages).</summary>
-        public static AppErrors extractMessages(this AppErrors errors)
-        {
-            return Constants.AppUtil.extractMessages(errors);
         }
     }
 }

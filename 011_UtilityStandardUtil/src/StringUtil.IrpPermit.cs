@@ -6,14 +6,9 @@ using System.Xml.Serialization;
 
 namespace Utility.Standard.Util
 {
-    /// <summary>Blank tests and conversions of the IRP permit pages. Dates are MM/dd/yyyy.</summary>
+    /// <summary>Blank tests and conversions of the IRP permit pages (isBlank, equalsIgnoreCaseOr and ConvertToDateTime: StringUtil.CashDrawer.cs).</summary>
     public static partial class StringUtil
     {
-        public static bool isBlank(string value)
-        {
-            return string.IsNullOrWhiteSpace(value);
-        }
-
         public static bool isEmpty(string value)
         {
             return string.IsNullOrEmpty(value);
@@ -35,13 +30,6 @@ namespace Utility.Standard.Util
         {
             short result;
             return short.TryParse(value?.Trim(), out result) ? result : (short)0;
-        }
-
-        /// <summary>A MM/dd/yyyy date; other text gives DateTime.MinValue.</summary>
-        public static DateTime ConvertToDateTime(string value)
-        {
-            DateTime result;
-            return DateTime.TryParseExact(value?.Trim(), "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
         }
 
         /// <summary>The value as XML (for logs); a value that can't be serialized gives the reason instead.</summary>

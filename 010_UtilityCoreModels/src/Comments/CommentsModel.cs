@@ -12,6 +12,7 @@ namespace Utility.Core.Models.Comments
         public bool EditableComment { get; set; }
         public bool CmntDeleted { get; set; }
         public string LastUpdUserid { get; set; }
+        /// <summary>yyyy-MM-dd HH:mm:ss, so the text sorts as the time.</summary>
         public string LastUpdTs { get; set; }
     }
 }

@@ -1,16 +1,45 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>The comments of a form and the one being written (editComment).</summary>
+    /// <summary>The comments (of one type) shown or entered on a page, and the one being written (editComment).</summary>
     public class CommentsVM
     {
-        public CommentsModel editComment { get; set; }
-        public List<CommentsModel> CommentList { get; set; } = new List<CommentsModel>();
+        private const string TimestampFormat = "yyyy-MM-dd HH:mm:ss";
 
+        public CommentsModel editComment { get; set; }
+
+        private List<CommentsModel> commentList = new List<CommentsModel>();
+
+        /// <summary>The comments that have text (a posted empty comment box adds none).</summary>
+        public List<CommentsModel> CommentList
+        {
+            get { return commentList; }
+            set { commentList = (value ?? new List<CommentsModel>()).FindAll(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)); }
+        }
+
+        /// <summary>The comments as VOs (to be saved); a new one has CommentNbr -1 or 0.</summary>
+        public List<CommentDtoVO> getCommentList()
+        {
+            return CommentList.Select(c => new CommentDtoVO
+            {
+                CommentNbr = c.CommentNbr,
+                CommentType = c.commentType,
+                CommentTxt = c.CommentTxt,
+                AccessLevel = c.AccessLevel,
+                ApplicationType = c.ApplicationType,
+                CmntDeleted = c.CmntDeleted,
+                LastUpdUserid = c.LastUpdUserid,
+                LastUpdTs = DateTime.TryParseExact(c.LastUpdTs, TimestampFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime lastUpdTs) ? lastUpdTs : default(DateTime),
+            }).ToList();
+        }
+
+        /// <summary>The comments as shown on a page (times as yyyy-MM-dd HH:mm:ss).</summary>
         public List<CommentsModel> SetCommentList(List<CommentDtoVO> comments)
         {
             return comments.Select(c => new CommentsModel
@@ -23,21 +52,6 @@ namespace Utility.Core.Models.Comments
                 EditableComment = c.EditableComment,
                 LastUpdUserid = c.LastUpdUserid,
                 LastUpdTs = StringUtil.DateTimeToString(c.LastUpdTs),
-            }).ToList();
-        }
-
-        /// <summary>The comments to save; a new one has CommentNbr -1 or 0.</summary>
-        public List<CommentDtoVO> getCommentList()
-        {
-            return CommentList.Select(c => new CommentDtoVO
-            {
-                CommentNbr = c.CommentNbr,
-                CommentType = c.commentType,
-                CommentTxt = c.CommentTxt,
-                AccessLevel = c.AccessLevel,
-                ApplicationType = c.ApplicationType,
-                CmntDeleted = c.CmntDeleted,
-                LastUpdUserid = c.LastUpdUserid,
             }).ToList();
         }
     }

@@ -19,7 +19,14 @@ namespace Utility.Core.Interface
         /// <summary>The name of the page a result shows or redirects to.</summary>
         string getModelNameFromActionResult(ActionResult result);
 
-        /// <summary>The column (from columns, by the grid's iSortCol_0) and direction (sSortDir_0) a DataTables grid asks to sort by.</summary>
-        void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortColumn, out SortDirection sortDirection);
+        /// <summary>The column (one of columns) and order a DataTables grid asks to sort by (iSortCol_0, sSortDir_0).</summary>
+        void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortExpression, out SortDirection sortDirection);
+
+        /// <summary>
+        /// Puts a report where the browser can open it and gives its address in url: a report
+        /// file (its path in report), or with title "excel" the HTML table in report as an Excel
+        /// workbook.
+        /// </summary>
+        AppErrors ShowOrPrintReport(string report, string title, string mode, string appUrl, out string url, WebSessionContext webContext);
     }
 }

@@ -10,6 +10,9 @@ namespace EntServiceLayer.Standard.Service.IQuery
     /// <summary>The Enterprise clients (customers): lookups and the checks of the customer pages.</summary>
     public interface IEntClientQueryService
     {
+        /// <summary>The current business name of the customer.</summary>
+        string getEntClientName(int can);
+
         /// <summary>The current customer record of a CAN with its business data, addresses and bad cheques, or null.</summary>
         EntClientDto getEntDetalsByCAN(int can);
 

@@ -16,6 +16,18 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
     public class EntClientQueryService : IEntClientQueryService
     {
+        private readonly ProgramAreaDao _dao;
+
+        public EntClientQueryService(ProgramAreaDao dao)
+        {
+            _dao = dao;
+        }
+
+        public string getEntClientName(int can)
+        {
+            return _dao.getClientName(can);
+        }
+
         // The current row of a CAN is its newest UID1, in MCS_CLIENT and in MCS_BUS_CLIENT.
         private const string SQL_CLIENTS =
             "SELECT C.*, B.BUS_NAME, B.DBA_NAME, B.BUS_SHORT_NAME, B.DBA_SHORT_NAME, B.FIRST_NAME, B.MIDDLE_NAME, B.LAST_NAME, B.NAME_SUFFIX,"

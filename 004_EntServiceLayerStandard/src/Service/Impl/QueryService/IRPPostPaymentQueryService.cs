@@ -11,6 +11,18 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             public decimal DenialAmt { get; set; }
         }
 
+        private readonly ProgramAreaDao _dao;
+
+        public IRPPostPaymentQueryService(ProgramAreaDao dao)
+        {
+            _dao = dao;
+        }
+
+        public string getprogAreabyInvId(int invoiceNo)
+        {
+            return _dao.getIrpSupplementType(invoiceNo);
+        }
+
         public decimal getDenialInfoFromIRP(int invoiceNo, ref int denialRin)
         {
             Denial denial = QueryOne<Denial>("SELECT PARENT_RIN, DENIAL_AMT FROM dbo.MCS_IR_DENIAL WHERE INVOICE_NBR = @invoiceNo", "invoiceNo", invoiceNo);
