@@ -102,6 +102,20 @@ INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUE
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
   ('PMTFEE', '4100', 25.00),
   ('ADMFEE', '4200', 10.00);
+-- The batch jobs' e-mail templates (issue 5; files under runner/LetterTemplates and the tests'
+-- copy): the restriction and hold-queue templates sit at the folder's top, the others under their
+-- template id.
+INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
+  ('RST1', 'RESTRICTION', 'E', '', 'Restriction.xslt'),
+  ('HQB1', 'HOLDQUEUE', 'E', '', 'HoldQueue.xslt'),
+  ('RWC1', 'RENEWAL', 'E', 'O/O', 'Renewal.xslt'),
+  ('ERN1', 'EXP_REMINDER_NOTICE', 'E', 'O/O', 'ExpReminderNotice.xslt'),
+  ('URE1', 'UPC_RESTRICTION_EXP', 'E', 'O/O', 'UpcRestrictionExp.xslt');
+-- (The supplement types, code table PMTTRNS, are among the permit details page's code tables below.)
+-- The annual permit types get renewal notices (definition property 105).
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'AN20', 1, 105, 'Y'),
+  ('ON', 'AN21', 1, 105, 'Y');
 -- The permit details page (issue 8): the code tables it lists, the jurisdictions (its offices are
 -- with the cash drawers' above), and the definition properties of the permit types: 102 duration,
 -- 104 identical permits allowed, 120 the most permits per request, 122 how amendments may change

@@ -30,8 +30,8 @@ namespace PermitDataLayer.Dao.sql
             return new McsPermitContactsDto
             {
                 ContactUid = Convert.ToInt32(reader["CONTACT_UID"]),
-                AccountNbr = Convert.ToInt32(reader["ACCOUNT_NBR"]),
-                AccountUid = Convert.ToInt32(reader["ACCOUNT_UID"]),
+                AccountNbr = reader["ACCOUNT_NBR"] == DBNull.Value ? 0 : Convert.ToInt32(reader["ACCOUNT_NBR"]),
+                AccountUid = reader["ACCOUNT_UID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["ACCOUNT_UID"]),
                 ContactName = DaoSupport.text(reader, "CONTACT_NAME"),
                 BusPhone = DaoSupport.text(reader, "BUS_PHONE"),
                 BusPhoneExt = DaoSupport.text(reader, "BUS_PHONE_EXT"),

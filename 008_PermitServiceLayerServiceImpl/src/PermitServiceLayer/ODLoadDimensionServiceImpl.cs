@@ -3,7 +3,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {

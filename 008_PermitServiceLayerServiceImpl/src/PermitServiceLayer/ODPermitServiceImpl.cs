@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using GenDataLayer.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
-using AppErrors = Utility.Standard.Util.AppErrors;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -101,6 +101,50 @@ namespace PermitServiceLayer.Service.Impl
         public short getNbrOfActivePermitsCreatedInPrev12Months(string permitCd, int accountNbr, DateTime date)
         {
             return odowDaoFactory.getPermitDao().getNbrOfActivePermitsCreatedInPrev12Months(permitCd, accountNbr, date.Date.AddMonths(-12), date.Date.AddDays(1));
+        }
+
+        public DataSet getExpiredPermitDataSet(SessionContext context, DateTime processDate)
+        {
+            return odowDaoFactory.getPermitDao().getExpiredPermitDataSet(processDate);
+        }
+
+        public DataSet getStaleDatedPermitDataSet(SessionContext context, DateTime processDate)
+        {
+            return odowDaoFactory.getPermitDao().getStaleDatedPermitDataSet(processDate);
+        }
+
+        public DataSet getRenewalNoticeDataSet(SessionContext context, int month, int year, int accountNo)
+        {
+            return odowDaoFactory.getPermitDao().getRenewalNoticeDataSet(month, year, accountNo);
+        }
+
+        public ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto)
+        {
+            return new ODPermitHistDto
+            {
+                AccountNbr = permitDto.AccountNbr,
+                PermitCD = permitDto.PermitCD,
+                PermitCCYY = permitDto.PermitCCYY,
+                PermitMm = permitDto.PermitMm,
+                SeqNbr = permitDto.SeqNbr,
+                SuppNbr = permitDto.SuppNbr,
+                PermitNbr = permitDto.PermitNbr,
+                PermitStatus = permitDto.PermitStatus,
+                PermitStatusDT = permitDto.PermitStatusDT,
+                PermitAppStatus = permitDto.PermitAppStatus,
+                AppStatusDate = permitDto.AppStatusDate,
+                PermitEffDT = permitDto.PermitEffDT,
+                PermitExpDT = permitDto.PermitExpDT,
+                OfficeId = permitDto.OfficeId,
+                LastUpdUserId = permitDto.LastUpdUserId,
+                LastUpdTs = permitDto.LastUpdTs,
+                PermitTs = DateTime.Now
+            };
+        }
+
+        public void setSessionNbrAndTransectionIdInContext(SessionContext context, ODSupplementDto supplementDto)
+        {
+            context.TransectionId = odowDaoFactory.getTransLogDao().getNewServiceTransId();
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using AppErrors = Utility.Standard.Util.AppErrors;
 namespace PermitServiceLayer.Service
 {
     /// <summary>
