@@ -14,6 +14,7 @@ using Utility.Standard.Dto.Enterprise;
 using Microsoft.AspNetCore.Http.Extensions;
 using Utility.Standard.Resources;
 using Microsoft.Extensions.Configuration;
+using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.APPayment;
 using Utility.Standard.Dto.UIC;
 using static Utility.Standard.Util.ControllerConstants;

@@ -23,6 +23,7 @@ using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.MVC;
 using System.Net.Mail;
 using System.Net;
+using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.UIC;
 using Serilog;
 using Utility.Standard.Dto.IRP;

@@ -3,7 +3,7 @@ using System.Linq;
 using EntMvc.Core.Util;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

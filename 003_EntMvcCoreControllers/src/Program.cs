@@ -11,7 +11,8 @@ using EntServiceLayer.Standard.Util;
 using EntUICOutbound.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.Impl.CommandService;
 using EntUICOutbound.Standard.Service.Impl.QueryService;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
@@ -62,6 +63,19 @@ builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQ
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
+// Issue 16: carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
+// and ICodeTableQueryService are registered above; IUtilSettings, IMvUserQueryService, IIRPQueryService,
+// IOOQueryService and IUICConnectorQueryService below, with issue 17's services).
+builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
+builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegAddrQueryService, McsSelfRegAddrQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegDocQueryService, McsSelfRegDocQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationQueryService, McsSelfRegistrationQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistrationCommandService>();
+builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
+builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
+
 // Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
 // card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
 // that are registered, the others (not used by its reports) are null.
@@ -100,13 +114,12 @@ builder.Services.AddTransient(services =>
 // Issue 14: customer maintenance — the database provider of the services, the client services,
 // the services of the customer screens, the document-index stand-in (stubs/) and the override
 // authenticator of the pages with overridable errors. The client, IRP, bond, code-table, comment,
-// document, payment, user and activity-log services and the UIC connector are registered above.
+// document, payment, user, jurisdiction, self-registration and activity-log services and the UIC
+// connector are registered above.
 EntDataLayer.Standard.Dao.EntDb.Factory = Npgsql.NpgsqlFactory.Instance;
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IEntClientCommandService, EntServiceLayer.Standard.Service.Command.EntClientCommandService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IDashboardQueryService, EntServiceLayer.Standard.Service.Query.DashboardQueryService>();
-builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMcsSelfRegistrationQueryService, EntServiceLayer.Standard.Service.Query.McsSelfRegistrationQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdCountyQueryService, GenServiceLayer.Standard.Service.Query.CdCountyQueryService>();
-builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdJurQueryService, GenServiceLayer.Standard.Service.Query.CdJurQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IUtilityQueryService, GenServiceLayer.Standard.Service.Query.UtilityQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IDocumentIndexUpdateCommandService, GenServiceLayer.Standard.Service.Command.DocumentIndexUpdateCommandService>();
 builder.Services.AddSingleton<EntMvc.Core.Util.IPageControllerForEnterprise, EntMvc.Core.Util.PageControllerForEnterprise>();

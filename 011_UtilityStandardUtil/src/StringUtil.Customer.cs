@@ -24,16 +24,6 @@ namespace Utility.Standard.Util
             return value ?? 0;
         }
 
-        public static string numberToString(this int value)
-        {
-            return value.ToString(CultureInfo.InvariantCulture);
-        }
-
-        public static string leftPad(string value, int width, char padding)
-        {
-            return (value ?? string.Empty).PadLeft(width, padding);
-        }
-
         public static string join(string[] values, char separator)
         {
             return string.Join(separator.ToString(), values);

@@ -1,12 +1,14 @@
 // STAND-IN for the UIC connector (the outbound gateway) and the outside services behind it, which are not
-// part of this code: CVIEW/PRISM (carrier lookup by USDOT/TIN), IMS (registrant lookup by RIN, address
-// and postal-code check; card-payment logging and denial updates, accepted and answered with the time
-// they were received) and the AP vendor service. It answers in-process from the small data below.
+// part of this code: reCAPTCHA (checked by ReCaptchaStandIn), CVIEW/PRISM (carrier lookup by USDOT/TIN,
+// answered by CviewStandIn), IMS (registrant lookup by RIN, address and postal-code check), the AP vendor
+// service, and every other call (LogCardPayment, UpdateDenialInfo), accepted and answered with the time it
+// was received. It answers in-process from the small data below.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using GenOutbound.Standard.UICService.Stubs;
 using Utility.Standard.Dto.APPayment;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
@@ -16,15 +18,6 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
 {
     public class UICConnectorQueryService : IUICConnectorQueryService
     {
-        // CVIEW's carriers by USDOT number; flag M: the carrier may not be registered.
-        private static readonly CVIEWSingleUSDOTSearchData[] Carriers =
-        {
-            new CVIEWSingleUSDOTSearchData { ValidationFlag = "Y", USDOT = "1234567", CviewTIN = "111222333", Customer_Name = "CVIEW EXPRESS LLC", Customer_Type = "B", DBA_Name = "CVX",
-                Physical_Address_1 = "100 MAIN ST", Physical_City = "BOISE", Physical_Jur = "ID", Physical_ZipCode = "83702",
-                Mailing_Address_1 = "PO BOX 5", Mailing_City = "BOISE", Mailing_Jur = "ID", Mailing_ZipCode = "83702" },
-            new CVIEWSingleUSDOTSearchData { ValidationFlag = "M", USDOT = "7654321", CviewTIN = "999888777", Customer_Name = "OUT OF SERVICE TRUCKING" },
-        };
-
         // IMS registrants by RIN.
         private static readonly LcsRegDto[] Registrants =
         {
@@ -44,13 +37,15 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             UICOutput output = new UICOutput { AppErrors = new AppErrors() };
             switch (input.InterfaceName + "/" + input.OperationName)
             {
-                case "CVIEW/GetSingleUSDOTSearchData":
-                    CviewRequestObj carrierRequest = (CviewRequestObj)input.ParameterDto;
-                    CVIEWSingleUSDOTSearchData carrier = Carriers.FirstOrDefault(c => c.USDOT == carrierRequest.USDOT || (carrierRequest.TIN != "" && c.CviewTIN == carrierRequest.TIN))
-                        ?? new CVIEWSingleUSDOTSearchData { ValidationFlag = "N" };
-                    if (carrier.ValidationFlag == "M")
-                        output.AppErrors.addAppError("CVIEW: USDOT " + carrier.USDOT + " is out of service.");
-                    output.ResponseDto = new CVIEWSingleUSDOTSearch { CVIEWSingleUSDOTSearchData = carrier };
+                case BusinessConstants.IConstants.RECAPTCHA + "/" + BusinessConstants.IOperationNames.RECAPTCHA:
+                    if (!ReCaptchaStandIn.verify(((ReCaptchaRequestDto)input.ParameterDto).ENCODED_RESPONSE))
+                        output.AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4487"));
+                    break;
+                case BusinessConstants.IConstants.CVIEW + "/" + BusinessConstants.IOperationNames.GetSingleUSDOTSearchData:
+                    CVIEWSingleUSDOTSearch carrier = CviewStandIn.getSingleUSDOTSearchData((CviewRequestObj)input.ParameterDto);
+                    if (carrier.CVIEWSingleUSDOTSearchData.ValidationFlag == "M")
+                        output.AppErrors.addAppError("CVIEW: USDOT " + carrier.CVIEWSingleUSDOTSearchData.USDOT + " is out of service.");
+                    output.ResponseDto = carrier;
                     break;
                 case "IMSService/GetRegistrantInfo":
                     LcsGetRegistrantInfoRequest registrantRequest = (LcsGetRegistrantInfoRequest)input.ParameterDto;
@@ -71,13 +66,9 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
                     else
                         output.AppErrors.addAppError("AP vendor " + vendorRequest.vendorIDField + " address " + vendorRequest.addressIDField + " not found.");
                     break;
-                case "IMSService/LogCardPayment":
-                case "IMSService/UpdateDenialInfo":
-                    // Card payments and denial updates are accepted and answered with the time they were received.
-                    output.ResponseDto = new LcsResponse { ServiceProviderTimestamp = DateTime.Now.ToString("yyyy-MM-dd-HH.mm.ss.ffffff") };
-                    break;
                 default:
-                    output.AppErrors.addAppError("Interface " + input.InterfaceName + "/" + input.OperationName + " not available.");
+                    // Every other call (LogCardPayment, UpdateDenialInfo) is accepted and answered with the time it was received.
+                    output.ResponseDto = new LcsResponse { ServiceProviderTimestamp = DateTime.Now.ToString("yyyy-MM-dd-HH.mm.ss.ffffff") };
                     break;
             }
             return output;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -13,11 +14,25 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>Customer maintenance (issue 14), signed in, over the database of db/setup.sh with rows each test inserts.</summary>
-    public class CustomerTests : IClassFixture<WebApplicationFactory<Program>>
+    public class CustomerTests : IClassFixture<CustomerTests.IdahoApp>
     {
+        /// <summary>
+        /// The app as a US base jurisdiction (ID) runs the customer pages: CVIEW lookups, US physical
+        /// addresses only, no permit tab (appsettings.json is set up for Ontario, see SelfRegistrationTests).
+        /// </summary>
+        public class IdahoApp : WebApplicationFactory<Program>
+        {
+            protected override void ConfigureWebHost(IWebHostBuilder builder)
+            {
+                builder.UseSetting("UtilSettings:BaseJuris", "ID")
+                    .UseSetting("Constants:AllowedPhyscialJur", "AL,CA,ID,NY,TX,WA")
+                    .UseSetting("Constants:IsPermitAppPresent", "N");
+            }
+        }
+
         private readonly WebApplicationFactory<Program> factory;
 
-        public CustomerTests(WebApplicationFactory<Program> factory)
+        public CustomerTests(IdahoApp factory)
         {
             this.factory = factory;
         }
@@ -36,7 +51,7 @@ namespace Enterprise.Tests
 
             string byTin = await Page(client, "CustomerSearch", new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" });
             Assert.Contains("<h1>Customer search</h1>", byTin);
-            Assert.Contains("TIN already exists: {Account No.: " + can + ", Status: ACTIVE}.", byTin);
+            Assert.Contains("TIN is already registered: {Account No.: " + can + ", Status: ACTIVE}", byTin);
         }
 
         [Fact]
@@ -112,7 +127,7 @@ namespace Enterprise.Tests
         {
             int tin = NewTin();
             int can = InsertCustomer(tin, "INQUIRY CO " + tin);
-            Execute("INSERT INTO dbo.MCS_IRP_ACCOUNT (ACCOUNT_NBR, AC_STATUS_IND, AC_STAT_EFF_DT) VALUES (@CAN, 'S', DATE '2024-05-06')", "CAN", can);
+            Execute("INSERT INTO dbo.IRP_ACCOUNT (ACCOUNT_NBR, AC_STATUS_IND, AC_STAT_EFF_DT) VALUES (@CAN, 'S', DATE '2024-05-06')", "CAN", can);
             Execute("INSERT INTO dbo.IF_CLIENT (CAN, AC_STATUS_IND, AC_STAT_EFF_DT, PRV_IF_JUR_SUS) VALUES (@CAN, 'A', DATE '2023-01-02', 'N')", "CAN", can);
             Execute("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, PROGRAM_AREA, INVOICE_AMT_DUE_USD) VALUES (@CAN, 'IFTA', 12.5)", "CAN", can);
             Execute("INSERT INTO dbo.MV_CUST_CR_ESCROW (CAN, ESCROW_PAY_TYPE, CR_AMT_CUR) VALUES (@CAN, 'UIESCENT', 25.5), (@CAN, 'UIESCENT', 10), (@CAN, 'UIESCIRP', 7)", "CAN", can);
@@ -215,7 +230,7 @@ namespace Enterprise.Tests
             foreign["Addressess[0].Zip"] = "M5H1A1";
             foreign["EmailID"] = "";
             string outside = await Page(client, "CustomerDetails", foreign);
-            Assert.Contains("The physical address jurisdiction is not allowed.", outside);
+            Assert.Contains("The physical address must be in an allowed jurisdiction.", outside);
             Assert.Contains("No e-mail address was given.", outside);
         }
 
@@ -365,7 +380,7 @@ namespace Enterprise.Tests
             int can = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(CAN), 100000) + 1 FROM dbo.MCS_CLIENT"));
             Execute("INSERT INTO dbo.MCS_CLIENT (CAN, TIN, CLIENT_TYPE, CLIENT_STATUS, REG_TYPE, LAST_UPD_USERID) VALUES (@CAN, @TIN, 'C', 'A', 'B', 'TEST')", "CAN", can, "TIN", tin);
             Execute("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@CAN, @NAME)", "CAN", can, "NAME", legalName);
-            Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JURIS, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);
+            Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);
             return can;
         }
 

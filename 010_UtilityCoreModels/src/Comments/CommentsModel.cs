@@ -1,6 +1,6 @@
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>A comment on a form.</summary>
+    /// <summary>A comment on a page or form; CommentNbr 0 (or -1) for a new one.</summary>
     public class CommentsModel
     {
         public int CommentNbr { get; set; }

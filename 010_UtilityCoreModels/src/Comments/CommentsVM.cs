@@ -7,11 +7,14 @@ using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>The comments (of one type) shown or entered on a page, and the one being written (editComment).</summary>
+    /// <summary>The comments (of one type) shown or entered on a page (the field names are commentsVM&lt;index&gt;.CommentList[i].…), and the one being written (editComment).</summary>
     public class CommentsVM
     {
         private const string TimestampFormat = "yyyy-MM-dd HH:mm:ss";
 
+        public string index { get; set; }
+
+        /// <summary>The comment being written; its type is the type of the comments added on the page.</summary>
         public CommentsModel editComment { get; set; }
 
         private List<CommentsModel> commentList = new List<CommentsModel>();
@@ -23,14 +26,14 @@ namespace Utility.Core.Models.Comments
             set { commentList = (value ?? new List<CommentsModel>()).FindAll(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)); }
         }
 
-        /// <summary>The comments as VOs (to be saved); a new one has CommentNbr -1 or 0.</summary>
+        /// <summary>The comments with a text as VOs (to be saved); a new one (CommentNbr -1 or 0) typed as editComment.</summary>
         public List<CommentDtoVO> getCommentList()
         {
-            return CommentList.Select(c => new CommentDtoVO
+            return CommentList.Where(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)).Select(c => new CommentDtoVO
             {
                 CommentNbr = c.CommentNbr,
-                CommentType = c.commentType,
-                CommentTxt = c.CommentTxt,
+                CommentType = c.commentType ?? editComment?.commentType,
+                CommentTxt = c.CommentTxt.Trim(),
                 AccessLevel = c.AccessLevel,
                 ApplicationType = c.ApplicationType,
                 CmntDeleted = c.CmntDeleted,

@@ -25,7 +25,8 @@ namespace Utility.Core.Interface
         /// <summary>
         /// Puts a report where the browser can open it and gives its address in url: a report
         /// file (its path in report), or with title "excel" the HTML table in report as an Excel
-        /// workbook.
+        /// workbook. A stored document (full path in report) without a title is kept in the
+        /// session (ReportPath) and url is the address under appUrl that sends it.
         /// </summary>
         AppErrors ShowOrPrintReport(string report, string title, string mode, string appUrl, out string url, WebSessionContext webContext);
     }

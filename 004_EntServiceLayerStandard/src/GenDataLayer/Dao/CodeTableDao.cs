@@ -41,5 +41,12 @@ namespace GenDataLayer.Standard.Dao
                 SrvcFeeAmt = get<decimal>(r, "SRVC_FEE_AMT"),
             }, "SRVC_FEE_TYPE", srvcFeeType).FirstOrDefault();
         }
+
+        /// <summary>True when the zip code of the jurisdiction belongs to the city and county (ignoring case).</summary>
+        public bool isZipOfCityAndCounty(string zip, string city, string county, string juris)
+        {
+            return query("SELECT 1 AS FOUND FROM dbo.CD_ZIP_CITY WHERE ZIP = @ZIP AND UPPER(CITY) = UPPER(@CITY) AND UPPER(COUNTY) = UPPER(@COUNTY) AND JUR = @JUR",
+                r => 1, "ZIP", zip, "CITY", city?.Trim(), "COUNTY", county?.Trim(), "JUR", juris).Any();
+        }
     }
 }

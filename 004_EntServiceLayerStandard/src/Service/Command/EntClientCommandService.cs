@@ -48,8 +48,8 @@ namespace EntServiceLayer.Standard.Service.Command
 
         private const string SQL_DELETE_ADDRESSES = "DELETE FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN";
         private const string SQL_INSERT_ADDRESS =
-            "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JURIS, ZIP, COUNTRY, COUNTY, COUNTY_CD, ATTN_TO, VALID_ADDRESS_IND, EFF_DT, EXP_DT)"
-            + " VALUES (@CAN, @ADDR_TYPE, @ADDR_LINE1, @ADDR_LINE2, @CITY, @JURIS, @ZIP, @COUNTRY, @COUNTY, @COUNTY_CD, @ATTN_TO, @VALID_ADDRESS_IND, @EFF_DT, @EXP_DT)";
+            "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY, COUNTY, COUNTY_CD, ATTN_TO, VALID_ADDRESS_IND, ADD_EFF_DT, ADD_EXP_DT)"
+            + " VALUES (@CAN, @ADDR_TYPE, @ADDR_LINE1, @ADDR_LINE2, @CITY, @JUR, @ZIP, @COUNTRY, @COUNTY, @COUNTY_CD, @ATTN_TO, @VALID_ADDRESS_IND, COALESCE(@ADD_EFF_DT, CURRENT_DATE), @ADD_EXP_DT)";
         private const string SQL_DELETE_NSF_CHECKS = "DELETE FROM dbo.MCS_NSF_CHECK WHERE CAN = @CAN";
         private const string SQL_INSERT_NSF_CHECK = "INSERT INTO dbo.MCS_NSF_CHECK (CAN, CHECK_NO, CHECK_AMT, CHECK_DATE) VALUES (@CAN, @CHECK_NO, @CHECK_AMT, @CHECK_DATE)";
         private const string SQL_INSERT_COMMENT =
@@ -108,9 +108,9 @@ namespace EntServiceLayer.Standard.Service.Command
         {
             return client.address.Select(a => new object[]
             {
-                SQL_INSERT_ADDRESS, "CAN", client.can, "ADDR_TYPE", a.addrType, "ADDR_LINE1", a.addrlineOne, "ADDR_LINE2", a.addrlineTwo, "CITY", a.city, "JURIS", a.juris,
+                SQL_INSERT_ADDRESS, "CAN", client.can, "ADDR_TYPE", a.addrType, "ADDR_LINE1", a.addrlineOne, "ADDR_LINE2", a.addrlineTwo, "CITY", a.city, "JUR", a.juris,
                 "ZIP", a.zip, "COUNTRY", a.country, "COUNTY", a.county, "COUNTY_CD", a.countyCd, "ATTN_TO", a.AttnTo, "VALID_ADDRESS_IND", a.ValidAddressInd,
-                "EFF_DT", EntDb.DateOrNull(a.addEffDate), "EXP_DT", EntDb.DateOrNull(a.addExpDate),
+                "ADD_EFF_DT", EntDb.DateOrNull(a.addEffDate), "ADD_EXP_DT", EntDb.DateOrNull(a.addExpDate),
             });
         }
 

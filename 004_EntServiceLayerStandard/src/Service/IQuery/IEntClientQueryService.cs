@@ -16,11 +16,18 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <summary>The current customer record of a CAN with its business data, addresses and bad cheques, or null.</summary>
         EntClientDto getEntDetalsByCAN(int can);
 
+        BusinessClientDto getBusinessClientDtoByCan(int can);
+
+        /// <summary>The customers of a TIN, whatever their status.</summary>
+        List<EntClientDto> searchTinEntClientDtoWithAllStatus(int tin);
+
+        /// <summary>The active customers of a client type, with their business.</summary>
+        List<EntClientDto> entClientDtosbyClientType(string clientType);
+
         /// <summary>The customer record of a CAN as it was on a date (MM/dd/yyyy), or null.</summary>
         EntClientDto searchEntClientUsingHistory(int can, string effectiveDate);
 
         EntClientDto getEntClientDto(int can);
-        BusinessClientDto getBusinessClientDtoByCan(int can);
         IfClientDto getCANAccountIFTA(int can);
         FtClientDto getCANAccountFTAX(int can);
         /// <summary>The clients matching every filter given (0 or "" leaves a filter out); the legal name matches its start.</summary>

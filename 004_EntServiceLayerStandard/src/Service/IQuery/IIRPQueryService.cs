@@ -7,9 +7,12 @@ using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>IRP supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
+    /// <summary>IRP accounts, supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
     public interface IIRPQueryService
     {
+        /// <summary>The IRP account of a customer with its status and locks, or null.</summary>
+        AccountDto getAccountDto(int can);
+
         /// <summary>
         /// The rows of getAllsupplementforTransactionInquiry as text columns, and for an export
         /// also as an HTML table; a message instead when there is nothing to show.
@@ -25,7 +28,5 @@ namespace EntServiceLayer.Standard.Service.IQuery
         RegistrantDto fetchRegistrantDetails(int regId);
         FleetDto getFleet(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm);
         List<FleetDto> getFleetDtosByAccount(int accountNo);
-        /// <summary>The IRP account, or null.</summary>
-        AccountDto getAccountDto(int can);
     }
 }

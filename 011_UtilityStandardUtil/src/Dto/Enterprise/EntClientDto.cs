@@ -15,6 +15,7 @@ namespace Utility.Standard.Dto.Enterprise
         public string clientStatus { get; set; }
         public string clientAppType { get; set; }
         public string regType { get; set; }
+        public string carrierType { get; set; }
         public string tinType { get; set; }
         public string CredLangPref { get; set; }
         public string OfficeId { get; set; }

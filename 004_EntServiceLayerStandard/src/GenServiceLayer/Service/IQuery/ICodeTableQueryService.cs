@@ -27,5 +27,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>A city of a jurisdiction: city code, name, jurisdiction, county code, zip, PO-box flag; null when unknown.</summary>
         List<string> getCityRelated(string city, string jur);
+
+        /// <summary>True when the zip code of the jurisdiction belongs to the city and county (ignoring case).</summary>
+        bool checkZipCountyAndCityValidity(string zip, string city, string county, string juris);
     }
 }

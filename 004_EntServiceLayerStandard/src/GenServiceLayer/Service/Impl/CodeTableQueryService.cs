@@ -62,5 +62,10 @@ namespace GenServiceLayer.Standard.Service.Impl
                 EntDb.Int(reader, "FIPS_CNTY_CD").ToString(), EntDb.Text(reader, "ZIP"), EntDb.Text(reader, "PO_BOX_F"),
             }, "CITY", city ?? "", "JUR", jur ?? "").FirstOrDefault();
         }
+
+        public bool checkZipCountyAndCityValidity(string zip, string city, string county, string juris)
+        {
+            return _codeTableDao.isZipOfCityAndCounty(zip, city, county, juris);
+        }
     }
 }

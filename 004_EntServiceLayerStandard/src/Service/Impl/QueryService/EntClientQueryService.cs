@@ -28,20 +28,38 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return _dao.getClientName(can);
         }
 
-        // The current row of a CAN is its newest UID1, in MCS_CLIENT and in MCS_BUS_CLIENT.
+        // The current row of each CAN (its newest UID1).
         private const string SQL_CLIENTS =
+            "SELECT C.CAN, C.TIN, C.USDOT_NBR, C.CLIENT_TYPE, C.CLIENT_STATUS, C.REG_TYPE, C.CARRIER_TYPE, C.CRED_LANG_PREF"
+            + " FROM dbo.MCS_CLIENT C WHERE C.UID1 = (SELECT MAX(L.UID1) FROM dbo.MCS_CLIENT L WHERE L.CAN = C.CAN)";
+
+        private const string SQL_BUS_CLIENT =
+            "SELECT B.BUS_NAME, B.DBA_NAME, B.FIRST_NAME, B.MIDDLE_NAME, B.LAST_NAME, B.NAME_SUFFIX, B.CONTACT_NAME, B.EMAIL_ID,"
+            + " B.BUS_PHONE, B.BUS_PHONE_EXT, B.CELL_NO, B.BUS_FAX"
+            + " FROM dbo.MCS_BUS_CLIENT B WHERE B.CAN = @CAN ORDER BY B.UID1 DESC LIMIT 1";
+
+        private const string SQL_ADDRESSES =
+            "SELECT ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTY, COUNTY_CD, COUNTRY, ATTN_TO, VALID_ADDRESS_IND, ADD_EFF_DT, ADD_EXP_DT"
+            + " FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN ORDER BY ADDR_TYPE DESC";
+
+        // The newest client and business rows of the CAN changed before @BEFORE.
+        private const string SQL_CLIENT_HISTORY =
+            "SELECT c.CAN, c.TIN, c.USDOT_NBR, b.BUS_NAME, b.DBA_NAME, b.FIRST_NAME, b.MIDDLE_NAME, b.LAST_NAME, b.NAME_SUFFIX, b.EMAIL_ID"
+            + " FROM dbo.MCS_CLIENT c LEFT JOIN LATERAL (SELECT * FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) b ON TRUE"
+            + " WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
+        // The current row of a CAN is its newest UID1, in MCS_CLIENT and in MCS_BUS_CLIENT.
+        private const string SQL_CLIENT_ROWS =
             "SELECT C.*, B.BUS_NAME, B.DBA_NAME, B.BUS_SHORT_NAME, B.DBA_SHORT_NAME, B.FIRST_NAME, B.MIDDLE_NAME, B.LAST_NAME, B.NAME_SUFFIX,"
             + " B.IRP_JUR, B.IFTA_JUR, B.MOBILE_IND, B.AP_VENDOR_ID, B.AP_VENDOR_ADDR, B.BUS_PHONE, B.BUS_PHONE_EXT, B.CELL_NO, B.BUS_FAX,"
             + " B.CONTACT_NAME, B.CELL_PHONE_CARRIER, B.EMAIL_ID, B.EFILER, B.DOCS_COLLECTED"
             + " FROM dbo.MCS_CLIENT C LEFT JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN AND B.UID1 = (SELECT MAX(UID1) FROM dbo.MCS_BUS_CLIENT WHERE CAN = C.CAN)"
             + " WHERE C.UID1 = (SELECT MAX(UID1) FROM dbo.MCS_CLIENT WHERE CAN = C.CAN)";
 
-        private const string SQL_BY_FIELDS = SQL_CLIENTS
+        private const string SQL_BY_FIELDS = SQL_CLIENT_ROWS
             + " AND (@CAN = 0 OR C.CAN = @CAN) AND (@TIN = 0 OR C.TIN = @TIN) AND (@USDOT = 0 OR C.USDOT_NBR = @USDOT)"
             + " AND (@NSC = '' OR C.NSC_NO = @NSC) AND (@DBA = '' OR UPPER(B.DBA_NAME) LIKE UPPER(@DBA) || '%')"
             + " AND (@NAME = '' OR UPPER(B.BUS_NAME) LIKE UPPER(@NAME) || '%') ORDER BY C.CAN";
 
-        private const string SQL_ADDRESSES = "SELECT * FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN ORDER BY UID1";
         private const string SQL_NSF_CHECKS = "SELECT * FROM dbo.MCS_NSF_CHECK WHERE CAN = @CAN ORDER BY CHECK_DATE";
 
         // The inquiry grid: the filters given; the sort column is one of SORT_COLUMNS.
@@ -55,10 +73,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             + " AND (@CLIENT_TYPE = '' OR C.CLIENT_TYPE = @CLIENT_TYPE)";
 
         private static readonly string[] SORT_COLUMNS = { "CAN", "PARENT_RIN", "TIN", "NSC", "BUS_NAME", "CLIENT_APP_TYPE", "CLIENT_STATUS" };
-
+        /// <summary>The current client with all its data, its current business, addresses and bad cheques.</summary>
         public EntClientDto getEntDetalsByCAN(int can)
         {
-            EntClientDto client = EntDb.Query(SQL_CLIENTS + " AND C.CAN = @CAN", ToClient, "CAN", can).FirstOrDefault();
+            EntClientDto client = EntDb.Query(SQL_CLIENT_ROWS + " AND C.CAN = @CAN", ToClientRow, "CAN", can).FirstOrDefault();
             if (client != null)
             {
                 client.address = EntDb.Query(SQL_ADDRESSES, ToAddress, "CAN", can);
@@ -73,14 +91,33 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return client;
         }
 
+        public BusinessClientDto getBusinessClientDtoByCan(int can)
+        {
+            return SqlHelper.Query(SQL_BUS_CLIENT, new Dictionary<string, object> { { "CAN", can } }, r => new BusinessClientDto
+            {
+                BussName = r.GetString("BUS_NAME"), dbaName = r.GetString("DBA_NAME"), FirstName = r.GetString("FIRST_NAME"),
+                MiddleName = r.GetString("MIDDLE_NAME"), LastName = r.GetString("LAST_NAME"), NameSuffix = r.GetString("NAME_SUFFIX"),
+                contactName = r.GetString("CONTACT_NAME"), emailId = r.GetString("EMAIL_ID"), busPhone = r.GetString("BUS_PHONE"),
+                busPhoneExt = r.GetString("BUS_PHONE_EXT"), cellNo = r.GetString("CELL_NO"), busFax = r.GetString("BUS_FAX"),
+            }).FirstOrDefault();
+        }
+
+        public List<EntClientDto> searchTinEntClientDtoWithAllStatus(int tin)
+        {
+            return SqlHelper.Query(SQL_CLIENTS + " AND C.TIN = @TIN ORDER BY C.CAN", new Dictionary<string, object> { { "TIN", tin } }, ToClient);
+        }
+
+        public List<EntClientDto> entClientDtosbyClientType(string clientType)
+        {
+            List<EntClientDto> clients = SqlHelper.Query(SQL_CLIENTS + " AND C.CLIENT_TYPE = @CLIENT_TYPE AND C.CLIENT_STATUS = 'A' ORDER BY C.CAN",
+                new Dictionary<string, object> { { "CLIENT_TYPE", clientType } }, ToClient);
+            clients.ForEach(c => c.bussClient = getBusinessClientDtoByCan(c.can));
+            return clients;
+        }
+
         public EntClientDto getEntClientDto(int can)
         {
             return getEntDetalsByCAN(can);
-        }
-
-        public BusinessClientDto getBusinessClientDtoByCan(int can)
-        {
-            return getEntDetalsByCAN(can)?.bussClient;
         }
 
         public IfClientDto getCANAccountIFTA(int can)
@@ -104,7 +141,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public List<EntClientDto> getClientsDetByMultiFields(int can, int tin, int usdot, string nsc, string dbaName, string legalName)
         {
-            return EntDb.Query(SQL_BY_FIELDS, ToClient, "CAN", can, "TIN", tin, "USDOT", usdot, "NSC", nsc ?? "", "DBA", dbaName ?? "", "NAME", legalName ?? "");
+            return EntDb.Query(SQL_BY_FIELDS, ToClientRow, "CAN", can, "TIN", tin, "USDOT", usdot, "NSC", nsc ?? "", "DBA", dbaName ?? "", "NAME", legalName ?? "");
         }
 
         public List<EntClientDto> searchTinEntClientDto(int tin)
@@ -114,7 +151,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public EntClientDto getEntClientDtoFromParentRIN(int parentRin)
         {
-            return parentRin <= 0 ? null : EntDb.Query(SQL_CLIENTS + " AND C.PARENT_RIN = @PARENT_RIN", ToClient, "PARENT_RIN", parentRin).FirstOrDefault();
+            return parentRin <= 0 ? null : EntDb.Query(SQL_CLIENT_ROWS + " AND C.PARENT_RIN = @PARENT_RIN", ToClientRow, "PARENT_RIN", parentRin).FirstOrDefault();
         }
 
         /// <summary>
@@ -163,7 +200,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return result;
         }
 
-        private static EntClientDto ToClient(DbDataReader reader)
+        private static EntClientDto ToClientRow(DbDataReader reader)
         {
             return new EntClientDto
             {
@@ -176,6 +213,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 clientStatus = EntDb.Text(reader, "CLIENT_STATUS"),
                 clientAppType = EntDb.Text(reader, "CLIENT_APP_TYPE"),
                 regType = EntDb.Text(reader, "REG_TYPE"),
+                carrierType = EntDb.Text(reader, "CARRIER_TYPE"),
                 tinType = EntDb.Text(reader, "TIN_TYPE"),
                 CredLangPref = EntDb.Text(reader, "CRED_LANG_PREF"),
                 NscNo = EntDb.Text(reader, "NSC_NO"),
@@ -237,37 +275,22 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 addrlineOne = EntDb.Text(reader, "ADDR_LINE1") ?? "",
                 addrlineTwo = EntDb.Text(reader, "ADDR_LINE2") ?? "",
                 city = EntDb.Text(reader, "CITY") ?? "",
-                juris = EntDb.Text(reader, "JURIS") ?? "",
+                juris = EntDb.Text(reader, "JUR") ?? "",
                 zip = EntDb.Text(reader, "ZIP") ?? "",
                 country = EntDb.Text(reader, "COUNTRY") ?? "",
                 county = EntDb.Text(reader, "COUNTY"),
                 countyCd = EntDb.Text(reader, "COUNTY_CD"),
                 AttnTo = EntDb.Text(reader, "ATTN_TO"),
                 ValidAddressInd = EntDb.Text(reader, "VALID_ADDRESS_IND"),
-                addEffDate = EntDb.Date(reader, "EFF_DT"),
-                addExpDate = EntDb.Date(reader, "EXP_DT"),
+                addEffDate = EntDb.Date(reader, "ADD_EFF_DT"),
+                addExpDate = EntDb.Date(reader, "ADD_EXP_DT"),
             };
         }
 
-        // The newest client and business rows of the CAN changed before @BEFORE.
-        private const string SQL_CLIENT_BEFORE =
-            "SELECT c.CAN, c.TIN, c.USDOT_NBR, b.BUS_NAME, b.DBA_NAME, b.FIRST_NAME, b.MIDDLE_NAME, b.LAST_NAME, b.NAME_SUFFIX, b.EMAIL_ID"
-            + " FROM dbo.MCS_CLIENT c LEFT JOIN LATERAL (SELECT * FROM dbo.MCS_BUS_CLIENT b WHERE b.CAN = c.CAN ORDER BY b.UID1 DESC LIMIT 1) b ON TRUE"
-            + " WHERE c.CAN = @CAN AND c.LAST_UPD_TS < @BEFORE ORDER BY c.UID1 DESC LIMIT 1";
-
         public EntClientDto searchEntClientUsingHistory(int can, string effectiveDate)
         {
-            return Find(can, StringUtil.ConvertToDateTime(effectiveDate).AddDays(1));
-        }
-
-        private static EntClientDto Find(int can, DateTime before)
-        {
-            return SqlHelper.Query(SQL_CLIENT_BEFORE, new Dictionary<string, object> { ["CAN"] = can, ["BEFORE"] = before }, Map).FirstOrDefault();
-        }
-
-        private static EntClientDto Map(NpgsqlDataReader reader)
-        {
-            return new EntClientDto
+            DateTime before = StringUtil.ConvertToDateTime(effectiveDate).AddDays(1);
+            return SqlHelper.Query(SQL_CLIENT_HISTORY, new Dictionary<string, object> { ["CAN"] = can, ["BEFORE"] = before }, reader => new EntClientDto
             {
                 can = reader.GetInt("CAN"),
                 tin = reader.GetInt("TIN"),
@@ -278,6 +301,15 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     MiddleName = reader.GetString("MIDDLE_NAME"), LastName = reader.GetString("LAST_NAME"), NameSuffix = reader.GetString("NAME_SUFFIX"),
                     emailId = reader.GetString("EMAIL_ID"),
                 },
+            }).FirstOrDefault();
+        }
+
+        private static EntClientDto ToClient(NpgsqlDataReader r)
+        {
+            return new EntClientDto
+            {
+                can = r.GetInt("CAN"), tin = r.GetInt("TIN"), usdotNo = r.GetInt("USDOT_NBR"), clientType = r.GetString("CLIENT_TYPE"), clientStatus = r.GetString("CLIENT_STATUS"),
+                regType = r.GetString("REG_TYPE"), carrierType = r.GetString("CARRIER_TYPE"), CredLangPref = r.GetString("CRED_LANG_PREF"),
             };
         }
     }

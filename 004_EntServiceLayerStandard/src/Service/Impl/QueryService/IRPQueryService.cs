@@ -12,7 +12,7 @@ using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
-    /// <summary>IRP supplements, fleets and vehicles; the vehicles of the transactions taken in cash drawers.</summary>
+    /// <summary>IRP accounts, supplements, fleets and vehicles; the vehicles of the transactions taken in cash drawers.</summary>
     public class IRPQueryService : DaoBase, IIRPQueryService
     {
         /// <summary>The columns of the vehicle grid and export, in their order.</summary>
@@ -23,6 +23,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public IRPQueryService(MvCashDrDao mvCashDrDao)
         {
             _mvCashDrDao = mvCashDrDao;
+        }
+
+        public AccountDto getAccountDto(int can)
+        {
+            return QueryOne<AccountDto>("SELECT * FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
         }
 
         public Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicels(DataSet supplements, MvCashDrDto cashDrawer, string language, bool export)
@@ -100,19 +105,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public List<FleetDto> getFleetDtosByAccount(int accountNo)
         {
             return Query<FleetDto>("SELECT * FROM dbo.MCS_FLEET WHERE ACCOUNT_NBR = @accountNo ORDER BY FLEET_NBR", "accountNo", accountNo);
-        }
-
-        public AccountDto getAccountDto(int can)
-        {
-            return EntDb.Query("SELECT * FROM dbo.MCS_IRP_ACCOUNT WHERE ACCOUNT_NBR = @CAN", reader => new AccountDto
-            {
-                AccountNbr = EntDb.Int(reader, "ACCOUNT_NBR"),
-                AcStatusInd = EntDb.Text(reader, "AC_STATUS_IND"),
-                AcStatEffDt = EntDb.Date(reader, "AC_STAT_EFF_DT"),
-                AccountLockPaymentPlanF = EntDb.Text(reader, "ACCOUNT_LOCK_PAYMENT_PLAN_F"),
-                AccountLockLatePF = EntDb.Text(reader, "ACCOUNT_LOCK_LATE_P_F"),
-                AuditLockF = EntDb.Text(reader, "AUDIT_LOCK_F"),
-            }, "CAN", can).FirstOrDefault();
         }
     }
 }

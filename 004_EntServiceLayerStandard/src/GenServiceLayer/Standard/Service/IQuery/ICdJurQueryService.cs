@@ -3,9 +3,13 @@ using Utility.Standard.Vo;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {
+    /// <summary>Jurisdictions as drop-down options (value: the code); a service of the self-registration pages and the report builder (EntGenerateReport).</summary>
     public interface ICdJurQueryService
     {
-        /// <summary>The jurisdictions as options, with a blank first one when addBlank is set.</summary>
+        /// <summary>All jurisdictions, a blank option first when addBlank.</summary>
         List<SelectListItemVo> getJur(bool addBlank);
+
+        /// <summary>The jurisdictions a physical address may be in.</summary>
+        List<SelectListItemVo> getPhyJur();
     }
 }

@@ -8,6 +8,7 @@ namespace GenServiceLayer.Standard.Service.IQuery
         /// <summary>The active web users of an account.</summary>
         List<MvUserRoleDto> getMvUserRoleDtoListByCAN(int can);
 
+        /// <summary>The user, or null.</summary>
         MvUserDto getMvUserDto(string userId);
     }
 }

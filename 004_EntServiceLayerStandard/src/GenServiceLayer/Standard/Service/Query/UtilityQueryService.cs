@@ -18,7 +18,7 @@ namespace GenServiceLayer.Standard.Service.Query
                 return errors;
             int allowed = Convert.ToInt32(EntDb.Scalar("SELECT COUNT(*) FROM dbo.MCS_SRVC_PRVDR_ACCESS WHERE SRVC_PRVDR_CAN = @SP AND ACCOUNT_NBR = @CAN", "SP", context.SrvcProviderCan, "CAN", can));
             if (allowed == 0)
-                errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4485", new[] { can.ToString() }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT300", new[] { can.ToString() }));
             return errors;
         }
     }
