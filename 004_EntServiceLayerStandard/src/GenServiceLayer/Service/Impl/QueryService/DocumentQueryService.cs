@@ -30,7 +30,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
 
         public List<McsDocumentRelIrpDto> getMcsDocumentRelIrpDtoList(int can, short fleetNbr, short fleetExpYear, short supplementNbr, short vehicleId, string appType)
         {
-            return EntDb.Query("SELECT * FROM dbo.MCS_DOCUMENT WHERE ACCOUNT_NBR = @CAN AND APP_TYPE = @APP_TYPE ORDER BY DOC_NBR", reader => new McsDocumentRelIrpDto
+            return EntDb.Query("SELECT * FROM dbo.MCS_DOCUMENT WHERE ACCOUNT_NBR = @CAN AND APPLICATION_TYPE = @APP_TYPE ORDER BY DOC_NBR", reader => new McsDocumentRelIrpDto
             {
                 DocType = EntDb.Text(reader, "DOC_TYPE"),
                 DocStatInd = EntDb.Text(reader, "DOC_STAT_IND"),

@@ -1,7 +1,7 @@
-namespace GenUtil.Dto
+namespace GenUtil.Dto.Enterprise
 {
     /// <summary>
-    /// An office (dbo.CD_LOCATION); OffType "O" a permit-issuing office.
+    /// An office (dbo.CD_LOCATION); OffType "O" a permit-issuing office, "W" the web.
     /// </summary>
     public class CdLocationDto
     {
