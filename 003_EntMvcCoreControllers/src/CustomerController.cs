@@ -5,13 +5,10 @@ using System.Linq;
 using EntMvc.Core.Filters;
 using EntServiceLayer.Standard.Service.Command;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service;
-using GenServiceLayer.Standard.Service.Exceptions;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Newtonsoft.Json;
 using Serilog;
 using Utility.Core;
 using Utility.Core.Extensions;
@@ -21,12 +18,10 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.FTAX;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Log = Serilog.Log;
-using ObjectUtil = GenServiceLayer.Standard.Util.ObjectUtil;
 using static Utility.Standard.Util.Constants.AppUtil;
 using Utility.Core.Models.Comments;
 
@@ -79,7 +74,7 @@ namespace EntMvc.Core.Controllers
                     var mcsAccountDto = _irpQueryService.getAccountDto(MainClient.can);
                     if (mcsAccountDto != null)
                     {
-                        customertab.Can = mdlCustomerDetails.Can;
+                        customertab.Can = MainClient.can;
                         customertab.StatusCode = mcsAccountDto.AcStatusInd + "-" + statusDescriptionMap[mcsAccountDto.AcStatusInd];
                         customertab.StatusEffDate = StringUtil.DateToString(mcsAccountDto.AcStatEffDt);
                     }

@@ -13,6 +13,12 @@ namespace Utility.Standard.Util
             return Constants.AppUtil.extractOverridableErrors(errors);
         }
 
+        /// <summary>The warnings and information entries, or null (see Constants.AppUtil.extractMessages).</summary>
+        public static AppErrors extractMessages(this AppErrors errors)
+        {
+            return Constants.AppUtil.extractMessages(errors);
+        }
+
         public static string extractString(this AppErrors errors)
         {
             return Constants.AppUtil.extractString(errors);

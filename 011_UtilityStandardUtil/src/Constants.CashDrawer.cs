@@ -28,14 +28,18 @@ namespace Utility.Standard.Util
         {
             /// <summary>
             /// The message of a key, its {0}, {1}… filled from args: the catalog entry of the section
-            /// ApplicationMessages ("E|text" for an error, "I|text" for information), else the text of
-            /// Resources/AppResources.resx (an error). An unknown key gives an error whose text is the key.
+            /// ApplicationMessages ("kind|text", kind E an error, O an error a supervisor may override,
+            /// W a warning, I information), else the text of Resources/AppResources.resx (an error). An
+            /// unknown key gives an error whose text is the key.
             /// </summary>
             public static AppError ApplicationMessages(string key, params string[] args)
             {
                 string entry = Setting("ApplicationMessages:" + key) ?? "E|" + (AppResources.ResourceManager.GetString(key) ?? key);
+                string kind = entry.Substring(0, 1);
                 string text = args == null || args.Length == 0 ? entry.Substring(2) : string.Format(entry.Substring(2), args);
-                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
+                if (kind == "I")
+                    return new AppError(null, key, text, key, false, "info");
+                return new AppError(null, key, text, key, kind == "E" || kind == "O") { IsOverridable = kind == "O" };
             }
 
             /// <summary>The text of a key's message (see ApplicationMessages).</summary>
@@ -48,15 +52,15 @@ namespace Utility.Standard.Util
             public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
             public static int BlockSize => StringUtil.ConvertToInt(BLOCK_SIZE);
             public static string BatchOfficeLocation => Setting("UtilSettings:BatchOfficeLocation");
-            public static string RoleLBP => Setting("UtilSettings:RoleLBP");
-            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles");
+            public static string RoleLBP => Setting("UtilSettings:RoleLBP") ?? string.Empty;
+            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles") ?? string.Empty;
             /// <summary>The drawer statuses ("E", "W", "O") for which open drawers block reconciling.</summary>
             public static string CashDrawerHoldAllRecon => Setting("UtilSettings:CashDrawerHoldAllRecon");
         }
 
         public static partial class IrpSettings
         {
-            public static string SuperRoles => Setting("IrpSettings:SuperRoles");
+            public static string SuperRoles => Setting("IrpSettings:SuperRoles") ?? string.Empty;
         }
 
         public static partial class AppUtil

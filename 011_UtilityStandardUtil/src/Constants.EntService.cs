@@ -123,6 +123,25 @@ namespace Utility.Standard.Util
             public const string IRPVEH397 = "IRPVEH397";
             public const string ENTPAY203 = "ENTPAY203";
             public const string ENTPAY206 = "ENTPAY206";
+            public const string ENTCLT64 = "ENTCLT64";
+            public const string ENTCLT74 = "ENTCLT74";
+            public const string ENTCLT76 = "ENTCLT76";
+            public const string ENTCLT174 = "ENTCLT174";
+            public const string ENTCLT179 = "ENTCLT179";
+            public const string ENTCLT187 = "ENTCLT187";
+            public const string ENTCLT192 = "ENTCLT192";
+            public const string ENTCLT207 = "ENTCLT207";
+            public const string GEN1225 = "GEN1225";
+            public const string IRPERRCORR72 = "IRPERRCORR72";
+            public const string IRPERRCORR73 = "IRPERRCORR73";
+            public const string IRPERRCORR74 = "IRPERRCORR74";
+            public const string IRPERRCORR76 = "IRPERRCORR76";
+            public const string IRPERRCORR77 = "IRPERRCORR77";
+            public const string IRPERRCORR78 = "IRPERRCORR78";
+            public const string IRPERRCORR79 = "IRPERRCORR79";
+            public const string IRPERRCORR80 = "IRPERRCORR80";
+            public const string IRPERRCORR81 = "IRPERRCORR81";
+            public const string IRPERRCORR82 = "IRPERRCORR82";
         }
 
         public static class EscrowReasonCodes

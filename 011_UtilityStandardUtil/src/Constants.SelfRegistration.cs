@@ -6,31 +6,9 @@ namespace Utility.Standard.Util
     /// <summary>The settings, codes and message catalog the carrier self-registration pages read.</summary>
     public static partial class Constants
     {
-        public const string PROXY = "PROXY";
-
-        /// <summary>Setting Constants:IsPermitAppPresent ("Y" when the permit application is installed).</summary>
-        public static bool IsPermitAppPresent => Setting("Constants:IsPermitAppPresent") == "Y";
-
-        /// <summary>Setting Constants:IsIRPAppPresent ("Y" when the IRP application is installed).</summary>
-        public static bool IsIRPAppPresent => Setting("Constants:IsIRPAppPresent") == "Y";
-
-        /// <summary>The jurisdictions a carrier's physical address may be in (setting Constants:AllowedPhyscialJur, comma-separated).</summary>
-        public static string[] AllowedPhyscialJur => (Setting("Constants:AllowedPhyscialJur") ?? string.Empty).Split(',');
-
-        /// <summary>Account (client) status code to its description.</summary>
-        public static readonly Dictionary<string, string> AccStatusDescription = new Dictionary<string, string>
-        {
-            { "A", "Active" }, { "I", "Inactive" }, { "S", "Suspended" }, { "C", "Closed" }, { "R", "Revoked" },
-        };
-
         public static class Rooll
         {
             public const string SRVC_PRVDR = "SRVC_PRVDR";
-        }
-
-        public static class ClientType
-        {
-            public const string ServiceProvider = "S";
         }
 
         /// <summary>The accounts a self-registration request asks for (comma list in its request type).</summary>
@@ -42,12 +20,8 @@ namespace Utility.Standard.Util
             public const string INTRASTATE = "INTRASTATE";
         }
 
-        public static class Entity
-        {
-            public const string CLIENT_CREATE = "CLIENT_CREATE";
-        }
-
-        // UtilSettings.BaseJuris and ApplicationMessages are in Constants.IrpPermit.cs, AppUrl (the address
+        // PROXY, IsPermitAppPresent, IsIRPAppPresent, AllowedPhyscialJur, AccStatusDescription, ClientType and
+        // Entity are in Constants.Customer.cs. UtilSettings.BaseJuris is in Constants.IrpPermit.cs, ApplicationMessages in Constants.CashDrawer.cs, AppUrl (the address
         // of the report server: here this app, which serves the documents) in Constants.CashDrawer.cs.
 
         /// <summary>Keys of the message catalog the self-registration pages use (UtilSettings.ApplicationMessages).</summary>
@@ -55,13 +29,11 @@ namespace Utility.Standard.Util
         {
             public const string ENTCLT101 = "ENTCLT101";
             public const string ENTCLT131 = "ENTCLT131";
-            public const string ENTCLT174 = "ENTCLT174";
             public const string ENTCLT252 = "ENTCLT252";
             public const string ENTCLT264 = "ENTCLT264";
             public const string ENTCLT265 = "ENTCLT265";
             public const string ENTCLT266 = "ENTCLT266";
             public const string ENTCLT267 = "ENTCLT267";
-            public const string GEN1225 = "GEN1225";
             public const string GEN1352 = "GEN1352";
             public const string GEN1417 = "GEN1417";
             public const string GEN4485 = "GEN4485";

@@ -59,10 +59,10 @@ namespace Utility.Standard.Util
             return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
         }
 
-        /// <summary>yyyy-MM-dd HH:mm:ss.</summary>
+        /// <summary>yyyy-MM-dd HH:mm:ss; DateTime.MinValue gives an empty text.</summary>
         public static string DateTimeToString(DateTime value)
         {
-            return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return value == DateTime.MinValue ? string.Empty : value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -7,5 +7,8 @@ namespace EntServiceLayer.Standard.Service.IQuery
     {
         /// <summary>The account's latest bond, or null.</summary>
         McsBondDto getMcsBondDtoByCan(int can);
+
+        /// <summary>True when the account has an active surety bond, so its name and numbers may not change freely.</summary>
+        bool chkForCustomerUpdate(int can);
     }
 }

@@ -1,6 +1,6 @@
 namespace Utility.Standard.Dto.UIC
 {
-    /// <summary>The answer of a CVIEW carrier lookup.</summary>
+    /// <summary>CVIEW's answer to a carrier lookup.</summary>
     public class CVIEWSingleUSDOTSearch
     {
         public CVIEWSingleUSDOTSearchData CVIEWSingleUSDOTSearchData { get; set; }

@@ -2,7 +2,7 @@ using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.UIC
 {
-    /// <summary>The answer of a UIC connector call: the response and the messages.</summary>
+    /// <summary>The answer of an outside service: its response object and its messages.</summary>
     public class UICOutput
     {
         public object ResponseDto { get; set; }

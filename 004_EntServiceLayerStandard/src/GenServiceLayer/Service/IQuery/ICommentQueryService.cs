@@ -13,7 +13,7 @@ namespace GenServiceLayer.Standard.Service.IQuery
         /// </summary>
         List<CommentDtoVO> getCommentDtosForIRP(SessionContext sessionContext, int fleetNbr, string commentType, int supNbr);
 
-        /// <summary>The comments of a type on a record (key of a key type) of a module, oldest first.</summary>
+        /// <summary>The comments of a type on a record (key of a key type) of a module, oldest first, with their access level (P public) and application.</summary>
         List<CommentDtoVO> getCommentDtosForCommon(string moduleCd, string key, string keyType, string commentType);
     }
 }
