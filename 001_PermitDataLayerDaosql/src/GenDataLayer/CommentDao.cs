@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GenUtil.Dto.vo;
 
@@ -9,6 +10,11 @@ namespace GenDataLayer.Dao
     public interface CommentDao
     {
         List<CommentDtoVO> getCommentVOList(int accountNbr, int permitCcyy, int seqNbr, int supNbr, string permitCd, string commentType, int permitMm);
+
+        /// <summary>
+        /// The comments of the supplement and type of comment commentNbr, made up to histTS.
+        /// </summary>
+        List<CommentDtoVO> getCommentHistVOList(int commentNbr, DateTime histTS);
 
         void insertComment(int accountNbr, string permitCd, int permitCcyy, int permitMm, int seqNbr, int supNbr, string permitNbr, CommentDtoVO comment);
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GenUtil.Dto.vo;
 
@@ -7,5 +8,8 @@ namespace GenServiceLayer.service
     {
         /// <summary>The supplement's comments of the type, oldest first.</summary>
         List<CommentDtoVO> getCommentVOList(int accountNbr, int permitCcyy, int seqNbr, int supNbr, string permitNbr, string permitCd, string commentType, int permitMm);
+
+        /// <summary>The comments of comment commentNbr's supplement and type made up to histTS, newest first.</summary>
+        List<CommentDtoVO> getCommentHistVOList(int commentNbr, DateTime histTS);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GenDataLayer.Dao;
 using GenUtil.Dto.vo;
@@ -9,6 +10,11 @@ namespace GenServiceLayer.service.Impl
         public List<CommentDtoVO> getCommentVOList(int accountNbr, int permitCcyy, int seqNbr, int supNbr, string permitNbr, string permitCd, string commentType, int permitMm)
         {
             return GenDaoFactory.getCommentDao().getCommentVOList(accountNbr, permitCcyy, seqNbr, supNbr, permitCd, commentType, permitMm);
+        }
+
+        public List<CommentDtoVO> getCommentHistVOList(int commentNbr, DateTime histTS)
+        {
+            return GenDaoFactory.getCommentDao().getCommentHistVOList(commentNbr, histTS);
         }
     }
 }

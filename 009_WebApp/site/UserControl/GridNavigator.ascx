@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="GridNavigator.ascx.cs" Inherits="WebApp.UserControl.GridNavigator" %>

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Npgsql;
+using Xunit;
+
+namespace Permit.Tests
+{
+    /// <summary>
+    /// The inquiry user controls (comment history, permit definition, account inquiry) through their
+    /// test hosts in site/Test, against the running app (PERMIT_BASE_URL) and its database; the rows
+    /// have account numbers 69000-69999.
+    /// </summary>
+    public class InquiryControlsTests
+    {
+        private static readonly string baseUrl = HomeTests.baseUrl;
+
+        private static object sql(string text)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(ApplicationStatusDbFixture.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(text, connection))
+            {
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        private static List<string> cells(string html, string pattern)
+        {
+            List<string> found = new List<string>();
+            foreach (Match cell in Regex.Matches(html, pattern))
+            {
+                found.Add(cell.Groups[1].Value);
+            }
+            return found;
+        }
+
+        [Fact]
+        public async Task CommentHistoryListsTheSupplementsCommentsUpToTheTimePagedAndSorted()
+        {
+            // Eight comments on one supplement, by users U7..U0, a day apart from 2026-01-02; and
+            // one on another supplement.
+            int first = Convert.ToInt32(sql("DELETE FROM dbo.MCS_COMMENT WHERE ACCOUNT_NBR IN (69001, 69002);"
+                + " INSERT INTO dbo.MCS_COMMENT (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, COMMENT_TYPE, COMMENT_TEXT, CREATE_USERID, CREATE_TS)"
+                + " SELECT 69001, 'AN', 2026, 1, 1, 0, 'PERMIT', 'Note ' || n, 'U' || (8 - n), TIMESTAMP '2026-01-01' + n * INTERVAL '1 day' FROM generate_series(1, 8) n;"
+                + " INSERT INTO dbo.MCS_COMMENT (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, COMMENT_TYPE, COMMENT_TEXT, CREATE_USERID, CREATE_TS)"
+                + " VALUES (69002, 'AN', 2026, 1, 1, 0, 'PERMIT', 'Other', 'U9', TIMESTAMP '2026-01-03');"
+                + " SELECT MIN(COMMENT_NBR) FROM dbo.MCS_COMMENT WHERE ACCOUNT_NBR = 69001"));
+            using (HttpClient browser = HomeTests.newBrowser())
+            {
+                string url = baseUrl + "/Test/CommentHistInqHost.aspx?commentNbr=" + first + "&histTS=2026-01-07%2000:00:00";
+                string html = await (await browser.GetAsync(url)).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "Note 6", "Note 5", "Note 4", "Note 3", "Note 2" }, cells(html, "<td>(Note [0-9]|Other)</td>"));
+
+                html = await (await HomeTests.postBack(browser, url, html, "CommentHistInq1$grdCommentHist", "Page$2")).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "Note 1" }, cells(html, "<td>(Note [0-9]|Other)</td>"));
+
+                // A new sort column starts descending (page 2: the last, U2); sorting it again turns
+                // it ascending.
+                html = await (await HomeTests.postBack(browser, url, html, "CommentHistInq1$grdCommentHist", "Sort$CreateUserId")).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "U2" }, cells(html, "<td>(U[0-9])</td>"));
+                html = await (await HomeTests.postBack(browser, url, html, "CommentHistInq1$grdCommentHist", "Sort$CreateUserId")).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "U7" }, cells(html, "<td>(U[0-9])</td>"));
+                html = await (await HomeTests.postBack(browser, url, html, "CommentHistInq1$grdCommentHist", "Page$1")).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "U2", "U3", "U4", "U5", "U6" }, cells(html, "<td>(U[0-9])</td>"));
+            }
+        }
+    }
+}
