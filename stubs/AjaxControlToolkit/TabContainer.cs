@@ -1,7 +1,8 @@
 // Stands in for AjaxControlToolkit.TabContainer and TabPanel (AjaxControlToolkit 7.x). The panels
 // are the container's child controls; the header row shows one link per visible panel, a click
 // posts back and makes that panel the active one (ActiveTabChanged), and only the active panel's
-// content is rendered.
+// content is rendered. As the toolkit's client state does, the clicked tab is the active one from
+// the postback's data on, before the page's Load.
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -11,7 +12,7 @@ namespace AjaxControlToolkit
 {
     [ParseChildren(false)]
     [PersistChildren(true)]
-    public class TabContainer : WebControl, IPostBackEventHandler
+    public class TabContainer : WebControl, IPostBackDataHandler
     {
         public event EventHandler ActiveTabChanged;
 
@@ -54,13 +55,28 @@ namespace AjaxControlToolkit
             get { return HtmlTextWriterTag.Div; }
         }
 
-        public void RaisePostBackEvent(string eventArgument)
+        public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)
         {
-            ActiveTabIndex = int.Parse(eventArgument);
+            if (postCollection["__EVENTTARGET"] != UniqueID)
+            {
+                return false;
+            }
+            ActiveTabIndex = int.Parse(postCollection["__EVENTARGUMENT"]);
+            return true;
+        }
+
+        public void RaisePostDataChangedEvent()
+        {
             if (ActiveTabChanged != null)
             {
                 ActiveTabChanged(this, EventArgs.Empty);
             }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            Page.RegisterRequiresPostBack(this);
         }
 
         protected override void RenderContents(HtmlTextWriter writer)

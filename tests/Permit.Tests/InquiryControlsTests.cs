@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Npgsql;
+using Utility.Standard.Util;
 using Xunit;
 
 namespace Permit.Tests
@@ -65,6 +66,33 @@ namespace Permit.Tests
                 Assert.Equal(new List<string> { "U7" }, cells(html, "<td>(U[0-9])</td>"));
                 html = await (await HomeTests.postBack(browser, url, html, "CommentHistInq1$grdCommentHist", "Page$1")).Content.ReadAsStringAsync();
                 Assert.Equal(new List<string> { "U2", "U3", "U4", "U5", "U6" }, cells(html, "<td>(U[0-9])</td>"));
+            }
+        }
+
+        [Fact]
+        public async Task PermitDefinitionInquiryShowsTheGeneralTabThenTheTabClickedAndBackLeavesIt()
+        {
+            sql("DELETE FROM coo.MCS_PERMIT_COND_LNK_DEF WHERE COND_ID BETWEEN 69000 AND 69999;"
+                + " INSERT INTO coo.MCS_PERMIT_COND_LNK_DEF (PERMIT_CD, PERMIT_SEQ_NBR, COND_ID) VALUES ('AN20', 1, 69001), ('AN20', 1, 69002), ('SN20', 1, 69003)");
+            using (HttpClient browser = HomeTests.newBrowser())
+            {
+                string url = baseUrl + "/Test/InquiryPermitDefinitionViewHost.aspx?permitCd=AN20&seq=1";
+                string html = await (await browser.GetAsync(url)).Content.ReadAsStringAsync();
+                Assert.Contains("AN20 - Annual Oversize", html);
+                Assert.Contains("<td>101</td><td>Annual</td>", html);
+                Assert.DoesNotContain("<td>69001</td>", html);
+
+                html = await (await HomeTests.postBack(browser, url, html, "InquiryPermitDefinitionView1$MainPnlContainer", "2")).Content.ReadAsStringAsync();
+                Assert.Equal(new List<string> { "69001", "69002" }, cells(html, "<td>(69[0-9]{3})</td>"));
+                Assert.DoesNotContain("<td>101</td>", html);
+
+                html = await (await HomeTests.postBack(browser, url, html, "InquiryPermitDefinitionView1$BackBtn", "")).Content.ReadAsStringAsync();
+                Assert.Contains("Back to the list", html);
+
+                // Opened to copy a definition (Name=CopyTo), the view has no Back.
+                html = await (await browser.GetAsync(url + "&Name=" + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", "CopyTo")))).Content.ReadAsStringAsync();
+                Assert.Contains("<td>101</td><td>Annual</td>", html);
+                Assert.DoesNotContain("value=\"Back\"", html);
             }
         }
     }

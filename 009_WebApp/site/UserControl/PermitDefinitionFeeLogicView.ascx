@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="PermitDefinitionFeeLogicView.ascx.cs" Inherits="PermitWebApp.UserControl.PermitDefinitionFeeLogicView" %>
+<asp:Label ID="lblPermitHeader" runat="server" />
