@@ -1,12 +1,15 @@
-// Stand-in for the Crystal Reports engine (the .rpt templates under UtilSettings.ReportTemplate):
-// writes each report's data, one line per row, to a PDF in the ReportOutputFolder setting through
-// PDFsharp. Compiled into 008 as PermitServiceLayer.Util.PermitReport.
+// The permit reports, compiled into 008 as PermitServiceLayer.Util.PermitReport. The batch jobs'
+// reports stand in for the Crystal Reports engine (the .rpt templates under UtilSettings.ReportTemplate):
+// they write each report's data, one line per row, to a PDF in the ReportOutputFolder setting through
+// PDFsharp. The ledger reports (issue 11) give their rows to their Crystal report (the engine's
+// stand-in ReportDocument, stubs/CrystalReports) and export it to a PDF in the same folder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using CrystalDecisions.CrystalReports.Engine;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
@@ -14,6 +17,7 @@ using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Snippets.Font;
+using PermitDataLayer.Dao;
 using PermitUICOutbound.RouteService;
 
 namespace PermitServiceLayer.Util
@@ -78,6 +82,49 @@ namespace PermitServiceLayer.Util
         {
             write("UpcomingRestrictionExpiration", "Upcoming restriction expirations " + StringUtil.DateToString(processDate) + " to " + adminMailId,
                 items(restrictions));
+        }
+
+        /// <summary>
+        /// The permit payments of the day at the office (every office when empty); rowCount gets
+        /// their number. Gives the PDF's path.
+        /// </summary>
+        public string generateDailyDetailReport(DateTime paymentDate, string officeId, SessionContext context, ref int rowCount, string reportType)
+        {
+            return export("DailyDetailReport", odowDaoFactory.getPermitLedgerDao().getDailyDetail(paymentDate, officeId), ref rowCount);
+        }
+
+        /// <summary>The payments per day, office and payment type from fromDate to toDate.</summary>
+        public string generateDailySummaryReport(DateTime fromDate, DateTime toDate, string officeId, SessionContext context, ref int rowCount, string reportType)
+        {
+            return export("DailySummaryReport", odowDaoFactory.getPermitLedgerDao().getDailySummary(fromDate, toDate, officeId), ref rowCount);
+        }
+
+        /// <summary>The payments per office and ledger (GL) account of the payment date.</summary>
+        public string generateDailyLedgerReport(DateTime fromDate, DateTime toDate, DateTime paymentDate, string officeId, SessionContext context, ref int rowCount)
+        {
+            return export("DailyLedgerReport", odowDaoFactory.getPermitLedgerDao().getDailyLedger(paymentDate, officeId), ref rowCount);
+        }
+
+        /// <summary>
+        /// The web offices' payments per day from fromDate to toDate; gives { row count, the PDF's path }.
+        /// </summary>
+        public string[] generateWebSummaryReports(DateTime fromDate, DateTime toDate, string officeId, DateTime paymentDate, string officeName)
+        {
+            int rowCount = 0;
+            string path = export("WebSummaryReport", odowDaoFactory.getPermitLedgerDao().getWebSummary(fromDate, toDate, officeId), ref rowCount);
+            return new[] { rowCount.ToString(), path };
+        }
+
+        private static string export(string reportName, DataSet data, ref int rowCount)
+        {
+            rowCount = data.Tables[0].Rows.Count;
+            ReportDocument report = new ReportDocument();
+            report.Load(UtilSettings.ReportTemplate + reportName + ".rpt");
+            report.SetDataSource(data);
+            Directory.CreateDirectory(UtilSettings.ReportOutputFolder);
+            string path = Path.Combine(UtilSettings.ReportOutputFolder, reportName + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf");
+            report.ExportToDisk(path);
+            return path;
         }
 
         private static IEnumerable<string> rows(DataSet data)

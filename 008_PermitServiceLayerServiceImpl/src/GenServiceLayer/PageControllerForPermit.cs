@@ -13,7 +13,8 @@ namespace GenServiceLayer.Util
         {
             { "FINISH", "~/ODOW_Default.aspx" },
             { "MainMenu", "~/ODOW_Default.aspx" },
-            { "CancelPayment", "~/Payment/CancelPaymentSearch.aspx" }
+            { "CancelPayment", "~/Payment/CancelPaymentSearch.aspx" },
+            { "LedgerReport", "~/Ledger_Report/LedgerReport.aspx" }
         };
 
         /// <summary>
@@ -49,6 +50,11 @@ namespace GenServiceLayer.Util
             {
                 startRenewal(UtilSettings.SessionContext, key.Substring("RenewalPermit-".Length));
                 url = "~/Permit/PermitDetails.aspx";
+            }
+            else if (certificateFunctions.Contains(key))
+            {
+                UtilSettings.SessionContext.IrpFunction = key;
+                url = "~/Certificate/ValidateCertificate.aspx";
             }
             else
             {
