@@ -179,3 +179,10 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'C', 'E', 'Closed'),
   ('SUPPSTS', 'C', 'F', 'Fermé')
   ON CONFLICT DO NOTHING;
+
+-- Cash drawer transaction inquiry (issue 13): the applications offered (CDAPP).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('CDAPP', 'IRP', 'E', 'IRP'), ('CDAPP', 'IRP', 'F', 'IRP'),
+  ('CDAPP', 'OO', 'E', 'Oversize/Overweight'), ('CDAPP', 'OO', 'F', 'Hors normes'),
+  ('CDAPP', 'IFTA', 'E', 'IFTA'), ('CDAPP', 'IFTA', 'F', 'IFTA'),
+  ('CDAPP', 'ENT', 'E', 'Enterprise'), ('CDAPP', 'ENT', 'F', 'Entreprise');

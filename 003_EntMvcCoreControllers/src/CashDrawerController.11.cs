@@ -6,14 +6,12 @@ using System.Linq;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Util;
-using static Utility.Core.Util.EnumUtil;
 using System.Linq.Expressions;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.CashDrawer;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
-using Utility.Standard.HelperServices;
 
 namespace EntMvc.Core.Controllers
 {

@@ -12,20 +12,12 @@ using Utility.Standard.Dto.Enterprise;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Serilog;
-using EntServiceLayer.Standard.Service.IQuery.Base;
-using EntDataLayer.Standard.Vo.Enterprise;
-using EntDataLayer.Standard.Models;
-using EntDataLayer.Standard.Dto.Enterprise;
-using EntDataLayer.Standard.Vo.Base;
 using Utility.Core.MVC;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Vo.UIC;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.CashDrawer;
-using Utility.Core.Models.Billing;
 using Utility.Core.Models.Payment;
-using Utility.Core.Models.Pos;
 namespace EntMvc.Core.Controllers
 {
     public partial class CashDrawerController : BaseController

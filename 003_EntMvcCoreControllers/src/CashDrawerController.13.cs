@@ -4,18 +4,14 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
 using Utility.Core.Models.CashDrawer;
-using Utility.Core.Models.Header;
 using Utility.Core.Models.Payment;
 using Utility.Core.MVC;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.StringUtil;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models;
-using Utility.Standard.Dto.ERW;
-using ReconcileCashDrAmtVm = Utility.Core.Models.CashDrawer.ReconcileCashDrAmtVm;
 
 namespace EntMvc.Core.Controllers
 {

@@ -7,36 +7,23 @@ namespace EntMvc.Core.Controllers
     using Utility.Core.Models.Comments;
     using Microsoft.AspNetCore.Mvc;
     using Utility.Core.Extensions;
-    using Utility.Core.Helpers;
-    using EntUICOutbound.Standard.Assembler.Command;
     using EntServiceLayer.Standard.Service.IQuery;
     using EntServiceLayer.Standard.Util;
     using GenServiceLayer.Standard.Service.IQuery;
     using Utility.Core.Models;
     using Utility.Standard.Dto.Enterprise;
-    using Utility.Standard.Exceptions;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.File;
     using Serilog;
     using Newtonsoft.Json;
     using System.Data;
-    using GenOutbound.Standard.Vo;
     using Utility.Core.Models.CashDrawer;
-    using Utility.Standard.Logger;
     using Utility.Standard.Resources;
     using Utility.Core.Models.Payment;
-    using Utility.Core.Models.Transaction;
     using Utility.Core.MVC;
 
     [SecurityURlCopyValidateAttribute("CashDrawerViewVehicleDetail,CashDrawerTransReport")]
-    public class CashDrawerController : BaseController
+    public partial class CashDrawerController : BaseController
     {
-        private readonly ICashDrawerQueryService _cashDrawerQueryService;
-        private readonly EntGenerateReport _EntGenerateReport;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
-        private readonly ICdLocationQueryService _CdLocationQueryService;
-
-        private AppLogger logger;
 
         #region Reconcile Cash Drawer
 

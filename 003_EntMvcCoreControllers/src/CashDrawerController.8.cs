@@ -14,13 +14,9 @@ namespace EntMvc.Core.Controllers
     using static Utility.Standard.Util.Constants;
     using Utility.Standard.Util;
     using Utility.Standard.Vo.Enterprise;
-    using EntMvc.Core.Extensions;
     using Utility.Core.Extensions;
-    using Utility.Standard.Vo.BusinessServices;
-    using Utility.Standard.Dto.Generic;
     using Utility.Standard.Resources;
     using Utility.Standard.Vo;
-    using Utility.Standard.Vo.Generic;
     using Utility.Core.MVC;
 
 

@@ -1,16 +1,12 @@
 using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc;
 using System;
-using EntServiceLayer.Standard.Service.Query;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Vo.Enterprise;
 using System.Collections.Generic;
 using Utility.Core.Models.CashDrawer;
 using Utility.Standard.Dto.Enterprise;
-using EntServiceLayer.Standard.Service.Command;
-using Utility.Standard.Util.Container;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Query;
 using Utility.Core;
 using System.Linq;
 using Utility.Core.MVC;

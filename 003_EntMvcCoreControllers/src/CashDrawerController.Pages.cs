@@ -38,6 +38,8 @@ namespace EntMvc.Core.Controllers
         private static readonly string[] BillsAndCoins = { "100", "50", "20", "10", "5", "2", "1", "0.25", "0.10", "0.05", "0.01" };
 
         private readonly ServiceUtil _ServiceUtil;
+        private readonly ICdAppQueryService _cdAppQueryService;
+        private readonly EntServiceLayer.Standard.Util.EntGenerateReport _EntGenerateReport;
 
         public CashDrawerController(IHttpContextAccessor httpContextAccessor, ICashDrawerQueryService cashDrawerQueryService, ICashDrawerCommandService cashDrawerCommandService,
             IPaymentQueryService paymentQueryService, ICodeTableQueryService codeTableQueryService, ICdLocationQueryService cdLocationQueryService,
@@ -45,8 +47,10 @@ namespace EntMvc.Core.Controllers
             IEntClientQueryService entClientQueryService, IMvCartSrvcFeeQueryService mvCartSrvcFeeQueryService, ICartQueryService cartQueryService,
             IEntInvoiceQueryService entInvoiceQueryService, IPermitSuppQueryService permitSuppQueryService, IIRPPostPaymentQueryService irpPostPaymentQueryService,
             IIRPCancelPaymentQueryService irpCancelPaymentQueryService, IOOPostPaymentQueryService ooPostPaymentQueryService, IIFTAQueryServices iftaQueryServices,
-            IFTAXQueryService ftaxQueryService) : base(httpContextAccessor)
+            IFTAXQueryService ftaxQueryService, ICdAppQueryService cdAppQueryService, EntServiceLayer.Standard.Util.EntGenerateReport entGenerateReport) : base(httpContextAccessor)
         {
+            _cdAppQueryService = cdAppQueryService;
+            _EntGenerateReport = entGenerateReport;
             _ServiceUtil = serviceUtil;
             _entClientQueryService = entClientQueryService;
             _mvCartSrvcFeeQueryService = mvCartSrvcFeeQueryService;
@@ -84,6 +88,8 @@ namespace EntMvc.Core.Controllers
                     return HandleCashDrawerViewVehicleDetail();
                 case DisplayPage.CashDrawerTransReport:
                     return HandleCashDrawerTransReport();
+                case DisplayPage.TransactionInquiry:
+                    return HandleTransactionInquiry(form);
                 default:
                     return null;
             }
@@ -231,6 +237,32 @@ namespace EntMvc.Core.Controllers
             denominations.ForEach(d => d.createDenTotal());
             foreach (MvCdReconPayTypeVM row in rows.Where(r => StringUtil.equalsIgnoreCase(r.PayDesc, "Cash")))
                 row.Total = denominations.Sum(d => d.denTotal);
+        }
+
+        /// <summary>
+        /// The drawers by id, user or ALL (business dates), cart or invoice: Search shows the grid
+        /// (getCAshDrawerListForEnq), ViewReport and VehicleByGL report on the row chosen (grid_argument).
+        /// </summary>
+        private ActionResult HandleTransactionInquiry(IFormCollection form)
+        {
+            TransactionInquiryVM model = new TransactionInquiryVM();
+            if (!IsPostBack)
+                return transactionInquiry(form, model);
+            TryUpdateModelAsync(model).Wait();
+            fillDropdown_transactionInq(model);
+            switch (model.form_button_Name)
+            {
+                case Buttons.Quit:
+                    return Quit();
+                case "Search":
+                    return TransactionInquirySearch(form, model);
+                case "ViewReport":
+                    return TransactionInquiryViewReport(form, model);
+                case "VehicleByGL":
+                    return TransactionInquiryVehicleByGL(form, model);
+                default:
+                    return transactionInquiry(form, model);
+            }
         }
 
         /// <summary>

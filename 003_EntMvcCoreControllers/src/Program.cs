@@ -115,6 +115,7 @@ builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IMvCartSrv
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPaymentQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.OOPostPaymentQueryService>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIFTAQueryServices, EntServiceLayer.Standard.Service.Impl.QueryService.IFTAQueryServices>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IFTAXQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.FTAXQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdAppQueryService, GenServiceLayer.Standard.Service.Impl.CdAppQueryService>();
 
 var app = builder.Build();
 

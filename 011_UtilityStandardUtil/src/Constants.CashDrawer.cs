@@ -11,6 +11,9 @@ namespace Utility.Standard.Util
     {
         /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
         public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
+        public static bool IsIRPAppPresent => Setting("UtilSettings:IsIRPAppPresent") != "N";
+        public static bool IsIFTAAppPresent => Setting("UtilSettings:IsIFTAAppPresent") != "N";
+        public static bool IsFuelTaxAppPresent => Setting("UtilSettings:IsFuelTaxAppPresent") != "N";
 
         /// <summary>
         /// Texts in the descriptions and program transactions of invoices that are not of a program
@@ -47,6 +50,8 @@ namespace Utility.Standard.Util
             public static string AppUrl => Setting("UtilSettings:AppUrl");
             public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
             public static int BlockSize => StringUtil.ConvertToInt(BLOCK_SIZE);
+            /// <summary>Above this many rows a grid pages on the server.</summary>
+            public static string CLIENT_SIDE_MAX_RECORDS => Setting("UtilSettings:ClientSideMaxRecords");
             public static string BatchOfficeLocation => Setting("UtilSettings:BatchOfficeLocation");
             public static string RoleLBP => Setting("UtilSettings:RoleLBP");
             public static string CollectionRoles => Setting("UtilSettings:CollectionRoles");
@@ -71,6 +76,15 @@ namespace Utility.Standard.Util
             }
 
             /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>
+            /// <summary>An error (GEN2002) when the date of the field label is not a real date.</summary>
+            public static AppErrors ValidateDate(string label, DateTime date)
+            {
+                AppErrors errors = new AppErrors();
+                if (date == DateTime.MinValue)
+                    errors.addAppError(UtilSettings.ApplicationMessages("GEN2002", label));
+                return errors;
+            }
+
             public static string getPasswordDecrypted(string password, DateTime lastUpdTs)
             {
                 return password;

@@ -85,6 +85,7 @@ namespace Utility.Standard.Util
                 public static string DepositInfoPdfPath => Setting("ReportFolderPath:Enterprise:DepositInfoPdfPath");
                 public static string CCPaymentReportFilePath => Setting("ReportFolderPath:Enterprise:CCPaymentReportFilePath");
                 public static string CredentialPath => Setting("ReportFolderPath:Enterprise:CredentialPath");
+                public static string CashDrawerReportPath => Setting("ReportFolderPath:Enterprise:CashDrawerReportPath");
             }
         }
 
@@ -95,6 +96,8 @@ namespace Utility.Standard.Util
                 public static string DepositInfo => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepostInfo.rpt";
                 public static string DepositInfoForUSD => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepostInfoForUsd.rpt";
                 public static string CCPaymentReport => Setting("Urls:ReportTemplate") + "EnterpriseReport/CCPaymentReport.rpt";
+                public static string TransactionEnquiry => Setting("Urls:ReportTemplate") + "EnterpriseReport/TransactionEnquiry.rpt";
+                public static string VehicleByGL => Setting("Urls:ReportTemplate") + "EnterpriseReport/VehicleByGL.rpt";
             }
         }
 
@@ -126,6 +129,7 @@ namespace Utility.Standard.Util
             public const string IRPVEH397 = "IRPVEH397";
             public const string ENTPAY203 = "ENTPAY203";
             public const string ENTPAY206 = "ENTPAY206";
+            public const string GEN1355 = "GEN1355";
         }
 
         public static class EscrowReasonCodes

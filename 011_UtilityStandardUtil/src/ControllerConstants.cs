@@ -52,6 +52,13 @@ namespace Utility.Standard.Util
             SelfRegDetailsViewPage,
             SelfRegistrationQueue,
             SelfRegistrationSearch,
+            TransactionInquiry,
+            CashDrawerInquiry,
+            CashDrawerInquiryView,
+            ReconcileCashDrawerView,
+            ReconcileInquiryView,
+            DepositCashDrawer,
+            DepositCashDrawerView,
         }
     }
 }

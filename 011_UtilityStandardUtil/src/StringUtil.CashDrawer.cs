@@ -30,12 +30,17 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>A date in the text or the value; anything else gives DateTime.MinValue.</summary>
-        public static DateTime ConvertToDateTime(object value)
+        public static DateTime ConvertToDateTime(this object value)
         {
             if (value is DateTime date)
                 return date;
             DateTime result;
             return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
+        }
+
+        public static bool IsNotNull(object value)
+        {
+            return value != null;
         }
 
         /// <summary>MM/dd/yyyy.</summary>

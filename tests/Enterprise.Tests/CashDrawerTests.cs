@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
+using UglyToad.PdfPig;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -204,6 +205,47 @@ namespace Enterprise.Tests
             Assert.Contains("<tr><td>" + ifta + "</td><td>GL300</td><td>IFTA</td><td>IFTA licence fee</td><td></td><td></td><td>10.00</td></tr>", detail);
             Assert.Contains("<tr><td>Cheque</td><td>CHQ123</td><td>50.00</td></tr>", detail);
             Assert.Contains("<tr><td>Total</td><td></td><td>160.00</td></tr>", detail);
+        }
+
+        [Fact]
+        public async Task TheTransactionInquiryFindsADrawerAndReportsItsTransactionsAndVehicles()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, INV_ID, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, 920000 + @ID, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, TRANSACTION_KEY, VIN) VALUES (920000 + @ID, 'U7', 'VIN' || @ID)", drawer);
+            HttpClient client = await SignIn(cashier);
+
+            Assert.Contains("<option value=\"" + cashier + "\">" + cashier + "</option>", await client.GetStringAsync("/CashDrawer/ProcessRequest/TransactionInquiry"));
+            Assert.Contains("id=\"inquiryGrid\"", await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["InvoiceNbr"] = (920000 + drawer).ToString() }, "Search"));
+            JsonElement grid = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["CashDrawerUserId"] = cashier });
+            Assert.Equal(drawer + "-" + cashier, grid.GetProperty("aaData")[0][5].GetString());
+
+            Dictionary<string, string> chosen = new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["grid_argument"] = drawer + "-" + cashier };
+            string transactions = await PdfText(client, await Post(client, "TransactionInquiry", chosen, "ViewReport"));
+            Assert.Contains(drawer + " | " + cashier + " | ", transactions);
+            Assert.Contains(" | " + (920000 + drawer) + " |  | IRP renewal | 75.00", transactions);
+            Assert.Contains(" | U7 |  | VIN" + drawer + " | 75.00 | " + cashier, await PdfText(client, await Post(client, "TransactionInquiry", chosen, "VehicleByGL")));
+        }
+
+        [Fact]
+        public async Task TheTransactionInquiryNeedsASearchFieldDatesInOrderAndBothDatesForAll()
+        {
+            HttpClient client = await SignIn(NewUser("CASHIER"));
+            Assert.Contains("Enter at least one search field.", await Post(client, "TransactionInquiry", new Dictionary<string, string>(), "Search"));
+            string reversed = await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["FromBusDt"] = "2026-12-02", ["ToBusDt"] = "2026-12-01" }, "Search");
+            Assert.Contains("The from date must not be after the to date.", reversed);
+            string all = await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["CashDrawerUserId"] = "ALL", ["CashDrawerId"] = "0" }, "Search");
+            Assert.Contains("Both Dates  are required.", all);
+            Assert.Contains("Cash drawer id must not be zero.", all);
+        }
+
+        /// <summary>The text of the PDF the page links as its report.</summary>
+        private static async Task<string> PdfText(HttpClient client, string page)
+        {
+            string url = WebUtility.HtmlDecode(Regex.Match(page, "id=\"reportLink\" href=\"([^\"]+)\"").Groups[1].Value);
+            using (PdfDocument pdf = PdfDocument.Open(await client.GetByteArrayAsync(url)))
+                return string.Concat(pdf.GetPages().Select(p => p.Text));
         }
 
         /// <summary>A new invoice (its number returned) paid in the drawer's payment within the cart, with a fee of the amount (none for 0).</summary>

@@ -9,6 +9,7 @@ namespace Utility.Core.Models.CashDrawer
         public string FeeType { get; set; }
         public string SABHRSAccountCode { get; set; }
         public string SABHRSAccountFund { get; set; }
+        public string SABHRSOrg { get; set; }
         public decimal FeeAmt { get; set; }
     }
 }

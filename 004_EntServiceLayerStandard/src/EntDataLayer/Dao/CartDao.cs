@@ -24,6 +24,16 @@ namespace EntDataLayer.Standard.Dao
             }, "CART_ID", cartId);
         }
 
+        /// <summary>The payment of the invoice (the first, when paid in parts), or null.</summary>
+        public MvInvPayDto getInvPayByInvId(int invId)
+        {
+            return query("SELECT INV_ID, FIN_TRANS_ID FROM dbo.MV_INV_PAY WHERE INV_ID = @INV_ID ORDER BY FIN_TRANS_ID", r => new MvInvPayDto
+            {
+                InvId = get<int>(r, "INV_ID"),
+                FinTransId = get<int>(r, "FIN_TRANS_ID"),
+            }, "INV_ID", invId).FirstOrDefault();
+        }
+
         public List<MvCartSrvcFeeDto> getCartSrvcFees(int cartId)
         {
             return query("SELECT INV_ID, SRVC_TRANS_ID, SRVC_TRANS_FEE_NM, SRVC_TRANS_GL_CD, FEE_M FROM dbo.MV_CART_SRVC_FEE WHERE CART_ID = @CART_ID", r => new MvCartSrvcFeeDto

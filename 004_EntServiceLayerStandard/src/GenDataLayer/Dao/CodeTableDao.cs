@@ -15,6 +15,18 @@ namespace GenDataLayer.Standard.Dao
                 r => new KeyValuePair<string, string>(get<string>(r, "CODE"), get<string>(r, "DESCRIPTION")), "TABLE_NM", codeTable, "LANG_PREF", french ? "F" : "E");
         }
 
+        public List<CdGlCodeDto> getGlCodes(System.DateTime date)
+        {
+            return query("SELECT GL_CD, SABHRS_DESC, SABHRS_ACCOUNT_CODE, SABHRS_ACCOUNT_FUND, SABHRS_ORG FROM dbo.CD_GL_CODE WHERE EFF_DT IS NULL OR EFF_DT <= @EFF_DT", r => new CdGlCodeDto
+            {
+                GlCd = get<string>(r, "GL_CD"),
+                SabhrsDesc = get<string>(r, "SABHRS_DESC"),
+                SabhrsAccount = get<string>(r, "SABHRS_ACCOUNT_CODE"),
+                SabhrsFund = get<string>(r, "SABHRS_ACCOUNT_FUND"),
+                SabhrsOrg = get<string>(r, "SABHRS_ORG"),
+            }, "EFF_DT", date);
+        }
+
         public string getCodeTableDesc(string codeTable, string code, bool french)
         {
             return (string)scalar("SELECT DESCRIPTION FROM dbo.CD_CODE_TABLE WHERE TABLE_NM = @TABLE_NM AND CODE = @CODE AND LANG_PREF = @LANG_PREF",

@@ -12,5 +12,10 @@ namespace EntServiceLayer.Standard.Service.IQuery
         List<MvCartDto> getCartsByCashDrIds(List<int> cashDrIds);
 
         List<MvCartInvPayDto> getMvCartInvPayDtosbyCartIdOrInvId(int cartId, int invId);
+
+        MvInvPayDto getMvInvPayDtoByInvId(int invId);
+
+        /// <summary>The invoices paid in the cart.</summary>
+        List<MvInvPayDto> getInvPayDtosGivenCartId(int cartId);
     }
 }

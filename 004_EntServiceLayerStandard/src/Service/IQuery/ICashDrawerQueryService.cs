@@ -48,6 +48,11 @@ namespace EntServiceLayer.Standard.Service.IQuery
         DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount);
 
         List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDepId(int depId);
+
+        /// <summary>The users of the location.</summary>
+        List<MvUserDto> getMvUserDtoList(string locId);
+
+        List<MvSABHRSGlDistDto> getMvSabhrsGlDistDtosByFinancialTrans(int finTransId);
         List<MvDepoDenominationDto> getMvDepoDenominationDtosByDepId(int depId);
     }
 }

@@ -19,6 +19,12 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <summary>The same for all the vehicles of the drawers of searchByCashDrIdUserId.</summary>
         Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicelsForAllUser(DataSet cashDrawers, bool export);
 
+        /// <summary>The vehicles of the drawer's transactions as a PDF (its path); found tells whether there were any.</summary>
+        string getAllsupplementforTransactionInquiry(int cashDrId, ref bool found);
+
+        /// <summary>The same for the drawers of searchByCashDrIdUserId.</summary>
+        string getAllsupplementforTransactionInquiryForAllUser(DataSet cashDrawers, ref bool found);
+
         List<SupplementDto> getSupplementByInvoiceNbrs(List<int> invoiceNbrs);
         List<VehicleSupplementDto> fetchVehicleSuppDetails(int accountNbr, short fltNbr, short fltExpCcYy, short fltExpMm, short suppNbr);
         FleetVehicleDto getFleetVehicleDto(int accountNo, short fleetNo, short fltExpYr, short fltExpM, int vehId);

@@ -4,5 +4,6 @@ namespace Utility.Standard.Dto.Enterprise
     public class MvUserDto
     {
         public string MainframeUserId { get; set; }
+        public string UserId { get; set; }
     }
 }

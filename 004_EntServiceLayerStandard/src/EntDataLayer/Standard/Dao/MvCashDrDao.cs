@@ -45,6 +45,35 @@ namespace EntDataLayer.Standard.Dao
                 toDto, "USER_ID", userId, "LOC_ID", locId, "DR_STAT", drStat, "BUS_DT", busDt.Date);
         }
 
+        public List<MvUserDto> getUsersByLocId(string locId)
+        {
+            return query("SELECT USER_ID FROM dbo.MV_USER WHERE LOC_ID = @LOC_ID ORDER BY USER_ID", r => new MvUserDto { UserId = get<string>(r, "USER_ID") }, "LOC_ID", locId);
+        }
+
+        public List<MvSABHRSGlDistDto> getSabhrsGlDists(int finTransId)
+        {
+            return query("SELECT GL_CD, SRVC_FEE_TYPE, GL_AMT FROM dbo.MV_SABHRS_GL_DIST WHERE FIN_TRANS_ID = @FIN_TRANS_ID", r => new MvSABHRSGlDistDto
+            {
+                GlCd = get<string>(r, "GL_CD"),
+                SrvcFeeType = get<string>(r, "SRVC_FEE_TYPE"),
+                GlAmt = get<decimal>(r, "GL_AMT"),
+            }, "FIN_TRANS_ID", finTransId);
+        }
+
+        /// <summary>
+        /// The invoices paid in the drawer (cashDrId above 0) or in the drawers of the business dates,
+        /// of the program area (blank: any): drawer, user, payment date, payer, invoice, area, description, amount.
+        /// </summary>
+        public DataSet searchTransactions(int cashDrId, DateTime fromDt, DateTime toDt, string programArea)
+        {
+            return fill("SELECT d.CASH_DR_ID, d.USER_ID, p.PAY_DT, p.PAY_NAME, i.INV_ID, COALESCE(m.PROGRAM_AREA, '') AS PROGRAM_AREA, i.TRANSACTION_DESC, i.AMT"
+                        + " FROM dbo.MV_FIN_PAY p JOIN dbo.MV_CASH_DR d ON d.CASH_DR_ID = p.CASH_DR_ID JOIN dbo.MV_INV_PAY i ON i.FIN_TRANS_ID = p.FIN_TRANS_ID"
+                        + " LEFT JOIN dbo.MCS_INVOICE m ON m.INVOICE_NO = i.INV_ID"
+                        + " WHERE (@CASH_DR_ID > 0 AND d.CASH_DR_ID = @CASH_DR_ID OR @CASH_DR_ID <= 0 AND d.BUS_DT BETWEEN @FROM_DT AND @TO_DT)"
+                        + " AND (@PROGRAM_AREA = '' OR m.PROGRAM_AREA = @PROGRAM_AREA) ORDER BY d.CASH_DR_ID, i.INV_ID",
+                "CASH_DR_ID", cashDrId, "FROM_DT", fromDt.Date, "TO_DT", toDt.Date, "PROGRAM_AREA", programArea ?? string.Empty);
+        }
+
         public int countByLocIdStatus(string locId, string drStat)
         {
             return Convert.ToInt32(scalar("SELECT COUNT(*) FROM dbo.MV_CASH_DR WHERE LOC_ID = @LOC_ID AND DR_STAT = @DR_STAT", "LOC_ID", locId, "DR_STAT", drStat));
@@ -70,7 +99,8 @@ namespace EntDataLayer.Standard.Dao
         public DataSet searchByCashDrIdUserId(int cashDrId, string userId, DateTime fromDt, DateTime toDt, string officeId, int currentBlock, string sortExpression, SortDirection sortDirection, int blockSize, ref int totalCount)
         {
             DataSet dataSet = fill(SQL_SEARCH + orderAndBlock(SEARCH_SORT_COLUMNS, sortExpression, sortDirection, currentBlock, blockSize),
-                "CASH_DR_ID", cashDrId, "USER_ID", userId ?? string.Empty, "FROM_DT", fromDt.Date, "TO_DT", toDt.Date, "LOC_ID", officeId ?? string.Empty);
+                "CASH_DR_ID", cashDrId, "USER_ID", userId ?? string.Empty, "FROM_DT", fromDt.Date,
+                "TO_DT", toDt == DateTime.MinValue ? DateTime.MaxValue.Date : toDt.Date, "LOC_ID", officeId ?? string.Empty);
             totalCount = takeTotal(dataSet);
             return dataSet;
         }

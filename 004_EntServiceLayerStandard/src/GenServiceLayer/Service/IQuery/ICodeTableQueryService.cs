@@ -24,5 +24,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>A service fee type, or null.</summary>
         CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType);
+
+        /// <summary>The GL codes in effect on the date.</summary>
+        List<CdGlCodeDto> getAllEffectiveCdGlCodeDtos(System.DateTime date);
     }
 }

@@ -42,6 +42,11 @@ namespace GenServiceLayer.Standard.Service.Impl
             return new CdSrvcTransDto { CdDesc = getCodeTableDesc("SRVCTRANS", srvcTransFeeNm, "E") };
         }
 
+        public List<CdGlCodeDto> getAllEffectiveCdGlCodeDtos(System.DateTime date)
+        {
+            return _codeTableDao.getGlCodes(date);
+        }
+
         public CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType)
         {
             return _codeTableDao.getSrvcFeeType(srvcFeeType);

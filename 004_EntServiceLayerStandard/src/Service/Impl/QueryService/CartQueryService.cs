@@ -32,5 +32,15 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         {
             return _MvCartInvPayDao.getMvCartInvPayDtos(cartId, invId);
         }
+
+        public MvInvPayDto getMvInvPayDtoByInvId(int invId)
+        {
+            return _cartDao.getInvPayByInvId(invId);
+        }
+
+        public List<MvInvPayDto> getInvPayDtosGivenCartId(int cartId)
+        {
+            return _cartDao.getInvPays(cartId);
+        }
     }
 }

@@ -103,6 +103,16 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return _mvCashDrDao.searchVehicles(new[] { cashDrId }, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
         }
 
+        public List<MvUserDto> getMvUserDtoList(string locId)
+        {
+            return _mvCashDrDao.getUsersByLocId(locId);
+        }
+
+        public List<MvSABHRSGlDistDto> getMvSabhrsGlDistDtosByFinancialTrans(int finTransId)
+        {
+            return _mvCashDrDao.getSabhrsGlDists(finTransId);
+        }
+
         public List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDepId(int depId)
         {
             return _mvDepositPayTypeDao.getMvDepositPayTypeDtos(depId);

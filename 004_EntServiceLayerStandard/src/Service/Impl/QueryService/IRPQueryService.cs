@@ -44,6 +44,30 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return getTransactionDetailForVehicels(supplements, null, null, export);
         }
 
+        public string getAllsupplementforTransactionInquiry(int cashDrId, ref bool found)
+        {
+            return vehiclesReport(new[] { cashDrId }, ref found);
+        }
+
+        public string getAllsupplementforTransactionInquiryForAllUser(DataSet cashDrawers, ref bool found)
+        {
+            return vehiclesReport(cashDrawers.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["CASH_DR_ID"])).ToArray(), ref found);
+        }
+
+        /// <summary>The vehicles of the drawers' transactions written to a PDF of the VehicleByGL template.</summary>
+        private string vehiclesReport(int[] cashDrIds, ref bool found)
+        {
+            int totalCount = 0;
+            DataSet vehicles = getTransactionDetailForVehicels(_mvCashDrDao.searchVehicles(cashDrIds, -1, "INV_NBR", SortDirection.Ascending, 0, ref totalCount), null, null, false).Item1;
+            vehicles.Tables[0].TableName = "Vehicle_By_GL";
+            found = vehicles.Tables[0].Rows.Count > 0;
+            string path = Constants.ReportFolderPath.Enterprise.CashDrawerReportPath;
+            System.IO.Directory.CreateDirectory(path);
+            string fileName = path + "VehicleByGL_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss.fff") + ".pdf";
+            Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.VehicleByGL, vehicles, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat);
+            return fileName;
+        }
+
         private static string text(object value)
         {
             if (value is DateTime date)
