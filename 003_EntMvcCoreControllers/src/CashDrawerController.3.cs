@@ -10,7 +10,6 @@ using Utility.Standard.Interface;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.CashDrawer;
-using EntUICOutbound.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;

@@ -11,7 +11,8 @@ using EntServiceLayer.Standard.Util;
 using EntUICOutbound.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.Impl.CommandService;
 using EntUICOutbound.Standard.Service.Impl.QueryService;
-using EntUICOutbound.Standard.Service.IQuery;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Builder;
@@ -61,6 +62,19 @@ builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICommentQu
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService, GenServiceLayer.Standard.Service.Impl.QueryService.DocumentQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
+
+// Issue 16: carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
+// and ICodeTableQueryService are registered above; IUtilSettings, IMvUserQueryService, IIRPQueryService,
+// IOOQueryService and IUICConnectorQueryService below, with issue 17's services).
+builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
+builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegAddrQueryService, McsSelfRegAddrQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegDocQueryService, McsSelfRegDocQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationQueryService, McsSelfRegistrationQueryService>();
+builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistrationCommandService>();
+builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
+builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
 
 // Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
 // card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor

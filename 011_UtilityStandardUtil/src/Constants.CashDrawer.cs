@@ -11,9 +11,8 @@ namespace Utility.Standard.Util
     {
         /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
         public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
-        public static bool IsIRPAppPresent => Setting("UtilSettings:IsIRPAppPresent") != "N";
-        public static bool IsIFTAAppPresent => Setting("UtilSettings:IsIFTAAppPresent") != "N";
-        public static bool IsFuelTaxAppPresent => Setting("UtilSettings:IsFuelTaxAppPresent") != "N";
+        public static bool IsIFTAAppPresent => Setting("Constants:IsIFTAAppPresent") == "Y";
+        public static bool IsFuelTaxAppPresent => Setting("Constants:IsFuelTaxAppPresent") == "Y";
 
         /// <summary>
         /// Texts in the descriptions and program transactions of invoices that are not of a program

@@ -3,13 +3,10 @@ using System.Globalization;
 
 namespace Utility.Standard.Util
 {
+    // isNotEmpty and DateToString (MM/dd/yyyy, as the first-commit callers expect: CashDrawerController
+    // replaces its "/") are in StringUtil.Conversions.cs; containsIgnoreCase in StringUtil.CashDrawer.cs.
     public static partial class StringUtil
     {
-        public static bool isNotEmpty(string value)
-        {
-            return !string.IsNullOrEmpty(value);
-        }
-
         public static string trim(string value)
         {
             return value?.Trim();
@@ -51,6 +48,15 @@ namespace Utility.Standard.Util
         {
             long result;
             return long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture)?.Trim(), out result) ? result : 0;
+        }
+
+        /// <summary>A value that is not a date gives DateTime.MinValue.</summary>
+        public static DateTime ConvertToDateTime(this object value)
+        {
+            if (value is DateTime date)
+                return date;
+            DateTime result;
+            return DateTime.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : DateTime.MinValue;
         }
 
         /// <summary>yyyy-MM-dd HH:mm:ss.</summary>

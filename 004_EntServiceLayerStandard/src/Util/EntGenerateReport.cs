@@ -13,7 +13,6 @@ using GenServiceLayer.Standard.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 

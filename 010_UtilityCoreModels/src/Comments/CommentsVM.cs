@@ -6,10 +6,15 @@ using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.Comments
 {
-    /// <summary>The comments (of one type) shown or entered on a page.</summary>
+    /// <summary>The comments (of one type) shown or entered on a page (the field names are commentsVM&lt;index&gt;.CommentList[i].…).</summary>
     public class CommentsVM
     {
         private const string TimestampFormat = "yyyy-MM-dd HH:mm:ss";
+
+        public string index { get; set; }
+
+        /// <summary>The type of the comments added on the page.</summary>
+        public CommentsModel editComment { get; set; }
 
         private List<CommentsModel> commentList = new List<CommentsModel>();
 
@@ -20,14 +25,14 @@ namespace Utility.Core.Models.Comments
             set { commentList = (value ?? new List<CommentsModel>()).FindAll(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)); }
         }
 
-        /// <summary>The comments as VOs (to be saved).</summary>
+        /// <summary>The comments with a text as VOs (to be saved), a new one typed as editComment.</summary>
         public List<CommentDtoVO> getCommentList()
         {
-            return CommentList.Select(c => new CommentDtoVO
+            return CommentList.Where(c => c != null && !string.IsNullOrWhiteSpace(c.CommentTxt)).Select(c => new CommentDtoVO
             {
                 CommentNbr = c.CommentNbr,
-                CommentType = c.commentType,
-                CommentTxt = c.CommentTxt,
+                CommentType = c.commentType ?? editComment?.commentType,
+                CommentTxt = c.CommentTxt.Trim(),
                 LastUpdUserid = c.LastUpdUserid,
                 LastUpdTs = DateTime.TryParseExact(c.LastUpdTs, TimestampFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime lastUpdTs) ? lastUpdTs : default(DateTime),
             }).ToList();

@@ -34,11 +34,25 @@ namespace Utility.Core.Util
             sortDirection = StringUtil.equalsIgnoreCase(direction, "desc") ? SortDirection.Descending : SortDirection.Ascending;
         }
 
-        /// <summary>The reports go to the ReportOutputPath setting's folder, which the app serves under /reports.</summary>
+        /// <summary>The address (under appUrl) that sends the session's ReportPath (ReportController).</summary>
+        public const string DocumentPath = "/Report/Document";
+
+        /// <summary>
+        /// The reports go to the ReportOutputPath setting's folder, which the app serves under /reports.
+        /// A stored document shown without a title (a carrier's upload of a self-registration request)
+        /// is not published there: it is kept in the session (ReportPath) and sent at DocumentPath.
+        /// </summary>
         public AppErrors ShowOrPrintReport(string report, string title, string mode, string appUrl, out string url, WebSessionContext webContext)
         {
             AppErrors errors = new AppErrors();
             url = string.Empty;
+            if (string.IsNullOrEmpty(title) && File.Exists(report))
+            {
+                webContext.ReportPath = report;
+                webContext.ReportTitle = Path.GetFileName(report);
+                url = (appUrl ?? string.Empty).TrimEnd('/') + DocumentPath;
+                return errors;
+            }
             string folder = Constants.Configuration["UtilSettings:ReportOutputPath"];
             Directory.CreateDirectory(folder);
             string name;

@@ -7,9 +7,12 @@ using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>IRP supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
+    /// <summary>IRP accounts, supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
     public interface IIRPQueryService
     {
+        /// <summary>The IRP account of a customer, or null.</summary>
+        AccountDto getAccountDto(int can);
+
         /// <summary>
         /// The rows of getAllsupplementforTransactionInquiry as text columns, and for an export
         /// also as an HTML table; a message instead when there is nothing to show.

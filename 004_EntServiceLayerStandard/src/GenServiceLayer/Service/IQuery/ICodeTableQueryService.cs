@@ -27,5 +27,8 @@ namespace GenServiceLayer.Standard.Service.IQuery
 
         /// <summary>The GL codes in effect on the date.</summary>
         List<CdGlCodeDto> getAllEffectiveCdGlCodeDtos(System.DateTime date);
+
+        /// <summary>True when the zip code of the jurisdiction belongs to the city and county (ignoring case).</summary>
+        bool checkZipCountyAndCityValidity(string zip, string city, string county, string juris);
     }
 }

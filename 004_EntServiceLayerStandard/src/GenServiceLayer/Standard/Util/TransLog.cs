@@ -6,6 +6,8 @@ namespace GenServiceLayer.Standard.Util
     /// <summary>Writes the before and after images of changed rows.</summary>
     public class TransLog
     {
+        /// <summary>The processes a change is logged under; BLANK when none is named.</summary>
+        public const string BLANK = "";
         public const string MICRO_PAYMENT_PROCESS = "MICRO PAYMENT PROCESS";
 
         private readonly TransLogDao _transLogDao;

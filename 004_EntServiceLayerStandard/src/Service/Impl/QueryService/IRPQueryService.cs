@@ -12,7 +12,7 @@ using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
-    /// <summary>IRP supplements, fleets and vehicles; the vehicles of the transactions taken in cash drawers.</summary>
+    /// <summary>IRP accounts, supplements, fleets and vehicles; the vehicles of the transactions taken in cash drawers.</summary>
     public class IRPQueryService : DaoBase, IIRPQueryService
     {
         /// <summary>The columns of the vehicle grid and export, in their order.</summary>
@@ -23,6 +23,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public IRPQueryService(MvCashDrDao mvCashDrDao)
         {
             _mvCashDrDao = mvCashDrDao;
+        }
+
+        public AccountDto getAccountDto(int can)
+        {
+            return QueryOne<AccountDto>("SELECT ACCOUNT_NBR, AC_STATUS_IND FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
         }
 
         public Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicels(DataSet supplements, MvCashDrDto cashDrawer, string language, bool export)
