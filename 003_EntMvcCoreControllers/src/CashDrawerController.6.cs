@@ -10,6 +10,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
+using Utility.Core.Models;
 using Utility.Core.Models.CashDrawer;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;

@@ -17,6 +17,7 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
+using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
@@ -90,6 +91,17 @@ namespace EntMvc.Core.Controllers
                     return HandleCashDrawerTransReport();
                 case DisplayPage.TransactionInquiry:
                     return HandleTransactionInquiry(form);
+                case DisplayPage.ReconcileCashDrawer:
+                    bindOverrideAuthenticator();
+                    return HandleReconcileCashDrawer(form);
+                case DisplayPage.ReconcileCashDrawerView:
+                    return HandleReconcileCashDrawerView(form);
+                case DisplayPage.CashDrawerInquiry:
+                    return HandleCashDrawerInquiry();
+                case DisplayPage.CashDrawerInquiryView:
+                    return HandleCashDrawerInquiryView(form);
+                case DisplayPage.ReconcileInquiryView:
+                    return HandleReconcileInquiryView(form);
                 default:
                     return null;
             }
@@ -139,6 +151,13 @@ namespace EntMvc.Core.Controllers
         {
             CashDrawerHoldVM model = new CashDrawerHoldVM();
             TryUpdateModelAsync(model).Wait();
+            bindOverrideAuthenticator();
+            return model;
+        }
+
+        /// <summary>The supervisor's approval posted with a page (overrideAuthenticatorVM.*), checked, into the route data.</summary>
+        private void bindOverrideAuthenticator()
+        {
             OverrideAuthenticatorVM authenticator = new OverrideAuthenticatorVM();
             TryUpdateModelAsync(authenticator, ControllerConstants.OverrideAuthenticatorVM).Wait();
             if (StringUtil.isNotBlank(authenticator.OUserName))
@@ -148,7 +167,6 @@ namespace EntMvc.Core.Controllers
                                                 && StringUtil.equalsIgnoreCaseOr(supervisor.UserRole, IrpSettings.SuperRoles.Split(','));
             }
             RouteData.Values[ControllerConstants.OverrideAuthenticatorVM] = authenticator;
-            return model;
         }
 
         /// <summary>A new count of the user's open drawer at the signed-in location, with the system's total of each pay type.</summary>
@@ -237,6 +255,97 @@ namespace EntMvc.Core.Controllers
             denominations.ForEach(d => d.createDenTotal());
             foreach (MvCdReconPayTypeVM row in rows.Where(r => StringUtil.equalsIgnoreCase(r.PayDesc, "Cash")))
                 row.Total = denominations.Sum(d => d.denTotal);
+        }
+
+        /// <summary>
+        /// The cash drawer inquiry's search: Search lists the drawers by id, user and business dates (ViewBag.Drawers),
+        /// Select (CashDrawerId) shows the drawer at its latest count.
+        /// </summary>
+        private ActionResult HandleCashDrawerInquiry()
+        {
+            CashDrawerInquiryVM model = new CashDrawerInquiryVM();
+            TryUpdateModelAsync(model).Wait();
+            switch (IsPostBack ? model.form_button_Name : null)
+            {
+                case Buttons.Quit:
+                    return Quit();
+                case Buttons.Select:
+                    int cashDrId = StringUtil.ConvertToInt(model.CashDrawerId.Split('-')[0]);
+                    return CashDrawerInquiryDetails(cashDrId, _cashDrawerQueryService.getMaxReconDtoForChDrIdForDeposit(cashDrId).ReconId, model);
+                case "Search":
+                    int total = 0;
+                    ViewBag.Drawers = _cashDrawerQueryService.searchByCashDrIdUserId(StringUtil.ConvertToInt(model.CashDrawerId), model.CashDrawerUserId,
+                        model.BusDtFrom ?? DateTime.MinValue, model.BusDtTo ?? DateTime.MinValue, webContext.OfficeId, -1, "CASH_DR_ID", SortDirection.Ascending, 0, ref total).Tables[0];
+                    model.isDisplayGrid = true;
+                    break;
+            }
+            return View("CashDrawerInquiry", model);
+        }
+
+        /// <summary>The drawer's header, totals by pay type and comments at count reconId.</summary>
+        private ActionResult CashDrawerInquiryDetails(int cashDrId, int reconId, CashDrawerInquiryVM model)
+        {
+            return populateData(_cashDrawerQueryService.getCasgDrDtoByCashDrId(cashDrId), _cashDrawerQueryService.getMvCdReconDto(reconId),
+                _cashDrawerQueryService.getCashDrawerInquiryMap(cashDrId, reconId), model);
+        }
+
+        private CashDrawerInquiryVM bindAllDropdowns(CashDrawerInquiryVM model)
+        {
+            return model;
+        }
+
+        /// <summary>The reconcile inquiry of the drawer's count reconId again.</summary>
+        private ActionResult ReconcileCashDrawerInquiryDetails(int cashDrId, int reconId, CashDrawerReconcileVM model)
+        {
+            return loadForReconcileInquiry(cashDrId, reconId, new CashDrawerInquiryVM { InqStatus = model.InqStatus, Status = model.InqStatus });
+        }
+
+        /// <summary>Back from the reconcile inquiry to the drawer's inquiry.</summary>
+        private ActionResult ReconcileInquiryView_Back(CashDrawerReconcileVM model, IFormCollection form)
+        {
+            return CashDrawerInquiryDetails(StringUtil.ConvertToInt(model.CashDrawerId.Split('-')[0]), model.ReconId ?? 0, new CashDrawerInquiryVM());
+        }
+
+        /// <summary>Saves the checked reconciliation and shows its message on the confirmation page.</summary>
+        private ActionResult ReconcileCashDrawerView_Reconcile(CashDrawerReconcileVM model, IFormCollection form)
+        {
+            List<MvCdReconPayTypeDto> payTypes = getRowsFromGrid(model.ReconcileCashDrVoList).Select(p => toReconPayTypeDto(p, "USD"))
+                .Concat(getRowsFromGrid(model.ReconcileCashDrVoListCAD).Select(p => toReconPayTypeDto(p, "CAD"))).ToList();
+            model.denomination.ForEach(d => d.createDenTotal());
+            model.denominationCAD.ForEach(d => d.createDenTotal());
+            AppErrors messages = _cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId.Split('-')[0]), payTypes,
+                model.ClosingFloat ?? 0, model.ClosingFloatCAD ?? 0, model.BankCode, model.denomination.Select(d => d.ToDenominationVo()).ToList(),
+                model.denominationCAD.Select(d => d.ToDenominationVo()).ToList(), model.CommentsVM1.getCommentList(), webContext.ToSessionContext());
+            webContext.AppErrors.Set(messages);
+            return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.ConfirmationPage });
+        }
+
+        /// <summary>The corrected amount (Amt), the system's total and the difference (corrected less system) of a pay type.</summary>
+        private static MvCdReconPayTypeDto toReconPayTypeDto(MvCdReconPayTypeVo payType, string currencyType)
+        {
+            return new MvCdReconPayTypeDto { PayType = payType.PayType, PayTypeDesc = payType.PayTypeDesc, CurrencyType = currencyType, TotSysAmt = payType.TotSysAmt,
+                Amt = payType.Amt, AdjAmt = payType.Amt - payType.TotSysAmt, AdjReason = payType.AdjReason };
+        }
+
+        /// <summary>A pay-type row chosen: the page shows the pay type's payments.</summary>
+        private CashDrawerReconcileVM fillPaymentDetails(CashDrawerReconcileVM model, IFormCollection form)
+        {
+            model.displayPayTypePopUp = true;
+            return model;
+        }
+
+        /// <summary>The denominations counted: their totals and the cash they make.</summary>
+        private CashDrawerReconcileVM fillDenominationPopUp(CashDrawerReconcileVM model, IFormCollection form)
+        {
+            model.denomination.ForEach(d => d.createDenTotal());
+            model.Cash = model.denomination.Sum(d => d.denTotal);
+            return model;
+        }
+
+        /// <summary>The pay types other than the escrow ones.</summary>
+        private static List<CdPayTypeDto> RemoveEscrowPayTypes(List<CdPayTypeDto> payTypes)
+        {
+            return payTypes.Where(p => p.PayType == null || !p.PayType.Contains("ESC")).ToList();
         }
 
         /// <summary>

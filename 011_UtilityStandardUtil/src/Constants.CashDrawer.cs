@@ -11,6 +11,24 @@ namespace Utility.Standard.Util
     {
         /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
         public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
+        /// <summary>Escrow pay types are counted in the drawers.</summary>
+        public static bool AllowEscrowPayTypes => Setting("Constants:AllowEscrowPayTypes") == "Y";
+
+        /// <summary>The pay types whose payments are listed one by one on the cheque details report (cheques, certified funds).</summary>
+        public static readonly string[] CheckDetails = { "UICHQ", "UICEF", "CICHQ", "CICEF" };
+
+        /// <summary>The card pay types.</summary>
+        public static readonly string[] CreditCardDetails = { "UICRD", "CICRD" };
+
+        /// <summary>The map key of a drawer count's pay types.</summary>
+        public const string RECONCILE_CASH_DR_PAY_TYPE_VO = "RECONCILE_CASH_DR_PAY_TYPE_VO";
+
+        /// <summary>The drawer statuses.</summary>
+        public static readonly Dictionary<string, string> CashDrStatus = new Dictionary<string, string>
+        {
+            { "O", "Open" }, { "I", "Initialized" }, { "H", "Held" }, { "R", "Reconciled" }, { "C", "Closed" },
+        };
+
         public static bool IsIFTAAppPresent => Setting("Constants:IsIFTAAppPresent") == "Y";
         public static bool IsFuelTaxAppPresent => Setting("Constants:IsFuelTaxAppPresent") == "Y";
 
@@ -61,6 +79,8 @@ namespace Utility.Standard.Util
         public static partial class IrpSettings
         {
             public static string SuperRoles => Setting("IrpSettings:SuperRoles");
+            /// <summary>The folder of the merged PDFs (ends with a separator).</summary>
+            public static string MergeFilePath => Setting("IrpSettings:MergeFilePath");
         }
 
         public static partial class AppUtil
@@ -82,6 +102,30 @@ namespace Utility.Standard.Util
                 if (date == DateTime.MinValue)
                     errors.addAppError(UtilSettings.ApplicationMessages("GEN2002", label));
                 return errors;
+            }
+
+            /// <summary>The PDFs of files that exist, one after the other, in one PDF of the name in folder; its path, or "" when there were none.</summary>
+            public static string mergePdfFiles(List<string> files, string folder, string name, bool deleteFiles = false)
+            {
+                List<string> existing = files.Where(f => !string.IsNullOrEmpty(f) && System.IO.File.Exists(f)).ToList();
+                if (existing.Count == 0)
+                    return string.Empty;
+                System.IO.Directory.CreateDirectory(folder);
+                using (PdfSharp.Pdf.PdfDocument merged = new PdfSharp.Pdf.PdfDocument())
+                {
+                    foreach (string file in existing)
+                        using (PdfSharp.Pdf.PdfDocument part = PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                            foreach (PdfSharp.Pdf.PdfPage page in part.Pages)
+                                merged.AddPage(page);
+                    merged.Save(System.IO.Path.Combine(folder, name));
+                }
+                return System.IO.Path.Combine(folder, name);
+            }
+
+            /// <summary>The role works at a financial location (one of the collection roles).</summary>
+            public static bool checkForFinancialLocationEnable(string role)
+            {
+                return StringUtil.equalsIgnoreCaseOr(role, UtilSettings.CollectionRoles.Split(','));
             }
 
             public static string getPasswordDecrypted(string password, DateTime lastUpdTs)

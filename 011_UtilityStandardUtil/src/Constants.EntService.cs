@@ -101,6 +101,8 @@ namespace Utility.Standard.Util
                 public static string CCPaymentReport => Setting("Urls:ReportTemplate") + "EnterpriseReport/CCPaymentReport.rpt";
                 public static string TransactionEnquiry => Setting("Urls:ReportTemplate") + "EnterpriseReport/TransactionEnquiry.rpt";
                 public static string VehicleByGL => Setting("Urls:ReportTemplate") + "EnterpriseReport/VehicleByGL.rpt";
+                public static string ChequeDetails => Setting("Urls:ReportTemplate") + "EnterpriseReport/ChequeDetails.rpt";
+                public static string CashDrawerHold => Setting("Urls:ReportTemplate") + "EnterpriseReport/CashDrawerHold.rpt";
             }
         }
 

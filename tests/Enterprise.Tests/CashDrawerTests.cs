@@ -240,6 +240,108 @@ namespace Enterprise.Tests
             Assert.Contains("Cash drawer id must not be zero.", all);
         }
 
+        [Fact]
+        public async Task ASupervisorReconcilesAHeldDrawerAcceptingAShortCount()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            string cashier = NewUser("CASHIER", location: supervisor);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 40m);
+            HttpClient client = await SignIn(supervisor);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
+            JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
+            string row = string.Join("#", grid.GetProperty("aaData").EnumerateArray().First(r => r[0].GetString() == drawer + "-" + supervisor).EnumerateArray().Select(c => c.GetString()));
+
+            string page = await Post(client, "ReconcileCashDrawerSearch", new Dictionary<string, string> { ["grid_argument"] = row }, "GridSelect");
+            Assert.Contains("<h1>Reconcile a cash drawer</h1>", page);
+            Dictionary<string, string> fields = Fields(page);
+            string cash = fields.First(f => f.Key.EndsWith(".PayType") && f.Value == "UICSH").Key.Replace(".PayType", "");
+            Assert.Equal(new[] { "50", "40" }, new[] { fields[cash + ".SystemTotal"], fields[cash + ".UserTotal"] }.Select(a => decimal.Parse(a).ToString("0")));
+
+            string refused = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
+            Assert.Contains("Enter the reason for the difference in Cash (USD).", refused);
+            Assert.Contains("Cash (USD) is over or short by -10.00.", refused);
+            Assert.Contains("id=\"overrideAuthenticator\"", refused);
+
+            fields[cash + ".ReasonCode"] = "CNT";
+            fields["CommentsVM1.CommentList[0].CommentTxt"] = "Ten short at the count";
+            fields["overrideAuthenticatorVM.OUserName"] = supervisor;
+            fields["overrideAuthenticatorVM.Password"] = "permit";
+            string check = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
+            Assert.Contains("<h1>Reconcile a cash drawer: check and save</h1>", check);
+            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerView", Form(Fields(check), "Reconcile"));
+            Assert.Contains("Cash drawer " + drawer + " of " + cashier + " is reconciled.", await saved.Content.ReadAsStringAsync());
+            Assert.Equal("R", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
+            Assert.Equal(-10m, Scalar("SELECT ADJ_AMT FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND r.TXN_TYPE = 'R' AND p.PAY_TYPE = 'UICSH'", drawer));
+            Assert.Equal("CNT", Scalar("SELECT ADJ_REASON FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND r.TXN_TYPE = 'R' AND p.PAY_TYPE = 'UICSH'", drawer));
+        }
+
+        [Fact]
+        public async Task TheReconcileNeedsAHeldDrawerAndNoNegativeFloat()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            string cashier = NewUser("CASHIER", location: supervisor);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 50m);
+            HttpClient client = await SignIn(supervisor);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
+            JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
+            string row = string.Join("#", grid.GetProperty("aaData").EnumerateArray().First(r => r[0].GetString() == drawer + "-" + supervisor).EnumerateArray().Select(c => c.GetString()));
+            Dictionary<string, string> fields = Fields(await Post(client, "ReconcileCashDrawerSearch", new Dictionary<string, string> { ["grid_argument"] = row }, "GridSelect"));
+
+            fields["ClosingFloat"] = "-1";
+            Assert.Contains("A closing float must not be negative.", await Post(client, "ReconcileCashDrawer", fields, "Reconcile"));
+            fields["ClosingFloat"] = "100";
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'R' WHERE CASH_DR_ID = @ID", drawer);
+            Assert.Contains("Cash drawer " + drawer + " is not held: only a held drawer can be reconciled.", await Post(client, "ReconcileCashDrawer", fields, "Reconcile"));
+        }
+
+        [Fact]
+        public async Task TheCashDrawerInquiryShowsADrawersTotalsItsReportAndItsReconcileInquiry()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m), ("UICHQ", 25m));
+            HttpClient client = await SignIn(cashier);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerInquiry?irpFunction=CASH_DR_INQUIRY");
+            Assert.Contains("<td>" + drawer + "</td><td>" + cashier + "</td>", await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Search"));
+
+            string view = await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Select");
+            Assert.Contains("<span id=\"status\">Open</span>", view);
+            Assert.Contains("<span id=\"currentBal\">150.00</span>, float <span id=\"float\">100.00</span>", view);
+            Assert.Contains("<tr><td>Cash</td><td>50.00</td></tr>", view);
+            Assert.Contains("<tr><td>GRAND TOTAL</td><td>175.00</td></tr>", view);
+
+            Dictionary<string, string> fields = Fields(view);
+            string report = await PdfText(client, await Post(client, "CashDrawerInquiryView", fields, "CashDrawerReport"));
+            Assert.Contains(drawer + " | " + cashier + " | " + DateTime.Today.ToString("MM/dd/yyyy") + " | Cash | 50.00", report);
+            Assert.Contains(" | Float | 100.00", report);
+            string reconcile = await Post(client, "CashDrawerInquiryView", fields, "ReconcileInquiry");
+            Assert.Contains("<h1>Reconcile inquiry</h1>", reconcile);
+            Assert.Contains("<span id=\"initialFloat\">100.00</span>", reconcile);
+        }
+
+        /// <summary>A drawer held with its cash counted (and the system's cash) and a cheque of 25, counted right.</summary>
+        private int HeldDrawer(string cashier, decimal cash, decimal cashCounted)
+        {
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", cash), ("UICHQ", 25m));
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'H' WHERE CASH_DR_ID = @ID", drawer);
+            int recon = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, BANK_CODE, START_FL_AMT_USD, PAY_REC_AMT_USD) VALUES (@ID, 'H', 'FNB', 100, " + (cashCounted + 25) + ") RETURNING RECON_ID", drawer));
+            Sql("INSERT INTO dbo.MV_CD_RECON_PAY_TYPE (RECON_ID, PAY_TYPE, CURRENCY_TYPE, TOT_SYS_AMT, AMT, ADJ_AMT) VALUES (@ID, 'UICSH', 'USD', " + cash + ", " + cashCounted + ", " + (cashCounted - cash) + "), (@ID, 'UICHQ', 'USD', 25, 25, 0)", recon);
+            return drawer;
+        }
+
+        /// <summary>The input fields of the page's (first) form with their values.</summary>
+        private static Dictionary<string, string> Fields(string page)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input[^>]*>"))
+            {
+                Match name = Regex.Match(input.Value, "name=\"([^\"]+)\"");
+                Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+                if (name.Success && !fields.ContainsKey(name.Groups[1].Value) && name.Groups[1].Value != "form_button_Name")
+                    fields[WebUtility.HtmlDecode(name.Groups[1].Value)] = WebUtility.HtmlDecode(value.Groups[1].Value);
+            }
+            return fields;
+        }
+
         /// <summary>The text of the PDF the page links as its report.</summary>
         private static async Task<string> PdfText(HttpClient client, string page)
         {

@@ -12,6 +12,9 @@ namespace EntServiceLayer.Standard.Service.ICommand
         /// <summary>Adds (operationType A) or removes (R) the cash amount of payTypes to or from the drawer's float.</summary>
         AppErrors maintainCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, string irpFunction, int cashDrId, string operationType, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, SessionContext sessionContext);
 
+        /// <summary>Records the reconciled amounts (corrected, with their differences and reasons), the closing floats, denominations, comments and bank, and marks the drawer reconciled.</summary>
+        AppErrors reconcileCashDrawer(int cashDrId, List<MvCdReconPayTypeDto> payTypes, decimal closingFloatUsd, decimal closingFloatCad, string bankCode, List<DenominationVo> denominations, List<DenominationVo> denominationsCad, List<CommentDtoVO> comments, SessionContext context);
+
         /// <summary>Records the count (pay types, denominations, comments, bank) and puts the drawer on hold.</summary>
         AppErrors holdCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, int cashDrId, string irpFunction, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, List<CommentDtoVO> comments, string bankCode, string checkDetailFilePath, string locId);
     }

@@ -49,6 +49,27 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDepId(int depId);
 
+        MvCdReconDto getMvCdReconDto(int reconId);
+
+        /// <summary>
+        /// A held drawer's count reconId for reconciling: RECONCILE_CASH_DRAWER_VO (the count), MV_CASH_DR (the drawer with
+        /// the count's bank and float), RECONCILE_CASH_DR_PAY_TYPE_VO (payTypes with the system's, the counted and the
+        /// corrected amounts), DENOMINATIONS_USD/_CAD, CHECK_DETAILS (its cheques and certified funds), COMMENT_LIST.
+        /// </summary>
+        WelvidexMap getReconcileDetailsMap(int cashDrId, int reconId, List<MvCdReconPayTypeVo> payTypes, SessionContext context);
+
+        /// <summary>
+        /// A drawer's totals at count reconId: FLAOTAMT_USD/_CAD (its float), WITH_AMT_USD/_CAD (float withdrawn since it
+        /// opened), CURRENTBALANCE_USD/_CAD (float and cash), MV_CD_RECON_PAY_TYPE (amounts by pay type), COMMENT_LIST.
+        /// </summary>
+        WelvidexMap getCashDrawerInquiryMap(int cashDrId, int reconId);
+
+        /// <summary>
+        /// Checks a reconciliation of the held drawer: an amount corrected away from the system's needs a reason and is
+        /// an over or short that a supervisor may accept; the closing floats must not be negative.
+        /// </summary>
+        AppErrors validateReconcilation(int cashDrId, int? reconId, bool closeCashDrawer, decimal closingFloatCad, decimal closingFloatUsd, List<MvCdReconPayTypeVo> payTypesCad, List<MvCdReconPayTypeVo> payTypesUsd, SessionContext context);
+
         /// <summary>The users of the location.</summary>
         List<MvUserDto> getMvUserDtoList(string locId);
 

@@ -6,5 +6,7 @@ namespace Utility.Standard.Dto.Enterprise
         public string PayType { get; set; }
         public string PayTypeDesc { get; set; }
         public string CurrencyType { get; set; }
+        public string LocId { get; set; }
+        public int Priority_Order { get; set; }
     }
 }

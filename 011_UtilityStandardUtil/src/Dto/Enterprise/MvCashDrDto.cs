@@ -10,5 +10,10 @@ namespace Utility.Standard.Dto.Enterprise
         public string LocId { get; set; }
         public DateTime BusDt { get; set; }
         public string DrStat { get; set; }
+        public string BankCd { get; set; }
+        public decimal StartFlAmtUsd { get; set; }
+        public decimal StartFlAmtCad { get; set; }
+        public decimal EndFlAmtUsd { get; set; }
+        public decimal EndFlAmtCad { get; set; }
     }
 }

@@ -1,8 +1,11 @@
+using System;
+
 namespace Utility.Standard.Dto.Enterprise
 {
     /// <summary>A count of a cash drawer (dbo.MV_CD_RECON).</summary>
     public class MvCdReconDto
     {
         public int ReconId { get; set; }
+        public DateTime? CreateTs { get; set; }
     }
 }

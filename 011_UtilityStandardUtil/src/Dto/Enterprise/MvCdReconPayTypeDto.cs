@@ -8,6 +8,7 @@ namespace Utility.Standard.Dto.Enterprise
         public string CurrencyType { get; set; }
         public string DenominationCount { get; set; }
         public string AdjReason { get; set; }
+        public int Priority_Order { get; set; }
         public decimal Amt { get; set; }
         public decimal TotSysAmt { get; set; }
         public decimal AdjAmt { get; set; }

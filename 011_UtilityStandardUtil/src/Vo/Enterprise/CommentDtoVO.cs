@@ -10,5 +10,7 @@ namespace Utility.Standard.Vo.Enterprise
         public string CommentTxt { get; set; }
         public DateTime LastUpdTs { get; set; }
         public string LastUpdUserid { get; set; }
+        public bool EditableComment { get; set; }
+        public string AccessLevel { get; set; }
     }
 }

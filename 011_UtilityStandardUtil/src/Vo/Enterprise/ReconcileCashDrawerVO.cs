@@ -15,5 +15,7 @@ namespace Utility.Standard.Vo.Enterprise
         public decimal StartFlAmtUsd { get; set; }
         public decimal PayRecAmt { get; set; }
         public decimal PayRecAmtUsd { get; set; }
+        public decimal EndFlAmt { get; set; }
+        public decimal EndFlAmtUsd { get; set; }
     }
 }

@@ -44,6 +44,66 @@ namespace EntDataLayer.Standard.Dao
             return reconId == null ? null : new MvCdReconDto { ReconId = Convert.ToInt32(reconId) };
         }
 
+        /// <summary>A count with its drawer: bank, float (the amounts without Usd are CAD), amounts counted and its date.</summary>
+        public ReconcileCashDrawerVO getRecon(int reconId)
+        {
+            return query("SELECT r.RECON_ID, r.CASH_DR_ID, d.LOC_ID, d.USER_ID, r.RECON_DT, r.BANK_CODE, r.START_FL_AMT, r.START_FL_AMT_USD, r.PAY_REC_AMT, r.PAY_REC_AMT_USD"
+                         + " FROM dbo.MV_CD_RECON r JOIN dbo.MV_CASH_DR d ON d.CASH_DR_ID = r.CASH_DR_ID WHERE r.RECON_ID = @RECON_ID", r => new ReconcileCashDrawerVO
+            {
+                ReconcileId = get<int>(r, "RECON_ID"),
+                CashDrId = get<int>(r, "CASH_DR_ID"),
+                LocId = get<string>(r, "LOC_ID"),
+                UserId = get<string>(r, "USER_ID"),
+                ReconDt = get<DateTime>(r, "RECON_DT"),
+                BankCode = get<string>(r, "BANK_CODE"),
+                StartFlAmt = get<decimal>(r, "START_FL_AMT"),
+                StartFlAmtUsd = get<decimal>(r, "START_FL_AMT_USD"),
+                EndFlAmt = get<decimal>(r, "START_FL_AMT"),
+                EndFlAmtUsd = get<decimal>(r, "START_FL_AMT_USD"),
+                PayRecAmt = get<decimal>(r, "PAY_REC_AMT"),
+                PayRecAmtUsd = get<decimal>(r, "PAY_REC_AMT_USD"),
+            }, "RECON_ID", reconId).FirstOrDefault();
+        }
+
+        /// <summary>The float of the drawer's first count (when it was opened): USD, or CAD.</summary>
+        public decimal getStartFloat(int cashDrId, bool usd)
+        {
+            return Convert.ToDecimal(scalar("SELECT " + (usd ? "START_FL_AMT_USD" : "START_FL_AMT") + " FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = @CASH_DR_ID ORDER BY RECON_ID LIMIT 1", "CASH_DR_ID", cashDrId) ?? 0m);
+        }
+
+        public List<DenominationVo> getDenominations(int reconId, string currencyType)
+        {
+            return query("SELECT BILL_COIN, BILL_AMT, DEN_TOTAL FROM dbo.MV_DEN WHERE RECON_ID = @RECON_ID AND CURRENCY_TYPE = @CURRENCY_TYPE", r => new DenominationVo
+            {
+                billCoin = get<string>(r, "BILL_COIN"),
+                billAmt = get<int>(r, "BILL_AMT"),
+                denTotal = get<decimal>(r, "DEN_TOTAL"),
+            }, "RECON_ID", reconId, "CURRENCY_TYPE", currencyType);
+        }
+
+        public List<CommentDtoVO> getComments(int cashDrId)
+        {
+            return query("SELECT COMMENT_ID, COMMENT_TXT, LAST_UPD_USERID, LAST_UPD_TS FROM dbo.MV_CD_COMMENT WHERE CASH_DR_ID = @CASH_DR_ID ORDER BY COMMENT_ID", r => new CommentDtoVO
+            {
+                CommentNbr = get<int>(r, "COMMENT_ID"),
+                CommentTxt = get<string>(r, "COMMENT_TXT"),
+                LastUpdUserid = get<string>(r, "LAST_UPD_USERID"),
+                LastUpdTs = get<DateTime>(r, "LAST_UPD_TS"),
+            }, "CASH_DR_ID", cashDrId);
+        }
+
+        /// <summary>The drawer's payments of the pay types, one by one.</summary>
+        public List<CheckDetailVO> getPaymentsOfPayTypes(int cashDrId, string[] payTypes)
+        {
+            return query("SELECT m.PAY_TYPE, m.PAY_REF_NBR, m.PAY_AMT FROM dbo.MV_FIN_PAY p JOIN dbo.MV_FIN_PAY_METHOD m ON m.FIN_TRANS_ID = p.FIN_TRANS_ID"
+                         + " WHERE p.CASH_DR_ID = @CASH_DR_ID AND m.PAY_TYPE = ANY(@PAY_TYPES) ORDER BY m.FIN_PAY_METHOD_ID", r => new CheckDetailVO
+            {
+                PayType = get<string>(r, "PAY_TYPE"),
+                PayRefNbr = get<string>(r, "PAY_REF_NBR"),
+                PayAmt = get<decimal>(r, "PAY_AMT"),
+            }, "CASH_DR_ID", cashDrId, "PAY_TYPES", payTypes);
+        }
+
         /// <summary>The float of the count in USD, or in CAD.</summary>
         public decimal getFloatAmt(int reconId, bool usd)
         {

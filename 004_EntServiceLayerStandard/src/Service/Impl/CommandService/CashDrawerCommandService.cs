@@ -30,6 +30,17 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             return messages;
         }
 
+        public AppErrors reconcileCashDrawer(int cashDrId, List<MvCdReconPayTypeDto> payTypes, decimal closingFloatUsd, decimal closingFloatCad, string bankCode, List<DenominationVo> denominations, List<DenominationVo> denominationsCad, List<CommentDtoVO> comments, SessionContext context)
+        {
+            MvCdReconDto latest = _mvCdReconDao.getMaxReconDto(cashDrId);
+            decimal changeUsd = closingFloatUsd - _mvCdReconDao.getFloatAmt(latest.ReconId, true);
+            decimal changeCad = closingFloatCad - _mvCdReconDao.getFloatAmt(latest.ReconId, false);
+            _mvCdReconDao.insertRecon(cashDrId, "R", bankCode, changeUsd, changeCad, null, context.UserId, payTypes, denominations, denominationsCad, comments, "R");
+            AppErrors messages = new AppErrors();
+            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH92", cashDrId.ToString(), _mvCdReconDao.getRecon(latest.ReconId).UserId).getMessage(), false));
+            return messages;
+        }
+
         public AppErrors holdCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, int cashDrId, string irpFunction, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, List<CommentDtoVO> comments, string bankCode, string checkDetailFilePath, string locId)
         {
             _mvCdReconDao.insertRecon(cashDrId, "H", bankCode, 0, 0, checkDetailFilePath, context.UserId, payTypes, denominations, denominationsCad, comments, "H");

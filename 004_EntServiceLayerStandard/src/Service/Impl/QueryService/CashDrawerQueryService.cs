@@ -103,6 +103,79 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             return _mvCashDrDao.searchVehicles(new[] { cashDrId }, currentBlock, sortExpression, sortDirection, blockSize, ref totalCount);
         }
 
+        public MvCdReconDto getMvCdReconDto(int reconId)
+        {
+            ReconcileCashDrawerVO recon = _mvCdReconDao.getRecon(reconId);
+            return recon == null ? null : new MvCdReconDto { ReconId = recon.ReconcileId, CreateTs = recon.ReconDt };
+        }
+
+        public WelvidexMap getReconcileDetailsMap(int cashDrId, int reconId, List<MvCdReconPayTypeVo> payTypes, SessionContext context)
+        {
+            WelvidexMap map = new WelvidexMap();
+            ReconcileCashDrawerVO recon = _mvCdReconDao.getRecon(reconId);
+            map.put("RECONCILE_CASH_DRAWER_VO", recon);
+            MvCashDrDto drawer = _mvCashDrDao.getMvCashDrDto(cashDrId);
+            drawer.BankCd = recon.BankCode;
+            drawer.StartFlAmtUsd = drawer.EndFlAmtUsd = recon.StartFlAmtUsd;
+            drawer.StartFlAmtCad = drawer.EndFlAmtCad = recon.StartFlAmt;
+            map.put("MV_CASH_DR", drawer);
+            List<MvCdReconPayTypeDto> system = _mvCdReconDao.getSystemTotals(reconId);
+            List<MvCdReconPayTypeDto> counted = _mvCdReconDao.getPayTypes(reconId);
+            foreach (MvCdReconPayTypeVo payType in payTypes)
+            {
+                MvCdReconPayTypeDto count = counted.FirstOrDefault(c => c.PayType == payType.PayType);
+                payType.TotSysAmt = system.Where(s => s.PayType == payType.PayType).Sum(s => s.TotSysAmt);
+                payType.UserAmount = payType.Amt = count == null ? 0 : count.Amt;
+                payType.AdjAmt = payType.Amt - payType.TotSysAmt;
+                payType.AdjReason = count?.AdjReason;
+            }
+            map.put(Constants.RECONCILE_CASH_DR_PAY_TYPE_VO, payTypes);
+            map.put("DENOMINATIONS_USD", _mvCdReconDao.getDenominations(reconId, "USD"));
+            map.put("DENOMINATIONS_CAD", _mvCdReconDao.getDenominations(reconId, "CAD"));
+            map.put("CHECK_DETAILS", _mvCdReconDao.getPaymentsOfPayTypes(cashDrId, Constants.CheckDetails));
+            map.put("COMMENT_LIST", _mvCdReconDao.getComments(cashDrId));
+            return map;
+        }
+
+        public WelvidexMap getCashDrawerInquiryMap(int cashDrId, int reconId)
+        {
+            WelvidexMap map = new WelvidexMap();
+            ReconcileCashDrawerVO recon = _mvCdReconDao.getRecon(reconId);
+            MvCashDrDto drawer = _mvCashDrDao.getMvCashDrDto(cashDrId);
+            List<MvCdReconPayTypeDto> payTypes = getMvCdReconPayTypeDtos(reconId, drawer.DrStat);
+            map.put("FLAOTAMT_USD", recon.StartFlAmtUsd);
+            map.put("FLAOTAMT_CAD", recon.StartFlAmt);
+            map.put("WITH_AMT_USD", Math.Max(0, _mvCdReconDao.getStartFloat(cashDrId, true) - recon.StartFlAmtUsd));
+            map.put("WITH_AMT_CAD", Math.Max(0, _mvCdReconDao.getStartFloat(cashDrId, false) - recon.StartFlAmt));
+            map.put("CURRENTBALANCE_USD", recon.StartFlAmtUsd + payTypes.Where(p => p.PayType == "UICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
+            map.put("CURRENTBALANCE_CAD", recon.StartFlAmt + payTypes.Where(p => p.PayType == "CICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
+            map.put("MV_CD_RECON_PAY_TYPE", payTypes);
+            map.put("COMMENT_LIST", _mvCdReconDao.getComments(cashDrId));
+            return map;
+        }
+
+        public AppErrors validateReconcilation(int cashDrId, int? reconId, bool closeCashDrawer, decimal closingFloatCad, decimal closingFloatUsd, List<MvCdReconPayTypeVo> payTypesCad, List<MvCdReconPayTypeVo> payTypesUsd, SessionContext context)
+        {
+            AppErrors errors = new AppErrors();
+            MvCashDrDto drawer = _mvCashDrDao.getMvCashDrDto(cashDrId);
+            if (drawer == null || drawer.DrStat != "H")
+            {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH90", cashDrId.ToString()));
+                return errors;
+            }
+            if (closingFloatUsd < 0 || closingFloatCad < 0)
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH91"));
+            foreach (MvCdReconPayTypeVo payType in payTypesUsd.Concat(payTypesCad).Where(p => p.Amt != p.TotSysAmt))
+            {
+                string currency = payTypesUsd.Contains(payType) ? "USD" : "CAD";
+                if (StringUtil.isBlank(payType.AdjReason))
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", payType.PayTypeDesc, currency));
+                // Over or short: a supervisor may accept it.
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, currency, (payType.Amt - payType.TotSysAmt).ToString("0.00")).getMessage(), true, true));
+            }
+            return errors;
+        }
+
         public List<MvUserDto> getMvUserDtoList(string locId)
         {
             return _mvCashDrDao.getUsersByLocId(locId);

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>A map of results by key, as the services hand them to the screens.</summary>
+    public class WelvidexMap
+    {
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        /// <summary>The value under key; null when there is none.</summary>
+        public object get(string key)
+        {
+            object value;
+            return values.TryGetValue(key, out value) ? value : null;
+        }
+
+        public void put(string key, object value)
+        {
+            values[key] = value;
+        }
+    }
+}
