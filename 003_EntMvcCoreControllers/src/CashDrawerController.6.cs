@@ -65,7 +65,7 @@ namespace EntMvc.Core.Controllers
                     case Buttons.GridSelect:
                         logger.info("HandleReconcileCashDrawer(), Button Clicked= " + Buttons.GridSelect);
                         model = fillPaymentDetails(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawer", model);
+                        retActionResult = View("ReconcileCashDrawer", model);
                         break;
                     case Buttons.Add:
                         logger.info("HandleReconcileCashDrawer(), Button Clicked= " + Buttons.Add);
@@ -429,12 +429,12 @@ namespace EntMvc.Core.Controllers
                     case Buttons.GridSelect:
                         logger.info("HandleReconcileCashDrawerView(), Button Clicked= " + Buttons.GridSelect);
                         model = fillPaymentDetails(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawerView", model);
+                        retActionResult = View("ReconcileCashDrawerView", model);
                         break;
                     case Buttons.Add:
                         logger.info("HandleReconcileCashDrawerView(), Button Clicked= " + Buttons.Add);
                         model = fillDenominationPopUp(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawerView", model);
+                        retActionResult = View("ReconcileCashDrawerView", model);
                         break;
                 }
             }

@@ -237,9 +237,8 @@ namespace EntMvc.Core.Controllers
                     voNew.ReasonCode = StringUtil.isNotBlank(vo.AdjReason) ? vo.AdjReason : "";
                     voNew.ReasonCodes = bindReasonCodes(voNew.ReasonCode);
                     voCADList.Add(voNew);
-                    // The CAD subtotal uses a fixed set of three codes instead of
-                    // Constants.CheckDetails.
-                    if (StringUtil.equalsIgnoreCaseOr(vo.PayType, new string[] { "CICSH", "CICEF", "CICHK" }))
+                    // The CAD subtotal: cash, certified funds and cheques.
+                    if (StringUtil.equalsIgnoreCaseOr(vo.PayType, new string[] { "CICSH", "CICEF", "CICHQ" }))
                     {
                         model.SystemTotalOfCashCheckCertifiedFundsForCad += StringUtil.ConvertToDecimal(decimal.Round(vo.TotSysAmt, 2).ToString("0.00"));
                         model.UserTotalOfCashCheckCertifiedFundsForCad += StringUtil.ConvertToDecimal(decimal.Round(vo.UserAmount, 2).ToString("0.00"));
