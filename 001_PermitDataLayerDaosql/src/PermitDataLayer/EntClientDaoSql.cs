@@ -5,10 +5,10 @@ using GenUtil.Dto.Enterprise;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class EntClientDaoSql : EntClientDao
+    public partial class EntClientDaoSql : EntClientDao
     {
         private const string SQL_GET_CLIENT_BY_CAN =
-            "SELECT C.UID1, C.CAN, C.CLIENT_STATUS, C.RIN_COVE_IND, C.PARENT_RIN, C.NSC_NO, C.NSC_EXEMP_CODE,"
+            "SELECT C.UID1, C.CAN, C.CLIENT_STATUS, COALESCE(C.TIN, 0) AS TIN, C.RIN_COVE_IND, C.PARENT_RIN, C.NSC_NO, C.NSC_EXEMP_CODE,"
             + " (SELECT B.BUS_NAME FROM dbo.MCS_BUS_CLIENT B WHERE B.CAN = C.CAN ORDER BY B.UID1 DESC LIMIT 1) AS BUS_NAME"
             + " FROM dbo.MCS_CLIENT C WHERE C.CAN = @CAN ORDER BY C.UID1 DESC";
         private const string SQL_GET_CLIENT_ADDRESSES =
@@ -24,6 +24,7 @@ namespace PermitDataLayer.Dao.sql
                 uid = Convert.ToInt32(reader["UID1"]),
                 can = Convert.ToInt32(reader["CAN"]),
                 clientStatus = DaoSupport.text(reader, "CLIENT_STATUS"),
+                tin = Convert.ToInt32(reader["TIN"]),
                 RinCoveInd = DaoSupport.text(reader, "RIN_COVE_IND"),
                 ParentRin = reader["PARENT_RIN"] == DBNull.Value ? 0 : Convert.ToInt64(reader["PARENT_RIN"]),
                 NscNo = DaoSupport.text(reader, "NSC_NO"),

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service
 {
-    public interface CdLocationService
+    public partial interface CdLocationService
     {
         List<CdLocationDto> getCdLocationDtoList();
     }
