@@ -252,9 +252,9 @@ namespace EntMvc.Core.Controllers
                         .Select(t => new object[] { 
                         t.Field<object>("CASH_DR_ID").ToString(),
                          t.Field<string>("USER_ID").ToString(), 
-                         StringUtil.DateToString(t.Field<object>("BUS_DT").ConvertToDateTime()),
+                         t.Field<string>("BUS_DT"),
                          t.Field<string>("LOC_ID").ToString(),
-                         t.Field<object>("CASH_DR_ID") + "-" + StringUtil.DateToString(t.Field<object>("BUS_DT").ConvertToDateTime()) + "-" + t.Field<string>("LOC_ID"),
+                         t.Field<object>("CASH_DR_ID") + "-" + t.Field<string>("BUS_DT") + "-" + t.Field<string>("LOC_ID"),
                          t.Field<object>("CASH_DR_ID")+"-"+t.Field<string>("LOC_ID"),
                          t.Field<object>("CASH_DR_ID") // for view col
                          

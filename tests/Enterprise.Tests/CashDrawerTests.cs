@@ -220,6 +220,9 @@ namespace Enterprise.Tests
             Assert.Contains("id=\"inquiryGrid\"", await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["InvoiceNbr"] = (920000 + drawer).ToString() }, "Search"));
             JsonElement grid = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["CashDrawerUserId"] = cashier });
             Assert.Equal(drawer + "-" + cashier, grid.GetProperty("aaData")[0][5].GetString());
+            string today = DateTime.Today.ToString("MM.dd.yyyy");
+            JsonElement all = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerUserId"] = "ALL", ["FromDate"] = DateTime.Today.ToString("MM/dd/yyyy"), ["ToDate"] = DateTime.Today.ToString("MM/dd/yyyy") });
+            Assert.Equal("ALL-" + today + "TO" + today + "-" + cashier, all.GetProperty("aaData")[0][4].GetString());
 
             Dictionary<string, string> chosen = new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["grid_argument"] = drawer + "-" + cashier };
             string transactions = await PdfText(client, await Post(client, "TransactionInquiry", chosen, "ViewReport"));
