@@ -273,11 +273,26 @@ INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE) VALUES
 INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
   ('PAT1', 'PermitAttachment', 'E', '', 'PermitAttachment.xslt')
   ON CONFLICT DO NOTHING;
--- The certificates (issue 11): the client statuses shown with the account (ENTCLSTS).
+-- The certificates (issue 11): the client statuses shown with the account (ENTCLSTS; their English
+-- texts are those of the customer screens below).
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
-  ('ENTCLSTS', 'A', 'E', 'Active'), ('ENTCLSTS', 'A', 'F', 'Actif'),
-  ('ENTCLSTS', 'I', 'E', 'Inactive'), ('ENTCLSTS', 'I', 'F', 'Inactif')
+  ('ENTCLSTS', 'A', 'F', 'Actif'),
+  ('ENTCLSTS', 'I', 'F', 'Inactif')
   ON CONFLICT DO NOTHING;
+
+-- Customer maintenance (issue 14): code tables of the customer screens.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('ENTCLSTS', 'A', 'E', 'ACTIVE'), ('ENTCLSTS', 'I', 'E', 'INACTIVE'), ('ENTCLSTS', 'S', 'E', 'SUSPENDED'), ('ENTCLSTS', 'C', 'E', 'CLOSED'),
+  ('IFFLTSTS', 'A', 'E', 'ACTIVE'), ('IFFLTSTS', 'S', 'E', 'SUSPENDED'), ('IFFLTSTS', 'N', 'E', 'NONE'),
+  ('DOCSTAT', 'R', 'E', 'RECEIVED'), ('DOCSTAT', 'P', 'E', 'PENDING'), ('DOCSTAT', 'W', 'E', 'WAIVED'),
+  ('SUPPSTS', 'IN', 'E', 'INVOICED'), ('SUPPSTS', 'PD', 'E', 'PAID');
+INSERT INTO dbo.CD_SRVC_TRANS (SRVC_TRANS_CD, SRVC_FEE_AMT) VALUES ('RINST', 25.00);
+INSERT INTO dbo.CD_JUR (JUR, JUR_NAME, COUNTRY, PHYSICAL_F) VALUES
+  ('AL', 'Alabama', 'USA', 'N'), ('CA', 'California', 'USA', 'N'), ('ID', 'Idaho', 'USA', 'N'), ('TX', 'Texas', 'USA', 'N'), ('WA', 'Washington', 'USA', 'N')
+  ON CONFLICT DO NOTHING;
+INSERT INTO dbo.CD_COUNTY (FIPS_CNTY_CD, CNTY_NAME) VALUES (1, 'ADA'), (27, 'CANYON'), (55, 'KOOTENAI');
+INSERT INTO dbo.CD_CITY (CITY_CD, CITY_NAME, JUR, FIPS_CNTY_CD, ZIP, PO_BOX_F) VALUES
+  ('BOI', 'BOISE', 'ID', 1, '83702', 'Y'), ('NAM', 'NAMPA', 'ID', 27, '83651', 'N');
 
 -- Cash drawer transaction inquiry (issue 13): the applications offered (CDAPP).
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES

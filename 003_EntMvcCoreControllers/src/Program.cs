@@ -111,6 +111,20 @@ builder.Services.AddTransient(services =>
     return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
 });
 
+// Issue 14: customer maintenance — the database provider of the services, the client services,
+// the services of the customer screens, the document-index stand-in (stubs/) and the override
+// authenticator of the pages with overridable errors. The client, IRP, bond, code-table, comment,
+// document, payment, user, jurisdiction, self-registration and activity-log services and the UIC
+// connector are registered above.
+EntDataLayer.Standard.Dao.EntDb.Factory = Npgsql.NpgsqlFactory.Instance;
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.ICommand.IEntClientCommandService, EntServiceLayer.Standard.Service.Command.EntClientCommandService>();
+builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IDashboardQueryService, EntServiceLayer.Standard.Service.Query.DashboardQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdCountyQueryService, GenServiceLayer.Standard.Service.Query.CdCountyQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IUtilityQueryService, GenServiceLayer.Standard.Service.Query.UtilityQueryService>();
+builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IDocumentIndexUpdateCommandService, GenServiceLayer.Standard.Service.Command.DocumentIndexUpdateCommandService>();
+builder.Services.AddSingleton<EntMvc.Core.Util.IPageControllerForEnterprise, EntMvc.Core.Util.PageControllerForEnterprise>();
+builder.Services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.Filters.Add(new EntMvc.Core.Filters.OverrideAuthenticatorFilter()));
+
 // issue 13: the cash drawer screens' services and DAOs, over the Enterprise database (the DAOs on
 // BasicDao; those on DaoBase and the services issue 17 registers above are registered once, there).
 EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);

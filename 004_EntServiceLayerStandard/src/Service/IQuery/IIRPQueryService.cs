@@ -10,7 +10,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
     /// <summary>IRP accounts, supplements, fleets and vehicles, and the vehicles of the transactions taken in cash drawers.</summary>
     public interface IIRPQueryService
     {
-        /// <summary>The IRP account of a customer, or null.</summary>
+        /// <summary>The IRP account of a customer with its status and locks, or null.</summary>
         AccountDto getAccountDto(int can);
 
         /// <summary>

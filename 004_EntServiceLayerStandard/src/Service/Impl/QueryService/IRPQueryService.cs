@@ -27,7 +27,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public AccountDto getAccountDto(int can)
         {
-            return QueryOne<AccountDto>("SELECT ACCOUNT_NBR, AC_STATUS_IND FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
+            return QueryOne<AccountDto>("SELECT * FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
         }
 
         public Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicels(DataSet supplements, MvCashDrDto cashDrawer, string language, bool export)
@@ -128,7 +128,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public List<FleetDto> getFleetDtosByAccount(int accountNo)
         {
-            return Query<FleetDto>("SELECT * FROM dbo.MCS_FLEET WHERE ACCOUNT_NBR = @accountNo", "accountNo", accountNo);
+            return Query<FleetDto>("SELECT * FROM dbo.MCS_FLEET WHERE ACCOUNT_NBR = @accountNo ORDER BY FLEET_NBR", "accountNo", accountNo);
         }
     }
 }

@@ -73,5 +73,15 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         {
             return _irpCancelPaymentQueryService.getSupplemtDto(invoiceNo);
         }
+
+        public List<MvCustCrEscrowDto> getMvCustCrEscrowDtosAll(int can)
+        {
+            return EntDb.Query("SELECT * FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = @CAN", reader => new MvCustCrEscrowDto
+            {
+                Can = EntDb.Int(reader, "CAN"),
+                EscrowPayType = EntDb.Text(reader, "ESCROW_PAY_TYPE"),
+                CrAmtCur = EntDb.Amount(reader, "CR_AMT_CUR"),
+            }, "CAN", can);
+        }
     }
 }

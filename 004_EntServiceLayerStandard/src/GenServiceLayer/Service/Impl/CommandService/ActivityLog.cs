@@ -30,6 +30,13 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 command.ExecuteNonQuery();
         }
 
+        /// <summary>An activity on an account's fleet and supplement (the customer pages: e.g. "OVERRIDE ADDRESS").</summary>
+        public void addActivityToLog(char appType, string userId, string officeId, string workstationId, string ipAddress, string activity, int can, int fleetNbr, int fleetExpYear,
+            int supplementNbr, SessionContext context)
+        {
+            addActivityToLog(appType, userId, officeId, workstationId, ipAddress, activity, can, supplementNbr, null, (short)fleetExpYear, fleetNbr, 0, 0, null, null, null, 0, context);
+        }
+
         /// <summary>An activity of a fleet's supplement (the payment posting's form): no permit, vehicle or invoice.</summary>
         public void addActivityToLog(char appType, string userId, string workstationId, string activity, int can, int fleetNbr, int fleetExpCcyy, int fleetExpMm,
             int supNbr, string text, short seq, bool isInternal, SessionContext sessionContext)

@@ -19,7 +19,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             + " ORDER BY LAST_UPD_TS DESC, COMMENT_NBR DESC";
 
         private const string SQL_COMMON_COMMENTS =
-            "SELECT COMMENT_NBR, COMMENT_TYPE, COMMENT_TXT, LAST_UPD_TS, LAST_UPD_USERID FROM dbo.MCS_COMMENTS"
+            "SELECT COMMENT_NBR, COMMENT_TYPE, COMMENT_TXT, ACCESS_LEVEL, APP_TYPE, LAST_UPD_TS, LAST_UPD_USERID FROM dbo.MCS_COMMENTS"
             + " WHERE MODULE_CD = @MODULE_CD AND KEY_VALUE = @KEY_VALUE AND KEY_TYPE = @KEY_TYPE AND COMMENT_TYPE = @COMMENT_TYPE ORDER BY LAST_UPD_TS, COMMENT_NBR";
 
         public List<CommentDtoVO> getCommentDtosForIRP(SessionContext sessionContext, int fleetNbr, string commentType, int supNbr)
@@ -43,7 +43,14 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 ["KEY_TYPE"] = keyType,
                 ["COMMENT_TYPE"] = commentType,
             };
-            return SqlHelper.Query(SQL_COMMON_COMMENTS, parameters, ToComment);
+            return SqlHelper.Query(SQL_COMMON_COMMENTS, parameters, r =>
+            {
+                CommentDtoVO comment = ToComment(r);
+                comment.AccessLevel = r.GetString("ACCESS_LEVEL");
+                string appType = r.GetString("APP_TYPE");
+                comment.ApplicationType = string.IsNullOrEmpty(appType) ? 'E' : appType[0];
+                return comment;
+            });
         }
 
         private static CommentDtoVO ToComment(NpgsqlDataReader r)

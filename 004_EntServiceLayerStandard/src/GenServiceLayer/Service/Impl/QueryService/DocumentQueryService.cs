@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 
@@ -25,6 +26,17 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 DocType = r.GetString("DOC_TYPE"),
                 DocDesc = r.GetString("DOC_DESC"),
             });
+        }
+
+        public List<McsDocumentRelIrpDto> getMcsDocumentRelIrpDtoList(int can, short fleetNbr, short fleetExpYear, short supplementNbr, short vehicleId, string appType)
+        {
+            return EntDb.Query("SELECT * FROM dbo.MCS_DOCUMENT WHERE ACCOUNT_NBR = @CAN AND APPLICATION_TYPE = @APP_TYPE ORDER BY DOC_NBR", reader => new McsDocumentRelIrpDto
+            {
+                DocType = EntDb.Text(reader, "DOC_TYPE"),
+                DocStatInd = EntDb.Text(reader, "DOC_STAT_IND"),
+                DocRefNbr = EntDb.Int(reader, "DOC_REF_NBR"),
+                DocNbr = EntDb.Int(reader, "DOC_NBR"),
+            }, "CAN", can, "APP_TYPE", appType);
         }
     }
 }

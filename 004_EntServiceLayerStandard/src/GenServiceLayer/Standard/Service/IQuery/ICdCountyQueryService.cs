@@ -1,7 +1,10 @@
+using Utility.Standard.Dto.Enterprise;
+
 namespace GenServiceLayer.Standard.Service.IQuery
 {
-    /// <summary>A service of the report builder (EntGenerateReport); no member is used yet.</summary>
     public interface ICdCountyQueryService
     {
+        CdCountyDto getCdCountyDtoByName(string countyName);
+        string getCntyNameByCntyCd(int fipsCountyCd);
     }
 }
