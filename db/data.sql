@@ -293,3 +293,10 @@ INSERT INTO dbo.CD_JUR (JUR, JUR_NAME, COUNTRY, PHYSICAL_F) VALUES
 INSERT INTO dbo.CD_COUNTY (FIPS_CNTY_CD, CNTY_NAME) VALUES (1, 'ADA'), (27, 'CANYON'), (55, 'KOOTENAI');
 INSERT INTO dbo.CD_CITY (CITY_CD, CITY_NAME, JUR, FIPS_CNTY_CD, ZIP, PO_BOX_F) VALUES
   ('BOI', 'BOISE', 'ID', 1, '83702', 'Y'), ('NAM', 'NAMPA', 'ID', 27, '83651', 'N');
+
+-- Cash drawer transaction inquiry (issue 13): the applications offered (CDAPP).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('CDAPP', 'IRP', 'E', 'IRP'), ('CDAPP', 'IRP', 'F', 'IRP'),
+  ('CDAPP', 'OO', 'E', 'Oversize/Overweight'), ('CDAPP', 'OO', 'F', 'Hors normes'),
+  ('CDAPP', 'IFTA', 'E', 'IFTA'), ('CDAPP', 'IFTA', 'F', 'IFTA'),
+  ('CDAPP', 'ENT', 'E', 'Enterprise'), ('CDAPP', 'ENT', 'F', 'Entreprise');

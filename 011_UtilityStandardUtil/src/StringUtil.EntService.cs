@@ -51,7 +51,7 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>A value that is not a date gives DateTime.MinValue.</summary>
-        public static DateTime ConvertToDateTime(object value)
+        public static DateTime ConvertToDateTime(this object value)
         {
             if (value is DateTime date)
                 return date;

@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
+using UglyToad.PdfPig;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -204,6 +205,152 @@ namespace Enterprise.Tests
             Assert.Contains("<tr><td>" + ifta + "</td><td>GL300</td><td>IFTA</td><td>IFTA licence fee</td><td></td><td></td><td>10.00</td></tr>", detail);
             Assert.Contains("<tr><td>Cheque</td><td>CHQ123</td><td>50.00</td></tr>", detail);
             Assert.Contains("<tr><td>Total</td><td></td><td>160.00</td></tr>", detail);
+        }
+
+        [Fact]
+        public async Task TheTransactionInquiryFindsADrawerAndReportsItsTransactionsAndVehicles()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 0m, ("UICHQ", 75m));
+            Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, INV_ID, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, 920000 + @ID, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
+            Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, TRANSACTION_KEY, VIN) VALUES (920000 + @ID, 'U7', 'VIN' || @ID)", drawer);
+            HttpClient client = await SignIn(cashier);
+
+            Assert.Contains("<option value=\"" + cashier + "\">" + cashier + "</option>", await client.GetStringAsync("/CashDrawer/ProcessRequest/TransactionInquiry"));
+            Assert.Contains("id=\"inquiryGrid\"", await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["InvoiceNbr"] = (920000 + drawer).ToString() }, "Search"));
+            JsonElement grid = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["CashDrawerUserId"] = cashier });
+            Assert.Equal(drawer + "-" + cashier, grid.GetProperty("aaData")[0][5].GetString());
+            string today = DateTime.Today.ToString("MM.dd.yyyy");
+            JsonElement all = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerUserId"] = "ALL", ["FromDate"] = DateTime.Today.ToString("MM/dd/yyyy"), ["ToDate"] = DateTime.Today.ToString("MM/dd/yyyy") });
+            Assert.Equal("ALL-" + today + "TO" + today + "-" + cashier, all.GetProperty("aaData")[0][4].GetString());
+
+            Dictionary<string, string> chosen = new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["grid_argument"] = drawer + "-" + cashier };
+            string transactions = await PdfText(client, await Post(client, "TransactionInquiry", chosen, "ViewReport"));
+            Assert.Contains(drawer + " | " + cashier + " | ", transactions);
+            Assert.Contains(" | " + (920000 + drawer) + " |  | IRP renewal | 75.00", transactions);
+            Assert.Contains(" | U7 |  | VIN" + drawer + " | 75.00 | " + cashier, await PdfText(client, await Post(client, "TransactionInquiry", chosen, "VehicleByGL")));
+        }
+
+        [Fact]
+        public async Task TheTransactionInquiryNeedsASearchFieldDatesInOrderAndBothDatesForAll()
+        {
+            HttpClient client = await SignIn(NewUser("CASHIER"));
+            Assert.Contains("Enter at least one search field.", await Post(client, "TransactionInquiry", new Dictionary<string, string>(), "Search"));
+            string reversed = await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["FromBusDt"] = "2026-12-02", ["ToBusDt"] = "2026-12-01" }, "Search");
+            Assert.Contains("The from date must not be after the to date.", reversed);
+            string all = await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["CashDrawerUserId"] = "ALL", ["CashDrawerId"] = "0" }, "Search");
+            Assert.Contains("Both Dates  are required.", all);
+            Assert.Contains("Cash drawer id must not be zero.", all);
+        }
+
+        [Fact]
+        public async Task ASupervisorReconcilesAHeldDrawerAcceptingAShortCount()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            string cashier = NewUser("CASHIER", location: supervisor);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 40m);
+            HttpClient client = await SignIn(supervisor);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
+            JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
+            string row = string.Join("#", grid.GetProperty("aaData").EnumerateArray().First(r => r[0].GetString() == drawer + "-" + supervisor).EnumerateArray().Select(c => c.GetString()));
+
+            string page = await Post(client, "ReconcileCashDrawerSearch", new Dictionary<string, string> { ["grid_argument"] = row }, "GridSelect");
+            Assert.Contains("<h1>Reconcile a cash drawer</h1>", page);
+            Dictionary<string, string> fields = Fields(page);
+            string cash = fields.First(f => f.Key.EndsWith(".PayType") && f.Value == "UICSH").Key.Replace(".PayType", "");
+            Assert.Equal(new[] { "50", "40" }, new[] { fields[cash + ".SystemTotal"], fields[cash + ".UserTotal"] }.Select(a => decimal.Parse(a).ToString("0")));
+
+            string refused = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
+            Assert.Contains("Enter the reason for the difference in Cash (USD).", refused);
+            Assert.Contains("Cash (USD) is over or short by -10.00.", refused);
+            Assert.Contains("id=\"overrideAuthenticator\"", refused);
+
+            fields[cash + ".ReasonCode"] = "CNT";
+            fields["CommentsVM1.CommentList[0].CommentTxt"] = "Ten short at the count";
+            fields["overrideAuthenticatorVM.OUserName"] = supervisor;
+            fields["overrideAuthenticatorVM.Password"] = "permit";
+            string check = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
+            Assert.Contains("<h1>Reconcile a cash drawer: check and save</h1>", check);
+            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerView", Form(Fields(check), "Reconcile"));
+            Assert.Contains("Cash drawer " + drawer + " of " + cashier + " is reconciled.", await saved.Content.ReadAsStringAsync());
+            Assert.Equal("R", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
+            Assert.Equal(-10m, Scalar("SELECT ADJ_AMT FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND r.TXN_TYPE = 'R' AND p.PAY_TYPE = 'UICSH'", drawer));
+            Assert.Equal("CNT", Scalar("SELECT ADJ_REASON FROM dbo.MV_CD_RECON_PAY_TYPE p JOIN dbo.MV_CD_RECON r ON r.RECON_ID = p.RECON_ID WHERE r.CASH_DR_ID = @ID AND r.TXN_TYPE = 'R' AND p.PAY_TYPE = 'UICSH'", drawer));
+        }
+
+        [Fact]
+        public async Task TheReconcileNeedsAHeldDrawerAndNoNegativeFloat()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            string cashier = NewUser("CASHIER", location: supervisor);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 50m);
+            HttpClient client = await SignIn(supervisor);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
+            JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
+            string row = string.Join("#", grid.GetProperty("aaData").EnumerateArray().First(r => r[0].GetString() == drawer + "-" + supervisor).EnumerateArray().Select(c => c.GetString()));
+            Dictionary<string, string> fields = Fields(await Post(client, "ReconcileCashDrawerSearch", new Dictionary<string, string> { ["grid_argument"] = row }, "GridSelect"));
+
+            fields["ClosingFloat"] = "-1";
+            Assert.Contains("A closing float must not be negative.", await Post(client, "ReconcileCashDrawer", fields, "Reconcile"));
+            fields["ClosingFloat"] = "100";
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'R' WHERE CASH_DR_ID = @ID", drawer);
+            Assert.Contains("Cash drawer " + drawer + " is not held: only a held drawer can be reconciled.", await Post(client, "ReconcileCashDrawer", fields, "Reconcile"));
+        }
+
+        [Fact]
+        public async Task TheCashDrawerInquiryShowsADrawersTotalsItsReportAndItsReconcileInquiry()
+        {
+            string cashier = NewUser("CASHIER");
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m), ("UICHQ", 25m));
+            HttpClient client = await SignIn(cashier);
+            await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerInquiry?irpFunction=CASH_DR_INQUIRY");
+            Assert.Contains("<td>" + drawer + "</td><td>" + cashier + "</td>", await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Search"));
+
+            string view = await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Select");
+            Assert.Contains("<span id=\"status\">Open</span>", view);
+            Assert.Contains("<span id=\"currentBal\">150.00</span>, float <span id=\"float\">100.00</span>", view);
+            Assert.Contains("<tr><td>Cash</td><td>50.00</td></tr>", view);
+            Assert.Contains("<tr><td>GRAND TOTAL</td><td>175.00</td></tr>", view);
+
+            Dictionary<string, string> fields = Fields(view);
+            string report = await PdfText(client, await Post(client, "CashDrawerInquiryView", fields, "CashDrawerReport"));
+            Assert.Contains(drawer + " | " + cashier + " | " + DateTime.Today.ToString("MM/dd/yyyy") + " | Cash | 50.00", report);
+            Assert.Contains(" | Float | 100.00", report);
+            string reconcile = await Post(client, "CashDrawerInquiryView", fields, "ReconcileInquiry");
+            Assert.Contains("<h1>Reconcile inquiry</h1>", reconcile);
+            Assert.Contains("<span id=\"initialFloat\">100.00</span>", reconcile);
+        }
+
+        /// <summary>A drawer held with its cash counted (and the system's cash) and a cheque of 25, counted right.</summary>
+        private int HeldDrawer(string cashier, decimal cash, decimal cashCounted)
+        {
+            int drawer = OpenDrawer(cashier, 100m, ("UICSH", cash), ("UICHQ", 25m));
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'H' WHERE CASH_DR_ID = @ID", drawer);
+            int recon = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, BANK_CODE, START_FL_AMT_USD, PAY_REC_AMT_USD) VALUES (@ID, 'H', 'FNB', 100, " + (cashCounted + 25) + ") RETURNING RECON_ID", drawer));
+            Sql("INSERT INTO dbo.MV_CD_RECON_PAY_TYPE (RECON_ID, PAY_TYPE, CURRENCY_TYPE, TOT_SYS_AMT, AMT, ADJ_AMT) VALUES (@ID, 'UICSH', 'USD', " + cash + ", " + cashCounted + ", " + (cashCounted - cash) + "), (@ID, 'UICHQ', 'USD', 25, 25, 0)", recon);
+            return drawer;
+        }
+
+        /// <summary>The input fields of the page's (first) form with their values.</summary>
+        private static Dictionary<string, string> Fields(string page)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input[^>]*>"))
+            {
+                Match name = Regex.Match(input.Value, "name=\"([^\"]+)\"");
+                Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+                if (name.Success && !fields.ContainsKey(name.Groups[1].Value) && name.Groups[1].Value != "form_button_Name")
+                    fields[WebUtility.HtmlDecode(name.Groups[1].Value)] = WebUtility.HtmlDecode(value.Groups[1].Value);
+            }
+            return fields;
+        }
+
+        /// <summary>The text of the PDF the page links as its report.</summary>
+        private static async Task<string> PdfText(HttpClient client, string page)
+        {
+            string url = WebUtility.HtmlDecode(Regex.Match(page, "id=\"reportLink\" href=\"([^\"]+)\"").Groups[1].Value);
+            using (PdfDocument pdf = PdfDocument.Open(await client.GetByteArrayAsync(url)))
+                return string.Concat(pdf.GetPages().Select(p => p.Text));
         }
 
         /// <summary>A new invoice (its number returned) paid in the drawer's payment within the cart, with a fee of the amount (none for 0).</summary>

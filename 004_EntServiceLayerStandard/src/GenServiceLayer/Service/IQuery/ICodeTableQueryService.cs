@@ -25,6 +25,9 @@ namespace GenServiceLayer.Standard.Service.IQuery
         /// <summary>A service fee type, or null.</summary>
         CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType);
 
+        /// <summary>The GL codes in effect on the date.</summary>
+        List<CdGlCodeDto> getAllEffectiveCdGlCodeDtos(System.DateTime date);
+
         /// <summary>A city of a jurisdiction: city code, name, jurisdiction, county code, zip, PO-box flag; null when unknown.</summary>
         List<string> getCityRelated(string city, string jur);
 

@@ -49,6 +49,11 @@ namespace GenServiceLayer.Standard.Service.Impl
             return fee;
         }
 
+        public List<CdGlCodeDto> getAllEffectiveCdGlCodeDtos(System.DateTime date)
+        {
+            return _codeTableDao.getGlCodes(date);
+        }
+
         public CdSrvcFeeTypeDto getCdSrvcFeeTypeDto(string srvcFeeType)
         {
             return _codeTableDao.getSrvcFeeType(srvcFeeType);
