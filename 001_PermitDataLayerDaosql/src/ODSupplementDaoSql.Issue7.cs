@@ -13,7 +13,7 @@ namespace PermitDataLayer.Dao.sql
         private const string BILLING_COLUMNS =
             "SUP.DELIVERY_METHOD, SUP.DELIVERY_TYPE, SUP.DELIVERY_TYPE_VALUE, SUP.PICKUP_LOCATION, SUP.COURIER_N, SUP.COURIER_ACCT_NBR,"
             + " SUP.COURIER_PHONE, SUP.COURIER_PHONE_EXT, SUP.ADMIN_FEE_AMOUNT, SUP.INDIVIDUAL_FEE, SUP.BILL_DATE, SUP.INVOICE_D, SUP.WAIVER_F,"
-            + " SUP.ROUTE_UID, SUP.QUEUE_ID, SUP.AUTH_MVMT_E, SUP.AUTH_MVMT_F";
+            + " SUP.AUTH_MVMT_E, SUP.AUTH_MVMT_F";
         private const string SQL_GET_SUPPLEMENT_BY_VCE_NBR = SUPPLEMENT_DETAIL_COLUMNS
             + " WHERE SUP.PERMIT_NBR = @PERMIT_NBR AND SUP.PERMIT_CD IN (SELECT PERMIT_CD FROM coo.CD_PERMIT_DEFINITION"
             + " WHERE PROPERTY_ID = 101 AND PROPERTY_VALUE = 'VCE') ORDER BY SUP.SUP_NBR DESC LIMIT 1";
@@ -66,8 +66,6 @@ namespace PermitDataLayer.Dao.sql
             dto.BillDate = dbReader["BILL_DATE"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dbReader["BILL_DATE"]);
             dto.InvoiceD = dbReader["INVOICE_D"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dbReader["INVOICE_D"]);
             dto.WaiverF = DaoSupport.text(dbReader, "WAIVER_F");
-            dto.RouteUid = dbReader["ROUTE_UID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["ROUTE_UID"]);
-            dto.QueueId = dbReader["QUEUE_ID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["QUEUE_ID"]);
             dto.AuthMvmtE = DaoSupport.text(dbReader, "AUTH_MVMT_E");
             dto.AuthMvmtF = DaoSupport.text(dbReader, "AUTH_MVMT_F");
         }

@@ -1,9 +1,10 @@
 namespace GenUtil.Util
 {
-    /// <summary>The application a document or payment belongs to (one letter).</summary>
+    /// <summary>
+    /// The applications documents are kept for (dbo.MCS_DOCUMENT.APPLICATION_TYPE).
+    /// </summary>
     public static class AppType
     {
-        /// <summary>Oversize/overweight permits.</summary>
-        public const string OO = "O";
+        public const string OO = "O/O";
     }
 }

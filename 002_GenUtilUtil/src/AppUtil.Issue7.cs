@@ -53,20 +53,7 @@ namespace GenUtil.Util
             return errors;
         }
 
-        /// <summary>GEN4223 when the address is empty, GEN4251 when it is not an e-mail address.</summary>
-        public static AppErrors ValidateEmailId(string label, string email)
-        {
-            AppErrors errors = new AppErrors();
-            if (StringUtil.isEmptyTrim(email))
-            {
-                errors.addAppError(IrpSettings.ApplicationMessages("GEN4223", label));
-            }
-            else if (!Regex.IsMatch(email.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$"))
-            {
-                errors.addAppError(IrpSettings.ApplicationMessages("GEN4251", label));
-            }
-            return errors;
-        }
+        // ValidateEmailId is issue 11's (the Billing page checks for an empty address first).
 
         /// <summary>
         /// Fills the delivery-type list with the types in the user's language; withBlank puts a blank

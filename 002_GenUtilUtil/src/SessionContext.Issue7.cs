@@ -18,17 +18,8 @@ namespace GenUtil.Util
         /// <summary>The permit type's name as shown.</summary>
         public string PermitType { get; set; }
 
-        private Dictionary<string, string> documentNameArray;
-
-        /// <summary>The documents collected for the application: document name to its reference number (kept for the session).</summary>
-        public Dictionary<string, string> getDocumentNameArray()
-        {
-            if (documentNameArray == null)
-            {
-                documentNameArray = new Dictionary<string, string>();
-            }
-            return documentNameArray;
-        }
+        // The documents collected for the application (document name to its reference number, kept for
+        // the session): DocumentNameArray and getDocumentNameArray() (issue 11's).
 
         public string getSuppStatus()
         {

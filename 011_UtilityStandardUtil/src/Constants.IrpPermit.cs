@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace Utility.Standard.Util
@@ -6,7 +7,7 @@ namespace Utility.Standard.Util
     /// <summary>The settings, codes and helpers the IRP permit and bond pages read.</summary>
     public static partial class Constants
     {
-        /// <summary>Separates the parts of an encrypted page link, e.g. "PermitView~can#yr#sup#permitNo#type".</summary>
+        /// <summary>Separates the parts of an encrypted page link, e.g. "PermitView~can#yr#sup#permitNo#type", or of a value carried between pages.</summary>
         public const char CmndStrSep = '~';
 
         public static partial class UtilSettings
@@ -55,14 +56,6 @@ namespace Utility.Standard.Util
             {
                 return extract(errors, e => !e.IsError && !e.IsOverridable);
             }
-        }
-
-        /// <summary>The application an activity or comment belongs to (one letter).</summary>
-        public static class AppType
-        {
-            public const string ENTERPRISE = "E";
-            public const string IRP = "I";
-            public const string ENT_PERMIT = "P";
         }
     }
 }

@@ -7,5 +7,6 @@ namespace Utility.Standard.Util
         Ascending,
         Descending,
         ASC = Ascending,
+        DESC = Descending,
     }
 }

@@ -16,5 +16,10 @@ namespace Utility.Standard.Util
         {
             return value != null && text != null && value.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
+
+        public static bool IsNotNull(object value)
+        {
+            return value != null;
+        }
     }
 }

@@ -112,7 +112,7 @@ namespace Enterprise.Tests
             HttpResponseMessage approved = await staff.PostAsync(Review, Form(request, ("form_button_Name", "Approve")));
 
             int can = Scalar<int>("SELECT CAN FROM dbo.MCS_SELF_REGISTRATION WHERE SELF_REG_UID1 = @p0 AND STATUS_IND = 'A'", uid);
-            Assert.Contains($"The registration request has been approved for account {can}.", await approved.Content.ReadAsStringAsync());
+            Assert.Contains($"Customer No. {can} has been created.", await approved.Content.ReadAsStringAsync());
             Assert.Equal(tin, Scalar<int>("SELECT TIN FROM dbo.MCS_CLIENT WHERE CAN = @p0 AND CLIENT_STATUS = 'A'", can));
             Assert.Equal("Queued Carriers Ltd", Scalar<string>("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = @p0", can));
             Assert.Equal("M5V2T6", Scalar<string>("SELECT ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @p0 AND ADDR_TYPE = 'P'", can));

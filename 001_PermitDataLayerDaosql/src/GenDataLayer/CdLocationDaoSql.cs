@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenDataLayer.Dao.sql
 {

@@ -4,16 +4,26 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao
 {
-    /// <summary>The documents a permit type requires, and the documents collected for a supplement.</summary>
+    /// <summary>
+    /// The documents (dbo.MCS_DOCUMENT) and what they are kept for (coo.MCS_DOCUMENT_REL_CPARS).
+    /// </summary>
     public interface McsDocumentDao
     {
-        List<McsPermitDefDocDto> getMcsPermitDefDocDtoList(string baseJuris, string permitCd, int permitSeqNbr, string supTypeInd);
+        /// <summary>Adds the document; sets its new DocNbr.</summary>
+        void insertMcsDocument(McsDocumentDto documentDto);
 
-        List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoList(int accountNbr, string permitCd, short permitCcyy, short permitMm, int seqNbr, short supNbr, string moduleName);
+        void insertMcsDocumentRelCpars(McsDocumentRelCparsDto relCparsDto);
 
+        /// <summary>What the module filed documents for, for the permit supplement.</summary>
+        List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoList(int accountNbr, string permitCd, short permitCcyy, short permitMm, int seqNbr,
+            short supNbr, string moduleName);
+
+        /// <summary>The document; null when none.</summary>
         McsDocumentDto getMcsDocumentDto(int docNbr);
 
-        void updateMcsDocumentDto(McsDocumentDto document);
+        void updateMcsDocumentDto(McsDocumentDto documentDto);
+
+        List<McsPermitDefDocDto> getMcsPermitDefDocDtoList(string baseJuris, string permitCd, int permitSeqNbr, string supTypeInd);
 
         /// <summary>Writes the document and its link to the supplement.</summary>
         void insertMcsDocument(McsDocumentDto document, McsDocumentRelCparsDto link);

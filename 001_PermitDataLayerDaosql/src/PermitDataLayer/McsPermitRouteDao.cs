@@ -2,9 +2,11 @@ using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao
 {
+    /// <summary>
+    /// The supplements' routes, coo.MCS_PERMIT_ROUTE: one row per version (ROUTE_SEQ_NBR) of a route (ROUTE_UID).
+    /// </summary>
     public interface McsPermitRouteDao
     {
-        /// <summary>The route; null when there is none.</summary>
-        McsPermitRouteDto getMcsPermitRouteDto(int routeUid);
+        McsPermitRouteDto getMaxMcsPermitRouteDto(int routeUid);
     }
 }

@@ -7,22 +7,33 @@ namespace PermitDataLayer.Dao.sql
 {
     public class McsPermitRouteDaoSql : McsPermitRouteDao
     {
-        private const string SQL_GET_ROUTE =
-            "SELECT ROUTE_UID, ORIGIN, DESTINATION, VIA_ROUTE_STOPS, ROUTE_DIRECTION, LANE_TYPE, TOTAL_DIST, ETR_407_F"
-            + " FROM coo.MCS_PERMIT_ROUTE WHERE ROUTE_UID = @ROUTE_UID";
+        /// <summary>The route's latest version.</summary>
+        private const string SQL_GET_MAX_ROUTE =
+            "SELECT ROUTE_UID, VIA_POINTS, VIA_ROUTE_STOPS, TOTAL_DIST, ROUTE_STATUS, ROUTE_REASON, BORDER_CROSSING_F, ETR_407_F,"
+            + " TRANSPONDER_NBR, TRACTOR_PLATE_NBR, TRAILER_PLATE_NBR1, TRAILER_PLATE_NBR2, TRAILER_PLATE_NBR3, ORIGIN, DESTINATION, ROUTE_DIRECTION, LANE_TYPE"
+            + " FROM coo.MCS_PERMIT_ROUTE WHERE ROUTE_UID = @ROUTE_UID ORDER BY ROUTE_SEQ_NBR DESC LIMIT 1";
 
-        public McsPermitRouteDto getMcsPermitRouteDto(int routeUid)
+        public McsPermitRouteDto getMaxMcsPermitRouteDto(int routeUid)
         {
-            return DaoSupport.query(SQL_GET_ROUTE, reader => new McsPermitRouteDto
+            return DaoSupport.query(SQL_GET_MAX_ROUTE, reader => new McsPermitRouteDto
             {
                 RouteUid = Convert.ToInt32(reader["ROUTE_UID"]),
+                ViaPoints = DaoSupport.text(reader, "VIA_POINTS"),
+                ViaRouteStops = DaoSupport.text(reader, "VIA_ROUTE_STOPS"),
+                TotalDist = DaoSupport.text(reader, "TOTAL_DIST"),
+                RouteStatus = DaoSupport.text(reader, "ROUTE_STATUS"),
+                RouteReason = DaoSupport.text(reader, "ROUTE_REASON"),
+                BorderCrossingF = DaoSupport.text(reader, "BORDER_CROSSING_F"),
+                Etr407F = DaoSupport.text(reader, "ETR_407_F"),
+                TransponderNbr = DaoSupport.text(reader, "TRANSPONDER_NBR"),
+                TractorPlateNbr = DaoSupport.text(reader, "TRACTOR_PLATE_NBR"),
+                TrailerPlateNbr1 = DaoSupport.text(reader, "TRAILER_PLATE_NBR1"),
+                TrailerPlateNbr2 = DaoSupport.text(reader, "TRAILER_PLATE_NBR2"),
+                TrailerPlateNbr3 = DaoSupport.text(reader, "TRAILER_PLATE_NBR3"),
                 Origin = DaoSupport.text(reader, "ORIGIN") ?? "",
                 Destination = DaoSupport.text(reader, "DESTINATION") ?? "",
-                ViaRouteStops = DaoSupport.text(reader, "VIA_ROUTE_STOPS") ?? "",
                 RouteDirection = DaoSupport.text(reader, "ROUTE_DIRECTION") ?? "",
-                LaneType = DaoSupport.text(reader, "LANE_TYPE") ?? "",
-                TotalDist = DaoSupport.text(reader, "TOTAL_DIST") ?? "",
-                Etr407F = DaoSupport.text(reader, "ETR_407_F") ?? "N"
+                LaneType = DaoSupport.text(reader, "LANE_TYPE") ?? ""
             }, "@ROUTE_UID", routeUid).FirstOrDefault();
         }
     }

@@ -13,7 +13,7 @@ namespace PermitDataLayer.Dao.sql
             "SELECT QUEUE_ID FROM coo.MCS_PERMIT_WORK_QUEUE WHERE STATUS = 'H' AND HOLD_FOR = @HOLD_FOR AND HOLD_UNTIL_DT <= @VALIDATE_DT"
             + " AND NOT (QUEUE_ID = ANY (@EXCLUDED)) ORDER BY QUEUE_ID";
         private const string SQL_GET_ITEM =
-            "SELECT QUEUE_ID, STATUS, OFFICE_ID, LAST_UPD_USERID, LAST_UPD_TS FROM coo.MCS_PERMIT_WORK_QUEUE WHERE QUEUE_ID = @QUEUE_ID";
+            "SELECT QUEUE_ID, STATUS, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID, LAST_UPD_TS FROM coo.MCS_PERMIT_WORK_QUEUE WHERE QUEUE_ID = @QUEUE_ID";
         private const string SQL_UPDATE_ITEM =
             "UPDATE coo.MCS_PERMIT_WORK_QUEUE SET STATUS = @STATUS, OFFICE_ID = @OFFICE_ID, LAST_UPD_USERID = @LAST_UPD_USERID,"
             + " LAST_UPD_TS = @LAST_UPD_TS WHERE QUEUE_ID = @QUEUE_ID";
@@ -49,6 +49,7 @@ namespace PermitDataLayer.Dao.sql
             {
                 QueueId = Convert.ToInt32(reader["QUEUE_ID"]),
                 Status = DaoSupport.text(reader, "STATUS"),
+                PermitNo = DaoSupport.text(reader, "PERMIT_NBR"),
                 OfficeId = DaoSupport.text(reader, "OFFICE_ID"),
                 LastUpdUserId = DaoSupport.text(reader, "LAST_UPD_USERID"),
                 LastUpdTs = Convert.ToDateTime(reader["LAST_UPD_TS"])

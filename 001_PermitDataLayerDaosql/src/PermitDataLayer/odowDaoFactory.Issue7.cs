@@ -11,15 +11,5 @@ namespace PermitDataLayer.Dao
         {
             return new sql.ODBillingDaoSql();
         }
-
-        public static McsDocumentDao getMcsDocumentDao()
-        {
-            return new sql.McsDocumentDaoSql();
-        }
-
-        public static McsPermitRouteDao getMcsPermitRouteDao()
-        {
-            return new sql.McsPermitRouteDaoSql();
-        }
     }
 }

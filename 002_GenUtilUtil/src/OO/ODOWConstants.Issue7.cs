@@ -53,11 +53,7 @@ namespace GenUtil.Util.OO
                     get { return HostingEnvironment.MapPath("~/App_Data/Permit/ApplicationForm/") + "/"; }
                 }
 
-                /// <summary>The payment attachments uploaded on the Billing page, until it is billed.</summary>
-                public static string ApplicationFromPdfTempPath
-                {
-                    get { return HostingEnvironment.MapPath("~/App_Data/Permit/ApplicationFormTemp/") + "/"; }
-                }
+                // The payment attachments uploaded on the Billing page wait in ApplicationFromPdfTempPath (issue 11's).
             }
         }
     }

@@ -29,11 +29,7 @@ namespace GenUtil.Util.OO
             get { return ConfigurationManager.AppSettings["PublicVehicleSVC"]; }
         }
 
-        /// <summary>Minutes that the billing transaction may take.</summary>
-        public static int TransactionTimeout
-        {
-            get { return int.Parse(ConfigurationManager.AppSettings["TransactionTimeout"]); }
-        }
+        // Minutes that the billing transaction may take: TransactionTimeout (issue 11's).
 
         /// <summary>Days after its issue within which a VCE may be cancelled.</summary>
         public static string permitVCECancellationDays

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using GenDataLayer.Dao;
-using GenUtil.Dto;
+using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service.Impl
 {
-    public class CdLocationServiceImpl : CdLocationService
+    public partial class CdLocationServiceImpl : CdLocationService
     {
         public List<CdLocationDto> getCdLocationDtoList()
         {

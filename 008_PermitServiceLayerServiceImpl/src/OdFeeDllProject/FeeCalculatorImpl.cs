@@ -37,7 +37,7 @@ namespace OdFeeDllProject
                         units = increase((decimal)request.TotalDistance, hasPrevious ? (decimal)request.PrevTotalDistance : 0);
                         break;
                     case "W":
-                        units = increase(request.Weight, hasPrevious ? request.PrevWeight : 0);
+                        units = increase((decimal)request.Weight, hasPrevious ? (decimal)request.PrevWeight : 0);
                         break;
                     case "X":
                         units = request.FaxCount;

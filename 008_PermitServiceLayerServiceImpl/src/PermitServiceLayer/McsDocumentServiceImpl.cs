@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GenUtil.Dto;
+using GenUtil.Dto.OO;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 

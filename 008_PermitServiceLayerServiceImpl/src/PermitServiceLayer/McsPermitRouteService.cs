@@ -4,7 +4,7 @@ namespace PermitServiceLayer.Service
 {
     public interface McsPermitRouteService
     {
-        /// <summary>The supplement's route; null when it has none.</summary>
+        /// <summary>The route's latest version; null when there is none.</summary>
         McsPermitRouteDto getMaxMcsPermitRouteDto(int routeUid);
     }
 }

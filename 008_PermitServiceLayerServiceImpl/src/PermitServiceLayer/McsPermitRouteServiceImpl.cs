@@ -7,7 +7,7 @@ namespace PermitServiceLayer.Service.Impl
     {
         public McsPermitRouteDto getMaxMcsPermitRouteDto(int routeUid)
         {
-            return odowDaoFactory.getMcsPermitRouteDao().getMcsPermitRouteDto(routeUid);
+            return odowDaoFactory.getMcsPermitRouteDao().getMaxMcsPermitRouteDto(routeUid);
         }
     }
 }

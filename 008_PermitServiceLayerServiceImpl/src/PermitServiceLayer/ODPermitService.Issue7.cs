@@ -10,8 +10,6 @@ namespace PermitServiceLayer.Service
         /// <summary>The permit as it was at the supplement; null when it has no history row.</summary>
         ODPermitHistDto getPermitHistDtoForEnq(int accountNbr, string permitCd, int permitCcyy, int seqNbr, int permitMm, int supNbr);
 
-        ODPermitDto convertToPermitDto(ODPermitHistDto permitHist);
-
         /// <summary>The travel days of a single trip: one per started 500 km of its route (at least one).</summary>
         int getSinglePermitDuration(DateTime effectiveDate, McsPermitRouteDto route);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
@@ -11,19 +12,8 @@ namespace PermitServiceLayer.Service.Impl
     {
         public ODPermitHistDto getPermitHistDtoForEnq(int accountNbr, string permitCd, int permitCcyy, int seqNbr, int permitMm, int supNbr)
         {
-            return odowDaoFactory.getPermitDao().getPermitHistDto(accountNbr, permitCd, (short)permitCcyy, seqNbr, (short)permitMm, (short)supNbr);
-        }
-
-        public ODPermitDto convertToPermitDto(ODPermitHistDto permitHist)
-        {
-            ODPermitDto permit = odowDaoFactory.getPermitDao().getPermitDto(permitHist.AccountNbr, permitHist.PermitCD, permitHist.PermitCCYY,
-                permitHist.SeqNbr, permitHist.PermitMm);
-            permit.SuppNbr = permitHist.SuppNbr;
-            permit.PermitNbr = permitHist.PermitNbr;
-            permit.PermitEffDT = permitHist.PermitEffDT;
-            permit.PermitExpDT = permitHist.PermitExpDT;
-            permit.AccUID = odowDaoFactory.getODAccountDao().getODAccountDtoByAccountNbr(permitHist.AccountNbr).AccountUID;
-            return permit;
+            // The permit as it was at the supplement: its latest history row (issue 10's history, latest first).
+            return getPermitHistDtos(accountNbr, permitCd, (short)permitCcyy, seqNbr, (short)permitMm, (short)supNbr).FirstOrDefault();
         }
 
         public int getSinglePermitDuration(DateTime effectiveDate, McsPermitRouteDto route)

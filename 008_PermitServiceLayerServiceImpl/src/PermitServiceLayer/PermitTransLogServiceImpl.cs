@@ -15,7 +15,7 @@ namespace PermitServiceLayer.Service.Impl
         public AppErrors backOutOdow(int serviceTransId, string process, SessionContext context, string remark, string juris, object values = null)
         {
             AppErrors appErrors = new AppErrors();
-            if (process == Util.PermitTransLog.INVOICE_PROGRAM_ID)
+            if (process == GenServiceLayer.Util.PermitTransLog.INVOICE_PROGRAM_ID)
             {
                 odowDaoFactory.getODBillingDao().backOutInvoices(serviceTransId);
                 appErrors.addAppError(new AppError(IrpSettings.ApplicationMessages("GEN4006", "bill", "cancelled").getMessage(), false));

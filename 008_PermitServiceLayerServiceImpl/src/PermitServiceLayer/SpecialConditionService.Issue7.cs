@@ -5,7 +5,7 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.dto;
-using PermitGenUtil.Util.SpecConditionConstants;
+using static PermitGenUtil.Util.SpecConditionConstants;
 
 namespace PermitServiceLayer.Service
 {
@@ -16,7 +16,6 @@ namespace PermitServiceLayer.Service
     /// </summary>
     public partial interface SpecialConditionService
     {
-        List<XElement> GetRulsetCollection(string collection, string executionType, int screenId, bool isInternal);
 
         List<XElement> GetRulsetCollectionByPermit(string collection, string executionType, string permitCd);
 
@@ -27,7 +26,6 @@ namespace PermitServiceLayer.Service
 
         XMLCondBussinessRuleVO XEelementToXMLCondBussinessRuleVO(XElement ruleSet, SessionContext context);
 
-        XMLEditBusinessRuleVO XEelementToXMLEditBusinessRuleVO(XElement ruleSet, SessionContext context);
 
         XMLDocBussinessRuleVO XEelementToXMLDocBussinessRuleVO(XElement ruleSet, SessionContext context);
 
@@ -36,7 +34,6 @@ namespace PermitServiceLayer.Service
         /// <summary>isPassed: all the rule set's conditions hold for the parameters (GEN4251 for a condition on a number that is none).</summary>
         AppErrors ValidateXMLCondBussinessRuleVO(XMLCondBussinessRuleVO ruleSet, List<PermitRuleParamVo> parameters, ref bool isPassed);
 
-        AppErrors ValidateXMLEditBusinessRuleVO(XMLEditBusinessRuleVO ruleSet, List<PermitRuleParamVo> parameters, out bool isConditionTrue);
 
         AppErrors ValidateXMLGenericBussinessRuleVO(XMLGenericBussinessRuleVO ruleSet, List<PermitRuleParamVo> parameters, ref bool isValid);
 

@@ -10,7 +10,7 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.dto;
 using PermitDataLayer.Dao;
-using PermitGenUtil.Util.SpecConditionConstants;
+using static PermitGenUtil.Util.SpecConditionConstants;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -38,7 +38,8 @@ namespace PermitServiceLayer.Service.Impl
             return value == null ? "" : value.Value;
         }
 
-        public List<XElement> GetRulsetCollection(string collection, string executionType, int screenId, bool isInternal)
+        /// <summary>The rule sets of the collection in the permit rules file that run at executionType (screenId 0: all screens).</summary>
+        private static List<XElement> fileRuleSets(string collection, string executionType, int screenId)
         {
             return ruleSets(collection).Where(r => attribute(r, "ExecutionType") == executionType
                 && (screenId == 0 || attribute(r, "ScreenId") == screenId.ToString())).ToList();
@@ -78,7 +79,13 @@ namespace PermitServiceLayer.Service.Impl
 
         private static List<XMLRuleConditionVO> conditions(XElement ruleSet)
         {
-            return ruleSet.Elements("Condition").Select(c => new XMLRuleConditionVO
+            return conditions(ruleSet.Elements("Condition"));
+        }
+
+        /// <summary>The Condition elements of a rule set of the permit rules file (attributes Param, Operator, Value).</summary>
+        private static List<XMLRuleConditionVO> conditions(IEnumerable<XElement> conditionElements)
+        {
+            return conditionElements.Select(c => new XMLRuleConditionVO
             {
                 ParamName = attribute(c, "Param"),
                 Operator = attribute(c, "Operator"),
@@ -100,11 +107,6 @@ namespace PermitServiceLayer.Service.Impl
         public XMLCondBussinessRuleVO XEelementToXMLCondBussinessRuleVO(XElement ruleSet, SessionContext context)
         {
             return new XMLCondBussinessRuleVO { XMLValCommonVOObj = common(ruleSet), Conditions = conditions(ruleSet) };
-        }
-
-        public XMLEditBusinessRuleVO XEelementToXMLEditBusinessRuleVO(XElement ruleSet, SessionContext context)
-        {
-            return new XMLEditBusinessRuleVO { XMLValCommonVOObj = common(ruleSet), Conditions = conditions(ruleSet) };
         }
 
         public XMLDocBussinessRuleVO XEelementToXMLDocBussinessRuleVO(XElement ruleSet, SessionContext context)
@@ -161,13 +163,6 @@ namespace PermitServiceLayer.Service.Impl
         {
             AppErrors errors = new AppErrors();
             isPassed = holds(ruleSet.Conditions, parameters, errors);
-            return errors;
-        }
-
-        public AppErrors ValidateXMLEditBusinessRuleVO(XMLEditBusinessRuleVO ruleSet, List<PermitRuleParamVo> parameters, out bool isConditionTrue)
-        {
-            AppErrors errors = new AppErrors();
-            isConditionTrue = holds(ruleSet.Conditions, parameters, errors);
             return errors;
         }
 
@@ -277,11 +272,23 @@ namespace PermitServiceLayer.Service.Impl
             foreach (XElement ruleSet in GetRulsetCollectionByPermit(permitSeqNbr, 0, context.PermitCd, screenId.ToString(), context.IsInternal))
             {
                 XMLEditBusinessRuleVO rule = XEelementToXMLEditBusinessRuleVO(ruleSet, context);
-                if (rule.XMLValCommonVOObj.ActionList.Contains("OV") && holds(rule.Conditions, parameters, hardStops))
+                if (rule.XMLValCommonVOObj.ActionList.Contains("OV") && holds(conditions(rule.Conditions), parameters, hardStops))
                 {
                     overridable.addAppError(new Utility.Standard.Util.AppError(rule.XMLValCommonVOObj.EnMessage, true, true));
                 }
             }
+        }
+
+        /// <summary>The common part of a rule set of the permit rules file (for the edit rules read by the database's reader too).</summary>
+        private XMLValCommonVO commonOf(XElement ruleSet)
+        {
+            return common(ruleSet);
+        }
+
+        /// <summary>Whether every Condition element (the permit rules file's attributes) holds for the parameters.</summary>
+        private bool holdsAll(List<XElement> conditionElements, List<PermitRuleParamVo> parameters, AppErrors errors)
+        {
+            return holds(conditions(conditionElements), parameters, errors);
         }
     }
 }

@@ -14,19 +14,9 @@ namespace PermitServiceLayer.Service
             return new CdPermitFeeTypeServiceImpl();
         }
 
-        public static McsDocumentService getMcsDocumentService()
-        {
-            return new McsDocumentServiceImpl();
-        }
-
         public static McsPermitDefDocService getMcsPermitDefDocService()
         {
             return new McsPermitDefDocServiceImpl();
-        }
-
-        public static McsPermitRouteService getMcsPermitRouteService()
-        {
-            return new McsPermitRouteServiceImpl();
         }
 
         public static McsPermitTagService getMcsPermitTagService()

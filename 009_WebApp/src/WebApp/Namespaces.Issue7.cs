@@ -23,7 +23,6 @@ namespace PermitGenUtil.Util.Factory { }
 namespace PermitGenUtil.Util.Helpers { }
 namespace PermitGenUtil.Util.IRP { }
 namespace PermitGenUtil.Util.Rule { }
-namespace PermitGenUtil.Util.SpecConditionConstants.XmlValidation.GenericValidation { }
 namespace PermitGenUtil.presentation { }
 namespace PermitOutBound { }
 namespace PermitServiceLayer.Dao { }

@@ -16,11 +16,12 @@ namespace Utility.Core.Models.Address
         public string City { get; set; }
         public string Zip { get; set; }
         public string Jur { get; set; }
-        public List<SelectListItem> JurList { get; set; }
+        public List<SelectListItem> JurList { get; set; } = new List<SelectListItem>();
         public string County { get; set; }
         public string CountyCode { get; set; }
         public string Country { get; set; }
         public string AttnTo { get; set; }
+        public bool NoPhyAddr { get; set; }
         public string ValidAddressInd { get; set; }
         public DateTime EffDate { get; set; }
         public DateTime ExpDate { get; set; }

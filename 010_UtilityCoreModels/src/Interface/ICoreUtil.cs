@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Utility.Core.Models;
 using Utility.Core.Util;
@@ -11,6 +12,12 @@ namespace Utility.Core.Interface
     {
         /// <summary>Shows the errors and messages on the page through the model state.</summary>
         void setModelErrors(AppErrors errors, ModelStateDictionary modelState);
+
+        /// <summary>Records the page shown (modelName) as the session's active menu entry.</summary>
+        void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext);
+
+        /// <summary>The name of the page a result shows or redirects to.</summary>
+        string getModelNameFromActionResult(ActionResult result);
 
         /// <summary>The column (one of columns) and order a DataTables grid asks to sort by (iSortCol_0, sSortDir_0).</summary>
         void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortExpression, out SortDirection sortDirection);

@@ -4,6 +4,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using ClosedXML.Excel;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Utility.Core.Interface;
 using Utility.Core.Models;
@@ -23,6 +24,20 @@ namespace Utility.Core.Util
                 return;
             foreach (AppError error in errors.getIrpError())
                 modelState.AddModelError(error.FieldName ?? string.Empty, error.getMessage());
+        }
+
+        public void DoWebProLogicForIrpOO(bool isIrp, bool isOO, string modelName, WebSessionContext webContext)
+        {
+            webContext.ActiveSideMenu = modelName;
+        }
+
+        public string getModelNameFromActionResult(ActionResult result)
+        {
+            if (result is ViewResult view)
+                return view.ViewName;
+            if (result is RedirectToActionResult redirect)
+                return redirect.RouteValues?["displayPage"]?.ToString() ?? redirect.ActionName;
+            return null;
         }
 
         public void getSortExpressionsForDataTable(HttpRequest request, JQueryDataTableParamModel param, string[] columns, out string sortExpression, out SortDirection sortDirection)

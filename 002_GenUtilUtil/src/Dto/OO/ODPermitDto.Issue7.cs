@@ -6,7 +6,6 @@ namespace GenUtil.Dto.OO
     public partial class ODPermitDto
     {
         public DateTime PermitEffDt3 { get; set; }
-        public DateTime PermitExpDt3 { get; set; }
         public string EtermCreditType { get; set; }
         public int EtermApprovedDays { get; set; }
         public int AccUID { get; set; }

@@ -18,8 +18,6 @@ namespace GenUtil.Dto.OO
         public DateTime BillDate { get; set; }
         public DateTime InvoiceD { get; set; }
         public string WaiverF { get; set; }
-        public int RouteUid { get; set; }
-        public int QueueId { get; set; }
         public string AuthMvmtE { get; set; }
         public string AuthMvmtF { get; set; }
         public DateTime LastUpdTs { get; set; }

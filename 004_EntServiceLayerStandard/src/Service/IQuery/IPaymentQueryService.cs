@@ -33,5 +33,8 @@ namespace EntServiceLayer.Standard.Service.IQuery
             int sortPriority, string sortColumn, SortDirection sortDirection, ref int totalCount, int maxRank);
         List<MvWebPayChildDto> getMvWebPayChildDto(int webPayUid);
         SupplementDto getSupplementDto(int invoiceNo);
+
+        /// <summary>Every credit, prepaid and escrow row of a customer.</summary>
+        List<MvCustCrEscrowDto> getMvCustCrEscrowDtosAll(int can);
     }
 }

@@ -31,8 +31,8 @@ namespace OdFeeDllProject.dto
         public decimal PrevWidth { get; set; }
         public decimal Length { get; set; }
         public decimal PrevLength { get; set; }
-        public decimal Weight { get; set; }
-        public decimal PrevWeight { get; set; }
+        public double Weight { get; set; }
+        public double PrevWeight { get; set; }
         public double TotalDistance { get; set; }
         public double PrevTotalDistance { get; set; }
         public int NoOfPermits { get; set; }

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using GenUtil;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util;
+using GenUtil.Util.Email;
 using PermitServiceLayer.Util;
 using Resources;
 using GenServiceLayer.service;

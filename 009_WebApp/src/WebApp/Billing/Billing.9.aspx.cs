@@ -584,7 +584,7 @@ namespace WebApp.Billing
                 GenUtil.Dto.OO.Vo.XMLEditBusinessRuleVO xmlEditBusinessRuleVo = speciaConditionService.XEelementToXMLEditBusinessRuleVO(xmlRuleElem, context);
                 // Errors raised while evaluating a rule always count as hard stops, whether or not
                 // its condition is true.
-                appErrorsHardStop.addAppErrors(speciaConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVo, PermitRuleParamVoList, out isValidateConditionTrue));
+                appErrorsHardStop.addAppErrors(speciaConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVo, PermitRuleParamVoList, ref isValidateConditionTrue));
                 if (isValidateConditionTrue)
                 {
                     // When a rule lists both actions, "HS" wins and "WR" is not added. Hard-stop

@@ -1,8 +1,10 @@
 namespace Utility.Standard.Dto.Enterprise
 {
-    /// <summary>A fee code's description (code table SRVCTRANS).</summary>
+    /// <summary>A fee code: its description (code table SRVCTRANS) and its fee (dbo.CD_SRVC_TRANS).</summary>
     public class CdSrvcTransDto
     {
+        public string SrvcTransCd { get; set; }
         public string CdDesc { get; set; }
+        public decimal SrvcFeeAmt { get; set; }
     }
 }

@@ -1,9 +1,8 @@
 namespace GenUtil.Dto.OO.Vo
 {
-    /// <summary>The load row's id, and whether its weights are enhanced-permit weights only ("Y").</summary>
+    /// <summary>Whether the load row's weights are enhanced-permit weights only ("Y"); its id is LoadId.</summary>
     public partial class PermitLoadChartValDtoVo
     {
-        public int LoadId { get; set; }
         public string WeightEnhOnly { get; set; }
     }
 }

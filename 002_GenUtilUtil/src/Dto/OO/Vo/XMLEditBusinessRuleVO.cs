@@ -1,11 +1,15 @@
 using System.Collections.Generic;
+using System.Xml.Linq;
 
 namespace GenUtil.Dto.OO.Vo
 {
-    /// <summary>A permit rule set: it holds when all its conditions hold for the rule parameters.</summary>
+    /// <summary>
+    /// An edit rule of a rule set: its conditions (Condition elements: param, operator GT/GE/LT/LE/EQ/NE,
+    /// value), all of which must hold, and what it then does (XMLValCommonVOObj).
+    /// </summary>
     public class XMLEditBusinessRuleVO
     {
+        public List<XElement> Conditions { get; set; }
         public XMLValCommonVO XMLValCommonVOObj { get; set; }
-        public List<XMLRuleConditionVO> Conditions { get; set; }
     }
 }

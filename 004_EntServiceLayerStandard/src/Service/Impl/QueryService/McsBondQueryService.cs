@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Common;
+using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 
@@ -36,6 +37,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 BondPrdFromDt = r["BOND_PRD_FROM_DT"] as DateTime?,
                 BondPrdToDt = r["BOND_PRD_TO_DT"] as DateTime?,
             }).FirstOrDefault();
+        }
+
+        public bool chkForCustomerUpdate(int can)
+        {
+            return Convert.ToInt32(EntDb.Scalar("SELECT COUNT(*) FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @CAN AND BOND_STATUS = 'A'", "CAN", can)) > 0;
         }
     }
 }
