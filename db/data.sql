@@ -228,3 +228,14 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'C', 'E', 'Closed'),
   ('SUPPSTS', 'C', 'F', 'Fermé')
   ON CONFLICT DO NOTHING;
+-- Issue 11b: fee operations, fee categories and fee types of the permit-definition fees.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('FEEOPR', 'F', 'E', 'Fixed'), ('FEEOPR', 'F', 'F', 'Fixe'),
+  ('FEEOPR', 'D', 'E', 'Dynamic'), ('FEEOPR', 'D', 'F', 'Dynamique'),
+  ('FEECAT', 'F', 'E', 'Permit Fee'), ('FEECAT', 'F', 'F', 'Frais de permis'),
+  ('FEECAT', 'T', 'E', 'Transaction Fee'), ('FEECAT', 'T', 'F', 'Frais de transaction');
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
+  ('PMTFEE', 'F', 'F', 'Permit Fee', 'Frais de permis', '4100-010'),
+  ('ADMFEE', 'F', 'T', 'Administration Fee', 'Frais d''administration', '4100-020'),
+  ('AMDFEE', 'F', 'T', 'Amendment Fee', 'Frais de modification', '4100-030'),
+  ('KMFEE', 'D', 'F', 'Distance Fee', 'Frais de distance', '4100-040');

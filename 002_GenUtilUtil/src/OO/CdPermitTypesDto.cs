@@ -3,7 +3,7 @@ namespace GenUtil.Util.OO
     /// <summary>
     /// A permit type (coo.CD_PERMIT_TYPE), one row per version (PermitSeqNbr) of a permit code.
     /// </summary>
-    public class CdPermitTypesDto
+    public partial class CdPermitTypesDto
     {
         public string PermitCd { get; set; }
         public int PermitSeqNbr { get; set; }

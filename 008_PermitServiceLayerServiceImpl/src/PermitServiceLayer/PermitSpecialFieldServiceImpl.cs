@@ -4,7 +4,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class PermitSpecialFieldServiceImpl : PermitSpecialFieldService
+    public partial class PermitSpecialFieldServiceImpl : PermitSpecialFieldService
     {
         public List<McsPermitSpecialFieldDto> getPermitSpecialFieldList(string permitCd, int permitSeqNbr, int screenId, int userControlId)
         {

@@ -3,7 +3,7 @@ using GenUtil.Dto.OO;
 
 namespace PermitServiceLayer.Service
 {
-    public interface SpecialConditionService
+    public partial interface SpecialConditionService
     {
         /// <summary>The conditions linked to the permit type version.</summary>
         List<McsPermitCondLnkDefDto> getMcsPermitCondLnkDefDto(string permitCd, int permitSeqNbr);

@@ -9,7 +9,7 @@ using AppError = Utility.Standard.Util.AppError;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class SpecialConditionServiceImpl : SpecialConditionService
+    public partial class SpecialConditionServiceImpl : SpecialConditionService
     {
         /// <summary>The model year codes of the VIN's 10th character, from 2001 on (a 30-year cycle).</summary>
         private const string ModelYearCodes = "123456789ABCDEFGHJKLMNPRSTVWXY";

@@ -6,7 +6,7 @@ namespace PermitGenUtil.Util
     /// The help texts of the permit pages, kept in the application cache by page and language
     /// ("GENERAL_E"): a JSON object of field id to help text.
     /// </summary>
-    public static class OdowUtil
+    public static partial class OdowUtil
     {
         public static class OOHelpPageName
         {

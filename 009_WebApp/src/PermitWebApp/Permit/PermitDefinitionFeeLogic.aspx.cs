@@ -20,7 +20,7 @@ namespace PermitWebApp.Permit
 {
     public class PermitDefinitionFeeLogic : McsPage
     {
-        private static AppLogger logger = new AppLogger(typeof(PermitDefinitionGeneral));
+        private static AppLogger logger = new AppLogger(typeof(PermitDefinitionFeeLogic));
         private AppErrors appErrors = new AppErrors();
         protected ODOWPermitDefTab ODOWPermitDefTab;
         protected ValidationSummary ValidationSummary1;
@@ -561,7 +561,7 @@ namespace PermitWebApp.Permit
                 vo.FeeOperation = ddlFeeOperation.SelectedValue;
                 vo.FeeCategory = ddlCategory.SelectedValue;
                 vo.FixedFeeType = FeeTypeFixedDdl.SelectedValue;
-                vo.DynamicFeetype = FeeTypeFixedDdl.SelectedValue;
+                vo.DynamicFeetype = FeeTypeDynamicDdl.SelectedValue;
                 TextBox FeeEffDtTxt = row.FindControl("FeeEffDtTxt") as TextBox;
                 // EffDt and ExpDt are set only for text in the expected format. Otherwise they
                 // keep their default value, and ValidateFees treats that default as "not a valid
@@ -747,7 +747,7 @@ namespace PermitWebApp.Permit
                 // is not in the list makes the DropDownList throw on data binding.
                 bindFees(ddlFeeOperation, ddlCategory, FeeTypeFixedDdl, FeeTypeDynamicDdl);
                 FeeTypeFixedDdl.SelectedValue = feesVo.FixedFeeType;
-                FeeTypeDynamicDdl.SelectedValue = feesVo.FixedFeeType;
+                FeeTypeDynamicDdl.SelectedValue = feesVo.DynamicFeetype;
             }
         }
 

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using GenUtil.Dto.OO;
+
+namespace PermitDataLayer.Dao
+{
+    /// <summary>
+    /// The fee types (coo.CD_PERMIT_FEE_TYPE) and the fees of permit type versions (coo.CD_PERMIT_DEF_FEE).
+    /// </summary>
+    public interface PermitDefFeeDao
+    {
+        List<PermitDefFeeDto> getPermitDefFeeDtoList(string baseJuris, string permitCd, int permitSeqNbr);
+
+        /// <summary>The fee of the type in the latest version of the permit type that has it; null when none.</summary>
+        PermitDefFeeDto getLatestPermitDefFee(string baseJuris, string permitCd, string feeType);
+
+        List<CdPermitFeeTypeDto> getCdPermitFeeTypeDtosByFeeOperation(string feeOperation);
+
+        CdPermitFeeTypeDto getCdPermitFeeTypeDto(string feeType);
+
+        /// <summary>Replaces the fees of the permit type version.</summary>
+        void replacePermitDefFees(string baseJuris, string permitCd, int permitSeqNbr, List<PermitDefFeeDto> fees);
+
+        void deletePermitDefFees(string baseJuris, string permitCd, int permitSeqNbr);
+    }
+}

@@ -1,0 +1,3 @@
+// Namespaces that the permit-definition pages import but use nothing of.
+namespace GenUtil.Dto.OO.Vo.Common { }
+namespace PermitServiceLayer.Service.OO.Impl { }
