@@ -10,6 +10,8 @@ namespace PermitDataLayer.Dao.sql
         private const string SQL_GET_LATEST =
             "SELECT PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, TRANS_STATUS_IND FROM coo.CD_PERMIT_TYPE "
             + "WHERE BASE_JUR = @BASE_JUR AND PERMIT_CD = @PERMIT_CD ORDER BY PERMIT_SEQ_NBR DESC LIMIT 1";
+        private const string SQL_GET_MAX_PERMIT_CD =
+            "SELECT MAX(PERMIT_CD) FROM coo.CD_PERMIT_TYPE WHERE BASE_JUR = @BASE_JUR AND SUBSTRING(PERMIT_CD, 1, 2) = @PERMIT_CATEGORY";
         private const string SQL_UPDATE_TRANS_STATUS =
             "UPDATE coo.CD_PERMIT_TYPE SET TRANS_STATUS_IND = @TRANS_STATUS_IND "
             + "WHERE BASE_JUR = @BASE_JUR AND PERMIT_CD = @PERMIT_CD AND PERMIT_SEQ_NBR = @PERMIT_SEQ_NBR";
@@ -30,6 +32,11 @@ namespace PermitDataLayer.Dao.sql
                 dto.TransStatusInd = DaoSupport.text(reader, "TRANS_STATUS_IND");
                 return dto;
             }, "@BASE_JUR", baseJuris, "@PERMIT_CD", permitCd).FirstOrDefault();
+        }
+
+        public string getMaxPermitCode(string baseJuris, string permitCategory)
+        {
+            return (string)DaoSupport.scalar(SQL_GET_MAX_PERMIT_CD, "@BASE_JUR", baseJuris, "@PERMIT_CATEGORY", permitCategory);
         }
 
         public void updateTransStatus(string baseJuris, string permitCd, int permitSeqNbr, string transStatusInd)

@@ -7,5 +7,10 @@ namespace GenUtil.Util.OO
 
         /// <summary>The definition's state (ODOWConstants.Status PENDING while being defined, COMPLETE).</summary>
         public string TransStatusInd { get; set; }
+
+        public int getPermitSeqNbr()
+        {
+            return PermitSeqNbr;
+        }
     }
 }

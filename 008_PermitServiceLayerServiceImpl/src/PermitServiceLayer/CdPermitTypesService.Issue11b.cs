@@ -6,5 +6,8 @@ namespace PermitServiceLayer.Service
     {
         /// <summary>The latest version of the permit type with its definition state; null when none.</summary>
         CdPermitTypesDto getCdPermitTypesDtoLeatest(string baseJuris, string permitCd);
+
+        /// <summary>The highest permit code of the category (its first two letters); null when none.</summary>
+        string getMaxPermitCode(string baseJuris, string permitCategory);
     }
 }

@@ -9,5 +9,10 @@ namespace PermitServiceLayer.Service.Impl
         {
             return odowDaoFactory.getCdPermitTypesDao().getCdPermitTypesDtoLeatest(baseJuris, permitCd);
         }
+
+        public string getMaxPermitCode(string baseJuris, string permitCategory)
+        {
+            return odowDaoFactory.getCdPermitTypesDao().getMaxPermitCode(baseJuris, permitCategory);
+        }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Web.UI;
-using PermitServiceLayer.Service.odowServiceLocator;
+using PermitServiceLayer.Service;
 using GenServiceLayer.Util;
 using GenUtil.Util.OO;
 using GenUtil.Util;
