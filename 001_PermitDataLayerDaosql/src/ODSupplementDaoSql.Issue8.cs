@@ -17,7 +17,8 @@ namespace PermitDataLayer.Dao.sql
             + " SUP.CREATE_USERID, SUP.CREATE_TS, SUP.PERMIT_DEF_SEQ_NBR, SUP.GEN_SVC_PERMIT_NAME, SUP.FLEET_PERMIT_F,"
             + " SUP.REFS_AN_PERMIT_NBR, SUP.PERMIT_CNT, SUP.TARIFF_F, SUP.REPORT_F, SUP.NBR_OF_LOADS, SUP.FARM_PLATE_NBR,"
             + " SUP.PREV_NBR_PERMIT_PURCHASED, SUP.NBR_ACTIVE_PERMITS_PREV_YR, SUP.SESSION_NBR, SUP.LD_UID,"
-            + " SUP.FINANCIAL_TRANS, SUP.PAYMENT_D, SUP.INVOICE_NBR"
+            + " SUP.FINANCIAL_TRANS, SUP.PAYMENT_D, SUP.INVOICE_NBR, COALESCE(SUP.TOW_TRUCK_CERTIFICATE_PATH, '') AS TOW_TRUCK_CERTIFICATE_PATH,"
+            + " COALESCE(SUP.QUEUE_ID, 0) AS QUEUE_ID, SUP.ROUTE_UID"
             + " FROM coo.MCS_PERMIT_ODOW_SUP SUP";
         private const string SQL_GET_SUPPLEMENT = SUPPLEMENT_DETAIL_COLUMNS
             + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.PERMIT_CD = @PERMIT_CD AND SUP.PERMIT_CCYY = @PERMIT_CCYY"
@@ -114,6 +115,9 @@ namespace PermitDataLayer.Dao.sql
             dto.FinancialTrans = dbReader["FINANCIAL_TRANS"] == DBNull.Value ? null : Convert.ToString(dbReader["FINANCIAL_TRANS"]);
             dto.PaymentD = dbReader["PAYMENT_D"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(dbReader["PAYMENT_D"]);
             dto.InvoiceNbr = dbReader["INVOICE_NBR"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["INVOICE_NBR"]);
+            dto.TowTruckCertificatePath = DaoSupport.text(dbReader, "TOW_TRUCK_CERTIFICATE_PATH");
+            dto.QueueId = Convert.ToInt32(dbReader["QUEUE_ID"]);
+            dto.RouteUid = dbReader["ROUTE_UID"] == DBNull.Value ? 0 : Convert.ToInt32(dbReader["ROUTE_UID"]);
             return dto;
         }
     }

@@ -10,7 +10,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class ODPermitServiceImpl : ODPermitService
+    public partial class ODPermitServiceImpl : ODPermitService
     {
         public ODPermitDto getPermitDto(int accountNbr, string permitCd, int permitCcyy, int seqNbr, short permitMm)
         {
@@ -118,28 +118,12 @@ namespace PermitServiceLayer.Service.Impl
             return odowDaoFactory.getPermitDao().getRenewalNoticeDataSet(month, year, accountNo);
         }
 
+        /// <summary>All the permit's values (the enquiry compares them with a history row's).</summary>
         public ODPermitHistDto convertToPermitHistDto(ODPermitDto permitDto)
         {
-            return new ODPermitHistDto
-            {
-                AccountNbr = permitDto.AccountNbr,
-                PermitCD = permitDto.PermitCD,
-                PermitCCYY = permitDto.PermitCCYY,
-                PermitMm = permitDto.PermitMm,
-                SeqNbr = permitDto.SeqNbr,
-                SuppNbr = permitDto.SuppNbr,
-                PermitNbr = permitDto.PermitNbr,
-                PermitStatus = permitDto.PermitStatus,
-                PermitStatusDT = permitDto.PermitStatusDT,
-                PermitAppStatus = permitDto.PermitAppStatus,
-                AppStatusDate = permitDto.AppStatusDate,
-                PermitEffDT = permitDto.PermitEffDT,
-                PermitExpDT = permitDto.PermitExpDT,
-                OfficeId = permitDto.OfficeId,
-                LastUpdUserId = permitDto.LastUpdUserId,
-                LastUpdTs = permitDto.LastUpdTs,
-                PermitTs = DateTime.Now
-            };
+            ODPermitHistDto permitHistDto = Newtonsoft.Json.JsonConvert.DeserializeObject<ODPermitHistDto>(Newtonsoft.Json.JsonConvert.SerializeObject(permitDto));
+            permitHistDto.PermitTs = DateTime.Now;
+            return permitHistDto;
         }
 
         public void setSessionNbrAndTransectionIdInContext(SessionContext context, ODSupplementDto supplementDto)
