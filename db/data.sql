@@ -288,4 +288,25 @@ INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E
   ('PMTFEE', 'F', 'F', 'Permit Fee', 'Frais de permis', '4100-010'),
   ('ADMFEE', 'F', 'T', 'Administration Fee', 'Frais d''administration', '4100-020'),
   ('AMDFEE', 'F', 'T', 'Amendment Fee', 'Frais de modification', '4100-030'),
+  ('OVWFEE', 'F', 'F', 'Overweight Fee', 'Frais de surpoids', '4100-050'),
   ('KMFEE', 'D', 'F', 'Distance Fee', 'Frais de distance', '4100-040');
+-- Issue 11b: the lists of the permit definition's general step: permit categories (the first two
+-- letters of a permit code), definition statuses, templates, duration units, hold duration units
+-- and single-trip load types.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OOPMTCAT', 'AN', 'E', 'Annual'), ('OOPMTCAT', 'AN', 'F', 'Annuel'),
+  ('OOPMTCAT', 'SN', 'E', 'Single Trip'), ('OOPMTCAT', 'SN', 'F', 'Voyage unique'),
+  ('OOPMTCAT', 'PJ', 'E', 'Project'), ('OOPMTCAT', 'PJ', 'F', 'Projet'),
+  ('OOPMTCAT', 'ZZ', 'E', 'Other'), ('OOPMTCAT', 'ZZ', 'F', 'Autre'),
+  ('PMTDEFST', 'A', 'E', 'Active'), ('PMTDEFST', 'A', 'F', 'Actif'),
+  ('PMTDEFST', 'D', 'E', 'Deactivated'), ('PMTDEFST', 'D', 'F', 'Désactivé'),
+  ('PMTTMPL', 'STD', 'E', 'Standard Permit'), ('PMTTMPL', 'STD', 'F', 'Permis standard'),
+  ('PMTDUR', 'N', 'E', 'None'), ('PMTDUR', 'N', 'F', 'Aucune'),
+  ('PMTDUR', 'D', 'E', 'Days'), ('PMTDUR', 'D', 'F', 'Jours'),
+  ('PMTDUR', 'M', 'E', 'Months'), ('PMTDUR', 'M', 'F', 'Mois'),
+  ('PMTDUR', 'A', 'E', 'Edit Logic'), ('PMTDUR', 'A', 'F', 'Logique'),
+  ('HOLDDUR', 'D', 'E', 'Days'), ('HOLDDUR', 'D', 'F', 'Jours'),
+  ('HOLDDUR', 'M', 'E', 'Months'), ('HOLDDUR', 'M', 'F', 'Mois'),
+  ('SLOADTYP', 'GEN', 'E', 'General Load'), ('SLOADTYP', 'GEN', 'F', 'Charge générale'),
+  ('SLOADTYP', 'OTR', 'E', 'Other'), ('SLOADTYP', 'OTR', 'F', 'Autre')
+  ON CONFLICT DO NOTHING;

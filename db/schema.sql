@@ -1395,6 +1395,7 @@ CREATE TABLE coo.MCS_PERMIT_CONDITION (
   EN_TEXT VARCHAR(2000),
   FR_TEXT VARCHAR(2000),
   LOAD_F VARCHAR(1) NOT NULL DEFAULT 'N'
+);
 -- Issue 11b: the permit-type definition wizard. A permit type version's definition is P pending
 -- while it is being defined, C complete once Done is pressed.
 ALTER TABLE coo.CD_PERMIT_TYPE ADD COLUMN IF NOT EXISTS TRANS_STATUS_IND VARCHAR(1) NOT NULL DEFAULT 'C';

@@ -14,7 +14,8 @@ namespace GenServiceLayer.Util
             { "FINISH", "~/ODOW_Default.aspx" },
             { "MainMenu", "~/ODOW_Default.aspx" },
             { "CancelPayment", "~/Payment/CancelPaymentSearch.aspx" },
-            { "LedgerReport", "~/Ledger_Report/LedgerReport.aspx" }
+            { "LedgerReport", "~/Ledger_Report/LedgerReport.aspx" },
+            { "PermitDefinition", "~/Permit/PermitDefinitionGeneral.aspx" }
         };
 
         /// <summary>
