@@ -76,6 +76,17 @@ namespace Permit.Tests
             Assert.Equal("0", scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_DEF_FEE WHERE PERMIT_CD = 'ZZ19'"));
         }
 
+        [Fact]
+        public async Task CancelBacksOutThePendingDefinition()
+        {
+            HttpClient browser = await openFeesPage();
+            string html = await browser.GetStringAsync(baseUrl + "/Permit/PermitDefinitionFeeLogic.aspx");
+            HttpResponseMessage cancelled = await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html,
+                new Dictionary<string, string> { { "btnCancel", "Cancel" } });
+            Assert.Equal(HttpStatusCode.Found, cancelled.StatusCode);
+            Assert.Equal("0", scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'ZZ19'"));
+        }
+
         /// <summary>Inserts the pending permit type, signs in and picks it on the general step.</summary>
         private static async Task<HttpClient> openFeesPage()
         {

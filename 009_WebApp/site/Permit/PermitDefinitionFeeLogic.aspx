@@ -86,7 +86,7 @@
         <asp:Button ID="btnDone" runat="server" Text="Done" OnClick="btnDone_Click" />
         <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" CausesValidation="false" />
         <asp:Button ID="Back" runat="server" Text="Back" OnClick="Back_Click" CausesValidation="false" />
-        <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" CausesValidation="false" />
+        <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
         <asp:Button ID="btnHelp" runat="server" Text="Help" CausesValidation="false" />
     </asp:Panel>
 </asp:Content>
