@@ -1,4 +1,3 @@
-using static Utility.Core.MVC.HttpResponseMessageExtensions;
 using System;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -8,27 +7,19 @@ using System.Data;
 using System.Collections.Generic;
 using Utility.Standard.Resources;
 using Utility.Standard.Interface;
-using Utility.Standard.Container;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.CashDrawer;
-using Utility.Core.BusinessObject.Interface;
-using EntUICOutbound.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Core.MVC;
 using Utility.Core.Models;
-using EntServiceLayer.Standard.BusinessObject.Interface;
 using Microsoft.AspNetCore.Authorization;
-using Utility.Standard.BusinessObject.Enterprise;
-using GenServiceLayer.Standard.BusinessObject.Implementation;
 using System.Linq;
-using Unity;
 using Utility.Core.Interface;
 using Microsoft.AspNetCore.Http;
 using System.Net.Security;
-using EntServiceLayer.Standard.BusinessObject.Implementation;
 using Utility.Core.Extensions;
 using Serilog;
 
@@ -261,9 +252,9 @@ namespace EntMvc.Core.Controllers
                         .Select(t => new object[] { 
                         t.Field<object>("CASH_DR_ID").ToString(),
                          t.Field<string>("USER_ID").ToString(), 
-                         StringUtil.DateToString(t.Field<object>("BUS_DT").ConvertToDateTime()),
+                         t.Field<string>("BUS_DT"),
                          t.Field<string>("LOC_ID").ToString(),
-                         t.Field<object>("CASH_DR_ID") + "-" + StringUtil.DateToString(t.Field<object>("BUS_DT").ConvertToDateTime()) + "-" + t.Field<string>("LOC_ID"),
+                         t.Field<object>("CASH_DR_ID") + "-" + t.Field<string>("BUS_DT") + "-" + t.Field<string>("LOC_ID"),
                          t.Field<object>("CASH_DR_ID")+"-"+t.Field<string>("LOC_ID"),
                          t.Field<object>("CASH_DR_ID") // for view col
                          

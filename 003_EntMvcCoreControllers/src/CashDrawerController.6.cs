@@ -1,10 +1,3 @@
-using EntMvc.Core.Binders;
-using EntServiceLayer.Standard.Reports;
-using EntServiceLayer.Standard.Service.Query;
-using EntUICOutbound.Standard.Service.QueryUIC;
-using GenOutbound.Standard.UIC;
-using GenOutbound.Standard.UIC.Common;
-using GenServiceLayer.Standard.Service.Query;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -17,21 +10,15 @@ using System.Linq;
 using System.Linq.Expressions;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
-using Utility.Core.ModelBinder;
+using Utility.Core.Models;
 using Utility.Core.Models.CashDrawer;
-using Utility.Core.Models.CashDrawerReceipts;
-using Utility.Core.Models.CashDrawerReport;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
-using Utility.Standard.Resources.Config;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.Generic;
-using Utility.Standard.Vo.Generic;
-using Utility.Standard.Vo.Report;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
@@ -78,7 +65,7 @@ namespace EntMvc.Core.Controllers
                     case Buttons.GridSelect:
                         logger.info("HandleReconcileCashDrawer(), Button Clicked= " + Buttons.GridSelect);
                         model = fillPaymentDetails(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawer", model);
+                        retActionResult = View("ReconcileCashDrawer", model);
                         break;
                     case Buttons.Add:
                         logger.info("HandleReconcileCashDrawer(), Button Clicked= " + Buttons.Add);
@@ -442,12 +429,12 @@ namespace EntMvc.Core.Controllers
                     case Buttons.GridSelect:
                         logger.info("HandleReconcileCashDrawerView(), Button Clicked= " + Buttons.GridSelect);
                         model = fillPaymentDetails(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawerView", model);
+                        retActionResult = View("ReconcileCashDrawerView", model);
                         break;
                     case Buttons.Add:
                         logger.info("HandleReconcileCashDrawerView(), Button Clicked= " + Buttons.Add);
                         model = fillDenominationPopUp(model, incommingFormCollection);
-                        retActionResult = View("ReconcileCashdrawerView", model);
+                        retActionResult = View("ReconcileCashDrawerView", model);
                         break;
                 }
             }

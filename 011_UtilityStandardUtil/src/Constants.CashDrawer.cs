@@ -11,6 +11,24 @@ namespace Utility.Standard.Util
     {
         /// <summary>Enterprise permits are sold (their supplements give the dates of a cart's permit rows).</summary>
         public static bool IsEnterprisePermitPresent => Setting("IsEnterprisePermitPresent") == "Y";
+        /// <summary>Escrow pay types are counted in the drawers.</summary>
+        public static bool AllowEscrowPayTypes => Setting("Constants:AllowEscrowPayTypes") == "Y";
+
+        /// <summary>The pay types whose payments are listed one by one on the cheque details report (cheques, certified funds).</summary>
+        public static readonly string[] CheckDetails = { "UICHQ", "UICEF", "CICHQ", "CICEF" };
+
+        /// <summary>The card pay types.</summary>
+        public static readonly string[] CreditCardDetails = { "UICRD", "CICRD" };
+
+        /// <summary>The map key of a drawer count's pay types.</summary>
+        public const string RECONCILE_CASH_DR_PAY_TYPE_VO = "RECONCILE_CASH_DR_PAY_TYPE_VO";
+
+        /// <summary>The drawer statuses.</summary>
+        public static readonly Dictionary<string, string> CashDrStatus = new Dictionary<string, string>
+        {
+            { "O", "Open" }, { "I", "Initialized" }, { "H", "Held" }, { "R", "Reconciled" }, { "C", "Closed" },
+        };
+
 
         /// <summary>
         /// Texts in the descriptions and program transactions of invoices that are not of a program
@@ -28,14 +46,18 @@ namespace Utility.Standard.Util
         {
             /// <summary>
             /// The message of a key, its {0}, {1}… filled from args: the catalog entry of the section
-            /// ApplicationMessages ("E|text" for an error, "I|text" for information), else the text of
-            /// Resources/AppResources.resx (an error). An unknown key gives an error whose text is the key.
+            /// ApplicationMessages ("kind|text", kind E an error, O an error a supervisor may override,
+            /// W a warning, I information), else the text of Resources/AppResources.resx (an error). An
+            /// unknown key gives an error whose text is the key.
             /// </summary>
             public static AppError ApplicationMessages(string key, params string[] args)
             {
                 string entry = Setting("ApplicationMessages:" + key) ?? "E|" + (AppResources.ResourceManager.GetString(key) ?? key);
+                string kind = entry.Substring(0, 1);
                 string text = args == null || args.Length == 0 ? entry.Substring(2) : string.Format(entry.Substring(2), args);
-                return new AppError(null, key, text, key, !entry.StartsWith("I|"));
+                if (kind == "I")
+                    return new AppError(null, key, text, key, false, "info");
+                return new AppError(null, key, text, key, kind == "E" || kind == "O") { IsOverridable = kind == "O" };
             }
 
             /// <summary>The text of a key's message (see ApplicationMessages).</summary>
@@ -48,15 +70,17 @@ namespace Utility.Standard.Util
             public static string BLOCK_SIZE => Setting("UtilSettings:BlockSize");
             public static int BlockSize => StringUtil.ConvertToInt(BLOCK_SIZE);
             public static string BatchOfficeLocation => Setting("UtilSettings:BatchOfficeLocation");
-            public static string RoleLBP => Setting("UtilSettings:RoleLBP");
-            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles");
+            public static string RoleLBP => Setting("UtilSettings:RoleLBP") ?? string.Empty;
+            public static string CollectionRoles => Setting("UtilSettings:CollectionRoles") ?? string.Empty;
             /// <summary>The drawer statuses ("E", "W", "O") for which open drawers block reconciling.</summary>
             public static string CashDrawerHoldAllRecon => Setting("UtilSettings:CashDrawerHoldAllRecon");
         }
 
         public static partial class IrpSettings
         {
-            public static string SuperRoles => Setting("IrpSettings:SuperRoles");
+            public static string SuperRoles => Setting("IrpSettings:SuperRoles") ?? string.Empty;
+            /// <summary>The folder of the merged PDFs (ends with a separator).</summary>
+            public static string MergeFilePath => Setting("IrpSettings:MergeFilePath");
         }
 
         public static partial class AppUtil
@@ -71,6 +95,39 @@ namespace Utility.Standard.Util
             }
 
             /// <summary>The passwords are kept as they are (see the sign-in stand-in), so this gives the text back.</summary>
+            /// <summary>An error (GEN2002) when the date of the field label is not a real date.</summary>
+            public static AppErrors ValidateDate(string label, DateTime date)
+            {
+                AppErrors errors = new AppErrors();
+                if (date == DateTime.MinValue)
+                    errors.addAppError(UtilSettings.ApplicationMessages("GEN2002", label));
+                return errors;
+            }
+
+            /// <summary>The PDFs of files that exist, one after the other, in one PDF of the name in folder; its path, or "" when there were none.</summary>
+            public static string mergePdfFiles(List<string> files, string folder, string name, bool deleteFiles = false)
+            {
+                List<string> existing = files.Where(f => !string.IsNullOrEmpty(f) && System.IO.File.Exists(f)).ToList();
+                if (existing.Count == 0)
+                    return string.Empty;
+                System.IO.Directory.CreateDirectory(folder);
+                using (PdfSharp.Pdf.PdfDocument merged = new PdfSharp.Pdf.PdfDocument())
+                {
+                    foreach (string file in existing)
+                        using (PdfSharp.Pdf.PdfDocument part = PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                            foreach (PdfSharp.Pdf.PdfPage page in part.Pages)
+                                merged.AddPage(page);
+                    merged.Save(System.IO.Path.Combine(folder, name));
+                }
+                return System.IO.Path.Combine(folder, name);
+            }
+
+            /// <summary>The role works at a financial location (one of the collection roles).</summary>
+            public static bool checkForFinancialLocationEnable(string role)
+            {
+                return StringUtil.equalsIgnoreCaseOr(role, UtilSettings.CollectionRoles.Split(','));
+            }
+
             public static string getPasswordDecrypted(string password, DateTime lastUpdTs)
             {
                 return password;

@@ -85,6 +85,7 @@ namespace Utility.Standard.Util
                 public static string DepositInfoPdfPath => Setting("ReportFolderPath:Enterprise:DepositInfoPdfPath");
                 public static string CCPaymentReportFilePath => Setting("ReportFolderPath:Enterprise:CCPaymentReportFilePath");
                 public static string CredentialPath => Setting("ReportFolderPath:Enterprise:CredentialPath");
+                public static string CashDrawerReportPath => Setting("ReportFolderPath:Enterprise:CashDrawerReportPath");
 
                 /// <summary>Folder of the self-registration uploads (setting ReportFolderPath:SelfRegistrationFilePath).</summary>
                 public static string SelfRegistrationFilePath => Setting("ReportFolderPath:SelfRegistrationFilePath");
@@ -98,6 +99,10 @@ namespace Utility.Standard.Util
                 public static string DepositInfo => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepostInfo.rpt";
                 public static string DepositInfoForUSD => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepostInfoForUsd.rpt";
                 public static string CCPaymentReport => Setting("Urls:ReportTemplate") + "EnterpriseReport/CCPaymentReport.rpt";
+                public static string TransactionEnquiry => Setting("Urls:ReportTemplate") + "EnterpriseReport/TransactionEnquiry.rpt";
+                public static string VehicleByGL => Setting("Urls:ReportTemplate") + "EnterpriseReport/VehicleByGL.rpt";
+                public static string ChequeDetails => Setting("Urls:ReportTemplate") + "EnterpriseReport/ChequeDetails.rpt";
+                public static string CashDrawerHold => Setting("Urls:ReportTemplate") + "EnterpriseReport/CashDrawerHold.rpt";
             }
         }
 
@@ -123,6 +128,26 @@ namespace Utility.Standard.Util
             public const string IRPVEH397 = "IRPVEH397";
             public const string ENTPAY203 = "ENTPAY203";
             public const string ENTPAY206 = "ENTPAY206";
+            public const string GEN1355 = "GEN1355";
+            public const string ENTCLT64 = "ENTCLT64";
+            public const string ENTCLT74 = "ENTCLT74";
+            public const string ENTCLT76 = "ENTCLT76";
+            public const string ENTCLT174 = "ENTCLT174";
+            public const string ENTCLT179 = "ENTCLT179";
+            public const string ENTCLT187 = "ENTCLT187";
+            public const string ENTCLT192 = "ENTCLT192";
+            public const string ENTCLT207 = "ENTCLT207";
+            public const string GEN1225 = "GEN1225";
+            public const string IRPERRCORR72 = "IRPERRCORR72";
+            public const string IRPERRCORR73 = "IRPERRCORR73";
+            public const string IRPERRCORR74 = "IRPERRCORR74";
+            public const string IRPERRCORR76 = "IRPERRCORR76";
+            public const string IRPERRCORR77 = "IRPERRCORR77";
+            public const string IRPERRCORR78 = "IRPERRCORR78";
+            public const string IRPERRCORR79 = "IRPERRCORR79";
+            public const string IRPERRCORR80 = "IRPERRCORR80";
+            public const string IRPERRCORR81 = "IRPERRCORR81";
+            public const string IRPERRCORR82 = "IRPERRCORR82";
         }
 
         public static class EscrowReasonCodes

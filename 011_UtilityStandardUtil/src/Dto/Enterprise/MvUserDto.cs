@@ -5,5 +5,6 @@ namespace Utility.Standard.Dto.Enterprise
     {
         public int AccountNo { get; set; }
         public string MainframeUserId { get; set; }
+        public string UserId { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 namespace Utility.Standard.Dto.UIC
 {
-    /// <summary>A CVIEW carrier lookup by TIN and USDOT number.</summary>
+    /// <summary>A CVIEW carrier lookup by TIN and/or USDOT number.</summary>
     public class CviewRequestObj
     {
         public string TIN { get; set; }

@@ -8,5 +8,8 @@ namespace GenServiceLayer.Standard.Service.ICommand
         void addActivityToLog(char appType, string userId, string officeId, string workstationId, string ipAddress, string activity,
             int can, int supNbr, string permitType, short year, int fleetNbr, int vehId, int invoiceNbr, string permitNbr,
             string vin, string plateNbr, int srvcTransId, SessionContext sessionContext);
+
+        /// <summary>Records an activity (e.g. "OVERRIDE ADDRESS") of a user on an account's fleet and supplement.</summary>
+        void addActivityToLog(char appType, string userId, string officeId, string workstationId, string ipAddress, string activity, int can, int fleetNbr, int fleetExpYear, int supplementNbr, SessionContext context);
     }
 }

@@ -27,7 +27,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public AccountDto getAccountDto(int can)
         {
-            return QueryOne<AccountDto>("SELECT ACCOUNT_NBR, AC_STATUS_IND FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
+            return QueryOne<AccountDto>("SELECT * FROM dbo.IRP_ACCOUNT WHERE ACCOUNT_NBR = @can", "can", can);
         }
 
         public Tuple<DataSet, string, AppErrors> getTransactionDetailForVehicels(DataSet supplements, MvCashDrDto cashDrawer, string language, bool export)
@@ -47,6 +47,30 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             int totalCount = 0;
             DataSet supplements = _mvCashDrDao.searchVehicles(cashDrIds, -1, "CASH_DR_ID", SortDirection.Ascending, 0, ref totalCount);
             return getTransactionDetailForVehicels(supplements, null, null, export);
+        }
+
+        public string getAllsupplementforTransactionInquiry(int cashDrId, ref bool found)
+        {
+            return vehiclesReport(new[] { cashDrId }, ref found);
+        }
+
+        public string getAllsupplementforTransactionInquiryForAllUser(DataSet cashDrawers, ref bool found)
+        {
+            return vehiclesReport(cashDrawers.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["CASH_DR_ID"])).ToArray(), ref found);
+        }
+
+        /// <summary>The vehicles of the drawers' transactions written to a PDF of the VehicleByGL template.</summary>
+        private string vehiclesReport(int[] cashDrIds, ref bool found)
+        {
+            int totalCount = 0;
+            DataSet vehicles = getTransactionDetailForVehicels(_mvCashDrDao.searchVehicles(cashDrIds, -1, "INV_NBR", SortDirection.Ascending, 0, ref totalCount), null, null, false).Item1;
+            vehicles.Tables[0].TableName = "Vehicle_By_GL";
+            found = vehicles.Tables[0].Rows.Count > 0;
+            string path = Constants.ReportFolderPath.Enterprise.CashDrawerReportPath;
+            System.IO.Directory.CreateDirectory(path);
+            string fileName = path + "VehicleByGL_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss.fff") + ".pdf";
+            Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.VehicleByGL, vehicles, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat);
+            return fileName;
         }
 
         private static string text(object value)
@@ -104,7 +128,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         public List<FleetDto> getFleetDtosByAccount(int accountNo)
         {
-            return Query<FleetDto>("SELECT * FROM dbo.MCS_FLEET WHERE ACCOUNT_NBR = @accountNo", "accountNo", accountNo);
+            return Query<FleetDto>("SELECT * FROM dbo.MCS_FLEET WHERE ACCOUNT_NBR = @accountNo ORDER BY FLEET_NBR", "accountNo", accountNo);
         }
     }
 }
