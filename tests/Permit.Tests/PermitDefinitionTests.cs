@@ -87,7 +87,31 @@ namespace Permit.Tests
             Assert.Equal("0", scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'ZZ19'"));
         }
 
-        /// <summary>Inserts the pending permit type, signs in and picks it on the general step.</summary>
+        [Fact]
+        public async Task AnEditsDynamicCodeIsVerifiedByCompilingIt()
+        {
+            HttpClient browser = await openFeesPage();
+            string html = await browser.GetStringAsync(baseUrl + "/Permit/PermitDefinitionFeeLogic.aspx");
+            html = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html,
+                new Dictionary<string, string> { { "UCPermitEdits1$btnAdd", "Add Edit" } })).Content.ReadAsStringAsync();
+            html = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html, new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$UCPermitEdits1$gvEdits$ctl02$lbtnDynamic" }
+            })).Content.ReadAsStringAsync();
+            string invalid = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html, new Dictionary<string, string>
+            {
+                { "UCPermitDynamicRuleEdit$txtDynamicCode", "return 1 +;" }, { "btnVerifyDE", "Verify" }
+            })).Content.ReadAsStringAsync();
+            Assert.DoesNotContain("The dynamic code is valid.", invalid);
+            Assert.Contains("Unexpected symbol", WebUtility.HtmlDecode(invalid));
+            string valid = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html, new Dictionary<string, string>
+            {
+                { "UCPermitDynamicRuleEdit$txtDynamicCode", "return System.DateTime.Today.Year > 2000;" }, { "btnVerifyDE", "Verify" }
+            })).Content.ReadAsStringAsync();
+            Assert.Contains("The dynamic code is valid.", valid);
+        }
+
+        /// <summary>Inserts the pending permit type, signs in, opens the general step from the menu and picks the type there.</summary>
         private static async Task<HttpClient> openFeesPage()
         {
             scalar("DELETE FROM coo.CD_PERMIT_DEF_FEE WHERE PERMIT_CD = 'ZZ19'; DELETE FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'ZZ19';"
@@ -98,6 +122,13 @@ namespace Permit.Tests
                 + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", "SUPERVISOR1|" + DateTime.UtcNow.Ticks)));
             request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
             await browser.SendAsync(request);
+            string home = await browser.GetStringAsync(baseUrl + "/ODOW_Default.aspx");
+            string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">PERMIT DEFINITION<").Groups[1].Value;
+            HttpResponseMessage menu = await post(browser, "/ODOW_Default.aspx", home, new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", WebUtility.HtmlDecode(argument) }
+            });
+            Assert.EndsWith("/Permit/PermitDefinitionGeneral.aspx", menu.Headers.Location.OriginalString);
             string general = await browser.GetStringAsync(baseUrl + "/Permit/PermitDefinitionGeneral.aspx");
             string picked = await (await post(browser, "/Permit/PermitDefinitionGeneral.aspx", general, new Dictionary<string, string>
             {

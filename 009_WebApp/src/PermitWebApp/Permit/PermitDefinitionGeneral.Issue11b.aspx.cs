@@ -66,7 +66,6 @@ namespace PermitWebApp.Permit
                         loads.Items.Add(new ListItem(code.TableE, code.TableCode));
                     }
                 }
-                ddlPermitType.SelectedIndex = -1;
             }
         }
 
