@@ -218,28 +218,28 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VAL
   ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
   ON CONFLICT DO NOTHING;
 -- Issue 7 (Billing): permit fee types and the fee rows of the permit types.
-INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
-  ('NPF', 'New permit fee', 'Droits de nouveau permis', '4100'),
-  ('RNF', 'Renewal fee', 'Droits de renouvellement', '4101'),
-  ('AMF', 'Amendment fee', 'Droits de modification', '4102'),
-  ('TXF', 'Fax surcharge', 'Supplément de télécopie', '4103'),
-  ('AFE', 'Excess weight fee', 'Droits de surpoids', '4104'),
-  ('VCF', 'Vehicle configuration evaluation fee', 'Droits d''évaluation de configuration', '4105');
-INSERT INTO coo.CD_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FUNCTION_CD, FEE_BASIS, FEE_AMT, WEIGHT_CLASS, EFF_DT, EXP_DT) VALUES
-  ('ON', 'AN20', 1, 'NPF', 'NewPermit', 'P', 240.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'AN20', 1, 'RNF', 'RWC', 'P', 200.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'AN20', 1, 'AMF', 'CPR', 'P', 30.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'AN21', 1, 'NPF', 'NewPermit', 'P', 300.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'AN21', 1, 'AFE', NULL, 'W', 0.0100, 'SPC', DATE '2000-01-01', NULL),
-  ('ON', 'SN20', 1, 'NPF', 'NewPermit', 'P', 15.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'SN20', 1, 'NPF', 'NewPermit', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'SN20', 1, 'AMF', 'CPR', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'PJ20', 1, 'NPF', 'NewPermit', 'K', 0.2500, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'SV20', 1, 'NPF', 'NewPermit', 'P', 120.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'CT20', 1, 'NPF', 'NewPermit', 'P', 40.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'VC20', 1, 'VCF', NULL, 'P', 50.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'AN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL),
-  ('ON', 'SN20', 1, 'TXF', NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL);
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
+  ('NPF', 'F', 'F', 'New permit fee', 'Droits de nouveau permis', '4100'),
+  ('RNF', 'F', 'F', 'Renewal fee', 'Droits de renouvellement', '4101'),
+  ('AMF', 'F', 'T', 'Amendment fee', 'Droits de modification', '4102'),
+  ('TXF', 'F', 'T', 'Fax surcharge', 'Supplément de télécopie', '4103'),
+  ('AFE', 'F', 'F', 'Excess weight fee', 'Droits de surpoids', '4104'),
+  ('VCF', 'F', 'F', 'Vehicle configuration evaluation fee', 'Droits d''évaluation de configuration', '4105');
+INSERT INTO coo.CD_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FEE_OPERATION, FEE_CATEGORY, ADMIN_FEE, FUNCTION_CD, FEE_BASIS, FEE_AMT, WEIGHT_CLASS, DEF_FEE_EFF_DT, DEF_FEE_EXP_DT) VALUES
+  ('ON', 'AN20', 1, 'NPF', 'F', 'F', 240.00, 'NewPermit', 'P', 240.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'RNF', 'F', 'F', 200.00, 'RWC', 'P', 200.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'AMF', 'F', 'T', 30.00, 'CPR', 'P', 30.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN21', 1, 'NPF', 'F', 'F', 300.00, 'NewPermit', 'P', 300.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN21', 1, 'AFE', 'F', 'F', 0.01, NULL, 'W', 0.0100, 'SPC', DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'NPF', 'F', 'F', 15.00, 'NewPermit', 'P', 15.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'NPF', 'F', 'F', 5.00, 'NewPermit', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'AMF', 'F', 'T', 5.00, 'CPR', 'L', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'PJ20', 1, 'NPF', 'F', 'F', 0.25, 'NewPermit', 'K', 0.2500, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SV20', 1, 'NPF', 'F', 'F', 120.00, 'NewPermit', 'P', 120.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'CT20', 1, 'NPF', 'F', 'F', 40.00, 'NewPermit', 'P', 40.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'VC20', 1, 'VCF', 'F', 'F', 50.00, NULL, 'P', 50.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'AN20', 1, 'TXF', 'F', 'T', 5.00, NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL),
+  ('ON', 'SN20', 1, 'TXF', 'F', 'T', 5.00, NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL);
 -- Billing (issue 7): delivery methods, electronic delivery types and supplement states.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('ODELVMTH', 'P', 'E', 'Pickup'), ('ODELVMTH', 'P', 'F', 'Ramassage'),
@@ -334,3 +334,35 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('CDAPP', 'OO', 'E', 'Oversize/Overweight'), ('CDAPP', 'OO', 'F', 'Hors normes'),
   ('CDAPP', 'IFTA', 'E', 'IFTA'), ('CDAPP', 'IFTA', 'F', 'IFTA'),
   ('CDAPP', 'ENT', 'E', 'Enterprise'), ('CDAPP', 'ENT', 'F', 'Entreprise');
+-- Issue 11b: fee operations, fee categories and fee types of the permit-definition fees.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('FEEOPR', 'F', 'E', 'Fixed'), ('FEEOPR', 'F', 'F', 'Fixe'),
+  ('FEEOPR', 'D', 'E', 'Dynamic'), ('FEEOPR', 'D', 'F', 'Dynamique'),
+  ('FEECAT', 'F', 'E', 'Permit Fee'), ('FEECAT', 'F', 'F', 'Frais de permis'),
+  ('FEECAT', 'T', 'E', 'Transaction Fee'), ('FEECAT', 'T', 'F', 'Frais de transaction');
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
+  ('PMTFEE', 'F', 'F', 'Permit Fee', 'Frais de permis', '4100-010'),
+  ('ADMFEE', 'F', 'T', 'Administration Fee', 'Frais d''administration', '4100-020'),
+  ('AMDFEE', 'F', 'T', 'Amendment Fee', 'Frais de modification', '4100-030'),
+  ('OVWFEE', 'F', 'F', 'Overweight Fee', 'Frais de surpoids', '4100-050'),
+  ('KMFEE', 'D', 'F', 'Distance Fee', 'Frais de distance', '4100-040');
+-- Issue 11b: the lists of the permit definition's general step: permit categories (the first two
+-- letters of a permit code), definition statuses, templates, duration units, hold duration units
+-- and single-trip load types.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OOPMTCAT', 'AN', 'E', 'Annual'), ('OOPMTCAT', 'AN', 'F', 'Annuel'),
+  ('OOPMTCAT', 'SN', 'E', 'Single Trip'), ('OOPMTCAT', 'SN', 'F', 'Voyage unique'),
+  ('OOPMTCAT', 'PJ', 'E', 'Project'), ('OOPMTCAT', 'PJ', 'F', 'Projet'),
+  ('OOPMTCAT', 'ZZ', 'E', 'Other'), ('OOPMTCAT', 'ZZ', 'F', 'Autre'),
+  ('PMTDEFST', 'A', 'E', 'Active'), ('PMTDEFST', 'A', 'F', 'Actif'),
+  ('PMTDEFST', 'D', 'E', 'Deactivated'), ('PMTDEFST', 'D', 'F', 'Désactivé'),
+  ('PMTTMPL', 'STD', 'E', 'Standard Permit'), ('PMTTMPL', 'STD', 'F', 'Permis standard'),
+  ('PMTDUR', 'N', 'E', 'None'), ('PMTDUR', 'N', 'F', 'Aucune'),
+  ('PMTDUR', 'D', 'E', 'Days'), ('PMTDUR', 'D', 'F', 'Jours'),
+  ('PMTDUR', 'M', 'E', 'Months'), ('PMTDUR', 'M', 'F', 'Mois'),
+  ('PMTDUR', 'A', 'E', 'Edit Logic'), ('PMTDUR', 'A', 'F', 'Logique'),
+  ('HOLDDUR', 'D', 'E', 'Days'), ('HOLDDUR', 'D', 'F', 'Jours'),
+  ('HOLDDUR', 'M', 'E', 'Months'), ('HOLDDUR', 'M', 'F', 'Mois'),
+  ('SLOADTYP', 'GEN', 'E', 'General Load'), ('SLOADTYP', 'GEN', 'F', 'Charge générale'),
+  ('SLOADTYP', 'OTR', 'E', 'Other'), ('SLOADTYP', 'OTR', 'F', 'Autre')
+  ON CONFLICT DO NOTHING;

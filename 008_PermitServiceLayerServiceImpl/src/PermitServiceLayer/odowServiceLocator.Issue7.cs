@@ -4,11 +4,6 @@ namespace PermitServiceLayer.Service
 {
     public partial class odowServiceLocator
     {
-        public static PermitDefFeeService getPermitDefFeeService()
-        {
-            return new PermitDefFeeServiceImpl();
-        }
-
         public static CdPermitFeeTypeService getCdPermitFeeTypeService()
         {
             return new CdPermitFeeTypeServiceImpl();
