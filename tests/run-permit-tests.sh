@@ -5,7 +5,11 @@
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 dotnet build "$here/Permit.Tests/Permit.Tests.csproj" -nologo -v q
-runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-# In an app domain of its own, so that Permit.Tests.dll.config (App.config) is the configuration
-# the DAO tests read their connection from.
-mono "$runner" "$here/Permit.Tests/bin/Debug/net48/Permit.Tests.dll"
+runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48
+bin=$here/Permit.Tests/bin/Debug/net48
+# The runner runs beside the tests in its own domain (Mono may crash unloading a second one), with
+# Permit.Tests.dll.config (App.config) as its configuration, which the DAO tests read their
+# connection from.
+cp "$runner"/xunit.console.exe "$runner"/xunit.runner.*.dll "$bin"/
+cp "$bin/Permit.Tests.dll.config" "$bin/xunit.console.exe.config"
+mono "$bin/xunit.console.exe" "$bin/Permit.Tests.dll" -noappdomain
