@@ -52,6 +52,7 @@ http {
       include /etc/nginx/fastcgi.conf;
       fastcgi_param PATH_INFO "";
       fastcgi_pass 127.0.0.1:$fcgi_port;
+      fastcgi_read_timeout 300s;
     }
   }
 }
