@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Npgsql;
 using Utility.Standard.Util;
 using Xunit;
+using static Permit.Tests.WebForm;
 
 namespace Permit.Tests
 {
@@ -83,49 +84,6 @@ namespace Permit.Tests
             return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
         }
 
-        /// <summary>Posts the page's form as the browser would (its enabled fields, with the changes).</summary>
-        private static async Task<HttpResponseMessage> submit(HttpClient browser, string url, string html, Dictionary<string, string> changes)
-        {
-            Dictionary<string, string> fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(html, "<input ([^>]*)>"))
-            {
-                string attributes = input.Groups[1].Value;
-                string type = attribute(attributes, "type");
-                string name = attribute(attributes, "name");
-                if (name == null || type == "submit" || type == "file" || attributes.Contains("disabled=")
-                    || ((type == "checkbox" || type == "radio") && !attributes.Contains("checked=")))
-                {
-                    continue;
-                }
-                fields[name] = attribute(attributes, "value") ?? (type == "checkbox" ? "on" : "");
-            }
-            foreach (Match select in Regex.Matches(html, "<select name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                Match selected = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-                Match first = Regex.Match(select.Groups[2].Value, "<option value=\"([^\"]*)\"");
-                fields[WebUtility.HtmlDecode(select.Groups[1].Value)] = WebUtility.HtmlDecode(selected.Success ? selected.Groups[1].Value : first.Groups[1].Value);
-            }
-            foreach (Match textArea in Regex.Matches(html, "<textarea name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
-            {
-                fields[WebUtility.HtmlDecode(textArea.Groups[1].Value)] = WebUtility.HtmlDecode(textArea.Groups[2].Value).TrimStart('\r', '\n');
-            }
-            foreach (KeyValuePair<string, string> change in changes)
-            {
-                fields[change.Key] = change.Value;
-            }
-            return await browser.PostAsync(url, new FormUrlEncodedContent(fields));
-        }
-
-        private static string attribute(string attributes, string name)
-        {
-            Match match = Regex.Match(attributes, "(?:^|\\s)" + name + "=\"([^\"]*)\"");
-            return match.Success ? WebUtility.HtmlDecode(match.Groups[1].Value) : null;
-        }
-
-        private static string value(string html, string id)
-        {
-            return attribute(Regex.Match(html, "<input [^>]*id=\"ctl00_ContentPlaceHolder1_" + id + "\"[^>]*>").Value.Substring(7), "value");
-        }
 
         private static async Task<string> click(HttpClient browser, string html, string button, string text, Dictionary<string, string> changes = null)
         {
