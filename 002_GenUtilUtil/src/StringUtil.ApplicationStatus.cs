@@ -47,7 +47,7 @@ namespace GenUtil.Util
             return string.IsNullOrWhiteSpace(value);
         }
 
-        public static bool isNotBlank(string value)
+        public static bool isNotBlank(this string value)
         {
             return !isBlank(value);
         }

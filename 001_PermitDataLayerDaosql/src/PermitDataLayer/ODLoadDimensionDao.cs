@@ -8,7 +8,7 @@ namespace PermitDataLayer.Dao
     /// The supplements' loads and dimensions (coo.MCS_PERMIT_ODOW_LOAD_DIM), the load charts
     /// (coo.MCS_PERMIT_LOAD_CHART_VAL) and the axle weights (coo.MCS_PERMIT_AXLE_WGT).
     /// </summary>
-    public interface ODLoadDimensionDao
+    public partial interface ODLoadDimensionDao
     {
         McsPermitOdowLoadDimDto fetchLoadDimensionRecord(int ldUid);
 

@@ -7,21 +7,27 @@ using GenUtil.Dto.OO.Vo;
 
 namespace PermitDataLayer.Dao.sql
 {
-    public class ODLoadDimensionDaoSql : ODLoadDimensionDao
+    public partial class ODLoadDimensionDaoSql : ODLoadDimensionDao
     {
         private const string SQL_GET_LOAD_DIM =
             "SELECT LD_UID, LOAD_CHART_UID, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, GROSS_WEIGHT_HTA_F, VCE_WEIGHT_TYPE,"
             + " GROUP_WEIGHT, OVER_ALL_WIDTH, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, RAR_OVERHANG, VEH_LENGTH, TRAILER_WIDTH, TRAILER_LENGTH,"
-            + " MFG_RATING, BILL_LADING_NBR, LOAD_LENGTH, LOAD_HEIGHT, LOAD_WIDTH, LD_WEIGHT FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
+            + " MFG_RATING, BILL_LADING_NBR, LOAD_LENGTH, LOAD_HEIGHT, LOAD_WIDTH, LD_WEIGHT,"
+            + " VCE_FILE_NBR, LD_DESC, MAKE, MODEL_NBR, SERIAL_NO, DISASSEMBLE_LOAD_F, UNIT_NBR_GROUP, VIN_GROUP, PLATE_NBR_GROUP, CARRIERS_ID,"
+            + " VCE_AN_PERMIT_NBR, CODE_TYPE, SPECIAL_WGT_F FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
         /// <summary>The load type in French (LOAD_TYPE_F) for French users when there is one.</summary>
         private const string SQL_GET_LOAD_CHART =
             "SELECT LOAD_CHART_UID, CASE WHEN @LANGUAGE = 'F' AND LOAD_TYPE_F IS NOT NULL THEN LOAD_TYPE_F ELSE LOAD_TYPE END AS LOAD_TYPE,"
             + " LOAD_TYPE_QTY, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, VCE_FILE_NBR, WEIGHT_SPC_ONLY,"
-            + " ALLWD_WIDTH_TWO_LANE, ALLWD_WIDTH_MULTI_LANE, ALLWD_HEIGHT, ALLWD_LENGTH, WIDTH_HTA_ONLY, HEIGHT_HTA_ONLY, LENGTH_HTA_ONLY"
+            + " ALLWD_WIDTH_TWO_LANE, ALLWD_WIDTH_MULTI_LANE, ALLWD_HEIGHT, ALLWD_LENGTH, WIDTH_HTA_ONLY, HEIGHT_HTA_ONLY, LENGTH_HTA_ONLY,"
+            + " LOAD_ID, LOAD_CATEGORY, LOAD_SUB_CATEGORY, A_LOAD_TYPE, EQUIP_TYPE, OTHER_LD_CAT, VEHICLE_TYPE, AUTH_LOAD_DESC_E, AUTH_LOAD_DESC_F,"
+            + " WEIGHT_HTA_ONLY, WEIGHT_STD_ONLY, WEIGHT_ENH_ONLY, MAKE, MODEL_NBR, SERIAL_NBR, UNIT_NBR, VIN, NBR_OF_AXLE, NBR_OF_AXLE_BOOM_DLY,"
+            + " REAR_OVERHANG, VCE_WEIGHT_TYPE, SPC_WGT_NBR, COMMERCIAL_VEHICLE_F"
             + " FROM coo.MCS_PERMIT_LOAD_CHART_VAL"
             + " WHERE BASE_JUR = @BASE_JUR AND PERMIT_CD = @PERMIT_CD AND PERMIT_SEQ_NBR = @PERMIT_SEQ_NBR AND LOAD_CHART_UID = @LOAD_CHART_UID";
         private const string SQL_GET_AXLE_WEIGHTS =
-            "SELECT AXLE_UID, AXLE_NBR, WEIGHT FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = @AXLE_UID ORDER BY AXLE_NBR";
+            "SELECT AXLE_UID, AXLE_NBR, WEIGHT, EQUIP_TYPE, NBR_OF_TIRES, TIRE_WIDTH, TIRE_RATING, MFG_RATING, NORMAL_LOAD, REDUCED_LOAD,"
+            + " EXCEPTIONAL_LOAD, INTER_AXLE_SPACING FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = @AXLE_UID ORDER BY AXLE_NBR";
 
         public McsPermitOdowLoadDimDto fetchLoadDimensionRecord(int ldUid)
         {
@@ -46,7 +52,20 @@ namespace PermitDataLayer.Dao.sql
                 LoadLength = reader["LOAD_LENGTH"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_LENGTH"]),
                 LoadHeight = reader["LOAD_HEIGHT"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_HEIGHT"]),
                 LoadWidth = reader["LOAD_WIDTH"] == DBNull.Value ? -1 : Convert.ToDouble(reader["LOAD_WIDTH"]),
-                LdWeigth = reader["LD_WEIGHT"] == DBNull.Value ? -1 : Convert.ToInt32(reader["LD_WEIGHT"])
+                LdWeigth = reader["LD_WEIGHT"] == DBNull.Value ? -1 : Convert.ToInt32(reader["LD_WEIGHT"]),
+                VceFileNbr = DaoSupport.text(reader, "VCE_FILE_NBR"),
+                LdDesc = DaoSupport.text(reader, "LD_DESC"),
+                Make = DaoSupport.text(reader, "MAKE"),
+                ModelNbr = DaoSupport.text(reader, "MODEL_NBR"),
+                SerialNo = DaoSupport.text(reader, "SERIAL_NO"),
+                DisassembleLoadF = DaoSupport.text(reader, "DISASSEMBLE_LOAD_F"),
+                UnitNbrGroup = DaoSupport.text(reader, "UNIT_NBR_GROUP"),
+                VinGroup = DaoSupport.text(reader, "VIN_GROUP"),
+                PlateNbrGroup = DaoSupport.text(reader, "PLATE_NBR_GROUP"),
+                CarrriersIdentification = DaoSupport.text(reader, "CARRIERS_ID"),
+                VceAnPermitNbr = DaoSupport.text(reader, "VCE_AN_PERMIT_NBR"),
+                CodeType = DaoSupport.text(reader, "CODE_TYPE"),
+                SpecialWgtF = DaoSupport.text(reader, "SPECIAL_WGT_F")
             }, "@LD_UID", ldUid).FirstOrDefault();
         }
 
@@ -67,7 +86,30 @@ namespace PermitDataLayer.Dao.sql
                 AllwdLength = reader["ALLWD_LENGTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["ALLWD_LENGTH"]),
                 WidthHtaOnly = DaoSupport.text(reader, "WIDTH_HTA_ONLY"),
                 HeightHtaOnly = DaoSupport.text(reader, "HEIGHT_HTA_ONLY"),
-                LengthHtaOnly = DaoSupport.text(reader, "LENGTH_HTA_ONLY")
+                LengthHtaOnly = DaoSupport.text(reader, "LENGTH_HTA_ONLY"),
+                LoadId = reader["LOAD_ID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["LOAD_ID"]),
+                LoadCategory = DaoSupport.text(reader, "LOAD_CATEGORY"),
+                LoadSubCategory = DaoSupport.text(reader, "LOAD_SUB_CATEGORY"),
+                ALoadType = DaoSupport.text(reader, "A_LOAD_TYPE"),
+                EquipType = DaoSupport.text(reader, "EQUIP_TYPE"),
+                OtherLdCat = DaoSupport.text(reader, "OTHER_LD_CAT"),
+                VehicleType = DaoSupport.text(reader, "VEHICLE_TYPE"),
+                AuthorizingLoadDescE = DaoSupport.text(reader, "AUTH_LOAD_DESC_E"),
+                AuthorizingLoadDescF = DaoSupport.text(reader, "AUTH_LOAD_DESC_F"),
+                WeightHtaOnly = DaoSupport.text(reader, "WEIGHT_HTA_ONLY"),
+                WeightStdOnly = DaoSupport.text(reader, "WEIGHT_STD_ONLY"),
+                WeightEnhOnly = DaoSupport.text(reader, "WEIGHT_ENH_ONLY"),
+                Make = DaoSupport.text(reader, "MAKE"),
+                ModelNbr = DaoSupport.text(reader, "MODEL_NBR"),
+                SerialNbr = DaoSupport.text(reader, "SERIAL_NBR"),
+                UnitNbr = DaoSupport.text(reader, "UNIT_NBR"),
+                Vin = DaoSupport.text(reader, "VIN"),
+                NbrOfAxle = reader["NBR_OF_AXLE"] == DBNull.Value ? (int?)null : Convert.ToInt32(reader["NBR_OF_AXLE"]),
+                NbrOfAxleBoomDly = reader["NBR_OF_AXLE_BOOM_DLY"] == DBNull.Value ? (int?)null : Convert.ToInt32(reader["NBR_OF_AXLE_BOOM_DLY"]),
+                RearOverhang = reader["REAR_OVERHANG"] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(reader["REAR_OVERHANG"]),
+                VceWeightType = DaoSupport.text(reader, "VCE_WEIGHT_TYPE"),
+                SpcWgtNbr = DaoSupport.text(reader, "SPC_WGT_NBR"),
+                IsCommercialVehicle = DaoSupport.text(reader, "COMMERCIAL_VEHICLE_F")
             }, "@LANGUAGE", languagePref, "@BASE_JUR", baseJuris, "@PERMIT_CD", permitCd, "@PERMIT_SEQ_NBR", permitSeqNbr, "@LOAD_CHART_UID", loadChartUid);
         }
 
@@ -77,7 +119,17 @@ namespace PermitDataLayer.Dao.sql
             {
                 AxleUid = Convert.ToInt32(reader["AXLE_UID"]),
                 AxleNbr = Convert.ToInt32(reader["AXLE_NBR"]),
-                Weight = Convert.ToInt32(reader["WEIGHT"])
+                Weight = Convert.ToInt32(reader["WEIGHT"]),
+                ReqWgtPerAxle = Convert.ToInt32(reader["WEIGHT"]),
+                EquipType = DaoSupport.text(reader, "EQUIP_TYPE"),
+                NbrOfTires = reader["NBR_OF_TIRES"] == DBNull.Value ? 0 : Convert.ToInt32(reader["NBR_OF_TIRES"]),
+                TireWidth = reader["TIRE_WIDTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["TIRE_WIDTH"]),
+                TireRating = reader["TIRE_RATING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["TIRE_RATING"]),
+                MfgRating = reader["MFG_RATING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["MFG_RATING"]),
+                NormalLoad = reader["NORMAL_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["NORMAL_LOAD"]),
+                ReducedLoad = reader["REDUCED_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["REDUCED_LOAD"]),
+                ExceptionalLoad = reader["EXCEPTIONAL_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["EXCEPTIONAL_LOAD"]),
+                InterAxleSpacing = reader["INTER_AXLE_SPACING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["INTER_AXLE_SPACING"])
             }, "@AXLE_UID", axleUid);
         }
     }

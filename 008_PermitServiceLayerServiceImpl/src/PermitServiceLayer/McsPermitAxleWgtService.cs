@@ -3,7 +3,7 @@ using GenUtil.Dto.OO.Vo;
 
 namespace PermitServiceLayer.Service
 {
-    public interface McsPermitAxleWgtService
+    public partial interface McsPermitAxleWgtService
     {
         /// <summary>The weights of the axle group, by axle.</summary>
         List<PermitAxleWgtDtoVo> getMcsPermitAxleWgtDtos(int axleUid);

@@ -4,7 +4,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class McsPermitAxleWgtServiceImpl : McsPermitAxleWgtService
+    public partial class McsPermitAxleWgtServiceImpl : McsPermitAxleWgtService
     {
         public List<PermitAxleWgtDtoVo> getMcsPermitAxleWgtDtos(int axleUid)
         {

@@ -5,7 +5,7 @@ using GenUtil.Util;
 
 namespace PermitServiceLayer.Service
 {
-    public interface ODLoadDimensionService
+    public partial interface ODLoadDimensionService
     {
         /// <summary>The load and dimensions record; null when there is none.</summary>
         McsPermitOdowLoadDimDto fetchLoadDimensionRecord(int ldUid);

@@ -6,7 +6,7 @@ using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl
 {
-    public class ODLoadDimensionServiceImpl : ODLoadDimensionService
+    public partial class ODLoadDimensionServiceImpl : ODLoadDimensionService
     {
         public McsPermitOdowLoadDimDto fetchLoadDimensionRecord(int ldUid)
         {

@@ -23,10 +23,10 @@ namespace GenUtil.Dto.OO
         public string ModelNbr { get; set; }
         public string SerialNbr { get; set; }
         public string UnitNbr { get; set; }
-        public int NbrOfAxle { get; set; }
+        public int? NbrOfAxle { get; set; }
         public string VceFileNbr { get; set; }
         public string AuthorizingLoadDescE { get; set; }
         public string AuthorizingLoadDescF { get; set; }
-        public int NbrOfAxleBoomDly { get; set; }
+        public int? NbrOfAxleBoomDly { get; set; }
     }
 }

@@ -26,6 +26,8 @@ namespace PermitGenUtil.Util
             public const string ODOW_BR_PERMITRULE = "ODOW_BR_PERMITRULE";
             public const string ODOW_PDA_CONDITION = "ODOW_PDA_CONDITION";
             public const string ODOW_PDA_EDIT = "ODOW_PDA_EDIT";
+            /// <summary>The annual load category that needs no load chart row (its label).</summary>
+            public const string LOAD_CATEGORY_CODE_MISCELLANEOUS = "LOAD_CATEGORY_CODE_MISCELLANEOUS";
         }
 
         /// <summary>The label in the user's language (the current UI culture).</summary>

@@ -19,6 +19,11 @@ namespace PermitGenUtil.Util
                 /// <summary>The collections of rule sets in the permit rules file (their element names).</summary>
                 public const string Billing = "Billing";
                 public const string RULE_COLLECTION = "RULE_COLLECTION";
+                /// <summary>The load and dimension page's rule sets: limits (CONFIG), load checks, VCE weights.</summary>
+                public const string CONFIG = "CONFIG";
+                public const string XmlValidation = "XmlValidation";
+                public const string VceWeight = "VceWeight";
+                public const string VceWeightPowerUntit = "VceWeightPowerUntit";
             }
 
             public static class ExecutionType
@@ -28,6 +33,10 @@ namespace PermitGenUtil.Util
                 /// <summary>When a rule set of the permit rules file runs (its ExecutionType attribute).</summary>
                 public const string WAIVE_FEE = "WAIVE_FEE";
                 public const string INTERNAL = "INTERNAL";
+                /// <summary>The load and dimension page's: limits, load checks, checks after an entry.</summary>
+                public const string Ring1 = "Ring1";
+                public const string Rule = "Rule";
+                public const string POST_RULE = "POST_RULE";
             }
 
             /// <summary>The generic rule sets (imported by the Billing page; nothing of it is used).</summary>

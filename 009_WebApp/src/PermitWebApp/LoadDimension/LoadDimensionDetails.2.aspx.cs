@@ -638,7 +638,7 @@ namespace PermitWebApp.LoadDimension
                     strEquipmentTypes.Append(item + ";");
                 }
             }
-            this.hfListOfEquipTypes.Value = strEquipmentTypes.ToString();
+            this.hdfListOfEquipTypes.Value = strEquipmentTypes.ToString();
         }
         #endregion Private Methods
 

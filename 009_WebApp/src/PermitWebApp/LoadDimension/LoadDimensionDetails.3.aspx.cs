@@ -8,7 +8,7 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util.OO;
 using System.Linq;
-using GenServiceLayer.service.GenServiceFactory;
+using static GenServiceLayer.service.GenServiceFactory;
 using PermitWebApp.UserControl;
 using System.Net.Http;
 using Newtonsoft.Json;

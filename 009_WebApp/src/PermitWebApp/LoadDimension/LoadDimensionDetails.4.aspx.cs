@@ -6,7 +6,7 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.TO;
 using GenUtil.Reports.IR;
-using GenUtil.Resources;
+using Resources;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.Util.OO.CommonRule;

@@ -7,6 +7,7 @@ using PermitWebApp.UserControl;
 using GenUtil.Util;
 using static GenUtil.Util.UtilSettings;
 using GenUtil.Util.OO;
+using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using PermitServiceLayer.Service.Interface;
 using PermitServiceLayer.Service;
@@ -20,6 +21,7 @@ using GenServiceLayer.Util;
 using PermitUICOutbound.OutBound.Implement;
 using PermitServiceLayer.Service.ServiceLocator;
 using System.Xml.Linq;
+using static PermitGenUtil.Util.SpecConditionConstants;
 
 namespace PermitWebApp.LoadDimension
 {

@@ -43,7 +43,7 @@ namespace PermitWebApp.LoadDimension
                 // account number as text. On a mismatch no permit or weight lookup happens.
                 if (StringUtil.equalsIgnoreCase(txtAccNo.Text.Trim(), oDSupplementDto.AccountNbr.ToString()))
                 {
-                    PermitDto dto = odowServiceLocator.getPermitService().getPermitDto(oDSupplementDto.AccountNbr, oDSupplementDto.PermitCode, oDSupplementDto.PermitYear, oDSupplementDto.SupplimentSeqNbr, oDSupplementDto.PermitMm);
+                    ODPermitDto dto = odowServiceLocator.getPermitService().getPermitDto(oDSupplementDto.AccountNbr, oDSupplementDto.PermitCode, oDSupplementDto.PermitYear, oDSupplementDto.SupplimentSeqNbr, oDSupplementDto.PermitMm);
                     // An evaluation-only permit gets GEN4170 and none of the category checks.
                     if (!dto.EvaluationOnlyF.Equals(Constants.YES))
                     {

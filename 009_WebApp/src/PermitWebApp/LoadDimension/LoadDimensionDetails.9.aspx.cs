@@ -68,7 +68,7 @@ namespace PermitWebApp.LoadDimension
                 
                 if (odSupplementDto != null)
                 {
-                    PermitDto permit = odowServiceLocator.getPermitService().getPermitDto(odSupplementDto.AccountNbr, odSupplementDto.PermitCode, (int)odSupplementDto.PermitYear, odSupplementDto.SupplimentSeqNbr, odSupplementDto.PermitMm);
+                    ODPermitDto permit = odowServiceLocator.getPermitService().getPermitDto(odSupplementDto.AccountNbr, odSupplementDto.PermitCode, (int)odSupplementDto.PermitYear, odSupplementDto.SupplimentSeqNbr, odSupplementDto.PermitMm);
                     // Evaluation-only permits cannot supply axle weights. They skip every check
                     // and raise GEN4170.
                     if (!permit.EvaluationOnlyF.Equals(Constants.YES))
@@ -351,7 +351,7 @@ namespace PermitWebApp.LoadDimension
             AppErrors appErrors = new AppErrors();
             List<XElement> xElements = new List<XElement>();
             SpecialConditionService specialConditionService = odowServiceLocator.GetSpecialConditionService();
-            Permit2Dto perimit2Dto = odowServiceLocator.getODSupplementService().getSupplement(
+            ODSupplementDto perimit2Dto = odowServiceLocator.getODSupplementService().getSupplement(
                                                                      SessionCont_Renamed.Can,SessionCont_Renamed.PermitCd, SessionCont_Renamed.PermitCcYy,
                                                                      SessionCont_Renamed.PermitSupSeqNo, SessionCont_Renamed.SupplementNbr, SessionCont_Renamed.PermitMm);
 

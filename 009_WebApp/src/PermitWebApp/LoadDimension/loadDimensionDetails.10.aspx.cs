@@ -467,7 +467,7 @@ namespace PermitWebApp.LoadDimension
             {
                 // The error message is built from the label text so it names the field as
                 // displayed in the current language.
-                appErrors.addAppError(ApplicationMessages("GEN4223", new String[] { lblVCENoAn.Text }));
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", new String[] { lblVCENoAn.Text }));
             }
             else
             {

@@ -8,5 +8,7 @@ namespace GenUtil.Dto.OO.Vo
         public int AxleUid { get; set; }
         public int AxleNbr { get; set; }
         public int Weight { get; set; }
+        /// <summary>When the axle rows were handed to the bridge formula.</summary>
+        public System.DateTime LastUpdTs { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace GenUtil.Dto.OO.Vo
         // weight class flags are McsPermitLoadChartValDto's.
         /// <summary>A project load (UCProjectLoadsDetails): its rear overhang (m), its place in the grid
         /// and whether it is ticked for deletion.</summary>
-        public decimal RearOverhang { get; set; }
+        public decimal? RearOverhang { get; set; }
         public int LoadId { get; set; }
         public bool ChkDelete { get; set; }
     }
