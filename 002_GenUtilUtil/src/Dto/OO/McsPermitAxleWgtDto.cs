@@ -10,7 +10,7 @@ namespace GenUtil.Dto.OO
         public decimal TireWidth { get; set; }
         public decimal TireRating { get; set; }
         public decimal MfgRating { get; set; }
-        public decimal ReqWgtPerAxle { get; set; }
+        public int ReqWgtPerAxle { get; set; }
         public decimal NormalLoad { get; set; }
         public decimal ReducedLoad { get; set; }
         public decimal ExceptionalLoad { get; set; }

@@ -8,5 +8,6 @@ namespace GenUtil.Dto.OO.Vo
         public int AxleUid { get; set; }
         public int AxleNbr { get; set; }
         public int Weight { get; set; }
+        public System.DateTime? LastUpdTs { get; set; }
     }
 }

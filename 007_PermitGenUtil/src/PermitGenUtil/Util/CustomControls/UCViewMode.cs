@@ -2,7 +2,8 @@ namespace PermitGenUtil.Util.CustomControls
 {
     /// <summary>
     /// Whether a user control shows its values read-only or for editing (EditMode, EDIT_MODE and
-    /// Edit are the same mode, as are View, VIEW and READ_ONLY_MODE, under the names the pages use).
+    /// Edit are the same mode, as are View, VIEW, READ_ONLY_MODE and Confirmation, under the names the
+    /// pages use).
     /// </summary>
     public enum UCViewMode
     {
@@ -11,6 +12,7 @@ namespace PermitGenUtil.Util.CustomControls
         EditMode = Edit,
         EDIT_MODE = Edit,
         READ_ONLY_MODE = View,
-        VIEW = View
+        VIEW = View,
+        Confirmation = View
     }
 }
