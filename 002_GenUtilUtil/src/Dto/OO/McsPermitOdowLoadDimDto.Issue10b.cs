@@ -1,19 +1,11 @@
 namespace GenUtil.Dto.OO
 {
     /// <summary>
-    /// The load and dimension page's fields of the record: the VCE file number, the group's
-    /// identifiers, a VCE vehicle's carrier and existing annual permit, the load's code type and the
-    /// fields the page saves blank (the older per-axle texts and deck measures).
+    /// The load and dimension page's fields of the record: the load's code type, the special weight
+    /// flag and the fields the page saves blank (the older per-axle texts and deck measures).
     /// </summary>
     public partial class McsPermitOdowLoadDimDto
     {
-        public string VceFileNbr { get; set; }
-        public string UnitNbrGroup { get; set; }
-        public string VinGroup { get; set; }
-        public string PlateNbrGroup { get; set; }
-        public string CarrriersIdentification { get; set; }
-        public string VceAnPermitNbr { get; set; }
-        public string BoomScoped { get; set; }
         public string CodeType { get; set; }
         public string SpecialWgtF { get; set; }
         public string LoadCode { get; set; }

@@ -8,7 +8,6 @@ namespace GenUtil.Dto.OO.Vo
         public int AxleUid { get; set; }
         public int AxleNbr { get; set; }
         public int Weight { get; set; }
-        /// <summary>When the axle rows were handed to the bridge formula.</summary>
-        public System.DateTime LastUpdTs { get; set; }
+        public System.DateTime? LastUpdTs { get; set; }
     }
 }
