@@ -366,3 +366,15 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SLOADTYP', 'GEN', 'E', 'General Load'), ('SLOADTYP', 'GEN', 'F', 'Charge générale'),
   ('SLOADTYP', 'OTR', 'E', 'Other'), ('SLOADTYP', 'OTR', 'F', 'Autre')
   ON CONFLICT DO NOTHING;
+-- Issue 10 (part A): how a single load moves (LOADDESC: tow, carry, operate) and the single load
+-- types SN20 allows for each (definition properties 137 tow, 138 carry, 139 operate).
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('LOADDESC', 'T', 'E', 'Tow'), ('LOADDESC', 'T', 'F', 'Remorqué'),
+  ('LOADDESC', 'C', 'E', 'Carry'), ('LOADDESC', 'C', 'F', 'Transporté'),
+  ('LOADDESC', 'O', 'E', 'Operate'), ('LOADDESC', 'O', 'F', 'Conduit')
+  ON CONFLICT DO NOTHING;
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'SN20', 1, 137, 'GEN,OTR'),
+  ('ON', 'SN20', 1, 138, 'GEN,OTR'),
+  ('ON', 'SN20', 1, 139, 'GEN')
+  ON CONFLICT DO NOTHING;

@@ -87,7 +87,7 @@ namespace PermitDataLayer.Dao.sql
         /// <summary>
         /// The supplements of a permit before SUP_NBR, the latest first.
         /// </summary>
-        private const string SQL_FETCH_PREV_SUPPLEMENT = SUPPLEMENT_COLUMNS
+        private const string SQL_FETCH_PREV_SUPPLEMENT = SUPPLEMENT_DETAIL_COLUMNS
             + " WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND SUP.PERMIT_CD = @PERMIT_CD AND SUP.PERMIT_CCYY = @PERMIT_CCYY"
             + " AND SUP.SEQ_NBR = @SEQ_NBR AND SUP.PERMIT_MM = @PERMIT_MM AND SUP.SUP_NBR < @SUP_NBR"
             + " ORDER BY SUP.SUP_NBR DESC";

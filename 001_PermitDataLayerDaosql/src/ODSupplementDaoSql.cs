@@ -802,7 +802,7 @@ namespace PermitDataLayer.Dao.sql
 				// Only the first row is used; any further rows the query returns are ignored.
 				if (dbReader.Read())
 				{
-					odsupdto = rsToDto(dbReader); ;
+					odsupdto = rsToDetailDto(dbReader); ;
 				}
 			}
 			catch (Exception e)

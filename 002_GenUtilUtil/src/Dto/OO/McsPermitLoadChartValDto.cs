@@ -28,5 +28,12 @@ namespace GenUtil.Dto.OO
         public string AuthorizingLoadDescE { get; set; }
         public string AuthorizingLoadDescF { get; set; }
         public int NbrOfAxleBoomDly { get; set; }
+        /// <summary>The row's place in the grid, its load category, rear overhang (m), VCE weight
+        /// type and its number among the special weight rows ("1", "2").</summary>
+        public int LoadId { get; set; }
+        public string LoadCategory { get; set; }
+        public decimal RearOverhang { get; set; }
+        public string VceWeightType { get; set; }
+        public string SpcWgtNbr { get; set; }
     }
 }

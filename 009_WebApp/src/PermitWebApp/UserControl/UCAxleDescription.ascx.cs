@@ -198,7 +198,7 @@ namespace PermitWebApp.UserControl
             {
                 PermitAxleWgtDtoVo axle = axles[row.RowIndex];
                 PermitAxleWgtDtoVo prev = row.RowIndex < prevAxles.Count ? prevAxles[row.RowIndex] : null;
-                color(row, "txtEquipType", prev != null && StringUtil.equalsIgnoreCase(axle.EquipType, prev.EquipType));
+                color(row, "txtEquipType", prev != null && StringUtil.equalsIgnoreCase(axle.EquipType, prev.EquipType ?? string.Empty));
                 color(row, "txtNbrOfTires", prev != null && axle.NbrOfTires == prev.NbrOfTires);
                 color(row, "txtTireWidth", prev != null && axle.TireWidth == prev.TireWidth);
                 color(row, "txtTireRating", prev != null && axle.TireRating == prev.TireRating);

@@ -315,7 +315,6 @@ namespace PermitWebApp.UserControl {
             // visibility.
             InitFormControls(loadPanelType);
 
-            UCSingleLoadDetails UCSingleLoadDetailsView = null;
             UCSpecialFieldView UCSpecialFieldViewConfirmLDDET = null;
             UCSpecialFieldView UCSpecialFieldViewConfirmAXLDET = null;
             UCSpecialFieldView UCSpecialFieldViewConfirmDimDET = null;
@@ -364,7 +363,6 @@ namespace PermitWebApp.UserControl {
             if (ucPath != null)
             {
                 UCSpecialFieldViewConfirmLDDET = this.UCSpecialFieldViewLDDET;
-                UCSpecialFieldViewConfirmLDDET = (UCSpecialFieldView)this.LoadControl(ucPath);
                 UCSpecialFieldViewConfirmLDDET.ScreenId = 302;
                 UCSpecialFieldViewConfirmLDDET.UserControlId = 405;
                 UCSpecialFieldViewConfirmLDDET.ViewMode = UCViewMode.Confirmation;
@@ -700,11 +698,12 @@ namespace PermitWebApp.UserControl {
                         // The previous values are derived the same way, from the previous load
                         // chart's special weight rows, so the first and second slots are compared
                         // position by position. The comparison ignores case. An empty value on
-                        // both sides counts as unchanged.
+                        // both sides counts as unchanged. Weight types compare as their texts (the
+                        // page shows the text, the previous row holds the code).
                         lblSVceNoConfirm.ForeColor = StringUtil.equalsIgnoreCase(lblSVceNoConfirm.Text, prevNo1) ? Color.Black : Color.Red;
-                        lblSVceWeightType.ForeColor = StringUtil.equalsIgnoreCase(lblSVceWeightType.Text, prevWeightType1) ? Color.Black : Color.Red;
+                        lblSVceWeightType.ForeColor = StringUtil.equalsIgnoreCase(weightTypeText(lblSVceWeightType.Text), weightTypeText(prevWeightType1)) ? Color.Black : Color.Red;
                         lblSVceNoConfirm2.ForeColor = StringUtil.equalsIgnoreCase(lblSVceNoConfirm2.Text, prevNo2) ? Color.Black : Color.Red;
-                        lblSVceWeightType2.ForeColor = StringUtil.equalsIgnoreCase(lblSVceWeightType2.Text, prevWeightType2) ? Color.Black : Color.Red;
+                        lblSVceWeightType2.ForeColor = StringUtil.equalsIgnoreCase(weightTypeText(lblSVceWeightType2.Text), weightTypeText(prevWeightType2)) ? Color.Black : Color.Red;
 
                         // The annual axle groups are compared only against the previous special
                         // weight rows. The number selects the first or second group.
@@ -728,7 +727,7 @@ namespace PermitWebApp.UserControl {
                         // These comparisons are case-sensitive and require non-null values on the
                         // current record.
                         lblSVceNoConfirm.ForeColor = !LoadDimDto.VceFileNbr.Equals(prevLdDto.VceFileNbr) ? Color.Red : Color.Black;
-                        lblSVceWeightType.ForeColor = !LoadDimDto.VceWeightType.Equals(prevLdDto.VceWeightType) ? Color.Red : Color.Black;
+                        lblSVceWeightType.ForeColor = !weightTypeText(LoadDimDto.VceWeightType).Equals(weightTypeText(prevLdDto.VceWeightType)) ? Color.Red : Color.Black;
                     }
 
                     lblConCarrierIdentification.ForeColor = !StringUtil.equalsIgnoreCase(LoadDimDto.CarrriersIdentification, prevLdDto.CarrriersIdentification) ? Color.Red : Color.Black;
@@ -781,6 +780,15 @@ namespace PermitWebApp.UserControl {
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A VCE weight type's text as the page shows it (N, R, E are Normal, Reduced, Exceptional);
+        /// a text is kept.
+        /// </summary>
+        private static string weightTypeText(string weightType)
+        {
+            return weightType == "N" ? Resources.Text.lblNormal : weightType == "R" ? Resources.Text.lblReduced : weightType == "E" ? Resources.Text.lblExceptional : weightType;
         }
 
         /// <summary>

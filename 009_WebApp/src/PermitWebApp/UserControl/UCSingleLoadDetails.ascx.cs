@@ -187,14 +187,20 @@ namespace PermitWebApp.UserControl
             List<PermitLoadChartValDtoVo> prevLoads = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, prevSupplement.PermitCode,
                 prevSupplement.PermitDefSeqNbr, prev.LoadChartUid, UtilSettings.SessionContext.UserLanguagePref);
             PermitLoadChartValDtoVo prevLoad = prevLoads.FirstOrDefault() ?? new PermitLoadChartValDtoVo();
-            color(lblLoadDescriptionConfirm, StringUtil.equalsIgnoreCase(loadDimDto.LdDesc, prev.LdDesc));
-            color(lblMakeConfirm, StringUtil.equalsIgnoreCase(loadDimDto.Make, prev.Make));
-            color(lblModelNbrConfirm, StringUtil.equalsIgnoreCase(loadDimDto.ModelNbr, prev.ModelNbr));
-            color(lblSerialNoConfirm, StringUtil.equalsIgnoreCase(loadDimDto.SerialNo, prev.SerialNo));
-            color(lblDisassembleLoadConfirm, StringUtil.equalsIgnoreCase(loadDimDto.DisassembleLoadF, prev.DisassembleLoadF));
-            color(lblSLoadTypeConfirm, StringUtil.equalsIgnoreCase(SLoadType.Trim(), (prevLoad.LoadType ?? string.Empty).Trim()));
+            color(lblLoadDescriptionConfirm, same(loadDimDto.LdDesc, prev.LdDesc));
+            color(lblMakeConfirm, same(loadDimDto.Make, prev.Make));
+            color(lblModelNbrConfirm, same(loadDimDto.ModelNbr, prev.ModelNbr));
+            color(lblSerialNoConfirm, same(loadDimDto.SerialNo, prev.SerialNo));
+            color(lblDisassembleLoadConfirm, same(loadDimDto.DisassembleLoadF, prev.DisassembleLoadF));
+            color(lblSLoadTypeConfirm, same(SLoadType, prevLoad.LoadType));
             color(lblNoOfItemsConfirm, NoOfItems.Trim() == prevLoad.LoadTypeQuantity.ToString());
-            color(lblSOtherConfirm, StringUtil.equalsIgnoreCase(SOther, prevLoad.OtherLdCat));
+            color(lblSOtherConfirm, same(SOther, prevLoad.OtherLdCat));
+        }
+
+        /// <summary>Equal ignoring case and blanks around; none (null) is blank.</summary>
+        private static bool same(string value, string prevValue)
+        {
+            return StringUtil.equalsIgnoreCase((value ?? string.Empty).Trim(), (prevValue ?? string.Empty).Trim());
         }
 
         private static void color(Label label, bool unchanged)

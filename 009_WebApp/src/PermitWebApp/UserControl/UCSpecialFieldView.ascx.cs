@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
+using GenUtil.Util;
 using PermitGenUtil.Util.CustomControls;
 using PermitServiceLayer.Service;
 
@@ -27,6 +28,8 @@ namespace PermitWebApp.UserControl
         /// <summary>True shows the values read-only whatever the mode.</summary>
         public bool setReadOnly { get; set; }
         public List<McsPermitSpecialFieldValueDto> Data { get; set; }
+        /// <summary>The previous supplement's values (an amendment's): DataBind shows a changed value in red.</summary>
+        public List<McsPermitSpecialFieldValueDto> PrevData { get; set; }
 
         protected override void OnInit(EventArgs e)
         {
@@ -42,6 +45,12 @@ namespace PermitWebApp.UserControl
             if (fields != null)
             {
                 return;
+            }
+            if (PermitCode == null)
+            {
+                // Placed in markup with only its screen and control: the permit type version in hand.
+                PermitCode = UtilSettings.SessionContext.PermitCd;
+                PermitSequence = UtilSettings.SessionContext.PermitSeqNbr;
             }
             fields = odowServiceLocator.getPermitSpecialFieldService().getPermitSpecialFieldList(PermitCode, PermitSequence, ScreenId, UserControlId);
             foreach (McsPermitSpecialFieldDto field in fields)
@@ -59,6 +68,11 @@ namespace PermitWebApp.UserControl
             {
                 McsPermitSpecialFieldValueDto value = Data == null ? null : Data.Find(v => v.FieldId == field.FieldId);
                 textBox(field).Text = value == null ? "" : value.FieldValue;
+                if (PrevData != null)
+                {
+                    McsPermitSpecialFieldValueDto prev = PrevData.Find(v => v.FieldId == field.FieldId);
+                    textBox(field).ForeColor = (prev == null ? "" : prev.FieldValue) == textBox(field).Text ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+                }
             }
         }
 

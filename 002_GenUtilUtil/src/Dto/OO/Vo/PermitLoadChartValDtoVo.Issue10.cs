@@ -2,12 +2,9 @@ namespace GenUtil.Dto.OO.Vo
 {
     public partial class PermitLoadChartValDtoVo
     {
-        // The row's allowed dimensions (m), the HTA-only flags, its vehicle, other load category and
-        // weight class flags are McsPermitLoadChartValDto's.
-        /// <summary>A project load (UCProjectLoadsDetails): its rear overhang (m), its place in the grid
-        /// and whether it is ticked for deletion.</summary>
-        public decimal RearOverhang { get; set; }
-        public int LoadId { get; set; }
+        // The row's allowed dimensions (m), the HTA-only flags, its vehicle, other load category,
+        // weight class flags, rear overhang and place in the grid are McsPermitLoadChartValDto's.
+        /// <summary>A project load (UCProjectLoadsDetails): whether it is ticked for deletion.</summary>
         public bool ChkDelete { get; set; }
     }
 }
