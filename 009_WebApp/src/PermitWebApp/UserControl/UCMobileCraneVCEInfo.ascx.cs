@@ -16,7 +16,11 @@ namespace PermitWebApp.UserControl
         protected TextBox txtBoomScoped;
         protected Label lblBoomScopedConfirm;
 
-        public UCViewMode ViewMode { get; set; }
+        public UCViewMode ViewMode
+        {
+            get { return ViewState["ViewMode"] == null ? UCViewMode.Edit : (UCViewMode)ViewState["ViewMode"]; }
+            set { ViewState["ViewMode"] = value; }
+        }
 
         public void FillEdit(McsPermitOdowLoadDimDto mcsPermitOdowLoadDimDto)
         {

@@ -14,7 +14,11 @@ namespace PermitWebApp.UserControl
         protected TextBox txtRgvw;
         protected Label lblRgvwConfirm;
 
-        public UCViewMode ViewMode { get; set; }
+        public UCViewMode ViewMode
+        {
+            get { return ViewState["ViewMode"] == null ? UCViewMode.Edit : (UCViewMode)ViewState["ViewMode"]; }
+            set { ViewState["ViewMode"] = value; }
+        }
 
         public void FillEdit(McsPermitOdowLoadDimDto mcsPermitOdowLoadDimDto)
         {
