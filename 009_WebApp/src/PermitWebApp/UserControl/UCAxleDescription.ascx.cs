@@ -181,7 +181,7 @@ namespace PermitWebApp.UserControl
         /// <summary>
         /// Marks in red each value that differs from the previous supplement's axle group: the
         /// group axleSetNumber of the previous load chart rows, else (first group) the previous
-        /// load and dimension record's. An axle the previous group did not have is all red.
+        /// load and dimension record's. An axle the previous group did not have counts as blank there.
         /// </summary>
         public void SetFieldColor(List<PermitLoadChartValDtoVo> prevLoadChartValDtos, int axleSetNumber, McsPermitOdowLoadDimDto loadDimDto, ODSupplementDto supdto, string loadPanelType)
         {
@@ -197,17 +197,17 @@ namespace PermitWebApp.UserControl
             foreach (GridViewRow row in gvAxleDescription.Rows)
             {
                 PermitAxleWgtDtoVo axle = axles[row.RowIndex];
-                PermitAxleWgtDtoVo prev = row.RowIndex < prevAxles.Count ? prevAxles[row.RowIndex] : null;
-                color(row, "txtEquipType", prev != null && StringUtil.equalsIgnoreCase(axle.EquipType, prev.EquipType ?? string.Empty));
-                color(row, "txtNbrOfTires", prev != null && axle.NbrOfTires == prev.NbrOfTires);
-                color(row, "txtTireWidth", prev != null && axle.TireWidth == prev.TireWidth);
-                color(row, "txtTireRating", prev != null && axle.TireRating == prev.TireRating);
-                color(row, "txtMfgRating", prev != null && axle.MfgRating == prev.MfgRating);
-                color(row, "txtReqWgtPerAxle", prev != null && axle.ReqWgtPerAxle == prev.ReqWgtPerAxle);
-                color(row, "txtNormalLoad", prev != null && axle.NormalLoad == prev.NormalLoad);
-                color(row, "txtReducedLoad", prev != null && axle.ReducedLoad == prev.ReducedLoad);
-                color(row, "txtExceptionalLoad", prev != null && axle.ExceptionalLoad == prev.ExceptionalLoad);
-                color(row, "txtInterAxleSpacing", prev != null && axle.InterAxleSpacing == prev.InterAxleSpacing);
+                PermitAxleWgtDtoVo prev = row.RowIndex < prevAxles.Count ? prevAxles[row.RowIndex] : blankAxle();
+                color(row, "txtEquipType", StringUtil.equalsIgnoreCase(axle.EquipType, prev.EquipType ?? string.Empty));
+                color(row, "txtNbrOfTires", axle.NbrOfTires == prev.NbrOfTires);
+                color(row, "txtTireWidth", axle.TireWidth == prev.TireWidth);
+                color(row, "txtTireRating", axle.TireRating == prev.TireRating);
+                color(row, "txtMfgRating", axle.MfgRating == prev.MfgRating);
+                color(row, "txtReqWgtPerAxle", axle.ReqWgtPerAxle == prev.ReqWgtPerAxle);
+                color(row, "txtNormalLoad", axle.NormalLoad == prev.NormalLoad);
+                color(row, "txtReducedLoad", axle.ReducedLoad == prev.ReducedLoad);
+                color(row, "txtExceptionalLoad", axle.ExceptionalLoad == prev.ExceptionalLoad);
+                color(row, "txtInterAxleSpacing", axle.InterAxleSpacing == prev.InterAxleSpacing);
             }
         }
 
