@@ -13,14 +13,14 @@ namespace PermitDataLayer.Dao.sql
             "SELECT LD_UID, LOAD_CHART_UID, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, GROSS_WEIGHT_HTA_F, VCE_WEIGHT_TYPE,"
             + " GROUP_WEIGHT, OVER_ALL_WIDTH, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, RAR_OVERHANG, VEH_LENGTH, TRAILER_WIDTH, TRAILER_LENGTH,"
             + " MFG_RATING, BILL_LADING_NBR, LOAD_LENGTH, LOAD_HEIGHT, LOAD_WIDTH, LD_WEIGHT,"
-            + " LD_DESC, MAKE, MODEL_NBR, SERIAL_NO, DISASSEMBLE_LOAD_F, CARRIERS_IDENTIFICATION, VCE_AN_PERMIT_NBR, VCE_FILE_NBR,"
+            + " LD_DESC, MAKE, MODEL_NBR, SERIAL_NO, DISASSEMBLE_LOAD_F, CARRIERS_ID, VCE_AN_PERMIT_NBR, VCE_FILE_NBR,"
             + " UNIT_NBR_GROUP, VIN_GROUP, PLATE_NBR_GROUP, RGVW, BOOM_SCOPED FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
         /// <summary>The load type in French (LOAD_TYPE_F) for French users when there is one.</summary>
         private const string SQL_GET_LOAD_CHART =
             "SELECT LOAD_CHART_UID, CASE WHEN @LANGUAGE = 'F' AND LOAD_TYPE_F IS NOT NULL THEN LOAD_TYPE_F ELSE LOAD_TYPE END AS LOAD_TYPE,"
             + " LOAD_TYPE_QTY, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, VCE_FILE_NBR, WEIGHT_SPC_ONLY,"
             + " ALLWD_WIDTH_TWO_LANE, ALLWD_WIDTH_MULTI_LANE, ALLWD_HEIGHT, ALLWD_LENGTH, WIDTH_HTA_ONLY, HEIGHT_HTA_ONLY, LENGTH_HTA_ONLY,"
-            + " LOAD_ID, LOAD_CATEGORY, OTHER_LD_CAT, AUTHORIZING_LOAD_DESC_E, AUTHORIZING_LOAD_DESC_F, WEIGHT_HTA_ONLY, WEIGHT_STD_ONLY,"
+            + " LOAD_ID, LOAD_CATEGORY, OTHER_LD_CAT, AUTH_LOAD_DESC_E, AUTH_LOAD_DESC_F, WEIGHT_HTA_ONLY, WEIGHT_STD_ONLY,"
             + " REAR_OVERHANG, VCE_WEIGHT_TYPE"
             + " FROM coo.MCS_PERMIT_LOAD_CHART_VAL"
             + " WHERE BASE_JUR = @BASE_JUR AND PERMIT_CD = @PERMIT_CD AND PERMIT_SEQ_NBR = @PERMIT_SEQ_NBR AND LOAD_CHART_UID = @LOAD_CHART_UID";
@@ -57,7 +57,7 @@ namespace PermitDataLayer.Dao.sql
                 ModelNbr = DaoSupport.text(reader, "MODEL_NBR"),
                 SerialNo = DaoSupport.text(reader, "SERIAL_NO"),
                 DisassembleLoadF = DaoSupport.text(reader, "DISASSEMBLE_LOAD_F"),
-                CarrriersIdentification = DaoSupport.text(reader, "CARRIERS_IDENTIFICATION"),
+                CarrriersIdentification = DaoSupport.text(reader, "CARRIERS_ID"),
                 VceAnPermitNbr = DaoSupport.text(reader, "VCE_AN_PERMIT_NBR"),
                 VceFileNbr = DaoSupport.text(reader, "VCE_FILE_NBR"),
                 UnitNbrGroup = DaoSupport.text(reader, "UNIT_NBR_GROUP"),
@@ -89,11 +89,11 @@ namespace PermitDataLayer.Dao.sql
                 LoadId = reader["LOAD_ID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["LOAD_ID"]),
                 LoadCategory = DaoSupport.text(reader, "LOAD_CATEGORY"),
                 OtherLdCat = DaoSupport.text(reader, "OTHER_LD_CAT"),
-                AuthorizingLoadDescE = DaoSupport.text(reader, "AUTHORIZING_LOAD_DESC_E"),
-                AuthorizingLoadDescF = DaoSupport.text(reader, "AUTHORIZING_LOAD_DESC_F"),
+                AuthorizingLoadDescE = DaoSupport.text(reader, "AUTH_LOAD_DESC_E"),
+                AuthorizingLoadDescF = DaoSupport.text(reader, "AUTH_LOAD_DESC_F"),
                 WeightHtaOnly = DaoSupport.text(reader, "WEIGHT_HTA_ONLY"),
                 WeightStdOnly = DaoSupport.text(reader, "WEIGHT_STD_ONLY"),
-                RearOverhang = reader["REAR_OVERHANG"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["REAR_OVERHANG"]),
+                RearOverhang = reader["REAR_OVERHANG"] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(reader["REAR_OVERHANG"]),
                 VceWeightType = DaoSupport.text(reader, "VCE_WEIGHT_TYPE")
             }, "@LANGUAGE", languagePref, "@BASE_JUR", baseJuris, "@PERMIT_CD", permitCd, "@PERMIT_SEQ_NBR", permitSeqNbr, "@LOAD_CHART_UID", loadChartUid);
         }

@@ -32,7 +32,7 @@ namespace GenUtil.Dto.OO
         /// type and its number among the special weight rows ("1", "2").</summary>
         public int LoadId { get; set; }
         public string LoadCategory { get; set; }
-        public decimal RearOverhang { get; set; }
+        public decimal? RearOverhang { get; set; }
         public string VceWeightType { get; set; }
         public string SpcWgtNbr { get; set; }
     }
