@@ -366,3 +366,11 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SLOADTYP', 'GEN', 'E', 'General Load'), ('SLOADTYP', 'GEN', 'F', 'Charge générale'),
   ('SLOADTYP', 'OTR', 'E', 'Other'), ('SLOADTYP', 'OTR', 'F', 'Autre')
   ON CONFLICT DO NOTHING;
+-- The account inquiry (issue 6): account statuses, address types, the status of a document not yet received.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OACCSTS', 'A', 'E', 'Active'), ('OACCSTS', 'A', 'F', 'Actif'),
+  ('OACCSTS', 'I', 'E', 'Inactive'), ('OACCSTS', 'I', 'F', 'Inactif'),
+  ('OADDRTYP', 'P', 'E', 'Physical'), ('OADDRTYP', 'P', 'F', 'Physique'),
+  ('OADDRTYP', 'M1', 'E', 'Mailing'), ('OADDRTYP', 'M1', 'F', 'Postale'),
+  ('DOCSTAT', 'O', 'E', 'OUTSTANDING'), ('DOCSTAT', 'O', 'F', 'EN ATTENTE')
+  ON CONFLICT DO NOTHING;

@@ -12,6 +12,18 @@ namespace PermitDataLayer.Dao.sql
 
         private const string SQL_GET_SRVC_PROVIDERS_BY_ACCOUNT_NBR =
             "SELECT ACCOUNT_NBR, SRVC_PRVDR_ID FROM coo.MCS_PERMIT_SRVC_PROVIDER WHERE ACCOUNT_NBR = @ACCOUNT_NBR ORDER BY SRVC_PRVDR_ID";
+        private const string SQL_GET_SRVC_PROVIDERS_BY_REPORT_UID =
+            "SELECT ACCOUNT_NBR, SRVC_PRVDR_ID FROM coo.MCS_PERMIT_SRVC_PROVIDER_HIST WHERE ACCOUNT_NBR = @ACCOUNT_NBR"
+            + " AND PERMIT_REPORT_UID = @PERMIT_REPORT_UID ORDER BY SRVC_PRVDR_ID";
+
+        public List<McsPermitSrvcProviderDto> getMcsPermitSrvcProviderDtosByReportUid(int accountNbr, int permitReportUid)
+        {
+            return GenDataLayer.Dao.sql.DaoSupport.query(SQL_GET_SRVC_PROVIDERS_BY_REPORT_UID, reader => new McsPermitSrvcProviderDto
+            {
+                AccountNbr = Convert.ToInt32(reader["ACCOUNT_NBR"]),
+                SrvcPrvdrId = Convert.ToInt32(reader["SRVC_PRVDR_ID"])
+            }, "@ACCOUNT_NBR", accountNbr, "@PERMIT_REPORT_UID", permitReportUid);
+        }
 
         public List<McsPermitSrvcProviderDto> getMcsPermitSrvcProviderDtosByAccountNbr(int accountNbr)
         {

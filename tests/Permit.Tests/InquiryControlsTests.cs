@@ -95,5 +95,24 @@ namespace Permit.Tests
                 Assert.DoesNotContain("value=\"Back\"", html);
             }
         }
+
+        [Fact]
+        public async Task AccountInquiryShowsTheAccountWithWhatChangedSinceItsLastHistoryEntryInRed()
+        {
+            // Version 2 of account 69101 changed the courier of version 1, kept in the history.
+            sql("DELETE FROM dbo.MCS_CLIENT WHERE CAN = 69101; DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = 69101;"
+                + " DELETE FROM coo.MCS_PERMIT_ACCOUNT WHERE ACCOUNT_NBR = 69101; DELETE FROM coo.MCS_PERMIT_ACCOUNT_HIST WHERE ACCOUNT_NBR = 69101;"
+                + " INSERT INTO dbo.MCS_CLIENT (CAN, CLIENT_STATUS) VALUES (69101, 'A');"
+                + " INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME, BUS_PHONE) VALUES (69101, 'Inquiry Haulage', '9055550101');"
+                + " INSERT INTO coo.MCS_PERMIT_ACCOUNT (ACCOUNT_NBR, ACCOUNT_UID, COURIER_N, AC_STATUS_IND) VALUES (69101, 2, 'New Courier', 'A');"
+                + " INSERT INTO coo.MCS_PERMIT_ACCOUNT_HIST (ACCOUNT_NBR, ACCOUNT_UID, COURIER_N, AC_STATUS_IND) VALUES (69101, 1, 'Old Courier', 'A')");
+            using (HttpClient browser = HomeTests.newBrowser())
+            {
+                string html = await (await browser.GetAsync(baseUrl + "/Test/AccountInquiryHost.aspx?account=69101")).Content.ReadAsStringAsync();
+                Assert.Contains("lblCPhoneNo\">905-555-0101<", html);
+                Assert.Contains("lblCCurCourierName\" style=\"color:Red;\">New Courier<", html);
+                Assert.Contains("lblCAccountStatus\" style=\"color:Black;\">Active<", html);
+            }
+        }
     }
 }

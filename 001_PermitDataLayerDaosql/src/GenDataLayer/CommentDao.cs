@@ -9,6 +9,7 @@ namespace GenDataLayer.Dao
     /// </summary>
     public interface CommentDao
     {
+        /// <summary>The comments of the type on the supplement; permitCd "", permitCcyy and permitMm 0, seqNbr and supNbr -1 match any.</summary>
         List<CommentDtoVO> getCommentVOList(int accountNbr, int permitCcyy, int seqNbr, int supNbr, string permitCd, string commentType, int permitMm);
 
         /// <summary>

@@ -18,6 +18,9 @@ namespace PermitDataLayer.Dao
         List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoList(int accountNbr, string permitCd, short permitCcyy, short permitMm, int seqNbr,
             short supNbr, string moduleName);
 
+        /// <summary>What documents were filed for, for all of the account's permits.</summary>
+        List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoListByAccountNbr(int accountNbr);
+
         /// <summary>The document; null when none.</summary>
         McsDocumentDto getMcsDocumentDto(int docNbr);
 

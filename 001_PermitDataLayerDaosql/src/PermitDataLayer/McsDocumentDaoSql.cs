@@ -19,6 +19,9 @@ namespace PermitDataLayer.Dao.sql
             "SELECT DOC_NBR, ACCOUNT_NBR, DOC_TYPE, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, VEH_ID, MODULE_NAME FROM coo.MCS_DOCUMENT_REL_CPARS "
             + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD AND PERMIT_CCYY = @PERMIT_CCYY AND PERMIT_MM = @PERMIT_MM "
             + "AND SEQ_NBR = @SEQ_NBR AND SUP_NBR = @SUP_NBR AND MODULE_NAME = @MODULE_NAME ORDER BY DOC_NBR";
+        private const string SQL_GET_REL_CPARS_BY_ACCOUNT =
+            "SELECT DOC_NBR, ACCOUNT_NBR, DOC_TYPE, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, VEH_ID, MODULE_NAME FROM coo.MCS_DOCUMENT_REL_CPARS "
+            + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR ORDER BY DOC_NBR";
         private const string SQL_GET_DOCUMENT =
             "SELECT DOC_NBR, APPLICATION_TYPE, ACCOUNT_NBR, DOC_REF_NBR, DOC_STAT_IND, QUEUE_ID, LAST_UPD_TS FROM dbo.MCS_DOCUMENT WHERE DOC_NBR = @DOC_NBR";
         private const string SQL_UPDATE_DOCUMENT =
@@ -43,7 +46,18 @@ namespace PermitDataLayer.Dao.sql
         public List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoList(int accountNbr, string permitCd, short permitCcyy, short permitMm, int seqNbr,
             short supNbr, string moduleName)
         {
-            return DaoSupport.query(SQL_GET_REL_CPARS, reader => new McsDocumentRelCparsDto
+            return DaoSupport.query(SQL_GET_REL_CPARS, readRelCpars, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@PERMIT_CCYY", permitCcyy,
+                "@PERMIT_MM", permitMm, "@SEQ_NBR", seqNbr, "@SUP_NBR", supNbr, "@MODULE_NAME", moduleName);
+        }
+
+        public List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoListByAccountNbr(int accountNbr)
+        {
+            return DaoSupport.query(SQL_GET_REL_CPARS_BY_ACCOUNT, readRelCpars, "@ACCOUNT_NBR", accountNbr);
+        }
+
+        private static McsDocumentRelCparsDto readRelCpars(System.Data.Common.DbDataReader reader)
+        {
+            return new McsDocumentRelCparsDto
             {
                 DocNbr = Convert.ToInt32(reader["DOC_NBR"]),
                 AccountNbr = Convert.ToInt32(reader["ACCOUNT_NBR"]),
@@ -56,8 +70,7 @@ namespace PermitDataLayer.Dao.sql
                 PermitNbr = DaoSupport.text(reader, "PERMIT_NBR"),
                 VehId = reader["VEH_ID"] == DBNull.Value ? 0 : Convert.ToInt32(reader["VEH_ID"]),
                 ModuleName = DaoSupport.text(reader, "MODULE_NAME")
-            }, "@ACCOUNT_NBR", accountNbr, "@PERMIT_CD", permitCd, "@PERMIT_CCYY", permitCcyy, "@PERMIT_MM", permitMm, "@SEQ_NBR", seqNbr,
-                "@SUP_NBR", supNbr, "@MODULE_NAME", moduleName);
+            };
         }
 
         public McsDocumentDto getMcsDocumentDto(int docNbr)

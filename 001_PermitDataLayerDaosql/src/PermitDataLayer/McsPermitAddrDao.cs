@@ -9,5 +9,8 @@ namespace PermitDataLayer.Dao
     public partial interface McsPermitAddrDao
     {
         List<McsPermitAddrDto> getMcsPermitAddrDtosByAccountNbr(int accountNbr);
+
+        /// <summary>The account's address set permitClientAddrUid as kept in coo.MCS_PERMIT_ADDR_HIST.</summary>
+        List<McsPermitAddrDto> getAddressDetail(int accountNbr, int permitClientAddrUid);
     }
 }

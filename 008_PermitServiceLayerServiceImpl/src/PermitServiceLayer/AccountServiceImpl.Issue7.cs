@@ -8,7 +8,7 @@ namespace PermitServiceLayer.Service.Impl
         public ODAccountDto getODAccountDtoByAccountNbrUid(int accountNbr, int accountUid)
         {
             ODAccountDto account = odowDaoFactory.getODAccountDao().getODAccountDtoByAccountNbr(accountNbr);
-            return account != null && account.AccountUID == accountUid ? account : null;
+            return account != null && account.AccountUID == accountUid ? account : odowDaoFactory.getODAccountDao().getHistODAccountDto(accountNbr, accountUid);
         }
     }
 }

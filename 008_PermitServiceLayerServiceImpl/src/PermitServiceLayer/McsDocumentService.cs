@@ -13,6 +13,9 @@ namespace PermitServiceLayer.Service
         /// </summary>
         List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoList(SessionContext context, string moduleName);
 
+        /// <summary>What documents were filed for, for all of the account's permits.</summary>
+        List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoListByAccountNbr(int accountNbr);
+
         /// <summary>The document; null when none.</summary>
         McsDocumentDto getMcsDocumentDto(int docNbr);
 

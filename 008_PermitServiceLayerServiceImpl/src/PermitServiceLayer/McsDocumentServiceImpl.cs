@@ -14,6 +14,11 @@ namespace PermitServiceLayer.Service.Impl
                 context.PermitMm, context.PermitSupSeqNo, context.SupplementNbr, moduleName);
         }
 
+        public List<McsDocumentRelCparsDto> getMcsDocumentRelCparsDtoListByAccountNbr(int accountNbr)
+        {
+            return odowDaoFactory.getMcsDocumentDao().getMcsDocumentRelCparsDtoListByAccountNbr(accountNbr);
+        }
+
         public McsDocumentDto getMcsDocumentDto(int docNbr)
         {
             return odowDaoFactory.getMcsDocumentDao().getMcsDocumentDto(docNbr);

@@ -10,5 +10,10 @@ namespace PermitServiceLayer.Service.Impl
         {
             return odowDaoFactory.getMcsPermitAddrDao().getMcsPermitAddrDtosByAccountNbr(accountNbr);
         }
+
+        public List<McsPermitAddrDto> getAddressDetail(int accountNbr, int permitClientAddrUid)
+        {
+            return odowDaoFactory.getMcsPermitAddrDao().getAddressDetail(accountNbr, permitClientAddrUid);
+        }
     }
 }

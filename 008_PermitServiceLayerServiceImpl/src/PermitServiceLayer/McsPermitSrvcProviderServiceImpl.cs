@@ -10,5 +10,10 @@ namespace PermitServiceLayer.Service.Impl
         {
             return odowDaoFactory.getMcsPermitSrvcProviderDao().getMcsPermitSrvcProviderDtosByAccountNbr(accountNbr);
         }
+
+        public List<McsPermitSrvcProviderDto> getMcsPermitSrvcProviderDtosByReportUid(int accountNbr, int permitReportUid)
+        {
+            return odowDaoFactory.getMcsPermitSrvcProviderDao().getMcsPermitSrvcProviderDtosByReportUid(accountNbr, permitReportUid);
+        }
     }
 }

@@ -799,7 +799,7 @@ namespace WebApp.UserControl
             lblCCertifiedCheque.Text = "";
             lblCCertifiedChequedate.Text = "";
             lblLastUpdatedUserID.Text = "";
-            lblCCertifiedChequedate.Text = "";
+            lblLastUpdatedTimeStamp.Text = "";
             lblOfficeId.Text = "";
         }
 
