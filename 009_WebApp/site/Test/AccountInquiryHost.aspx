@@ -23,6 +23,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <uc:AccountInquiry ID="AccountInquiry1" runat="server" />
     </form>
 </body>
