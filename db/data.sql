@@ -378,3 +378,11 @@ INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPE
   ('ON', 'SN20', 1, 138, 'GEN,OTR'),
   ('ON', 'SN20', 1, 139, 'GEN')
   ON CONFLICT DO NOTHING;
+-- The account inquiry (issue 6): account statuses, address types, the status of a document not yet received.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('OACCSTS', 'A', 'E', 'Active'), ('OACCSTS', 'A', 'F', 'Actif'),
+  ('OACCSTS', 'I', 'E', 'Inactive'), ('OACCSTS', 'I', 'F', 'Inactif'),
+  ('OADDRTYP', 'P', 'E', 'Physical'), ('OADDRTYP', 'P', 'F', 'Physique'),
+  ('OADDRTYP', 'M1', 'E', 'Mailing'), ('OADDRTYP', 'M1', 'F', 'Postale'),
+  ('DOCSTAT', 'O', 'E', 'OUTSTANDING'), ('DOCSTAT', 'O', 'F', 'EN ATTENTE')
+  ON CONFLICT DO NOTHING;
