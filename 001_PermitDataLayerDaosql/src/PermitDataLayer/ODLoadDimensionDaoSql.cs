@@ -14,7 +14,7 @@ namespace PermitDataLayer.Dao.sql
             + " GROUP_WEIGHT, OVER_ALL_WIDTH, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, RAR_OVERHANG, VEH_LENGTH, TRAILER_WIDTH, TRAILER_LENGTH,"
             + " MFG_RATING, BILL_LADING_NBR, LOAD_LENGTH, LOAD_HEIGHT, LOAD_WIDTH, LD_WEIGHT,"
             + " VCE_FILE_NBR, LD_DESC, MAKE, MODEL_NBR, SERIAL_NO, DISASSEMBLE_LOAD_F, UNIT_NBR_GROUP, VIN_GROUP, PLATE_NBR_GROUP, CARRIERS_ID,"
-            + " VCE_AN_PERMIT_NBR, CODE_TYPE, SPECIAL_WGT_F FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
+            + " VCE_AN_PERMIT_NBR, CODE_TYPE, SPECIAL_WGT_F, RGVW, BOOM_SCOPED FROM coo.MCS_PERMIT_ODOW_LOAD_DIM WHERE LD_UID = @LD_UID";
         /// <summary>The load type in French (LOAD_TYPE_F) for French users when there is one.</summary>
         private const string SQL_GET_LOAD_CHART =
             "SELECT LOAD_CHART_UID, CASE WHEN @LANGUAGE = 'F' AND LOAD_TYPE_F IS NOT NULL THEN LOAD_TYPE_F ELSE LOAD_TYPE END AS LOAD_TYPE,"
@@ -65,7 +65,9 @@ namespace PermitDataLayer.Dao.sql
                 CarrriersIdentification = DaoSupport.text(reader, "CARRIERS_ID"),
                 VceAnPermitNbr = DaoSupport.text(reader, "VCE_AN_PERMIT_NBR"),
                 CodeType = DaoSupport.text(reader, "CODE_TYPE"),
-                SpecialWgtF = DaoSupport.text(reader, "SPECIAL_WGT_F")
+                SpecialWgtF = DaoSupport.text(reader, "SPECIAL_WGT_F"),
+                Rgvw = reader["RGVW"] == DBNull.Value ? -1 : Convert.ToInt32(reader["RGVW"]),
+                BoomScoped = DaoSupport.text(reader, "BOOM_SCOPED")
             }, "@LD_UID", ldUid).FirstOrDefault();
         }
 
@@ -122,15 +124,21 @@ namespace PermitDataLayer.Dao.sql
                 Weight = Convert.ToInt32(reader["WEIGHT"]),
                 ReqWgtPerAxle = Convert.ToInt32(reader["WEIGHT"]),
                 EquipType = DaoSupport.text(reader, "EQUIP_TYPE"),
-                NbrOfTires = reader["NBR_OF_TIRES"] == DBNull.Value ? 0 : Convert.ToInt32(reader["NBR_OF_TIRES"]),
-                TireWidth = reader["TIRE_WIDTH"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["TIRE_WIDTH"]),
-                TireRating = reader["TIRE_RATING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["TIRE_RATING"]),
-                MfgRating = reader["MFG_RATING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["MFG_RATING"]),
-                NormalLoad = reader["NORMAL_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["NORMAL_LOAD"]),
-                ReducedLoad = reader["REDUCED_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["REDUCED_LOAD"]),
-                ExceptionalLoad = reader["EXCEPTIONAL_LOAD"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["EXCEPTIONAL_LOAD"]),
-                InterAxleSpacing = reader["INTER_AXLE_SPACING"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["INTER_AXLE_SPACING"])
+                NbrOfTires = reader["NBR_OF_TIRES"] == DBNull.Value ? -1 : Convert.ToInt32(reader["NBR_OF_TIRES"]),
+                TireWidth = number(reader, "TIRE_WIDTH"),
+                TireRating = number(reader, "TIRE_RATING"),
+                MfgRating = number(reader, "MFG_RATING"),
+                NormalLoad = number(reader, "NORMAL_LOAD"),
+                ReducedLoad = number(reader, "REDUCED_LOAD"),
+                ExceptionalLoad = number(reader, "EXCEPTIONAL_LOAD"),
+                InterAxleSpacing = number(reader, "INTER_AXLE_SPACING")
             }, "@AXLE_UID", axleUid);
+        }
+
+        /// <summary>An axle's value; -1 when not entered (NULL).</summary>
+        private static decimal number(System.Data.IDataRecord reader, string column)
+        {
+            return reader[column] == DBNull.Value ? -1 : Convert.ToDecimal(reader[column]);
         }
     }
 }

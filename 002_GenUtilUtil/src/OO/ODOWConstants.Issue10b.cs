@@ -42,7 +42,7 @@ namespace GenUtil.Util.OO
         public static partial class VCECodes
         {
             public const string COVENTIONAL_VCE_APPLICATION = "VC20";
-            public const string SELF_PROPELLED_VCE_APPLICATION = "VC21";
+            public const string SELF_PROPELLED_VCE_APPLICATION = "VC23";
         }
 
         /// <summary>The load's code type (a load over the super-load thresholds).</summary>
