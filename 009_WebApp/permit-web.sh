@@ -48,6 +48,8 @@ http {
   server {
     listen 127.0.0.1:$port;
     root $site;
+    # Debian's jQuery (libjs-jquery), for the load and dimension page's script.
+    location /javascript/ { alias /usr/share/javascript/; }
     location / {
       include /etc/nginx/fastcgi.conf;
       fastcgi_param PATH_INFO "";

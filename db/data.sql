@@ -386,3 +386,10 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('OADDRTYP', 'M1', 'E', 'Mailing'), ('OADDRTYP', 'M1', 'F', 'Postale'),
   ('DOCSTAT', 'O', 'E', 'OUTSTANDING'), ('DOCSTAT', 'O', 'F', 'EN ATTENTE')
   ON CONFLICT DO NOTHING;
+-- Issue 10b: the single load types an Annual Oversize (OPT-1) load may be (definition properties 137
+-- tow, 138 carry, 139 operate).
+INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
+  ('ON', 'AN20', 1, 137, 'GEN,OTR'),
+  ('ON', 'AN20', 1, 138, 'GEN,OTR'),
+  ('ON', 'AN20', 1, 139, 'GEN')
+  ON CONFLICT DO NOTHING;

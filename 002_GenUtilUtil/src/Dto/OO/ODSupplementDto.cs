@@ -21,7 +21,7 @@ namespace GenUtil.Dto.OO
         /// <summary>
         /// The kind of supplement (new permit, renewal, amendment ...).
         /// </summary>
-        public string SuppTypeInd { get; set; }
+        public string SuppTypeInd { get; set; } = "";
         /// <summary>
         /// The state of the supplement (ODOWConstants.SupplementStatusCode).
         /// </summary>

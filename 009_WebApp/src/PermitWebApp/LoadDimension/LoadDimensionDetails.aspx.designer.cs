@@ -8,6 +8,10 @@ namespace PermitWebApp.LoadDimension
 {
     public partial class LoadDimensionDetails
     {
+        protected global::System.Web.UI.WebControls.ValidationSummary ValidationSummary;
+
+        protected global::AjaxControlToolkit.TabContainer tabAxleDescription;
+
         protected global::WebApp.UserControl.CommentView CommentView1;
 
         protected global::System.Web.UI.WebControls.CustomValidator CustomValidator1;

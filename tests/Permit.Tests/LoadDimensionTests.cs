@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Npgsql;
+using Utility.Standard.Util;
+using Xunit;
+using static Permit.Tests.WebForm;
+
+namespace Permit.Tests
+{
+    /// <summary>
+    /// The load and dimension page (the permit wizard's step after Permit details) against the running
+    /// app: a new Annual Oversize (AN20, OPT-1) application of Fixtures/LoadDimension.sql's account 80101.
+    /// </summary>
+    public class LoadDimensionTests
+    {
+        private static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
+        private static readonly string pageUrl = baseUrl + "/LoadDimension/LoadDimensionDetails.aspx";
+        private const string Field = "ctl00$ContentPlaceHolder1$";
+
+        static LoadDimensionTests()
+        {
+            using (StreamReader reader = new StreamReader(typeof(LoadDimensionTests).Assembly.GetManifestResourceStream("Permit.Tests.Fixtures.LoadDimension.sql")))
+            using (NpgsqlConnection connection = new NpgsqlConnection(ApplicationStatusDbFixture.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(reader.ReadToEnd(), connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Opens a new Annual Oversize application from the home page's menu as the clerk, confirms its details and follows to this page.</summary>
+        private static async Task<string> openForNewApplication(HttpClient clerk)
+        {
+            string mcsToken = UrlCipher.encrypt("local-dev-url-key", "CLERK1|" + DateTime.UtcNow.Ticks + "|80101");
+            HttpRequestMessage handOff = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
+            handOff.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
+            await clerk.SendAsync(handOff);
+            string home = await (await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
+            string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">Annual Oversize<").Groups[1].Value;
+            await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", argument } });
+            string details = await (await clerk.GetAsync(baseUrl + "/Permit/PermitDetails.aspx")).Content.ReadAsStringAsync();
+            string confirm = await (await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", details, new Dictionary<string, string>
+                { { Field + "ProceedBtn", "Proceed" }, { Field + "txtNoOfPmtReq", "1" }, { Field + "CommentView1$txtComment", "Crane boom" } })).Content.ReadAsStringAsync();
+            HttpResponseMessage saved = await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", confirm, new Dictionary<string, string> { { Field + "btnProceedConfm", "Confirm" } });
+            Assert.Equal("/LoadDimension/LoadDimensionDetails.aspx", saved.Headers.Location.ToString());
+            return await (await clerk.GetAsync(pageUrl)).Content.ReadAsStringAsync();
+        }
+
+        private static async Task<string> click(HttpClient browser, string html, string button, string text, Dictionary<string, string> changes = null)
+        {
+            Dictionary<string, string> fields = changes ?? new Dictionary<string, string>();
+            fields[Field + button] = text;
+            HttpResponseMessage response = await submit(browser, pageUrl, html, fields);
+            return response.StatusCode == HttpStatusCode.Found ? "redirect:" + response.Headers.Location : await response.Content.ReadAsStringAsync();
+        }
+
+        private static List<object[]> rows(string sql)
+        {
+            List<object[]> found = new List<object[]>();
+            using (NpgsqlConnection connection = new NpgsqlConnection(ApplicationStatusDbFixture.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
+            {
+                connection.Open();
+                using (NpgsqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        object[] row = new object[reader.FieldCount];
+                        reader.GetValues(row);
+                        found.Add(row);
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>A single load carried (general load, 2 items), its dimensions and two axles of 5500 and 9100 kg.</summary>
+        private static Dictionary<string, string> singleLoad()
+        {
+            const string axles = Field + "UCAxleDescriptionEdit1$gvAxleDescription$ctl0";
+            return new Dictionary<string, string>
+            {
+                { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", "C" }, { Field + "UCSingleLoadDetailsEdit$ddlSLoadType", "GEN" },
+                { Field + "UCSingleLoadDetailsEdit$txtNoOfItems", "2" }, { Field + "UCSingleDimensionDetailsEdit$txtSOverallLength", "20" },
+                { Field + "UCSingleDimensionDetailsEdit$txtSOverallWidth", "3.5" }, { Field + "UCSingleDimensionDetailsEdit$txtSOverallHeight", "4" },
+                { Field + "UCSingleDimensionDetailsEdit$rbtnListGrossWeigth", "Y" }, { Field + "UCAxleDescriptionEdit1$txtNoOfAxlesPowerUnit", "2" },
+                { axles + "2$txtNbrOfTires", "2" }, { axles + "2$txtReqWgtPerAxle", "5500" }, { axles + "3$txtNbrOfTires", "4" }, { axles + "3$txtReqWgtPerAxle", "9100" }
+            };
+        }
+
+        [Fact]
+        public async Task SingleLoadIsConfirmedAndStoredWithItsAxles()
+        {
+            using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
+            {
+                string html = await openForNewApplication(clerk);
+                Assert.Equal("Heavy Load Movers", value(html, "txtLegalName"));
+                // Choosing how the load moves lists its load types.
+                html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription" },
+                    { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", "C" } })).Content.ReadAsStringAsync();
+                string confirm = await click(clerk, html, "btnProceed", "Proceed", singleLoad());
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
+                Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlMain\"", confirm);
+                Assert.Equal("redirect:/Permit/Verification.aspx", await click(clerk, confirm, "btnConProceed", "Confirm"));
+            }
+            object[] load = Assert.Single(rows("SELECT L.LD_DESC, L.GROSS_WEIGHT_HTA_F, L.OVER_ALL_WIDTH, V.LOAD_TYPE, V.LOAD_TYPE_QTY, L.GROUP_WEIGHT, L.AXLE_UID"
+                + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID"
+                + " JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID WHERE S.ACCOUNT_NBR = 80101"));
+            Assert.Equal(new object[] { "C", "Y", 3.5m, "GEN", 2, 14600m }, new[] { load[0], load[1], load[2], load[3], load[4], load[5] });
+            List<object[]> axles = rows("SELECT AXLE_NBR, WEIGHT, NBR_OF_TIRES FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = " + load[6] + " ORDER BY AXLE_NBR");
+            Assert.Equal(new[] { "1 5500 2", "2 9100 4" }, axles.ConvertAll(a => string.Join(" ", a)));
+        }
+    }
+}
