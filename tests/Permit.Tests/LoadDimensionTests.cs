@@ -79,18 +79,30 @@ namespace Permit.Tests
             return found;
         }
 
-        /// <summary>A single load carried (general load, 2 items), its dimensions and two axles of 5500 and 9100 kg.</summary>
-        private static Dictionary<string, string> singleLoad()
+        /// <summary>
+        /// Opens the page for a new application, chooses how the load moves (which lists its load types)
+        /// and proceeds with a single load of the type (2 items), its dimensions and two axles of 5500
+        /// and 9100 kg, with the changes.
+        /// </summary>
+        private static async Task<string> proceed(HttpClient clerk, string description, string loadType, Dictionary<string, string> changes)
         {
+            string html = await openForNewApplication(clerk);
+            html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription" },
+                { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", description } })).Content.ReadAsStringAsync();
             const string axles = Field + "UCAxleDescriptionEdit1$gvAxleDescription$ctl0";
-            return new Dictionary<string, string>
+            Dictionary<string, string> load = new Dictionary<string, string>
             {
-                { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", "C" }, { Field + "UCSingleLoadDetailsEdit$ddlSLoadType", "GEN" },
-                { Field + "UCSingleLoadDetailsEdit$txtNoOfItems", "2" }, { Field + "UCSingleDimensionDetailsEdit$txtSOverallLength", "20" },
-                { Field + "UCSingleDimensionDetailsEdit$txtSOverallWidth", "3.5" }, { Field + "UCSingleDimensionDetailsEdit$txtSOverallHeight", "4" },
-                { Field + "UCSingleDimensionDetailsEdit$rbtnListGrossWeigth", "Y" }, { Field + "UCAxleDescriptionEdit1$txtNoOfAxlesPowerUnit", "2" },
-                { axles + "2$txtNbrOfTires", "2" }, { axles + "2$txtReqWgtPerAxle", "5500" }, { axles + "3$txtNbrOfTires", "4" }, { axles + "3$txtReqWgtPerAxle", "9100" }
+                { Field + "UCSingleLoadDetailsEdit$ddlSLoadType", loadType }, { Field + "UCSingleLoadDetailsEdit$txtNoOfItems", "2" },
+                { Field + "UCSingleDimensionDetailsEdit$txtSOverallLength", "20" }, { Field + "UCSingleDimensionDetailsEdit$txtSOverallWidth", "3.5" },
+                { Field + "UCSingleDimensionDetailsEdit$txtSOverallHeight", "4" }, { Field + "UCSingleDimensionDetailsEdit$rbtnListGrossWeigth", "Y" },
+                { Field + "UCAxleDescriptionEdit1$txtNoOfAxlesPowerUnit", "2" }, { axles + "2$txtNbrOfTires", "2" }, { axles + "2$txtReqWgtPerAxle", "5500" },
+                { axles + "3$txtNbrOfTires", "4" }, { axles + "3$txtReqWgtPerAxle", "9100" }
             };
+            foreach (KeyValuePair<string, string> change in changes)
+            {
+                load[Field + change.Key] = change.Value;
+            }
+            return await click(clerk, html, "btnProceed", "Proceed", load);
         }
 
         [Fact]
@@ -98,12 +110,7 @@ namespace Permit.Tests
         {
             using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
             {
-                string html = await openForNewApplication(clerk);
-                Assert.Equal("Heavy Load Movers", value(html, "txtLegalName"));
-                // Choosing how the load moves lists its load types.
-                html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription" },
-                    { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", "C" } })).Content.ReadAsStringAsync();
-                string confirm = await click(clerk, html, "btnProceed", "Proceed", singleLoad());
+                string confirm = await proceed(clerk, "C", "GEN", new Dictionary<string, string>());
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
                 Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlMain\"", confirm);
                 Assert.Equal("redirect:/Permit/Verification.aspx", await click(clerk, confirm, "btnConProceed", "Confirm"));
@@ -114,6 +121,21 @@ namespace Permit.Tests
             Assert.Equal(new object[] { "C", "Y", 3.5m, "GEN", 2, 14600m }, new[] { load[0], load[1], load[2], load[3], load[4], load[5] });
             List<object[]> axles = rows("SELECT AXLE_NBR, WEIGHT, NBR_OF_TIRES FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = " + load[6] + " ORDER BY AXLE_NBR");
             Assert.Equal(new[] { "1 5500 2", "2 9100 4" }, axles.ConvertAll(a => string.Join(" ", a)));
+        }
+
+        /// <summary>An operated load needs its make; an "other" load type its description; a rear overhang at most 2 decimals.</summary>
+        [Theory]
+        [InlineData("O", "GEN", "UCSingleLoadDetailsEdit$txtMake", "", "Make is required.")]
+        [InlineData("C", "OTR", "UCSingleLoadDetailsEdit$txtSOther", "", "Other is required.")]
+        [InlineData("C", "GEN", "UCSingleDimensionDetailsEdit$txtSRearOverhang", "1.234", "Rear Overhang (m) is not valid.")]
+        public async Task ProceedStopsOnAnInvalidLoad(string description, string loadType, string field, string entered, string message)
+        {
+            using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
+            {
+                string html = await proceed(clerk, description, loadType, new Dictionary<string, string> { { field, entered } });
+                Assert.Contains(WebUtility.HtmlEncode(message), html);
+                Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", html);
+            }
         }
     }
 }

@@ -380,7 +380,7 @@ namespace PermitWebApp.LoadDimension
             string detailNbrs = string.Empty;
             if (StringUtil.equalsIgnoreCaseOr(LoadPanelType, "OPT-2", "OPT-3"))
             {
-                detailNbrs = Text.lblAxleDescription1 + " : ";
+                detailNbrs = Text.lblAxleDescription2 + " : ";
             }
 
             int numAxles = this.UCAxleDescriptionEdit2.NoOfAxlesPowerUnit;
@@ -388,7 +388,7 @@ namespace PermitWebApp.LoadDimension
             int axleColNbr = 2;
             List<PermitLoadChartValDtoVo> loadRows = this.GetRowsFromLoadDetailsGrid(false);
             string grossWeightHtaFlag = this.UCSingleDimensionDetailsEdit.GrossWeightHtaF.Value;
-            string vceNumber = this.txtSVceNO.Text.Trim();
+            string vceNumber = this.txtSVceNO2.Text.Trim();
 
             string loadType = this.UCSingleLoadDetailsEdit.SLoadType.Trim();
             List<PermitAxleWgtDtoVo> permitAxleWgtDtoVos = UCAxleDescriptionEdit2.getPermitAxleWgtDtoVosConfirm(false);

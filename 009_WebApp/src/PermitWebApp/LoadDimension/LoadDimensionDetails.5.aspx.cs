@@ -93,7 +93,7 @@ namespace PermitWebApp.LoadDimension
                 int noOfRows = UCAxleDescriptionEdit2.NoOfRows;
                 int AxleSetNumber = 2;
                 string ProposedGrossWgt = UCSingleDimensionDetailsEdit.GrossWeightHtaF.Value;
-                string VCENo = txtSVceNO.Text.Trim();
+                string VCENo = txtSVceNO2.Text.Trim();
                 string SLoadType = UCSingleLoadDetailsEdit.SLoadType.Trim();
                 List<PermitAxleWgtDtoVo> ListPermitAxleWgtDtoVos2 = UCAxleDescriptionEdit2.getPermitAxleWgtDtoVosConfirm(false);
                 List<PermitRuleParamVo> permitRuleParamVoList = new List<PermitRuleParamVo>();

@@ -506,7 +506,7 @@ namespace PermitWebApp.LoadDimension
                         loadProjCat('" + hdfListofCategory.ClientID + "', 'R1', '" + hdfLoadCategoryVal.ClientID + @"');
                         loadDdl('" + hdfListofSubCategory.ClientID + "', 'tempSubcat', '" + hdfSubCategoryVal.ClientID + @"');
                         loadDdl('" + hdfListofLoadTypes.ClientID + "', 'ddlLoadTypePr', '" + hdfLoadTypeVal.ClientID + @"');
-                        loadDdl('" + hdfListOfEquipTypes.ClientID + "', 'ddlEquipmentType', '" + hdfEquipTypeVal.ClientID + "');";
+                        loadDdl('" + hdfListOfEquipTypes.ClientID + "', 'ddlEquipmentTypePr', '" + hdfEquipTypeVal.ClientID + "');";
                     }
 
                     else if (StringUtil.equalsIgnoreCase(LoadPanelType, "OPT-2"))
@@ -519,7 +519,7 @@ namespace PermitWebApp.LoadDimension
                         loadDdl('" + hdfListofCategory.ClientID + "', 'ddlLoadCategory', '" + hdfLoadCategoryVal.ClientID + @"');
                         loadDdl('" + hdfListofSubCategory.ClientID + "', 'ddlSubCategory', '" + hdfSubCategoryVal.ClientID + @"');
                         loadDdl('" + hdfListofLoadTypes.ClientID + "', 'ddlLoadType', '" + hdfLoadTypeVal.ClientID + @"');
-                        loadDdl('" + hdfListOfEquipTypes.ClientID + "', 'ddlEquipmentTypePr', '" + hdfEquipTypeVal.ClientID + "');";
+                        loadDdl('" + hdfListOfEquipTypes.ClientID + "', 'ddlEquipmentType', '" + hdfEquipTypeVal.ClientID + "');";
 
                     }
 
