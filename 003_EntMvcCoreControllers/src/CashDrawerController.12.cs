@@ -329,7 +329,7 @@ namespace EntMvc.Core.Controllers
 
             else
             {
-                var dsInqCurrent = _cashDrawerQueryService.searchByLocIdBusDtStatus(mvBusinessDayDto.BusDt, mvBusinessDayDto.LocId, new string[] { "O", "H", "R" });
+                var dsInqCurrent = _cashDrawerQueryService.searchByLocIdBusDtStatus(mvBusinessDayDto.BusDt, mvBusinessDayDto.LocId, StringUtil.getCommaSeparatedStringFromArray("O", "H", "R"), 0);
                 if (dsInqCurrent.Count > 0)
                 {
                     mvBusinessDayDto.StatusInd = "P";

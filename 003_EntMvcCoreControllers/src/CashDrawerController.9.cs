@@ -231,7 +231,7 @@ namespace EntMvc.Core.Controllers
                             if ((UicCheqList.Count > 0 || CicCheqList.Count > 0 || UicEftList.Count > 0 || CicEftList.Count > 0))
                             {
                                 string chequeDetailsReport = "";
-                                chequeDetailsReport = _EntGenerateReport.generateChequeDetailsReport(UicCheqList, CicCheqList, CicEftList, UicEftList, model.DepId, cashDrId, ref isCheckDetail, AppResources.lblcheckdetail, webContext.ToSessionContext(), true);
+                                chequeDetailsReport = _EntGenerateReport.generateChequeDetailsReport(CicCheqList, UicCheqList, CicEftList, UicEftList, model.DepId, cashDrId, ref isCheckDetail, AppResources.lblcheckdetail, webContext.ToSessionContext(), true);
                                 reportPathList.Add(chequeDetailsReport);
 
                             }
@@ -275,7 +275,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (cdPayTypeDtos.Count(a => Constants.CheckDetails.Any(b => a.PayType == b)) > 0)
                         {
-                            string chequeDetailsReport = _EntGenerateReport.generateChequeDetailsReport(UicCheqList, CicCheqList, CicEftList, UicEftList, model.DepId, 0, ref isCheckDetail, AppResources.lblcheckdetail, webContext.ToSessionContext(), true);
+                            string chequeDetailsReport = _EntGenerateReport.generateChequeDetailsReport(CicCheqList, UicCheqList, CicEftList, UicEftList, model.DepId, 0, ref isCheckDetail, AppResources.lblcheckdetail, webContext.ToSessionContext(), true);
                             reportPathList.Add(chequeDetailsReport);
                         }
 

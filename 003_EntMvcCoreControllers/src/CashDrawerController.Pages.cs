@@ -48,8 +48,13 @@ namespace EntMvc.Core.Controllers
             IEntClientQueryService entClientQueryService, IMvCartSrvcFeeQueryService mvCartSrvcFeeQueryService, ICartQueryService cartQueryService,
             IEntInvoiceQueryService entInvoiceQueryService, IPermitSuppQueryService permitSuppQueryService, IIRPPostPaymentQueryService irpPostPaymentQueryService,
             IIRPCancelPaymentQueryService irpCancelPaymentQueryService, IOOPostPaymentQueryService ooPostPaymentQueryService, IIFTAQueryServices iftaQueryServices,
-            IFTAXQueryService ftaxQueryService, ICdAppQueryService cdAppQueryService, EntServiceLayer.Standard.Util.EntGenerateReport entGenerateReport) : base(httpContextAccessor)
+            IFTAXQueryService ftaxQueryService, ICdAppQueryService cdAppQueryService, EntServiceLayer.Standard.Util.EntGenerateReport entGenerateReport,
+            IBusinessDayQueryService businessDayQueryService, IBusinessDayCommandService businessDayCommandService,
+            GenServiceLayer.Standard.Service.ICommand.ICorrespondenceCommandService correspondenceCommandService) : base(httpContextAccessor)
         {
+            _businessDayQueryService = businessDayQueryService;
+            _businessDayCommandService = businessDayCommandService;
+            _CorrespondenceCommandService = correspondenceCommandService;
             _cdAppQueryService = cdAppQueryService;
             _EntGenerateReport = entGenerateReport;
             _ServiceUtil = serviceUtil;
@@ -102,6 +107,11 @@ namespace EntMvc.Core.Controllers
                     return HandleCashDrawerInquiryView(form);
                 case DisplayPage.ReconcileInquiryView:
                     return HandleReconcileInquiryView(form);
+                case DisplayPage.DepositCashDrawer:
+                    bindOverrideAuthenticator();
+                    return HandleDepositCashDrawer(form);
+                case DisplayPage.DepositCashDrawerView:
+                    return HandleDepositCashDrawerView(form);
                 default:
                     return null;
             }

@@ -144,6 +144,10 @@ builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IOOPostPay
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IIFTAQueryServices, EntServiceLayer.Standard.Service.Impl.QueryService.IFTAQueryServices>();
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IFTAXQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.FTAXQueryService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.ICdAppQueryService, GenServiceLayer.Standard.Service.Impl.CdAppQueryService>();
+// The bank deposit: the business days and the deposit e-mails (the fax stand-in is stubs/Fax/FaxSender.cs).
+builder.Services.AddTransient<EntServiceLayer.Standard.Service.IQuery.IBusinessDayQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.BusinessDayQueryService>();
+builder.Services.AddTransient<EntServiceLayer.Standard.Service.ICommand.IBusinessDayCommandService, EntServiceLayer.Standard.Service.Impl.CommandService.BusinessDayCommandService>();
+builder.Services.AddTransient<GenServiceLayer.Standard.Service.ICommand.ICorrespondenceCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.CorrespondenceCommandService>();
 
 var app = builder.Build();
 

@@ -103,6 +103,8 @@ namespace Utility.Standard.Util
                 public static string VehicleByGL => Setting("Urls:ReportTemplate") + "EnterpriseReport/VehicleByGL.rpt";
                 public static string ChequeDetails => Setting("Urls:ReportTemplate") + "EnterpriseReport/ChequeDetails.rpt";
                 public static string CashDrawerHold => Setting("Urls:ReportTemplate") + "EnterpriseReport/CashDrawerHold.rpt";
+                public static string CCPayToBank => Setting("Urls:ReportTemplate") + "EnterpriseReport/CCPayToBank.rpt";
+                public static string DepositAnalysis => Setting("Urls:ReportTemplate") + "EnterpriseReport/DepositAnalysis.rpt";
             }
         }
 

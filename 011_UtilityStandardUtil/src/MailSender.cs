@@ -28,6 +28,11 @@ namespace Utility.Standard.Util
             message.Body = body;
         }
 
+        public void addAttachment(string filePath)
+        {
+            message.Attachments.Add(new Attachment(filePath));
+        }
+
         /// <summary>False when the message could not be handed over.</summary>
         public bool send()
         {
@@ -36,6 +41,7 @@ namespace Utility.Standard.Util
                 Directory.CreateDirectory(Constants.UtilSettings.EmailPickupDirectory);
                 using (SmtpClient client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = Constants.UtilSettings.EmailPickupDirectory })
                     client.Send(message);
+                message.Dispose();
                 return true;
             }
             catch (SmtpException)

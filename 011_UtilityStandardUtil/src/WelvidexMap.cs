@@ -19,4 +19,19 @@ namespace Utility.Standard.Util
             values[key] = value;
         }
     }
+
+    public class WelvidexHashMap : WelvidexMap
+    {
+    }
+
+    /// <summary>The map of a report built from amounts (its files under CommandConstants.REPORT).</summary>
+    public class WelvidexDecimalHashMap : WelvidexMap
+    {
+    }
+
+    public static class CommandConstants
+    {
+        /// <summary>The map key of a report's files.</summary>
+        public const string REPORT = "REPORT";
+    }
 }

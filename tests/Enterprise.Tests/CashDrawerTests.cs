@@ -321,6 +321,43 @@ namespace Enterprise.Tests
             Assert.Contains("<span id=\"initialFloat\">100.00</span>", reconcile);
         }
 
+        [Fact]
+        public async Task TheReconciledDrawersOfTheDayAreDepositedKeepingTheFloatAndTheDepositReportIsShown()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            int drawer = ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor);
+            HttpClient client = await SignIn(supervisor);
+
+            string page = await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT");
+            Dictionary<string, string> fields = Fields(page);
+            Assert.Equal(drawer.ToString(), fields["cashDrawerInqVOList[0].CashDrId"]);
+            Assert.Equal("150.00", fields["ActualDepositByPaymentTypeUs[0].TotalAmt"]);
+            fields["EndFloatAmt"] = "100";
+            fields["ElecDelType"] = "D";
+            string check = await Post(client, "DepositCashDrawer", fields, "Proceed");
+            Assert.Contains("<h1>Bank deposit: check and save</h1>", check);
+
+            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(check), "Proceed"));
+            string home = await saved.Content.ReadAsStringAsync();
+            Assert.Contains("The deposit of the business day " + DateTime.Today.ToString("MM/dd/yyyy") + " at Office " + supervisor + " has been saved.", home);
+            string report = await PdfText(client, home);
+            Assert.Contains("Cash | " + supervisor + " |  | USD | 50.00", report);
+            Assert.Contains("Total Deposit | " + supervisor + " |  | USD | 75.00", report);
+            Assert.Equal("C", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
+            Assert.Equal("C", Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY WHERE LOC_ID = @ID", supervisor));
+            Assert.Equal(100m, Scalar("SELECT d.US_END_FL_AMT FROM dbo.MV_DEPOSIT d JOIN dbo.MV_CD_RECON r ON r.DEP_ID = d.DEP_ID WHERE r.CASH_DR_ID = @ID", drawer));
+        }
+
+        /// <summary>A drawer reconciled with cash 150 (its float 100 with it) and a cheque of 25, on today's business day of the location.</summary>
+        private int ReconciledDrawer(string cashier, string location)
+        {
+            int drawer = HeldDrawer(cashier, cash: 150m, cashCounted: 150m);
+            Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'R' WHERE CASH_DR_ID = @ID", drawer);
+            Sql("UPDATE dbo.MV_CD_RECON SET TXN_TYPE = 'R' WHERE CASH_DR_ID = @ID AND TXN_TYPE = 'H'", drawer);
+            Sql("INSERT INTO dbo.MV_BUSINESS_DAY (LOC_ID, BUS_DT) VALUES (@ID, CURRENT_DATE) ON CONFLICT DO NOTHING", location);
+            return drawer;
+        }
+
         /// <summary>A drawer held with its cash counted (and the system's cash) and a cheque of 25, counted right.</summary>
         private int HeldDrawer(string cashier, decimal cash, decimal cashCounted)
         {

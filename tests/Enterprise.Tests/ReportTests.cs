@@ -27,8 +27,8 @@ namespace Enterprise.Tests
         public void TheCadAndUsdDepositStatementsShowTheDepositsOfTheirCurrency()
         {
             int depId = (int)db.Scalar("INSERT INTO dbo.MV_DEPOSIT (LOC_ID, DEP_STAT_SEQ_NBR) VALUES ('123', 7) RETURNING DEP_ID");
-            db.Scalar("INSERT INTO dbo.MV_DEPOSIT_PAY_TYPE (DEP_ID, PAY_TYPE, CURR_TYPE, TOTAL_DEPOSIT_AMT_CAD) VALUES (@dep, 'CICSH', 'CAD', 120.50), (@dep, 'CICHQ', 'CAD', 79.25), " +
-                "(@dep, 'UICSH', 'USD', 40.00)", "dep", depId);
+            db.Scalar("INSERT INTO dbo.MV_DEPOSIT_PAY_TYPE (DEP_ID, PAY_TYPE, CURR_TYPE, TOTAL_DEPOSIT_AMT_CAD, TOTAL_DEPOSIT_AMT_USD) VALUES (@dep, 'CICSH', 'CAD', 120.50, 0), " +
+                "(@dep, 'CICHQ', 'CAD', 79.25, 0), (@dep, 'UICSH', 'USD', 0, 40.00)", "dep", depId);
             db.Scalar("INSERT INTO dbo.MV_DEPO_DENOMINATION (DEP_ID, CURR_TYPE, BILL_COIN, BILL_CNT) VALUES (@dep, 'CAD', '20', 5), (@dep, 'USD', '10', 4)", "dep", depId);
             EntGenerateReport report = factory.Services.GetRequiredService<EntGenerateReport>();
 

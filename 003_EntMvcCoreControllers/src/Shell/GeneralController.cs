@@ -31,6 +31,13 @@ namespace EntMvc.Core.Controllers
                     webContext.AppErrors.Clear();
                     ViewBag.PermitAppLink = Constants.UtilSettings.PermitAppUrl + "/ODOWEnterprise.aspx?MCSToken="
                                             + _ServiceUtil.getMCSToken(webContext.UserId);
+                    // A report the previous page delivers by display ("D", e.g. the deposit report), once.
+                    if (webContext.DisplayPageInCredential == "D")
+                    {
+                        ViewBag.ReportLink = Url.Content("~" + Utility.Core.Util.CoreUtil.DocumentPath);
+                        ViewBag.ReportTitle = webContext.ReportTitle;
+                        webContext.DisplayPageInCredential = string.Empty;
+                    }
                     return View("Home", messages);
                 case DisplayPage.Message:
                 case DisplayPage.GeneralMessage:

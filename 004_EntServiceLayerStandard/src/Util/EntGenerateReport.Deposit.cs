@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Util
 {
@@ -32,8 +33,8 @@ namespace EntServiceLayer.Standard.Util
             foreach (MvDepoDenominationDto bill in bills)
                 dt.Rows.Add(newDepositRow(dt, context, "X" + bill.BillCoin, null, bill.BillCnt, bussDate, mvDepotDto));
             foreach (MvDepositPayTypeDto payType in payTypes)
-                dt.Rows.Add(newDepositRow(dt, context, payType.PayTypeDesc, payType.TotalDepositAmtCad, null, bussDate, mvDepotDto));
-            DataRow total = newDepositRow(dt, context, "Total Deposit", payTypes.Sum(a => a.TotalDepositAmtCad), bills.Sum(a => a.BillCnt), bussDate, mvDepotDto);
+                dt.Rows.Add(newDepositRow(dt, context, payType.PayTypeDesc, payType.TotalDepositAmtUsd, null, bussDate, mvDepotDto));
+            DataRow total = newDepositRow(dt, context, "Total Deposit", payTypes.Sum(a => a.TotalDepositAmtUsd), bills.Sum(a => a.BillCnt), bussDate, mvDepotDto);
             total["DepId"] = mvDepotDto.DepId;
             dt.Rows.Add(total);
 
@@ -43,6 +44,55 @@ namespace EntServiceLayer.Standard.Util
             Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DepositInfoForUSD, depositDataSet, String.Empty, String.Empty, fileName,
                 false, ExportFormatType.PortableDocFormat);
             return fileName;
+        }
+
+        /// <summary>
+        /// The card payments (Constants.CreditCardDetails) paid to the bank from the drawer cashDrId or the drawers of the
+        /// deposit depId, with their pay types' descriptions, as a PDF; its path, "" when there are none (found false).
+        /// </summary>
+        public string GenerateCCPayToBankReport(ref bool found, List<CdPayTypeDto> payTypes, List<CheckDetailVO> usdCheques, List<CheckDetailVO> cadCheques,
+            List<CheckDetailVO> cadCertified, List<CheckDetailVO> usdCertified, int depId, int cashDrId, SessionContext context, bool isPrint)
+        {
+            DataSet data = new DataSet();
+            DataTable table = data.Tables.Add();
+            table.Columns.Add("PayType");
+            table.Columns.Add("PayRefNbr");
+            table.Columns.Add("PayAmt");
+            foreach (CheckDetailVO payment in _mvDepositDao.getPayments(Constants.CreditCardDetails, cashDrId, new int[0], depId))
+                table.Rows.Add(payTypes.Where(p => p.PayType == payment.PayType).Select(p => p.PayTypeDesc).FirstOrDefault() ?? payment.PayType, payment.PayRefNbr, payment.PayAmt.ToString("0.00"));
+            found = table.Rows.Count > 0;
+            if (!found)
+                return string.Empty;
+            return exportCashDrawerReport(data, "CC_Pay_To_Bank", Constants.Urls.CrystalRepots.CCPayToBank, "CCPayToBank_" + (cashDrId != 0 ? cashDrId : depId));
+        }
+
+        /// <summary>
+        /// The analysis of the deposit depId: by pay type, the drawers' reconciled total, the amount deposited and the
+        /// difference, as a PDF whose path is in the map's list under CommandConstants.REPORT (empty without a deposit).
+        /// </summary>
+        public WelvidexDecimalHashMap GenerateAnalysisReport(decimal depId, DateTime busDt, int copies, bool isPdf, bool isPrint)
+        {
+            WelvidexDecimalHashMap map = new WelvidexDecimalHashMap();
+            List<string> reports = new List<string>();
+            List<MvDepositPayTypeDto> payTypes = _cashDrawerQueryService.getMvDepositPayTypeDtosByDepId((int)depId);
+            if (payTypes.Count > 0)
+            {
+                DataSet data = new DataSet();
+                DataTable table = data.Tables.Add();
+                table.Columns.Add("PayType");
+                table.Columns.Add("Reconciled");
+                table.Columns.Add("Deposited");
+                table.Columns.Add("Difference");
+                foreach (MvDepositPayTypeDto payType in payTypes)
+                {
+                    decimal reconciled = payType.CurrType == "CAD" ? payType.TotalReconAmtCad : payType.TotalReconAmtUsd;
+                    decimal deposited = payType.CurrType == "CAD" ? payType.TotalDepositAmtCad : payType.TotalDepositAmtUsd;
+                    table.Rows.Add(payType.PayTypeDesc + " (" + payType.CurrType + ")", reconciled.ToString("0.00"), deposited.ToString("0.00"), (deposited - reconciled).ToString("0.00"));
+                }
+                reports.Add(exportCashDrawerReport(data, "Deposit_Analysis", Constants.Urls.CrystalRepots.DepositAnalysis, "DepositAnalysis_" + depId));
+            }
+            map.put(CommandConstants.REPORT, reports);
+            return map;
         }
 
         private static DataRow newDepositRow(DataTable dt, SessionContext context, string depositType, decimal? amount, int? count, DateTime bussDate, MvDepositDto mvDepotDto)

@@ -35,11 +35,13 @@ namespace GenDataLayer.Standard.Dao
 
         public List<CdPayTypeDto> getPayTypes()
         {
-            return query("SELECT PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE FROM dbo.CD_PAY_TYPE ORDER BY PRIORITY_ORDER", r => new CdPayTypeDto
+            return query("SELECT PAY_TYPE, PAY_TYPE_DESC, CURRENCY_TYPE, PRIORITY_ORDER, SKIP_BANK_DEPOSIT_F FROM dbo.CD_PAY_TYPE ORDER BY PRIORITY_ORDER", r => new CdPayTypeDto
             {
                 PayType = get<string>(r, "PAY_TYPE"),
                 PayTypeDesc = get<string>(r, "PAY_TYPE_DESC"),
                 CurrencyType = get<string>(r, "CURRENCY_TYPE"),
+                Priority_Order = get<int>(r, "PRIORITY_ORDER"),
+                SkipBankDepositF = get<string>(r, "SKIP_BANK_DEPOSIT_F"),
             });
         }
 

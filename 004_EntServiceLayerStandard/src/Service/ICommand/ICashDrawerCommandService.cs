@@ -16,6 +16,15 @@ namespace EntServiceLayer.Standard.Service.ICommand
         AppErrors reconcileCashDrawer(int cashDrId, List<MvCdReconPayTypeDto> payTypes, decimal closingFloatUsd, decimal closingFloatCad, string bankCode, List<DenominationVo> denominations, List<DenominationVo> denominationsCad, List<CommentDtoVO> comments, SessionContext context);
 
         /// <summary>Records the count (pay types, denominations, comments, bank) and puts the drawer on hold.</summary>
+        /// <summary>
+        /// Records the deposit of the reconciled drawers (their counts go into it and they are closed) with its pay types,
+        /// bills and comments; sets deposit.DepId.
+        /// </summary>
+        AppErrors saveDepositCashDrawer(MvDepositDto deposit, List<ReconcileCashDrawerVO> drawers, bool overrideError, string userId, List<CommentDtoVO> comments, MvBusinessDayDto businessDay, List<MvDepositPayTypeDto> payTypes, List<DenominationVo> denominationsCad, List<DenominationVo> denominations, SessionContext context, string locId);
+
+        /// <summary>Discards the deposit depId (button Discard: its drawers are reconciled again) or records its adjusted dates, floats, pay types and bills.</summary>
+        AppErrors saveAdjustDiscardDeposit(string button, List<MvDepositPayTypeDto> payTypes, MvDepositDto deposit, List<CommentDtoVO> comments, int depId, bool overrideError, List<DenominationVo> denominationsCad, List<DenominationVo> denominations, SessionContext context);
+
         AppErrors holdCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, int cashDrId, string irpFunction, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, List<CommentDtoVO> comments, string bankCode, string checkDetailFilePath, string locId);
     }
 }

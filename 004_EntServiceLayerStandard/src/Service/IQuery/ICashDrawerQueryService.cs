@@ -75,5 +75,35 @@ namespace EntServiceLayer.Standard.Service.IQuery
 
         List<MvSABHRSGlDistDto> getMvSabhrsGlDistDtosByFinancialTrans(int finTransId);
         List<MvDepoDenominationDto> getMvDepoDenominationDtosByDepId(int depId);
+
+        /// <summary>The drawers of the location's business day in the statuses (comma-separated, blank: any); with depId, those deposited in it.</summary>
+        List<CashDrawerInqVO> searchByLocIdBusDtStatus(DateTime busDt, string locId, string drStats, int depId);
+
+        /// <summary>The location's business days after busDt, the next first.</summary>
+        List<MvBusinessDayDto> isFutureBusinessDayFound(string locId, DateTime busDt);
+
+        /// <summary>
+        /// The drawers of the location's business day in status statInd with their latest count of txnType not yet deposited
+        /// (with depId, those deposited in it), each with its amounts of the pay types of depositPayTypes (TotAmt CAD, TotAmtUsd USD).
+        /// </summary>
+        List<ReconcileCashDrawerVO> searchByTxnTypeStatInd(string txnType, string statInd, string locId, DateTime busDt, List<DepositCashDrawerVO> depositPayTypes, List<MvDepositPayTypeDto> mvDepositPayTypeDtos, decimal reconId, int depId, SessionContext context);
+
+        /// <summary>The payments of the pay types (comma-separated) taken in the drawer cashDrId, the drawers of the counts reconIds (comma-separated) or of the deposit depId.</summary>
+        List<CheckDetailVO> getPayTypeDetails(int cashDrId, string locId, DateTime busDt, string drStats, string payTypes, string reconIds, int depId);
+
+        /// <summary>The deposit's bills and coins of the currency of the cash pay type (CICSH CAD, UICSH USD).</summary>
+        List<MvDepoDenominationDto> getDenominationForAdjustDiscardDeposit(int depId, string payType);
+
+        List<DenominationVo> convertFromMvDepositDenToDenomination(List<MvDepoDenominationDto> denominations);
+
+        MvDepositPayTypeDto getMvDepositPayTypeDto(int depId, string payType);
+
+        MvDepositDto getDepositDto(int depId);
+
+        /// <summary>The location's deposits that were made (not discarded), latest first.</summary>
+        List<MvDepositDto> getDepositDtos(string locId);
+
+        /// <summary>A drawer of the location's business day not yet reconciled (open, initialized or held) is an error a supervisor may accept.</summary>
+        AppErrors ValidateForAllCashDrawerReconciled(DateTime busDt, string locId, SessionContext context);
     }
 }

@@ -8,5 +8,7 @@ namespace Utility.Standard.Dto.Enterprise
         public string CurrencyType { get; set; }
         public string LocId { get; set; }
         public int Priority_Order { get; set; }
+        /// <summary>Y: the pay type's payments are not taken to the bank.</summary>
+        public string SkipBankDepositF { get; set; }
     }
 }

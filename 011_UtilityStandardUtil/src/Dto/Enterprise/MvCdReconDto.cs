@@ -6,6 +6,9 @@ namespace Utility.Standard.Dto.Enterprise
     public class MvCdReconDto
     {
         public int ReconId { get; set; }
+        public int CashDrId { get; set; }
         public DateTime? CreateTs { get; set; }
+        /// <summary>The deposit the count went into (null: not deposited).</summary>
+        public int? DepId { get; set; }
     }
 }

@@ -6,6 +6,11 @@ namespace Utility.Standard.Dto.Enterprise
         public string PayType { get; set; }
         public string PayTypeDesc { get; set; }
         public string CurrType { get; set; }
+        public int DepId { get; set; }
+        /// <summary>The amounts deposited and the drawers' reconciled totals, in CAD and USD.</summary>
         public decimal TotalDepositAmtCad { get; set; }
+        public decimal TotalDepositAmtUsd { get; set; }
+        public decimal TotalReconAmtCad { get; set; }
+        public decimal TotalReconAmtUsd { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Utility.Standard.Vo.Enterprise
 {
@@ -17,5 +18,10 @@ namespace Utility.Standard.Vo.Enterprise
         public decimal PayRecAmtUsd { get; set; }
         public decimal EndFlAmt { get; set; }
         public decimal EndFlAmtUsd { get; set; }
+        /// <summary>The deposit of the count (0: none); on the deposit page, the row's label and its amounts by pay type.</summary>
+        public int DepId { get; set; }
+        public string PayType { get; set; }
+        public bool SelectedFlag { get; set; }
+        public List<DepositCashDrawerVO> PaymentList { get; set; } = new List<DepositCashDrawerVO>();
     }
 }

@@ -39,9 +39,10 @@ namespace EntDataLayer.Standard.Dao
             return query(SQL_COLUMNS + " WHERE CASH_DR_ID = @CASH_DR_ID", toDto, "CASH_DR_ID", cashDrId).FirstOrDefault();
         }
 
+        /// <summary>The user's drawers of the location in the status opened on busDt or before; a blank user: every drawer of the business day, a blank status: any.</summary>
         public List<MvCashDrDto> searchByUserIdLocIdBusDtStatus(string userId, DateTime busDt, string locId, string drStat)
         {
-            return query(SQL_COLUMNS + " WHERE USER_ID = @USER_ID AND LOC_ID = @LOC_ID AND DR_STAT = @DR_STAT AND BUS_DT <= @BUS_DT ORDER BY CASH_DR_ID",
+            return query(SQL_COLUMNS + " WHERE (USER_ID = @USER_ID OR (@USER_ID = '' AND BUS_DT = @BUS_DT)) AND LOC_ID = @LOC_ID AND (@DR_STAT = '' OR DR_STAT = @DR_STAT) AND BUS_DT <= @BUS_DT ORDER BY CASH_DR_ID",
                 toDto, "USER_ID", userId, "LOC_ID", locId, "DR_STAT", drStat, "BUS_DT", busDt.Date);
         }
 

@@ -40,14 +40,14 @@ namespace EntDataLayer.Standard.Dao
 
         public MvCdReconDto getMaxReconDto(int cashDrId)
         {
-            object reconId = scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = @CASH_DR_ID", "CASH_DR_ID", cashDrId);
-            return reconId == null ? null : new MvCdReconDto { ReconId = Convert.ToInt32(reconId) };
+            return query("SELECT RECON_ID, DEP_ID FROM dbo.MV_CD_RECON WHERE RECON_ID = (SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = @CASH_DR_ID)",
+                r => new MvCdReconDto { ReconId = get<int>(r, "RECON_ID"), CashDrId = cashDrId, DepId = r["DEP_ID"] == DBNull.Value ? (int?)null : get<int>(r, "DEP_ID") }, "CASH_DR_ID", cashDrId).FirstOrDefault();
         }
 
         /// <summary>A count with its drawer: bank, float (the amounts without Usd are CAD), amounts counted and its date.</summary>
         public ReconcileCashDrawerVO getRecon(int reconId)
         {
-            return query("SELECT r.RECON_ID, r.CASH_DR_ID, d.LOC_ID, d.USER_ID, r.RECON_DT, r.BANK_CODE, r.START_FL_AMT, r.START_FL_AMT_USD, r.PAY_REC_AMT, r.PAY_REC_AMT_USD"
+            return query("SELECT r.RECON_ID, r.CASH_DR_ID, d.LOC_ID, d.USER_ID, r.RECON_DT, r.BANK_CODE, r.START_FL_AMT, r.START_FL_AMT_USD, r.PAY_REC_AMT, r.PAY_REC_AMT_USD, r.DEP_ID"
                          + " FROM dbo.MV_CD_RECON r JOIN dbo.MV_CASH_DR d ON d.CASH_DR_ID = r.CASH_DR_ID WHERE r.RECON_ID = @RECON_ID", r => new ReconcileCashDrawerVO
             {
                 ReconcileId = get<int>(r, "RECON_ID"),
@@ -62,6 +62,7 @@ namespace EntDataLayer.Standard.Dao
                 EndFlAmtUsd = get<decimal>(r, "START_FL_AMT_USD"),
                 PayRecAmt = get<decimal>(r, "PAY_REC_AMT"),
                 PayRecAmtUsd = get<decimal>(r, "PAY_REC_AMT_USD"),
+                DepId = get<int>(r, "DEP_ID"),
             }, "RECON_ID", reconId).FirstOrDefault();
         }
 

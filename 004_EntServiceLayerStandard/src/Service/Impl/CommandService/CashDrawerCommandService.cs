@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Transactions;
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 
@@ -12,10 +14,59 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
     public class CashDrawerCommandService : ICashDrawerCommandService
     {
         private readonly MvCdReconDao _mvCdReconDao;
+        private readonly MvDepositDao _mvDepositDao;
 
-        public CashDrawerCommandService(MvCdReconDao mvCdReconDao)
+        public CashDrawerCommandService(MvCdReconDao mvCdReconDao, MvDepositDao mvDepositDao)
         {
             _mvCdReconDao = mvCdReconDao;
+            _mvDepositDao = mvDepositDao;
+        }
+
+        public AppErrors saveDepositCashDrawer(MvDepositDto deposit, List<ReconcileCashDrawerVO> drawers, bool overrideError, string userId, List<CommentDtoVO> comments, MvBusinessDayDto businessDay, List<MvDepositPayTypeDto> payTypes, List<DenominationVo> denominationsCad, List<DenominationVo> denominations, SessionContext context, string locId)
+        {
+            deposit.LocId = locId;
+            deposit.BusDt = businessDay.BusDt;
+            using (TransactionScope scope = new TransactionScope())
+            {
+                int depId = _mvDepositDao.insertDeposit(deposit, userId);
+                _mvDepositDao.saveAmounts(depId, payTypes, toBills(denominations, "USD").Concat(toBills(denominationsCad, "CAD")).ToList());
+                foreach (ReconcileCashDrawerVO drawer in drawers.Where(d => d.SelectedFlag))
+                {
+                    _mvDepositDao.depositDrawer(depId, drawer.ReconcileId, userId);
+                    addComments(drawer.CashDrId, drawer.ReconcileId, comments, userId);
+                }
+                scope.Complete();
+            }
+            return new AppErrors();
+        }
+
+        public AppErrors saveAdjustDiscardDeposit(string button, List<MvDepositPayTypeDto> payTypes, MvDepositDto deposit, List<CommentDtoVO> comments, int depId, bool overrideError, List<DenominationVo> denominationsCad, List<DenominationVo> denominations, SessionContext context)
+        {
+            using (TransactionScope scope = new TransactionScope())
+            {
+                if (button == AppResources.btnDiscard)
+                {
+                    _mvDepositDao.discardDeposit(depId, context.UserId);
+                }
+                else
+                {
+                    _mvDepositDao.updateDeposit(deposit, context.UserId);
+                    _mvDepositDao.saveAmounts(depId, payTypes, toBills(denominations, "USD").Concat(toBills(denominationsCad, "CAD")).ToList());
+                }
+                scope.Complete();
+            }
+            return new AppErrors();
+        }
+
+        private static IEnumerable<MvDepoDenominationDto> toBills(List<DenominationVo> denominations, string currency)
+        {
+            return (denominations ?? new List<DenominationVo>()).Where(d => d.billAmt != 0).Select(d => new MvDepoDenominationDto { CurrType = currency, BillCoin = d.billCoin, BillCnt = d.billAmt });
+        }
+
+        private void addComments(int cashDrId, int reconId, List<CommentDtoVO> comments, string userId)
+        {
+            foreach (CommentDtoVO comment in comments.Where(c => StringUtil.isNotBlank(c.CommentTxt)))
+                _mvDepositDao.addComment(cashDrId, reconId, comment.CommentTxt, userId);
         }
 
         public AppErrors maintainCashDrawer(List<DenominationVo> denominationsCad, List<DenominationVo> denominations, string irpFunction, int cashDrId, string operationType, string userId, SessionContext context, List<MvCdReconPayTypeDto> payTypes, DateTime busDt, SessionContext sessionContext)

@@ -18,9 +18,14 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         private readonly CartDao _cartDao;
         private readonly MvDepositPayTypeDao _mvDepositPayTypeDao;
         private readonly MvDenDao _mvDenDao;
+        private readonly MvDepositDao _mvDepositDao;
+        private readonly MvBusinessDayDao _mvBusinessDayDao;
 
-        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao, CartDao cartDao, MvDepositPayTypeDao mvDepositPayTypeDao, MvDenDao mvDenDao)
+        public CashDrawerQueryService(MvCashDrDao mvCashDrDao, MvCdReconDao mvCdReconDao, CartDao cartDao, MvDepositPayTypeDao mvDepositPayTypeDao, MvDenDao mvDenDao,
+            MvDepositDao mvDepositDao, MvBusinessDayDao mvBusinessDayDao)
         {
+            _mvDepositDao = mvDepositDao;
+            _mvBusinessDayDao = mvBusinessDayDao;
             _mvCashDrDao = mvCashDrDao;
             _mvCdReconDao = mvCdReconDao;
             _cartDao = cartDao;
@@ -106,7 +111,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public MvCdReconDto getMvCdReconDto(int reconId)
         {
             ReconcileCashDrawerVO recon = _mvCdReconDao.getRecon(reconId);
-            return recon == null ? null : new MvCdReconDto { ReconId = recon.ReconcileId, CreateTs = recon.ReconDt };
+            return recon == null ? null : new MvCdReconDto { ReconId = recon.ReconcileId, CashDrId = recon.CashDrId, CreateTs = recon.ReconDt, DepId = recon.DepId == 0 ? (int?)null : recon.DepId };
         }
 
         public WelvidexMap getReconcileDetailsMap(int cashDrId, int reconId, List<MvCdReconPayTypeVo> payTypes, SessionContext context)
@@ -194,6 +199,80 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         public List<MvDepoDenominationDto> getMvDepoDenominationDtosByDepId(int depId)
         {
             return _mvDenDao.getMvDepoDenominationDtos(depId);
+        }
+    
+        public List<CashDrawerInqVO> searchByLocIdBusDtStatus(DateTime busDt, string locId, string drStats, int depId)
+        {
+            return _mvDepositDao.getDrawersOfDay(busDt, locId, split(drStats), depId);
+        }
+
+        public List<MvBusinessDayDto> isFutureBusinessDayFound(string locId, DateTime busDt)
+        {
+            return _mvBusinessDayDao.getLaterBusinessDays(locId, busDt);
+        }
+
+        public List<ReconcileCashDrawerVO> searchByTxnTypeStatInd(string txnType, string statInd, string locId, DateTime busDt, List<DepositCashDrawerVO> depositPayTypes, List<MvDepositPayTypeDto> mvDepositPayTypeDtos, decimal reconId, int depId, SessionContext context)
+        {
+            List<ReconcileCashDrawerVO> drawers = _mvDepositDao.getReconciledDrawers(txnType, statInd, locId, busDt, depId);
+            foreach (ReconcileCashDrawerVO drawer in drawers)
+            {
+                List<MvCdReconPayTypeDto> counted = _mvDepositDao.getCountedAmounts(drawer.ReconcileId);
+                drawer.PaymentList = depositPayTypes.Select(p =>
+                {
+                    string currency = mvDepositPayTypeDtos.Where(c => c.PayType == p.PayType).Select(c => c.CurrType).FirstOrDefault();
+                    decimal amount = counted.Where(c => c.PayType == p.PayType).Sum(c => c.Amt);
+                    return new DepositCashDrawerVO { PayType = p.PayType, PayTypeDesc = p.PayTypeDesc, CurrType = currency, Priority_order = p.Priority_order,
+                        TotAmt = currency == "CAD" ? amount : 0, TotAmtUsd = currency == "CAD" ? 0 : amount };
+                }).ToList();
+            }
+            return drawers;
+        }
+
+        public List<CheckDetailVO> getPayTypeDetails(int cashDrId, string locId, DateTime busDt, string drStats, string payTypes, string reconIds, int depId)
+        {
+            return _mvDepositDao.getPayments(split(payTypes), cashDrId, split(reconIds).Select(StringUtil.ConvertToInt).ToArray(), depId);
+        }
+
+        public List<MvDepoDenominationDto> getDenominationForAdjustDiscardDeposit(int depId, string payType)
+        {
+            string currency = payType.StartsWith("CI") ? "CAD" : "USD";
+            return _mvDenDao.getMvDepoDenominationDtos(depId).Where(d => d.CurrType == currency).ToList();
+        }
+
+        public List<DenominationVo> convertFromMvDepositDenToDenomination(List<MvDepoDenominationDto> denominations)
+        {
+            return denominations.Select(d => new DenominationVo { billCoin = d.BillCoin, billAmt = d.BillCnt,
+                denTotal = StringUtil.ConvertToDecimal(d.BillCoin) * d.BillCnt }).ToList();
+        }
+
+        public MvDepositPayTypeDto getMvDepositPayTypeDto(int depId, string payType)
+        {
+            return _mvDepositPayTypeDao.getMvDepositPayTypeDtos(depId).FirstOrDefault(p => p.PayType == payType);
+        }
+
+        public MvDepositDto getDepositDto(int depId)
+        {
+            return _mvDepositDao.getMvDepositDto(depId);
+        }
+
+        public List<MvDepositDto> getDepositDtos(string locId)
+        {
+            return _mvDepositDao.getMadeDeposits(locId);
+        }
+
+        public AppErrors ValidateForAllCashDrawerReconciled(DateTime busDt, string locId, SessionContext context)
+        {
+            AppErrors errors = new AppErrors();
+            List<CashDrawerInqVO> notReconciled = _mvDepositDao.getDrawersOfDay(busDt, locId, new[] { "O", "I", "H" }, 0);
+            if (notReconciled.Count > 0)
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH85", string.Join(", ", notReconciled.Select(d => d.CashDrId)),
+                    StringUtil.DateToString(busDt)).getMessage(), true, true));
+            return errors;
+        }
+
+        private static string[] split(string values)
+        {
+            return (values ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToArray();
         }
     }
 }
