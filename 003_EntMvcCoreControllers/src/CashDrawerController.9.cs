@@ -160,7 +160,7 @@ namespace EntMvc.Core.Controllers
                     }
                     reconcileCashDrawerMainList = _cashDrawerQueryService.searchByTxnTypeStatInd(
                         "R", "R",
-                        model.hfLocId, mvBusinessDayDto.BusDt, depositPayTypeList, mvDepositPayTypeDtos, reconcileId, depId != 0 ? depId : 0, webContext.ToSessionContext());
+                        model.hfLocId, mvBusinessDayDto.BusDt, depositPayTypeList, mvDepositPayTypeDtos, reconcileId, depositIdToUse, webContext.ToSessionContext());
                     
                     map.put("RECONCILEVOLIST", reconcileCashDrawerMainList);
                 }

@@ -348,6 +348,58 @@ namespace Enterprise.Tests
             Assert.Equal(100m, Scalar("SELECT d.US_END_FL_AMT FROM dbo.MV_DEPOSIT d JOIN dbo.MV_CD_RECON r ON r.DEP_ID = d.DEP_ID WHERE r.CASH_DR_ID = @ID", drawer));
         }
 
+        [Fact]
+        public async Task TheDepositNeedsABusinessDayAFloatWithinTheCashAndADepositDateFromTheBusinessDayToToday()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor);
+            HttpClient client = await SignIn(supervisor);
+            Dictionary<string, string> fields = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT"));
+            fields["ElecDelType"] = "D";
+
+            Assert.Contains("There is no business day 01/02/2020 at " + supervisor + ".", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["BusDt"] = "01/02/2020" }, "Refresh"));
+            Assert.Contains("Business Date is required.", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["BusDt"] = "" }, "Proceed"));
+            Assert.Contains("End float (USD) cannot be more than $150.00.", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["EndFloatAmt"] = "150.01" }, "Proceed"));
+            string early = await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["DepositDt"] = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy") }, "Proceed");
+            Assert.Contains("The deposit date must be between the business date and today.", early);
+            Assert.Contains("<h1>Bank deposit: check and save</h1>", await Post(client, "DepositCashDrawer", fields, "Proceed"));
+        }
+
+        [Fact]
+        public async Task ADepositShortOfTheReconciledTotalNeedsACommentAndASupervisorThenIsDiscarded()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            int drawer = ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor);
+            HttpClient client = await SignIn(supervisor);
+            Dictionary<string, string> fields = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT"));
+            fields["ElecDelType"] = "D";
+            fields["ActualDepositByPaymentTypeUs[1].TotalAmt"] = "20";
+
+            string refused = await Post(client, "DepositCashDrawer", fields, "Proceed");
+            Assert.Contains("The USD amount deposited for Cheque is not the reconciled total.", refused);
+            Assert.Contains("A Comment is required to override the errors.", refused);
+            Assert.Contains("id=\"overrideAuthenticator\"", refused);
+            fields["CommentsVM1.CommentList[0].CommentTxt"] = "Cheque of 5 returned";
+            fields["overrideAuthenticatorVM.OUserName"] = supervisor;
+            fields["overrideAuthenticatorVM.Password"] = "permit";
+            string check = await Post(client, "DepositCashDrawer", fields, "Proceed");
+            await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(check), "Proceed"));
+            int depId = Convert.ToInt32(Scalar("SELECT DEP_ID FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = @ID AND DEP_ID IS NOT NULL", drawer));
+            Assert.Equal(new object[] { 20m, 25m }, new[] { "TOTAL_DEPOSIT_AMT_USD", "TOTAL_RECON_AMT_USD" }.Select(c => Scalar("SELECT " + c + " FROM dbo.MV_DEPOSIT_PAY_TYPE WHERE PAY_TYPE = 'UICHQ' AND DEP_ID = @ID", depId)));
+            Assert.Equal("Cheque of 5 returned", Scalar("SELECT COMMENT_TXT FROM dbo.MV_CD_COMMENT WHERE CASH_DR_ID = @ID", drawer));
+
+            string deposits = await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=ADJUST_DISCARD_DEPOSIT");
+            string argument = WebUtility.HtmlDecode(Regex.Match(deposits, "name=\"grid_argument\" value=\"(" + depId + "#[^\"]+)\"").Groups[1].Value);
+            Dictionary<string, string> adjust = Fields(await Post(client, "DepositCashDrawer", new Dictionary<string, string> { ["grid_argument"] = argument }, "Select"));
+            Assert.Equal("20.00", adjust["ActualDepositByPaymentTypeUs[1].TotalAmt"]);
+            adjust["ElecDelType"] = "D";
+            string discard = await Post(client, "DepositCashDrawer", adjust, "Discard");
+            await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(discard), "Proceed"));
+            Assert.Equal("D", Scalar("SELECT DEP_STAT_IND FROM dbo.MV_DEPOSIT WHERE DEP_ID = @ID", depId));
+            Assert.Equal("R", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
+            Assert.Equal("P", Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY WHERE LOC_ID = @ID", supervisor));
+        }
+
         /// <summary>A drawer reconciled with cash 150 (its float 100 with it) and a cheque of 25, on today's business day of the location.</summary>
         private int ReconciledDrawer(string cashier, string location)
         {

@@ -77,7 +77,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             int reconId = _mvCdReconDao.insertRecon(cashDrId, "M", null, changeUsd, changeCad, null, context.UserId,
                 new List<MvCdReconPayTypeDto>(), denominations, denominationsCad, new List<CommentDtoVO>(), null);
             AppErrors messages = new AppErrors();
-            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH66", cashDrId.ToString(), _mvCdReconDao.getFloatAmt(reconId, true).ToString("0.00")).getMessage(), false));
+            messages.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH94", cashDrId.ToString(), _mvCdReconDao.getFloatAmt(reconId, true).ToString("0.00")).getMessage(), false));
             return messages;
         }
 

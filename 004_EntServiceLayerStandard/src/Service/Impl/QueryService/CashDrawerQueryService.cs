@@ -44,21 +44,21 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             }
             MvCdReconPayTypeDto cash = payTypes.FirstOrDefault(p => p.PayType == "UICSH");
             if (denominations.Count > 0 && cash != null && denominations.Sum(d => d.denTotal) != cash.Amt)
-                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH55", denominations.Sum(d => d.denTotal).ToString("0.00"), cash.Amt.ToString("0.00")));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH93", denominations.Sum(d => d.denTotal).ToString("0.00"), cash.Amt.ToString("0.00")));
             if (StringUtil.equalsIgnoreCase(irpFunction, "CASH_DRAWER_MAINTAIN"))
             {
                 if (StringUtil.isBlank(operationType))
-                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH49"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH88"));
                 else if (operationType == "R" && cash != null && cash.Amt > minCashAmounts[0])
-                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH54", cash.Amt.ToString("0.00"), minCashAmounts[0].ToString("0.00")));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH89", cash.Amt.ToString("0.00"), minCashAmounts[0].ToString("0.00")));
                 return errors;
             }
             foreach (MvCdReconPayTypeDto payType in payTypes.Where(p => p.AdjAmt != 0))
             {
                 if (StringUtil.isBlank(payType.AdjReason))
-                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", payType.PayTypeDesc, payType.CurrencyType));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH86", payType.PayTypeDesc, payType.CurrencyType));
                 // Over or short: a supervisor may accept it.
-                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, payType.CurrencyType, payType.AdjAmt.ToString("0.00")).getMessage(), true, true));
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH87", payType.PayTypeDesc, payType.CurrencyType, payType.AdjAmt.ToString("0.00")).getMessage(), true, true));
             }
             return errors;
         }
@@ -174,9 +174,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             {
                 string currency = payTypesUsd.Contains(payType) ? "USD" : "CAD";
                 if (StringUtil.isBlank(payType.AdjReason))
-                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", payType.PayTypeDesc, currency));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH86", payType.PayTypeDesc, currency));
                 // Over or short: a supervisor may accept it.
-                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH32", payType.PayTypeDesc, currency, (payType.Amt - payType.TotSysAmt).ToString("0.00")).getMessage(), true, true));
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH87", payType.PayTypeDesc, currency, (payType.Amt - payType.TotSysAmt).ToString("0.00")).getMessage(), true, true));
             }
             return errors;
         }
