@@ -75,7 +75,8 @@ namespace EntMvc.Core.Controllers
 
         /// <summary>
         /// The page from the business day's deposit data: its drawers, the reconciled totals by pay type, the amounts
-        /// deposited (the stored ones of a deposit being adjusted, else as posted, else the reconciled totals) and its bills.
+        /// deposited (the stored ones of a deposit being adjusted, with its floats, else as posted, else the reconciled totals)
+        /// and its bills.
         /// </summary>
         private ActionResult fillDepositPage(WelvidexMap map, CashDrawerDepositVM model)
         {
@@ -95,6 +96,12 @@ namespace EntMvc.Core.Controllers
             if (Constants.IsCanadianJurisdiction)
                 model.ReconcileCashDrawerVOListForCa = model.ReconcileCashDrawerVOList;
             bool adjust = StringUtil.equalsIgnoreCase(webContext.IrpFunction, "ADJUST_DISCARD_DEPOSIT");
+            MvDepositDto deposit = adjust ? _cashDrawerQueryService.getDepositDto(model.DepId) : null;
+            if (deposit != null)
+            {
+                model.EndFloatAmt = deposit.USEndFlAmt;
+                model.EndFloatAmtCAD = deposit.EndFlAmtCad;
+            }
             Dictionary<string, string> descriptions = _CodeTableQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToDictionary(p => p.PayType, p => p.PayTypeDesc);
             List<MvDepositPayTypeDto> payTypes = (List<MvDepositPayTypeDto>)map.get("MV_DEPOSIT_PAY_TYPE_DTOS");
             fillAmounts(payTypes.Where(p => p.CurrType != "CAD").ToList(), descriptions, model.totalByPaymentTypeUs, model.ActualDepositByPaymentTypeUs, p => p.TotalReconAmtUsd, p => p.TotalDepositAmtUsd, adjust);

@@ -366,7 +366,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task ADepositShortOfTheReconciledTotalNeedsACommentAndASupervisorThenIsDiscarded()
+        public async Task ADepositShortOfTheReconciledTotalNeedsACommentAndASupervisorThenIsAdjustedAndDiscarded()
         {
             string supervisor = NewUser("SUPERVISOR");
             int drawer = ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor);
@@ -393,6 +393,11 @@ namespace Enterprise.Tests
             Dictionary<string, string> adjust = Fields(await Post(client, "DepositCashDrawer", new Dictionary<string, string> { ["grid_argument"] = argument }, "Select"));
             Assert.Equal("20.00", adjust["ActualDepositByPaymentTypeUs[1].TotalAmt"]);
             adjust["ElecDelType"] = "D";
+            adjust["denomination[2].billAmt"] = "2";
+            foreach (string field in new[] { "CommentsVM1.CommentList[0].CommentTxt", "overrideAuthenticatorVM.OUserName", "overrideAuthenticatorVM.Password" })
+                adjust[field] = fields[field];
+            await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(await Post(client, "DepositCashDrawer", adjust, "Proceed")), "Proceed"));
+            Assert.Equal(2, Scalar("SELECT BILL_CNT FROM dbo.MV_DEPO_DENOMINATION WHERE CURR_TYPE = 'USD' AND BILL_COIN = '20' AND DEP_ID = @ID", depId));
             string discard = await Post(client, "DepositCashDrawer", adjust, "Discard");
             await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(discard), "Proceed"));
             Assert.Equal("D", Scalar("SELECT DEP_STAT_IND FROM dbo.MV_DEPOSIT WHERE DEP_ID = @ID", depId));
