@@ -113,7 +113,8 @@ namespace Permit.Tests
                 string confirm = await proceed(clerk, "C", "GEN", new Dictionary<string, string>());
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
                 Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlMain\"", confirm);
-                Assert.Equal("redirect:/Permit/Verification.aspx", await click(clerk, confirm, "btnConProceed", "Confirm"));
+                // On to the permit type's conditions when it has linked ones (other tests link some to AN20), else to verification.
+                Assert.Contains(await click(clerk, confirm, "btnConProceed", "Confirm"), new[] { "redirect:/Permit/Verification.aspx", "redirect:/Permit/PermitConditions.aspx" });
             }
             object[] load = Assert.Single(rows("SELECT L.LD_DESC, L.GROSS_WEIGHT_HTA_F, L.OVER_ALL_WIDTH, V.LOAD_TYPE, V.LOAD_TYPE_QTY, L.GROUP_WEIGHT, L.AXLE_UID"
                 + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID"
