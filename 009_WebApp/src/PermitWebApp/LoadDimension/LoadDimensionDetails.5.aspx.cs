@@ -49,7 +49,7 @@ namespace PermitWebApp.LoadDimension
                 ODSupplementDto objODSupplementDto = odowServiceLocator.getODSupplementService().getSupplementDtoByVCENbr(strVCENo);
                 if (objODSupplementDto != null)
                 {
-                    appErrors = validateVCENbr(objODSupplementDto);
+                    appErrors.addAppErrors(validateVCENbr(objODSupplementDto));
                 }
             }
             // The load grid rows and the supplement are read once. The same instances serve both
