@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Npgsql;
@@ -34,14 +35,14 @@ namespace Permit.Tests
         }
 
         /// <summary>Opens a new Annual Oversize application from the home page's menu as the clerk, confirms its details and follows to this page.</summary>
-        private static async Task<string> openForNewApplication(HttpClient clerk)
+        private static async Task<string> openForNewApplication(HttpClient clerk, string menu = "Annual Oversize")
         {
             string mcsToken = UrlCipher.encrypt("local-dev-url-key", "CLERK1|" + DateTime.UtcNow.Ticks + "|80101");
             HttpRequestMessage handOff = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
             handOff.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
             await clerk.SendAsync(handOff);
             string home = await (await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
-            string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">Annual Oversize<").Groups[1].Value;
+            string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + menu + "<").Groups[1].Value;
             await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", argument } });
             string details = await (await clerk.GetAsync(baseUrl + "/Permit/PermitDetails.aspx")).Content.ReadAsStringAsync();
             string confirm = await (await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", details, new Dictionary<string, string>
@@ -118,7 +119,7 @@ namespace Permit.Tests
             }
             object[] load = Assert.Single(rows("SELECT L.LD_DESC, L.GROSS_WEIGHT_HTA_F, L.OVER_ALL_WIDTH, V.LOAD_TYPE, V.LOAD_TYPE_QTY, L.GROUP_WEIGHT, L.AXLE_UID"
                 + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID"
-                + " JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID WHERE S.ACCOUNT_NBR = 80101"));
+                + " JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'AN20'"));
             Assert.Equal(new object[] { "C", "Y", 3.5m, "GEN", 2, 14600m }, new[] { load[0], load[1], load[2], load[3], load[4], load[5] });
             List<object[]> axles = rows("SELECT AXLE_NBR, WEIGHT, NBR_OF_TIRES FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = " + load[6] + " ORDER BY AXLE_NBR");
             Assert.Equal(new[] { "1 5500 2", "2 9100 4" }, axles.ConvertAll(a => string.Join(" ", a)));
@@ -137,6 +138,40 @@ namespace Permit.Tests
                 Assert.Contains(WebUtility.HtmlEncode(message), html);
                 Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", html);
             }
+        }
+    
+        /// <summary>
+        /// An annual load chart permit (AN24, OPT-2): a row of its chart is added (the choices as the page's script
+        /// posts them) and, confirmed, stored with its allowed width.
+        /// </summary>
+        [Fact]
+        public async Task LoadChartRowIsAddedConfirmedAndStored()
+        {
+            using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
+            {
+                string html = await openForNewApplication(clerk, "Annual Load Chart");
+                // The page's lists: the sub-categories of the chart's General category (the page method its script calls).
+                HttpResponseMessage choices = await clerk.PostAsync(pageUrl + "/LoadChartChoices", new StringContent(
+                    "{\"level\":2,\"category\":\"General\",\"subCategory\":\"\",\"loadType\":\"\",\"equipType\":\"\"}", Encoding.UTF8, "application/json"));
+                Assert.Equal("{\"d\":[\"Loader\"]}", await choices.Content.ReadAsStringAsync());
+                string loadId = rows("SELECT LOAD_ID FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'AN24' AND LOAD_SUB_CATEGORY = 'LDR'")[0][0].ToString();
+                html = await click(clerk, html, "btnAddLoadDetails", "Add", new Dictionary<string, string>
+                {
+                    { Field + "hdfLoadCategoryVal", "General" }, { Field + "hdfSubCategoryVal", "Loader" }, { Field + "hdfLoadTypeVal", "Fixed Mass" },
+                    { Field + "hdfEquipTypeVal", "Dry" }, { Field + "hdfLoadId", loadId }, { Field + "txtOther", "Loaders of a fixed mass" },
+                    { Field + "txtTwoLane", "3.5" }, { Field + "txtMultiLane", "3.9" }, { Field + "txtMaxHeight", "4.1" }, { Field + "txtMaxLoadLength", "20" },
+                    { Field + "chkStdAnnual", "on" }, { Field + "txtMake", "CAT" }, { Field + "txtModelNo", "950" }, { Field + "txtSerialNo", "S1" },
+                    { Field + "txtNoOfAxle", "2" }, { Field + "txtNoOfAxleOfBoomDolly", "0" }
+                });
+                Assert.Contains("<td>Loader</td>", html);
+                string confirm = await click(clerk, html, "btnProceed", "Proceed");
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
+                Assert.StartsWith("redirect:/Permit/", await click(clerk, confirm, "btnConProceed", "Confirm"));
+            }
+            object[] row = Assert.Single(rows("SELECT V.LOAD_SUB_CATEGORY, V.EQUIP_TYPE, V.ALLWD_WIDTH_TWO_LANE, V.WEIGHT_STD_ONLY, V.MAKE FROM coo.MCS_PERMIT_ODOW_SUP S"
+                + " JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID"
+                + " WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'AN24'"));
+            Assert.Equal(new object[] { "Loader", "Dry", 3.5m, "Y", "CAT" }, row);
         }
     }
 }
