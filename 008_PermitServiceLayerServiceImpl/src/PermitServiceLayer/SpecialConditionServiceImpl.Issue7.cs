@@ -77,19 +77,19 @@ namespace PermitServiceLayer.Service.Impl
             };
         }
 
-        private static List<XMLRuleConditionVO> conditions(XElement ruleSet)
+        private static List<XMLRuleVO> conditions(XElement ruleSet)
         {
             return conditions(ruleSet.Elements("Condition"));
         }
 
         /// <summary>The Condition elements of a rule set of the permit rules file (attributes Param, Operator, Value).</summary>
-        private static List<XMLRuleConditionVO> conditions(IEnumerable<XElement> conditionElements)
+        private static List<XMLRuleVO> conditions(IEnumerable<XElement> conditionElements)
         {
-            return conditionElements.Select(c => new XMLRuleConditionVO
+            return conditionElements.Select(c => new XMLRuleVO
             {
                 ParamName = attribute(c, "Param"),
                 Operator = attribute(c, "Operator"),
-                Value = attribute(c, "Value")
+                value = attribute(c, "Value")
             }).ToList();
         }
 
@@ -123,10 +123,10 @@ namespace PermitServiceLayer.Service.Impl
         /// True when every condition holds: EQ/NE compare the texts ignoring case, GT/LT compare numbers
         /// (a parameter that is missing or not a number adds GEN4251 and fails the condition).
         /// </summary>
-        private static bool holds(List<XMLRuleConditionVO> ruleConditions, List<PermitRuleParamVo> parameters, AppErrors errors)
+        private static bool holds(List<XMLRuleVO> ruleConditions, List<PermitRuleParamVo> parameters, AppErrors errors)
         {
             bool all = true;
-            foreach (XMLRuleConditionVO condition in ruleConditions)
+            foreach (XMLRuleVO condition in ruleConditions)
             {
                 PermitRuleParamVo parameter = parameters.Find(p => StringUtil.equalsIgnoreCase(p.ParamName, condition.ParamName));
                 string value = parameter == null ? "" : (parameter.ParamValue ?? "").Trim();
@@ -134,13 +134,13 @@ namespace PermitServiceLayer.Service.Impl
                 switch (condition.Operator)
                 {
                     case "NE":
-                        result = !StringUtil.equalsIgnoreCase(value, condition.Value);
+                        result = !StringUtil.equalsIgnoreCase(value, condition.value);
                         break;
                     case "GT":
                     case "LT":
                         decimal number, limit;
                         if (!decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out number)
-                            || !decimal.TryParse(condition.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out limit))
+                            || !decimal.TryParse(condition.value, NumberStyles.Number, CultureInfo.InvariantCulture, out limit))
                         {
                             errors.addAppError(IrpSettings.ApplicationMessages("GEN4251", condition.ParamName));
                             result = false;
@@ -151,7 +151,7 @@ namespace PermitServiceLayer.Service.Impl
                         }
                         break;
                     default:
-                        result = StringUtil.equalsIgnoreCase(value, condition.Value);
+                        result = StringUtil.equalsIgnoreCase(value, condition.value);
                         break;
                 }
                 all = all && result;

@@ -41,7 +41,7 @@ namespace PermitGenUtil.Util
         {
             public string RefCode { get; set; }
             public XMLValCommonVO XMLValCommonVOObj { get; set; }
-            public List<XMLRuleConditionVO> Conditions { get; set; }
+            public List<XMLRuleVO> Conditions { get; set; }
             /// <summary>The codes the rule set lists (its Code elements).</summary>
             public List<string> CodeList { get; set; }
         }

@@ -6,6 +6,6 @@ namespace GenUtil.Dto.OO.Vo
     public class XMLCondBussinessRuleVO
     {
         public XMLValCommonVO XMLValCommonVOObj { get; set; }
-        public List<XMLRuleConditionVO> Conditions { get; set; }
+        public List<XMLRuleVO> Conditions { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace GenUtil.Dto.OO.Vo
     {
         public List<XElement> Conditions { get; set; }
         public XMLValCommonVO XMLValCommonVOObj { get; set; }
+        public XMLBussinessRuleVO XMLBussinessRuleVOObj { get; set; }
     }
 }
