@@ -289,17 +289,14 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'C', 'F', 'Fermé')
   ON CONFLICT DO NOTHING;
 
--- The ledger reports (issue 11): report types (LEDREP), delivery types (DELTYPE; the page offers
+-- The ledger reports (issue 11): report types (LEDREP), delivery type D (DELTYPE; the page offers
 -- D and E), the web office and the e-mail template of a report sent as attachment.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('LEDREP', 'A', 'E', 'Daily Ledger Report'), ('LEDREP', 'A', 'F', 'Rapport quotidien du grand livre'),
   ('LEDREP', 'D', 'E', 'Daily Detail Report'), ('LEDREP', 'D', 'F', 'Rapport quotidien détaillé'),
   ('LEDREP', 'S', 'E', 'Daily Summary Report'), ('LEDREP', 'S', 'F', 'Rapport sommaire quotidien'),
   ('LEDREP', 'W', 'E', 'Web Summary Report'), ('LEDREP', 'W', 'F', 'Rapport sommaire Web'),
-  ('DELTYPE', 'D', 'E', 'Download'), ('DELTYPE', 'D', 'F', 'Télécharger'),
-  ('DELTYPE', 'E', 'E', 'E-mail'), ('DELTYPE', 'E', 'F', 'Courriel'),
-  ('DELTYPE', 'P', 'E', 'Print'), ('DELTYPE', 'P', 'F', 'Imprimer'),
-  ('DELTYPE', 'F', 'E', 'Fax'), ('DELTYPE', 'F', 'F', 'Télécopieur')
+  ('DELTYPE', 'D', 'E', 'Download'), ('DELTYPE', 'D', 'F', 'Télécharger')
   ON CONFLICT DO NOTHING;
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE) VALUES
   ('WEB', 'Web', 'W')
