@@ -84,7 +84,5 @@ namespace GenUtil.Util.OO
     public static class LoadPanels
     {
         public const string OPT_1 = "OPT-1";
-        public const string OPT_2 = "OPT-2";
-        public const string OPT_3 = "OPT-3";
     }
 }
