@@ -16,7 +16,7 @@ namespace com.welvidex.feecalc.juris
     {
         private const string RATE_TABLE = "com.welvidex.feecalc.FeeRates.csv";
 
-        private static readonly Lazy<Dictionary<string, double>> rates = new Lazy<Dictionary<string, double>>(readRates);
+        private static readonly Lazy<Dictionary<string, SortedList<int, double>>> rates = new Lazy<Dictionary<string, SortedList<int, double>>>(readRates);
 
         /// <summary>
         /// Writes the fees owed for the new registration into the response.
@@ -29,17 +29,19 @@ namespace com.welvidex.feecalc.juris
         public abstract void getCreditFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response);
 
         /// <summary>
-        /// Looks up the rate row whose key columns equal the arguments. The quantity is a weight,
-        /// a number of years or a number of seats, as the fee type needs; the months are the term
-        /// the amount is for. A missing row is an error in the table, not a zero fee.
+        /// Looks up the rate row whose other key columns equal the arguments and whose quantity is
+        /// the quantity's bracket: the smallest at or above it. The quantity is a weight, a number
+        /// of years or a number of seats, as the fee type needs; the months are the term the amount
+        /// is for and match exactly. A missing row is an error in the table, not a zero fee.
         /// </summary>
         protected double getFeeRate(string jurisdiction, string feeType, string vehicleType, int axles, string carrierType, string commodityClass, int rateCode, string feeComputationDate, int quantity, int months, bool flag)
         {
-            string key = rateKey(jurisdiction, feeType, vehicleType, axles, carrierType, commodityClass, rateCode, feeComputationDate, quantity, months, flag);
-            double rate;
-            if (!rates.Value.TryGetValue(key, out rate))
-                throw new KeyNotFoundException("No fee rate in " + RATE_TABLE + " for " + key);
-            return rate;
+            SortedList<int, double> brackets;
+            if (rates.Value.TryGetValue(rateKey(jurisdiction, feeType, vehicleType, axles, carrierType, commodityClass, rateCode, feeComputationDate, months, flag), out brackets))
+                foreach (KeyValuePair<int, double> row in brackets)
+                    if (row.Key >= quantity)
+                        return row.Value;
+            throw new KeyNotFoundException("No fee rate in " + RATE_TABLE + " for " + string.Join("|", jurisdiction, feeType, vehicleType, axles, carrierType, commodityClass, rateCode, feeComputationDate, quantity, months, flag));
         }
 
         /// <summary>
@@ -66,14 +68,17 @@ namespace com.welvidex.feecalc.juris
             return " [" + jurisdiction.getJurisdiction() + ", weight group " + vehicle.getWeightGroupNumber() + "]";
         }
 
-        private static string rateKey(string jurisdiction, string feeType, string vehicleType, int axles, string carrierType, string commodityClass, int rateCode, string feeComputationDate, int quantity, int months, bool flag)
+        /// <summary>
+        /// The key of the rows that differ only in their quantity.
+        /// </summary>
+        private static string rateKey(string jurisdiction, string feeType, string vehicleType, int axles, string carrierType, string commodityClass, int rateCode, string feeComputationDate, int months, bool flag)
         {
-            return string.Join("|", jurisdiction, feeType, vehicleType, axles, carrierType, commodityClass, rateCode, feeComputationDate, quantity, months, flag);
+            return string.Join("|", jurisdiction, feeType, vehicleType, axles, carrierType, commodityClass, rateCode, feeComputationDate, months, flag);
         }
 
-        private static Dictionary<string, double> readRates()
+        private static Dictionary<string, SortedList<int, double>> readRates()
         {
-            var table = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
+            var table = new Dictionary<string, SortedList<int, double>>(StringComparer.OrdinalIgnoreCase);
             using (Stream stream = typeof(FeeCalculator).Assembly.GetManifestResourceStream(RATE_TABLE))
             using (var reader = new StreamReader(stream))
             {
@@ -86,8 +91,10 @@ namespace com.welvidex.feecalc.juris
                     if (line.Trim().Length == 0)
                         continue;
                     string[] c = line.Split(',');
-                    table.Add(rateKey(c[0].Trim(), c[1].Trim(), c[2].Trim(), int.Parse(c[3]), c[4].Trim(), c[5].Trim(), int.Parse(c[6]), c[7].Trim(), int.Parse(c[8]), int.Parse(c[9]), bool.Parse(c[10].Trim())),
-                        double.Parse(c[11], CultureInfo.InvariantCulture));
+                    string key = rateKey(c[0].Trim(), c[1].Trim(), c[2].Trim(), int.Parse(c[3]), c[4].Trim(), c[5].Trim(), int.Parse(c[6]), c[7].Trim(), int.Parse(c[9]), bool.Parse(c[10].Trim()));
+                    if (!table.ContainsKey(key))
+                        table.Add(key, new SortedList<int, double>());
+                    table[key].Add(int.Parse(c[8]), double.Parse(c[11], CultureInfo.InvariantCulture));
                 }
             }
             return table;

@@ -67,8 +67,8 @@ namespace com.welvidex.feecalc.juris.ca
 			if (maximumGrossWeight < 10001 && !this.isElectricVehicle(vehicle, query))
 			{
 				// The key is built from the same arguments as the getFeeRate call below, so the
-				// hand calculation shows exactly which rate row was used. Keep the two in step
-				// when either one changes.
+				// hand calculation shows exactly which lookup was made (a weight between rows takes
+				// the row of its bracket). Keep the two in step when either one changes.
 				response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.UF + VehicleTypes.AA + this.getVehicleAxles(vehicle) + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + vehicleUnladenWeight + vehicle.getMonths() + true);
 				vehicleUnladenWeightFee = this.getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.UF, VehicleTypes.AA, this.getVehicleAxles(vehicle), CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), vehicleUnladenWeight, vehicle.getMonths(), true);
 				logger.Debug("VehicleUnladenWeightFee = " + vehicleUnladenWeightFee);
