@@ -13,6 +13,15 @@ using System.Globalization;
 using System.IO;
 
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+// A refused input (a missing or unreadable input, an unknown jurisdiction, no rate) ends with its message.
+AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
+{
+    if (e.ExceptionObject is ArgumentException || e.ExceptionObject is KeyNotFoundException || e.ExceptionObject is FormatException || e.ExceptionObject is IOException)
+    {
+        Console.Error.WriteLine(((Exception)e.ExceptionObject).Message);
+        Environment.Exit(1);
+    }
+};
 var input = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 foreach (string arg in args)
     foreach (string line in arg.Contains('=') ? new[] { arg } : File.ReadAllLines(arg))
