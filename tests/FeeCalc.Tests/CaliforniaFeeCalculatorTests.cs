@@ -3,6 +3,7 @@ using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.juris.ca;
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 namespace FeeCalc.Tests
@@ -96,6 +97,36 @@ namespace FeeCalc.Tests
             Assert.Equal(electric, response.get(HandCalcKeys.NEW_ELECTRIC_FEE_RATE_KEY) != null);
             Assert.Null(response.get(HandCalcKeys.NEW_VEHICLE_CVRA_WEIGHT_FEE_KEY));
             Assert.Equal(total, amount(HandCalcKeys.NEW_FEE_BEFORE_ROUND));
+        }
+
+        // An electric vehicle's credit: EF 118 (the credit row, flag false) + RF 74 + licence 130.
+        [Fact]
+        public void ElectricVehiclesAreCreditedTheElectricFee()
+        {
+            creditFees("RENEWAL", null, 10000, vehicle(12, "ELECTRIC"));
+
+            Assert.EndsWith("False", response.get(HandCalcKeys.OLD_ELECTRIC_FEE_RATE_KEY));
+            Assert.Equal(118, amount(HandCalcKeys.OLD_ELECTRIC_FEE_RATE));
+            Assert.Null(response.get(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_KEY));
+            Assert.Equal(322, amount(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND));
+        }
+
+        // A weight between rows takes the row of its bracket, the next one up: unladen 3500 the
+        // UF row 4000 (132), gross 9000 the RF row 10000 (74); with the licence 130, 336. Above the
+        // last row there is no rate.
+        [Fact]
+        public void WeightsArePricedByTheirBracket()
+        {
+            VehicleBase light = vehicle(12);
+            light.setUnladenWeight(3500);
+            newFees("ON", 9000, light);
+
+            Assert.Equal(132, amount(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE));
+            Assert.Equal(74, amount(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE));
+            Assert.Equal(336, amount(HandCalcKeys.NEW_FEE_BEFORE_ROUND));
+
+            light.setUnladenWeight(4100);
+            Assert.Throws<KeyNotFoundException>(() => newFees("ON", 9000, light));
         }
 
         // A plate transfer in a combined supplement credits one month fewer (UF for 5 months, 55)
