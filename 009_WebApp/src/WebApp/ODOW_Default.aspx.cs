@@ -31,7 +31,7 @@ namespace WebApp
             SessionContext sessionContext = ODOWSettings.SessionContext;
             if (sessionContext != null && StringUtil.isNotEmpty(sessionContext.CurrentData))
             {
-                String stextPopup = ODOWConstants.GiveInquiryPopUpString("Billing/DisplayPage.aspx?no=1");
+                String stextPopup = ODOWConstants.GiveInquiryPopUpString("DisplayPage.aspx??no=1");
                 ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScriptForPopUp", stextPopup, true);
                 sessionContext.ReportPath = null;
             }
@@ -108,7 +108,7 @@ namespace WebApp
                 {
                     String sFile3 = ODOWConstants.GiveRootAppPath();
                     String sApplicationPath = Request.ApplicationPath;
-                    String sNewtext = ODOWConstants.GiveInquiryPopUpString(sFile3 + "/Billing/DisplayPage.aspx");
+                    String sNewtext = ODOWConstants.GiveInquiryPopUpString(sFile3 + "/DisplayPage.aspx");
 
                     ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScript", sNewtext, true);
                     Session.Remove("DisplayPopUpInMainPage");
@@ -167,7 +167,7 @@ namespace WebApp
 
                 if (sessionContext != null && sessionContext.CurrentData2 != null && sessionContext.CurrentData2.ToString().Trim() != String.Empty)
                 {
-                    String sFile2 = ODOWConstants.GiveInquiryPopUpString("Billing/DisplayPage.aspx?no=2");
+                    String sFile2 = ODOWConstants.GiveInquiryPopUpString("DisplayPage.aspx?no=2");
                     ScriptManager.RegisterStartupScript(Page, Page.GetType(), "NewScriptForPopUp2", sFile2, true);
                 }
 
