@@ -103,6 +103,15 @@ namespace Permit.Tests
             return await response.Content.ReadAsStringAsync();
         }
 
+        /// <summary>Opens the pop-up the page's script opens (window.open of its address, relative to the page).</summary>
+        private static async Task<string> popUp(HttpClient browser, string html)
+        {
+            string address = Regex.Match(html, "window\\.open\\('([^']*)'").Groups[1].Value;
+            HttpResponseMessage pdf = await browser.GetAsync(new Uri(new Uri(billingUrl), address));
+            Assert.Equal("application/pdf", pdf.Content.Headers.ContentType?.MediaType);
+            return System.Text.Encoding.ASCII.GetString(await pdf.Content.ReadAsByteArrayAsync());
+        }
+
         [Fact]
         public async Task TheBillingPageShowsTheFeesOfThePermitDefinition()
         {
@@ -128,12 +137,8 @@ namespace Permit.Tests
 
                 string invoiced = await (await clerk.GetAsync(billingUrl)).Content.ReadAsStringAsync();
                 Assert.Equal("Invoiced", value(invoiced, "PermitStatusTxt"));
-                await click(clerk, invoiced, "invoiceBtn", "Print Invoice");
-                HttpResponseMessage pdf = await clerk.GetAsync(baseUrl + "/Billing/DisplayPage.aspx");
-                Assert.Equal("application/pdf", pdf.Content.Headers.ContentType.MediaType);
-                string text = System.Text.Encoding.ASCII.GetString(await pdf.Content.ReadAsByteArrayAsync());
-                Assert.StartsWith("%PDF", text);
-                Assert.Contains("Invoice " + invoiceNo, text);
+                Assert.Contains("Invoice " + invoiceNo, await popUp(clerk, await click(clerk, invoiced, "invoiceBtn", "Print Invoice")));
+                Assert.StartsWith("%PDF", await popUp(clerk, await click(clerk, invoiced, "IssueReportBtn", "Issue Draft")));
             }
         }
 
@@ -158,6 +163,23 @@ namespace Permit.Tests
                     { Field + "txtManualAdjAmt", "12.345" }
                 }));
                 Assert.Null(scalar("SELECT INVOICE_NO FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70002));
+            }
+        }
+
+        [Fact]
+        public async Task FaxDeliveryAddsTheFaxSurchargeToTheFeesAndTheInvoice()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await billingOfNewPermit(clerk, 70005);
+                string fax = await change(clerk, html, "ElecDelDdl", "F");
+                Assert.Equal("5195557095", value(fax, "txtFax"));
+                Assert.Contains("TXF", fax);
+                Assert.Equal("redirect:/Billing/Billing.aspx", await click(clerk, fax, "ProceedBtn", "Proceed"));
+
+                Assert.Equal("F", scalar("SELECT DELIVERY_TYPE FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 70005));
+                Assert.Equal(36.00m, scalar("SELECT FEE_AMOUNT FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FEE_TYPE = 'TXF'", 70005));
+                Assert.Equal(756.00m, scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70005));
             }
         }
 

@@ -612,6 +612,11 @@ namespace WebApp.Billing
         protected void ElecDelDdl_SelectedIndexChanged(object sender, EventArgs e)
         {
             setDeliveryType(UtilSettings.SessionContext); /////PTO133
+            // A delivery type chosen on the page prices its fees (the fax surcharge) as the first load did.
+            if (IsPostBack)
+            {
+                fillFeeDetailsGrid(UtilSettings.SessionContext);
+            }
         }
     }
 }
