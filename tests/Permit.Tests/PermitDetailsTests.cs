@@ -147,6 +147,18 @@ namespace Permit.Tests
         }
 
         [Fact]
+        public async Task AnnualOverweightConfirmedMovesToLoadAndDimension()
+        {
+            using (HttpClient clerk = newBrowser())
+            {
+                string html = await newPermit(clerk, 80001, "Annual Overweight");
+                string confirm = await click(clerk, html, "ProceedBtn", "Proceed");
+                Assert.Equal("redirect:/LoadDimension/LoadDimensionDetails.aspx", await click(clerk, confirm, "btnProceedConfm", "Confirm"));
+            }
+            Assert.Single(rows("SELECT 1 FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = 'AN21'", 80001));
+        }
+
+        [Fact]
         public async Task RenewalCopiesFromThePreviousPermit()
         {
             DateTime previousExpiry = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddDays(-1);
