@@ -78,6 +78,7 @@ namespace Permit.Tests
                 Assert.Contains(">Annual Oversize<", html);
                 Assert.Contains(">Annual Overweight<", html);
                 Assert.Contains(">Vehicle Configuration Evaluation<", html);
+                Assert.Contains(">Project Load Chart<", html);
                 Assert.DoesNotContain("Annual Retired Type", html);
             }
             using (HttpClient provider = newBrowser())
@@ -126,6 +127,11 @@ namespace Permit.Tests
                 HttpResponseMessage permit = await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "Annual Overweight"));
                 Assert.Equal(HttpStatusCode.Found, permit.StatusCode);
                 Assert.Equal("/Permit/PermitDetails.aspx", permit.Headers.Location.ToString());
+
+                string calculatorOpened = await (await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "BRIDGE WEIGHT CALCULATOR"))).Content.ReadAsStringAsync();
+                HttpResponseMessage calculator = await clerk.GetAsync(Regex.Match(calculatorOpened, "window\\.open\\('([^']*)'").Groups[1].Value);
+                Assert.Equal(HttpStatusCode.OK, calculator.StatusCode);
+                Assert.Contains("id=\"CalBtn\"", await calculator.Content.ReadAsStringAsync());
 
                 HttpResponseMessage homeAgain = await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "HOME"));
                 Assert.Equal("/ODOW_Default.aspx", homeAgain.Headers.Location.ToString());

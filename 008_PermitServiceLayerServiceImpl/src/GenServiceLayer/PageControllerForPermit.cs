@@ -15,7 +15,8 @@ namespace GenServiceLayer.Util
             { "MainMenu", "~/ODOW_Default.aspx" },
             { "CancelPayment", "~/Payment/CancelPaymentSearch.aspx" },
             { "LedgerReport", "~/Ledger_Report/LedgerReport.aspx" },
-            { "PermitDefinition", "~/Permit/PermitDefinitionGeneral.aspx" }
+            { "PermitDefinition", "~/Permit/PermitDefinitionGeneral.aspx" },
+            { "~BridgeWegCal", "~/LoadDimension/BridgeWegCal.aspx" }
         };
 
         /// <summary>
