@@ -180,6 +180,9 @@ namespace Permit.Tests
                 Assert.Equal("F", scalar("SELECT DELIVERY_TYPE FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR", 70005));
                 Assert.Equal(36.00m, scalar("SELECT FEE_AMOUNT FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FEE_TYPE = 'TXF'", 70005));
                 Assert.Equal(756.00m, scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70005));
+                string invoiced = await (await clerk.GetAsync(billingUrl)).Content.ReadAsStringAsync();
+                Assert.Contains("<option selected=\"selected\" value=\"F\">", invoiced);
+                Assert.Contains("TXF   36.00", await popUp(clerk, await click(clerk, invoiced, "invoiceBtn", "Print Invoice")));
             }
         }
 
