@@ -54,6 +54,16 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public async Task SigningOutEndsTheSession()
+        {
+            HttpClient client = factory.CreateClient();
+            await SignIn(client, "cashier1", "permit");
+
+            Assert.Contains("<h1>Sign in</h1>", await client.GetStringAsync("/Login/ProcessRequest/Logout"));
+            Assert.Contains("<h1>Sign in</h1>", await client.GetStringAsync("/General"));
+        }
+
+        [Fact]
         public async Task AnUnsignedRequestIsSentToSignIn()
         {
             HttpClient client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });

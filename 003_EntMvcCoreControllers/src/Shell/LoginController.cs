@@ -10,7 +10,8 @@ namespace EntMvc.Core.Controllers
     /// <summary>
     /// STAND-IN for the Enterprise sign-in service, which is not part of this code. It checks a user
     /// id and password against dbo.MV_USER / dbo.MV_USER_SECURITY (db/schema.sql; one user per role
-    /// in db/data.sql), puts the user into a new session context and opens the home page.
+    /// in db/data.sql), puts the user into a new session context and opens the home page; Logout
+    /// signs the session out (an empty session context).
     /// </summary>
     public class LoginController : Controller
     {
@@ -30,8 +31,10 @@ namespace EntMvc.Core.Controllers
 
         [HttpGet]
         [ActionName(ControllerConstants.ProcessRequest)]
-        public ActionResult ShowSignIn()
+        public ActionResult ShowSignIn(string displayPage)
         {
+            if (displayPage == "Logout")
+                HttpContext.Session.SetSessionContext(new WebSessionContext());
             // The messages a public page left (e.g. the self-registration's confirmation), once.
             WebSessionContext context = HttpContext.Session.GetSessionContext();
             ViewBag.Messages = context.AppErrors.Get();
