@@ -410,8 +410,7 @@ namespace EntMvc.Core.Controllers
             decimal totActual = getActaulDepositByPayTypeUs(model, key);
             decimal totDep = getToalDepAmoutByPayTypeUs(model, key);
 
-            // Both branches apply the same rule, so a cash key and any other key are checked
-            // alike.
+            // Only cash keeps the end float back from the deposit.
             if (key == "UICSH")
             {
                 decimal temEndFloatAmount = StringUtil.ConvertToDecimal(model.EndFloatAmt);
@@ -439,7 +438,7 @@ namespace EntMvc.Core.Controllers
                 decimal temEndFloatAmount = StringUtil.ConvertToDecimal(model.EndFloatAmt);
                 if (webContext.IrpFunction.Equals("ADJUST_DISCARD_DEPOSIT"))
                 {
-                    if (totActual != (totDep - temEndFloatAmount))
+                    if (totActual != totDep)
                     {
                         _AppError.addAppError(new AppError("DEPOSIT", string.Format(UtilSettings.ErrorMessages("ENTCASH50"), cdPayType.PayTypeDesc), true, true, webContext.IsInternal));
                     }
@@ -495,7 +494,7 @@ namespace EntMvc.Core.Controllers
                 decimal temEndFloatAmount = StringUtil.ConvertToDecimal(model.EndFloatAmtCAD);
                 if (webContext.IrpFunction.Equals("ADJUST_DISCARD_DEPOSIT"))
                 {
-                    if (totActual != (totDep - temEndFloatAmount))
+                    if (totActual != totDep)
                     {
                         _AppError.addAppError(new AppError("DEPOSIT", string.Format(UtilSettings.ErrorMessages("ENTCASH30"), cdPayType.PayTypeDesc), true, true, webContext.IsInternal));
                     }

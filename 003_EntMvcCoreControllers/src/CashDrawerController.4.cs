@@ -434,8 +434,7 @@ namespace EntMvc.Core.Controllers
         }
         /// <summary>
         /// Returns held ('H') drawers at the user's location as grid JSON. If open ('O') drawers
-        /// exist at that location and a message is raised, the search view is returned instead of
-        /// JSON.
+        /// exist at that location and a message is raised, the JSON carries no rows and the message.
         /// </summary>
         public ActionResult bindGridView(JQueryDataTableParamModel param)
         {
@@ -455,11 +454,7 @@ namespace EntMvc.Core.Controllers
                     errors.addAppError(UtilSettings.ApplicationMessages("ENTCASH18", new string[] { locName }));
 
                 if (AppUtil.extractErrors(errors) != null)
-                {
-                    _CoreUtil.setModelErrors(errors, ModelState);
-                    model.isDisplay = true;
-                    return View("ReconcileCashDrawerSearch", model);
-                }
+                    return Json(new { sEcho = param.sEcho, iTotalRecords = 0, iTotalDisplayRecords = 0, aaData = new string[0][], message = errors.extractString() });
             }
 
 

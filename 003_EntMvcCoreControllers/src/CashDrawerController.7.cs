@@ -57,6 +57,7 @@ namespace EntMvc.Core.Controllers
                     model.CashDrawerUserId = mvCashDrDto.UserId.Trim().ToUpper();
                     model.Status = CashDrStatus[mvCashDrDto.DrStat];
                     model.BusDt = mvCashDrDto.BusDt;
+                    model.hfCheckDetailFilePath = chequeDetailsFilePath(mvCashDrDto.CashDrId);
 
                     model.hfBankCodeReqF = ((cdLocationDto.BankCodeReqF == "Y" 
                         || StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.CollectionRoles.Split(','))) 
@@ -140,7 +141,7 @@ namespace EntMvc.Core.Controllers
                 //add float
                 MvCdReconPayTypeDto? mvCashDrDto2 = new MvCdReconPayTypeDto();
                 mvCashDrDto2.PayTypeDesc = "Float";
-                mvCashDrDto2.TotSysAmt = mvCashDrDto.StartFlAmtCad;
+                mvCashDrDto2.TotSysAmt = floatTotalCAD;
                 rcCAD.Add(mvCashDrDto2);
 
                 // add wd only for open cd
@@ -167,7 +168,7 @@ namespace EntMvc.Core.Controllers
                 //add float
                 MvCdReconPayTypeDto? mvCashDrDto5 = new MvCdReconPayTypeDto();
                 mvCashDrDto5.PayTypeDesc = "Float";
-                mvCashDrDto5.TotSysAmt = mvCashDrDto.StartFlAmtUsd;
+                mvCashDrDto5.TotSysAmt = floatTotalUSD;
                 reportCashDrawerDtosUSD.Add(mvCashDrDto5);
 
                 // add grand total.
@@ -310,6 +311,7 @@ namespace EntMvc.Core.Controllers
             string att = temparray[0];
             int cashDrawerId = StringUtil.ConvertToInt(att);
             int reconId=model.ReconId;
+            ModelState.Clear();
             return loadForReconcileInquiry(cashDrawerId, reconId , model );
         }
         private ActionResult CashDrawerInquiry_CheckDetails(IFormCollection incommingFormCollection, CashDrawerInquiryVM model)

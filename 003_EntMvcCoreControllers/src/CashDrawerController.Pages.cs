@@ -15,6 +15,7 @@ using Utility.Core.Models.CashDrawer;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
@@ -128,6 +129,7 @@ namespace EntMvc.Core.Controllers
                 case Buttons.Proceed:
                     return CashDrawerHold_MaintainProceed(model);
                 case Buttons.Select:
+                    ModelState.Clear();
                     return InitializeCashDrawerHold(model.CashDrawerUserId);
                 default:
                     return null;
@@ -217,6 +219,17 @@ namespace EntMvc.Core.Controllers
             model.CurrentBalCAD = model.MinFloatAmtCAD + systemTotals.Where(s => s.PayType == "CICSH").Sum(s => s.TotSysAmt);
             bindLists(model);
             return View(confirmPage(), model);
+        }
+
+        /// <summary>The drawer's cheque and certified-funds payments as a PDF (its path, blank when there are none), made as the reconcile page makes them.</summary>
+        private string chequeDetailsFilePath(int cashDrId)
+        {
+            bool found = false;
+            List<CheckDetailVO> payments = _cashDrawerQueryService.getPayTypeDetails(cashDrId, webContext.LocId, DateTime.Today, string.Empty, string.Join(",", Constants.CheckDetails), string.Empty, 0);
+            string report = _EntGenerateReport.generateChequeDetailsReport(payments.Where(p => p.PayType.StartsWith("CI")).ToList(), payments.Where(p => p.PayType.StartsWith("UI")).ToList(),
+                new List<CheckDetailVO>(), new List<CheckDetailVO>(), 0, cashDrId, ref found, AppResources.lblcheckdetail, webContext.ToSessionContext(), false);
+            string fileName = Constants.AppUtil.getReportFileName("CheckCashDetails_" + cashDrId + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff"), Constants.CredentialFileSuffix.PDF, webContext.UserId);
+            return Constants.AppUtil.mergePdfFiles(new List<string> { report }, Constants.IrpSettings.MergeFilePath, fileName, false);
         }
 
         /// <summary>The page the count is entered on.</summary>
@@ -319,8 +332,8 @@ namespace EntMvc.Core.Controllers
         /// <summary>Saves the checked reconciliation and shows its message on the confirmation page.</summary>
         private ActionResult ReconcileCashDrawerView_Reconcile(CashDrawerReconcileVM model, IFormCollection form)
         {
-            List<MvCdReconPayTypeDto> payTypes = getRowsFromGrid(model.ReconcileCashDrVoList).Select(p => toReconPayTypeDto(p, "USD"))
-                .Concat(getRowsFromGrid(model.ReconcileCashDrVoListCAD).Select(p => toReconPayTypeDto(p, "CAD"))).ToList();
+            List<MvCdReconPayTypeDto> payTypes = getRowsFromGrid(model.ReconcileCashDrVoList).Select(p => toReconPayTypeDto(p, "USD", model.InitialFloat))
+                .Concat(getRowsFromGrid(model.ReconcileCashDrVoListCAD).Select(p => toReconPayTypeDto(p, "CAD", model.InitialFloatCAD))).ToList();
             model.denomination.ForEach(d => d.createDenTotal());
             model.denominationCAD.ForEach(d => d.createDenTotal());
             AppErrors messages = _cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId.Split('-')[0]), payTypes,
@@ -330,11 +343,11 @@ namespace EntMvc.Core.Controllers
             return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.ConfirmationPage });
         }
 
-        /// <summary>The corrected amount (Amt), the system's total and the difference (corrected less system) of a pay type.</summary>
-        private static MvCdReconPayTypeDto toReconPayTypeDto(MvCdReconPayTypeVo payType, string currencyType)
+        /// <summary>The corrected amount (Amt), the system's total and the difference (corrected less system, and for cash less the drawer's float cashFloat) of a pay type.</summary>
+        private static MvCdReconPayTypeDto toReconPayTypeDto(MvCdReconPayTypeVo payType, string currencyType, decimal cashFloat)
         {
             return new MvCdReconPayTypeDto { PayType = payType.PayType, PayTypeDesc = payType.PayTypeDesc, CurrencyType = currencyType, TotSysAmt = payType.TotSysAmt,
-                Amt = payType.Amt, AdjAmt = payType.Amt - payType.TotSysAmt, AdjReason = payType.AdjReason };
+                Amt = payType.Amt, AdjAmt = payType.Amt - payType.TotSysAmt - (StringUtil.equalsIgnoreCaseOr(payType.PayType, "UICSH", "CICSH") ? cashFloat : 0), AdjReason = payType.AdjReason };
         }
 
         /// <summary>A pay-type row chosen: the page shows the pay type's payments.</summary>

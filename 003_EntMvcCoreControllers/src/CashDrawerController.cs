@@ -185,6 +185,7 @@ namespace EntMvc.Core.Controllers
             }
             if (validationResult)
             {
+                model.hfCheckDetailFilePath = chequeDetailsFilePath(cashDrawerId);
                 irpFunction = webContext.IrpFunction;
                 if (StringUtil.equalsIgnoreCaseOr(irpFunction, "CASH_DRAWER_HOLD"))
                 {

@@ -45,8 +45,9 @@ namespace Enterprise.Tests
             Dictionary<string, string> count = Count(drawer, cashier, cash: 150m, cheque: 25m);
             string check = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
             Assert.Contains("<h1>Hold a cash drawer: check and save</h1>", check);
+            Assert.Contains("UICHQ |  | 25.00", await PdfText(client, await Post(client, "CashDrawerHold", Fields(check), "CheckDetails")));
 
-            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/CashDrawerHold", Form(count, "Proceed"));
+            HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/CashDrawerHold", Form(Fields(check), "Proceed"));
             Assert.Equal("/General/ProcessRequest/ConfirmationPage", saved.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("Cash drawer " + drawer + " of " + cashier + " is held.", await saved.Content.ReadAsStringAsync());
             Assert.Equal("H", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
@@ -91,12 +92,13 @@ namespace Enterprise.Tests
             string supervisor = NewUser("SUPERVISOR", location: cashier);
             int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m));
             HttpClient client = await SignIn(supervisor);
-            await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerMaint?irpFunction=CASH_DRAWER_MAINTAIN");
-            string selected = await Post(client, "ConfirmCashDrawerMaint", new Dictionary<string, string> { ["CashDrawerUserId"] = cashier.ToLower() }, "Select");
+            Dictionary<string, string> entry = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerMaint?irpFunction=CASH_DRAWER_MAINTAIN"));
+            entry.Remove("OperationType");
+            string selected = await Post(client, "ConfirmCashDrawerMaint", new Dictionary<string, string>(entry) { ["CashDrawerUserId"] = cashier.ToLower() }, "Select");
             Assert.Contains("<span id=\"currentBal\">150.00</span>", selected);
 
-            Dictionary<string, string> change = Count(drawer, cashier, cash: 160m, cheque: 0m);
-            change["CurrentBal"] = "150";
+            Dictionary<string, string> change = Fields(selected);
+            change["MvCdReconPayTypeVMList[0].Total"] = "160";
             change["OperationType"] = "Remove from balance";
             Assert.Contains("160.00 cannot be removed: the current balance is 150.00.", await Post(client, "ConfirmCashDrawerMaint", change, "Proceed"));
             change.Remove("OperationType");
@@ -127,8 +129,9 @@ namespace Enterprise.Tests
             Assert.Equal("FNB", row[6]);
 
             OpenDrawer(cashier, 100m);
-            HttpResponseMessage blocked = await client.PostAsync("/CashDrawer/bindGridView", new FormUrlEncodedContent(new Dictionary<string, string>()));
-            Assert.Contains("Cash drawers are still open at Office " + supervisor + ": hold them before reconciling.", await blocked.Content.ReadAsStringAsync());
+            JsonElement blocked = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string> { ["sEcho"] = "5" });
+            Assert.Equal(0, blocked.GetProperty("aaData").GetArrayLength());
+            Assert.Equal("Cash drawers are still open at Office " + supervisor + ": hold them before reconciling.", blocked.GetProperty("message").GetString());
         }
 
         [Fact]
@@ -139,15 +142,19 @@ namespace Enterprise.Tests
             Sql("INSERT INTO dbo.MV_INV_PAY (FIN_TRANS_ID, PAY_REF_ID, INV_ID, SUP_NBR, TRANSACTION_DESC, AMT) SELECT FIN_TRANS_ID, PAY_REF_ID, 900000 + @ID, 3, 'IRP renewal', 75 FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID", drawer);
             Sql("INSERT INTO dbo.MV_INV_VEH (INVOICE_NBR, TRANSACTION_KEY, VEH_DESC, VIN) VALUES (900000 + @ID, 'U7', '2020 Kenworth T680', 'VIN' || @ID)", drawer);
             HttpClient client = await SignIn(cashier);
+            string inquiry = await Post(client, "TransactionInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Search");
+            Assert.Contains("/CashDrawer/ProcessRequest/CashDrawerViewVehicleDetail?grid_argument=", WebUtility.HtmlDecode(inquiry));
+            JsonElement rows = await Json(client, "/CashDrawer/getCAshDrawerListForEnq", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString(), ["CashDrawerUserId"] = "" });
+            string vehicles = await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerViewVehicleDetail?grid_argument=" + WebUtility.UrlEncode(rows.GetProperty("aaData")[0][4].GetString()));
 
-            JsonElement grid = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["sEcho"] = "1", ["CashDrawerId"] = drawer + "-" + cashier });
+            JsonElement grid = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["sEcho"] = "1", ["CashDrawerId"] = Fields(vehicles)["grid_argument"] });
             string[] row = grid.GetProperty("aaData")[0].EnumerateArray().Select(c => c.GetString()).ToArray();
             Assert.Equal(new[] { (900000 + drawer).ToString(), "IRP renewal", "U7", "2020 Kenworth T680", "VIN" + drawer, "75.00", cashier }, row.Skip(2).Where((c, i) => i != 1 && i != 2));
             string today = DateTime.Today.ToString("MM.dd.yyyy");
             JsonElement all = await Json(client, "/CashDrawer/getCashDrawerVehicleDetails", new Dictionary<string, string> { ["CashDrawerId"] = "ALL-" + today + "TO" + today + "-" + cashier });
             Assert.Equal("VIN" + drawer, all.GetProperty("aaData")[0][8].GetString());
 
-            string page = await Post(client, "CashDrawerViewVehicleDetail", new Dictionary<string, string> { ["grid_argument"] = drawer + "-" + cashier }, "ExportToExcel");
+            string page = await Post(client, "CashDrawerViewVehicleDetail", Fields(vehicles), "ExportToExcel");
             string url = Regex.Match(page, "generateRegisteredVehicles\\('([^']+)'\\)").Groups[1].Value;
             using (XLWorkbook workbook = new XLWorkbook(new MemoryStream(await client.GetByteArrayAsync(url))))
             {
@@ -248,7 +255,7 @@ namespace Enterprise.Tests
         {
             string supervisor = NewUser("SUPERVISOR");
             string cashier = NewUser("CASHIER", location: supervisor);
-            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 40m);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 140m);
             HttpClient client = await SignIn(supervisor);
             await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
             JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
@@ -258,7 +265,8 @@ namespace Enterprise.Tests
             Assert.Contains("<h1>Reconcile a cash drawer</h1>", page);
             Dictionary<string, string> fields = Fields(page);
             string cash = fields.First(f => f.Key.EndsWith(".PayType") && f.Value == "UICSH").Key.Replace(".PayType", "");
-            Assert.Equal(new[] { "50", "40" }, new[] { fields[cash + ".SystemTotal"], fields[cash + ".UserTotal"] }.Select(a => decimal.Parse(a).ToString("0")));
+            Assert.Equal(new[] { "50", "140" }, new[] { fields[cash + ".SystemTotal"], fields[cash + ".UserTotal"] }.Select(a => decimal.Parse(a).ToString("0")));
+            Assert.Contains("<td>-10.00</td>", page);
 
             string refused = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
             Assert.Contains("Enter the reason for the difference in Cash (USD).", refused);
@@ -271,6 +279,7 @@ namespace Enterprise.Tests
             fields["overrideAuthenticatorVM.Password"] = "permit";
             string check = await Post(client, "ReconcileCashDrawer", fields, "Reconcile");
             Assert.Contains("<h1>Reconcile a cash drawer: check and save</h1>", check);
+            Assert.Contains("<td>-10.00</td>", check);
             HttpResponseMessage saved = await client.PostAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerView", Form(Fields(check), "Reconcile"));
             Assert.Contains("Cash drawer " + drawer + " of " + cashier + " is reconciled.", await saved.Content.ReadAsStringAsync());
             Assert.Equal("R", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
@@ -283,7 +292,7 @@ namespace Enterprise.Tests
         {
             string supervisor = NewUser("SUPERVISOR");
             string cashier = NewUser("CASHIER", location: supervisor);
-            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 50m);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 150m);
             HttpClient client = await SignIn(supervisor);
             await client.GetStringAsync("/CashDrawer/ProcessRequest/ReconcileCashDrawerSearch?irpFunction=RECONCILE_SEARCH");
             JsonElement grid = await Json(client, "/CashDrawer/bindGridView", new Dictionary<string, string>());
@@ -301,24 +310,27 @@ namespace Enterprise.Tests
         public async Task TheCashDrawerInquiryShowsADrawersTotalsItsReportAndItsReconcileInquiry()
         {
             string cashier = NewUser("CASHIER");
-            int drawer = OpenDrawer(cashier, 100m, ("UICSH", 50m), ("UICHQ", 25m));
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 150m);
             HttpClient client = await SignIn(cashier);
             await client.GetStringAsync("/CashDrawer/ProcessRequest/CashDrawerInquiry?irpFunction=CASH_DR_INQUIRY");
             Assert.Contains("<td>" + drawer + "</td><td>" + cashier + "</td>", await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Search"));
 
             string view = await Post(client, "CashDrawerInquiry", new Dictionary<string, string> { ["CashDrawerId"] = drawer.ToString() }, "Select");
-            Assert.Contains("<span id=\"status\">Open</span>", view);
+            Assert.Contains("<span id=\"status\">Held</span>", view);
             Assert.Contains("<span id=\"currentBal\">150.00</span>, float <span id=\"float\">100.00</span>", view);
             Assert.Contains("<tr><td>Cash</td><td>50.00</td></tr>", view);
+            Assert.Contains("<tr><td>Float</td><td>100.00</td></tr>", view);
             Assert.Contains("<tr><td>GRAND TOTAL</td><td>175.00</td></tr>", view);
 
             Dictionary<string, string> fields = Fields(view);
+            Assert.Contains("UICHQ |  | 25.00", await PdfText(client, await Post(client, "CashDrawerInquiryView", fields, "CheckDetails")));
             string report = await PdfText(client, await Post(client, "CashDrawerInquiryView", fields, "CashDrawerReport"));
-            Assert.Contains(drawer + " | " + cashier + " | " + DateTime.Today.ToString("MM/dd/yyyy") + " | Cash | 50.00", report);
+            Assert.Contains(drawer + " | " + cashier + " | " + DateTime.Today.ToString("MM/dd/yyyy") + " | Cash | 150.00", report);
             Assert.Contains(" | Float | 100.00", report);
             string reconcile = await Post(client, "CashDrawerInquiryView", fields, "ReconcileInquiry");
             Assert.Contains("<h1>Reconcile inquiry</h1>", reconcile);
             Assert.Contains("<span id=\"initialFloat\">100.00</span>", reconcile);
+            Assert.Contains("UICHQ |  | 25.00", await PdfText(client, await Post(client, "ReconcileInquiryView", Fields(reconcile), "BUTTON_CHECK_DETAILS")));
         }
 
         [Fact]
@@ -373,6 +385,7 @@ namespace Enterprise.Tests
             HttpClient client = await SignIn(supervisor);
             Dictionary<string, string> fields = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT"));
             fields["ElecDelType"] = "D";
+            fields["EndFloatAmt"] = "50";
             fields["ActualDepositByPaymentTypeUs[1].TotalAmt"] = "20";
 
             string refused = await Post(client, "DepositCashDrawer", fields, "Proceed");
@@ -393,11 +406,13 @@ namespace Enterprise.Tests
             Dictionary<string, string> adjust = Fields(await Post(client, "DepositCashDrawer", new Dictionary<string, string> { ["grid_argument"] = argument }, "Select"));
             Assert.Equal("20.00", adjust["ActualDepositByPaymentTypeUs[1].TotalAmt"]);
             adjust["ElecDelType"] = "D";
+            adjust["ActualDepositByPaymentTypeUs[1].TotalAmt"] = "25";
             adjust["denomination[2].billAmt"] = "2";
-            foreach (string field in new[] { "CommentsVM1.CommentList[0].CommentTxt", "overrideAuthenticatorVM.OUserName", "overrideAuthenticatorVM.Password" })
-                adjust[field] = fields[field];
-            await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(await Post(client, "DepositCashDrawer", adjust, "Proceed")), "Proceed"));
+            string adjusted = await Post(client, "DepositCashDrawer", adjust, "Proceed");
+            Assert.Contains("<h1>Bank deposit: check and save</h1>", adjusted);
+            await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(adjusted), "Proceed"));
             Assert.Equal(2, Scalar("SELECT BILL_CNT FROM dbo.MV_DEPO_DENOMINATION WHERE CURR_TYPE = 'USD' AND BILL_COIN = '20' AND DEP_ID = @ID", depId));
+            Assert.Equal(25m, Scalar("SELECT TOTAL_DEPOSIT_AMT_USD FROM dbo.MV_DEPOSIT_PAY_TYPE WHERE PAY_TYPE = 'UICHQ' AND DEP_ID = @ID", depId));
             string discard = await Post(client, "DepositCashDrawer", adjust, "Discard");
             await client.PostAsync("/CashDrawer/ProcessRequest/DepositCashDrawerView", Form(Fields(discard), "Proceed"));
             Assert.Equal("D", Scalar("SELECT DEP_STAT_IND FROM dbo.MV_DEPOSIT WHERE DEP_ID = @ID", depId));
@@ -408,20 +423,23 @@ namespace Enterprise.Tests
         /// <summary>A drawer reconciled with cash 150 (its float 100 with it) and a cheque of 25, on today's business day of the location.</summary>
         private int ReconciledDrawer(string cashier, string location)
         {
-            int drawer = HeldDrawer(cashier, cash: 150m, cashCounted: 150m);
+            int drawer = HeldDrawer(cashier, cash: 50m, cashCounted: 150m);
             Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'R' WHERE CASH_DR_ID = @ID", drawer);
             Sql("UPDATE dbo.MV_CD_RECON SET TXN_TYPE = 'R' WHERE CASH_DR_ID = @ID AND TXN_TYPE = 'H'", drawer);
             Sql("INSERT INTO dbo.MV_BUSINESS_DAY (LOC_ID, BUS_DT) VALUES (@ID, CURRENT_DATE) ON CONFLICT DO NOTHING", location);
             return drawer;
         }
 
-        /// <summary>A drawer held with its cash counted (and the system's cash) and a cheque of 25, counted right.</summary>
+        /// <summary>
+        /// A drawer of float 100 held as the hold screen stores it: the cash counted with the float in it
+        /// (its difference from the system's cash and the float) and a cheque of 25, counted right.
+        /// </summary>
         private int HeldDrawer(string cashier, decimal cash, decimal cashCounted)
         {
             int drawer = OpenDrawer(cashier, 100m, ("UICSH", cash), ("UICHQ", 25m));
             Sql("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'H' WHERE CASH_DR_ID = @ID", drawer);
             int recon = Convert.ToInt32(Scalar("INSERT INTO dbo.MV_CD_RECON (CASH_DR_ID, TXN_TYPE, BANK_CODE, START_FL_AMT_USD, PAY_REC_AMT_USD) VALUES (@ID, 'H', 'FNB', 100, " + (cashCounted + 25) + ") RETURNING RECON_ID", drawer));
-            Sql("INSERT INTO dbo.MV_CD_RECON_PAY_TYPE (RECON_ID, PAY_TYPE, CURRENCY_TYPE, TOT_SYS_AMT, AMT, ADJ_AMT) VALUES (@ID, 'UICSH', 'USD', " + cash + ", " + cashCounted + ", " + (cashCounted - cash) + "), (@ID, 'UICHQ', 'USD', 25, 25, 0)", recon);
+            Sql("INSERT INTO dbo.MV_CD_RECON_PAY_TYPE (RECON_ID, PAY_TYPE, CURRENCY_TYPE, TOT_SYS_AMT, AMT, ADJ_AMT) VALUES (@ID, 'UICSH', 'USD', " + cash + ", " + cashCounted + ", " + (cashCounted - cash - 100) + "), (@ID, 'UICHQ', 'USD', 25, 25, 0)", recon);
             return drawer;
         }
 

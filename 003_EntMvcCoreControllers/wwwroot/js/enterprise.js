@@ -19,10 +19,12 @@ $(function () {
 // issue 13: a grid filled from a DataTables-style JSON action ({ sEcho, iTotalRecords, aaData: [[cell, …], …] }).
 // A click on a row puts its cells, joined with '#', into grid_argument and posts the form with
 // the button GridSelect. Pages of pageSize rows: the previous and next links ask for iDisplayStart.
+// A message in the JSON (no rows can be shown) is shown above the grid.
 function loadGrid(table, url, data, pageSize, start) {
     start = start || 0;
     $.post(url, $.extend({ sEcho: 1, iDisplayStart: start, iDisplayLength: pageSize }, data), function (result) {
         var body = $(table).find('tbody').empty();
+        if (result.message) $('<p class="message">').text(result.message).insertBefore(table);
         $.each(result.aaData || [], function (i, cells) {
             var row = $('<tr>').appendTo(body).data('cells', cells);
             $.each(cells, function (j, cell) { $('<td>').text(cell).appendTo(row); });

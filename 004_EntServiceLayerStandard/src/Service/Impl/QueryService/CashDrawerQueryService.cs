@@ -131,7 +131,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 MvCdReconPayTypeDto count = counted.FirstOrDefault(c => c.PayType == payType.PayType);
                 payType.TotSysAmt = system.Where(s => s.PayType == payType.PayType).Sum(s => s.TotSysAmt);
                 payType.UserAmount = payType.Amt = count == null ? 0 : count.Amt;
-                payType.AdjAmt = payType.Amt - payType.TotSysAmt;
+                payType.AdjAmt = count == null ? payType.Amt - payType.TotSysAmt : count.AdjAmt;
                 payType.AdjReason = count?.AdjReason;
             }
             map.put(Constants.RECONCILE_CASH_DR_PAY_TYPE_VO, payTypes);
@@ -152,8 +152,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             map.put("FLAOTAMT_CAD", recon.StartFlAmt);
             map.put("WITH_AMT_USD", Math.Max(0, _mvCdReconDao.getStartFloat(cashDrId, true) - recon.StartFlAmtUsd));
             map.put("WITH_AMT_CAD", Math.Max(0, _mvCdReconDao.getStartFloat(cashDrId, false) - recon.StartFlAmt));
-            map.put("CURRENTBALANCE_USD", recon.StartFlAmtUsd + payTypes.Where(p => p.PayType == "UICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
-            map.put("CURRENTBALANCE_CAD", recon.StartFlAmt + payTypes.Where(p => p.PayType == "CICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
+            // A held or reconciled drawer's cash was counted with its float in it.
+            map.put("CURRENTBALANCE_USD", (drawer.DrStat == "O" ? recon.StartFlAmtUsd : 0) + payTypes.Where(p => p.PayType == "UICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
+            map.put("CURRENTBALANCE_CAD", (drawer.DrStat == "O" ? recon.StartFlAmt : 0) + payTypes.Where(p => p.PayType == "CICSH").Sum(p => drawer.DrStat == "O" ? p.TotSysAmt : p.Amt));
             map.put("MV_CD_RECON_PAY_TYPE", payTypes);
             map.put("COMMENT_LIST", _mvCdReconDao.getComments(cashDrId));
             return map;
@@ -170,13 +171,16 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             }
             if (closingFloatUsd < 0 || closingFloatCad < 0)
                 errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH91"));
-            foreach (MvCdReconPayTypeVo payType in payTypesUsd.Concat(payTypesCad).Where(p => p.Amt != p.TotSysAmt))
+            // Cash is counted with the drawer's float in it (as the hold counts it).
+            decimal floatUsd = _mvCdReconDao.getFloatAmt(reconId ?? 0, true), floatCad = _mvCdReconDao.getFloatAmt(reconId ?? 0, false);
+            decimal difference(MvCdReconPayTypeVo p) => p.Amt - p.TotSysAmt - (p.PayType == "UICSH" ? floatUsd : p.PayType == "CICSH" ? floatCad : 0);
+            foreach (MvCdReconPayTypeVo payType in payTypesUsd.Concat(payTypesCad).Where(p => difference(p) != 0))
             {
                 string currency = payTypesUsd.Contains(payType) ? "USD" : "CAD";
                 if (StringUtil.isBlank(payType.AdjReason))
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH86", payType.PayTypeDesc, currency));
                 // Over or short: a supervisor may accept it.
-                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH87", payType.PayTypeDesc, currency, (payType.Amt - payType.TotSysAmt).ToString("0.00")).getMessage(), true, true));
+                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCASH87", payType.PayTypeDesc, currency, difference(payType).ToString("0.00")).getMessage(), true, true));
             }
             return errors;
         }
