@@ -1,3 +1,4 @@
+using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -16,10 +17,12 @@ namespace EntMvc.Core.Controllers
         public static string ControllerName { get; } = nameof(GeneralController).Replace("Controller", "");
 
         private readonly ServiceUtil _ServiceUtil;
+        private readonly IMvUserQueryService _MvUserQueryService;
 
-        public GeneralController(IHttpContextAccessor httpContextAccessor, ServiceUtil serviceUtil) : base(httpContextAccessor)
+        public GeneralController(IHttpContextAccessor httpContextAccessor, ServiceUtil serviceUtil, IMvUserQueryService mvUserQueryService) : base(httpContextAccessor)
         {
             _ServiceUtil = serviceUtil;
+            _MvUserQueryService = mvUserQueryService;
         }
 
         public override ActionResult ProcessRequest(IFormCollection form, DisplayPage displayPage)
@@ -29,8 +32,14 @@ namespace EntMvc.Core.Controllers
             {
                 case DisplayPage.Default:
                     webContext.AppErrors.Clear();
+                    // The customer in hand (customer search/inquiry, bond details); an outside user's own account when none.
+                    int accountNumber = webContext.AccountNumber;
+                    if (accountNumber == 0 && StringUtil.equalsIgnoreCase(webContext.UserType, "E"))
+                    {
+                        accountNumber = _MvUserQueryService.getMvUserDto(webContext.UserId)?.AccountNo ?? 0;
+                    }
                     ViewBag.PermitAppLink = Constants.UtilSettings.PermitAppUrl + "/ODOWEnterprise.aspx?MCSToken="
-                                            + _ServiceUtil.getMCSToken(webContext.UserId);
+                                            + _ServiceUtil.getMCSToken(webContext.UserId, accountNumber);
                     // A report the previous page delivers by display ("D", e.g. the deposit report), once.
                     if (webContext.DisplayPageInCredential == "D")
                     {

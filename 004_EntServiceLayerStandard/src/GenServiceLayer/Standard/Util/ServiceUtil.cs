@@ -42,13 +42,13 @@ namespace GenServiceLayer.Standard.Util
         /// <summary>
         /// The MCSToken that hands the signed-in user to the permit web app
         /// (ODOWEnterprise.aspx?MCSToken=…). Format: UrlCipher.encrypt(UrlEncryptionKey,
-        /// "&lt;userId&gt;|&lt;UTC ticks when issued&gt;"), e.g. the encryption of
-        /// "CLERK1|639011234567890000". The permit app's ServiceUtil.ValidateCommunicationString
-        /// decrypts it and checks its age.
+        /// "&lt;userId&gt;|&lt;UTC ticks when issued&gt;[|&lt;account in hand&gt;]"), e.g. the encryption of
+        /// "CLERK1|639011234567890000|100002" (no account part when accountNumber is 0). The permit app's
+        /// ServiceUtil.ValidateCommunicationString decrypts it, checks its age and takes the account.
         /// </summary>
-        public string getMCSToken(string userId)
+        public string getMCSToken(string userId, int accountNumber = 0)
         {
-            return getWelvidexEncrypted(userId + "|" + DateTime.UtcNow.Ticks);
+            return getWelvidexEncrypted(userId + "|" + DateTime.UtcNow.Ticks + (accountNumber > 0 ? "|" + accountNumber : ""));
         }
     }
 }
