@@ -9,5 +9,8 @@ namespace GenDataLayer.Dao
         /// when there is none.
         /// </summary>
         ExceptionLogsDto getExceptionLogsDto(string userId, string sessionId);
+
+        /// <summary>Writes an exception log of the user's session (its LogDetail and LastPageUrl).</summary>
+        void insertExceptionLogsDto(string userId, string sessionId, ExceptionLogsDto exceptionLogsDto);
     }
 }

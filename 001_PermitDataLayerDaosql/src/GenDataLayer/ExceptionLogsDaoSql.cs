@@ -7,7 +7,7 @@ using GenUtil.Dto;
 namespace GenDataLayer.Dao.sql
 {
     /// <summary>
-    /// Reads dbo.MCS_EXCEPTION_LOGS through the connection string "PermitDb" and the provider it
+    /// Reads and writes dbo.MCS_EXCEPTION_LOGS through the connection string "PermitDb" and the provider it
     /// names (registered with DbProviderFactories in web.config).
     /// </summary>
     public class ExceptionLogsDaoSql : ExceptionLogsDao
@@ -16,6 +16,8 @@ namespace GenDataLayer.Dao.sql
             "SELECT LOG_ID, LOG_DETAIL, LAST_PAGE_URL FROM dbo.MCS_EXCEPTION_LOGS WHERE SESSION_ID = @SESSION_ID";
         private const string AND_USER_ID = " AND USER_ID = @USER_ID";
         private const string ORDER_BY_LATEST = " ORDER BY LOG_ID DESC";
+        private const string SQL_INSERT_EXCEPTION_LOG =
+            "INSERT INTO dbo.MCS_EXCEPTION_LOGS (USER_ID, SESSION_ID, LOG_DETAIL, LAST_PAGE_URL) VALUES (@USER_ID, @SESSION_ID, @LOG_DETAIL, @LAST_PAGE_URL)";
 
         public ExceptionLogsDto getExceptionLogsDto(string userId, string sessionId)
         {
@@ -45,6 +47,26 @@ namespace GenDataLayer.Dao.sql
                         dto.LastPageUrl = reader["LAST_PAGE_URL"] as string;
                         return dto;
                     }
+                }
+            }
+        }
+
+        public void insertExceptionLogsDto(string userId, string sessionId, ExceptionLogsDto exceptionLogsDto)
+        {
+            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings["PermitDb"];
+            DbProviderFactory factory = DbProviderFactories.GetFactory(settings.ProviderName);
+            using (DbConnection connection = factory.CreateConnection())
+            {
+                connection.ConnectionString = settings.ConnectionString;
+                connection.Open();
+                using (DbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = SQL_INSERT_EXCEPTION_LOG;
+                    addParameter(command, "@USER_ID", userId);
+                    addParameter(command, "@SESSION_ID", sessionId);
+                    addParameter(command, "@LOG_DETAIL", exceptionLogsDto.LogDetail);
+                    addParameter(command, "@LAST_PAGE_URL", exceptionLogsDto.LastPageUrl);
+                    command.ExecuteNonQuery();
                 }
             }
         }

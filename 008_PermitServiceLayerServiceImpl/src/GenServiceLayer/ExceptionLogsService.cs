@@ -1,3 +1,4 @@
+using System;
 using GenUtil.Dto;
 
 namespace GenServiceLayer.service
@@ -13,5 +14,11 @@ namespace GenServiceLayer.service
         /// The latest exception log of the session, whoever the user; null when there is none.
         /// </summary>
         ExceptionLogsDto getExceptionLogsDto(string sessionId);
+
+        /// <summary>
+        /// Logs the exception and its inner exceptions for the user in the session, with the URL of the
+        /// page it came from (ErrorPage's Back).
+        /// </summary>
+        void logException(string userId, string sessionId, string lastPageUrl, Exception exception);
     }
 }

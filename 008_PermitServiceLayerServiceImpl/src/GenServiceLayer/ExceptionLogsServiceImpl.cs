@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
+using GenUtil.Dto.vo;
 
 namespace GenServiceLayer.service.Impl
 {
@@ -14,6 +19,18 @@ namespace GenServiceLayer.service.Impl
         public ExceptionLogsDto getExceptionLogsDto(string sessionId)
         {
             return GenDaoFactory.getExceptionLogsDao().getExceptionLogsDto(null, sessionId);
+        }
+
+        public void logException(string userId, string sessionId, string lastPageUrl, Exception exception)
+        {
+            ExceptionLogDetailVo detail = new ExceptionLogDetailVo { ExceptionVos = new List<ExceptionVo>() };
+            for (Exception ex = exception; ex != null; ex = ex.InnerException)
+            {
+                detail.ExceptionVos.Add(new ExceptionVo { Message = ex.GetType().FullName + ": " + ex.Message, StackTrace = ex.StackTrace });
+            }
+            StringWriter xml = new StringWriter();
+            new XmlSerializer(typeof(ExceptionLogDetailVo)).Serialize(xml, detail);
+            GenDaoFactory.getExceptionLogsDao().insertExceptionLogsDto(userId, sessionId, new ExceptionLogsDto { LogDetail = xml.ToString(), LastPageUrl = lastPageUrl });
         }
     }
 }
