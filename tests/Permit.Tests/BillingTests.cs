@@ -61,10 +61,7 @@ namespace Permit.Tests
         /// </summary>
         private static async Task<string> billingOfNewPermit(HttpClient clerk, int account)
         {
-            string mcsToken = UrlCipher.encrypt("local-dev-url-key", "CLERK1|" + DateTime.UtcNow.Ticks + "|" + account);
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
-            request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-            await clerk.SendAsync(request);
+            await enter(clerk, "CLERK1", account);
             string home = await (await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
             string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">Annual Oversize<").Groups[1].Value;
             await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", argument } });

@@ -36,7 +36,7 @@ namespace Permit.Tests
         {
             using (HttpClient clerk = HomeTests.newBrowser())
             {
-                await HomeTests.handOff(clerk, HomeTests.token("CLERK1"));
+                await WebForm.enter(clerk, "CLERK1");
                 string form = await (await clerk.GetAsync(url)).Content.ReadAsStringAsync();
                 Assert.Matches("<title>\\s*Bridge Formula Weight\\s*</title>", form);
                 return await submit(clerk, url, form, "DisFtTxt", feet, "DisInTxt", inches, "AxleTxt", axles, "CalBtn", "Calculate");

@@ -70,7 +70,7 @@ namespace Permit.Tests
         private static async Task<HttpClient> signedInClerk()
         {
             HttpClient clerk = HomeTests.newBrowser();
-            await HomeTests.handOff(clerk, HomeTests.token("CLERK1"));
+            await WebForm.enter(clerk, "CLERK1");
             return clerk;
         }
 

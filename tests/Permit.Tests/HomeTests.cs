@@ -1,36 +1,31 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using System.Xml.Serialization;
-using GenUtil.Dto.vo;
-using Npgsql;
 using Utility.Standard.Util;
 using Xunit;
 
 namespace Permit.Tests
 {
     /// <summary>
-    /// Entering the permit web app from the Enterprise app (ODOWEnterprise.aspx with an MCSToken),
-    /// the home page's menu, the error page and the grid pager, against the running app
-    /// (PERMIT_BASE_URL, by default http://127.0.0.1:8080) and its database (db/setup.sh's rows).
+    /// Entering the permit web app from the Enterprise app's link (ODOWEnterprise.aspx with an MCSToken),
+    /// the home page's menu, the error page and the grid pager, against the running apps
+    /// (PERMIT_BASE_URL, by default http://127.0.0.1:8080; ENTERPRISE_BASE_URL) and their database (db/setup.sh's rows).
     /// </summary>
     public class HomeTests
     {
         internal static readonly string baseUrl = (Environment.GetEnvironmentVariable("PERMIT_BASE_URL") ?? "http://127.0.0.1:8080").TrimEnd('/');
         private const string UrlKey = "local-dev-url-key";
-        private const string EnterpriseUrl = "http://127.0.0.1:5080/";
-        private static readonly string ConnectionString = ApplicationStatusDbFixture.ConnectionString;
+        private static readonly string EnterpriseUrl = WebForm.EnterpriseUrl + "/";
 
         internal static HttpClient newBrowser()
         {
             return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
         }
 
-        /// <summary>The token the Enterprise app issues for the user, issued minutesAgo minutes ago.</summary>
+        /// <summary>A token as the Enterprise app issues it for the user, issued minutesAgo minutes ago (for the tokens no link carries).</summary>
         internal static string token(string userId, int minutesAgo = 0)
         {
             return UrlCipher.encrypt(UrlKey, userId + "|" + DateTime.UtcNow.AddMinutes(-minutesAgo).Ticks);
@@ -64,11 +59,11 @@ namespace Permit.Tests
         }
 
         [Fact]
-        public async Task ValidTokenReachesTheHomePageWithTheMenuOfTheUsersRole()
+        public async Task EnterpriseLinkReachesTheHomePageWithTheMenuOfTheUsersRole()
         {
             using (HttpClient clerk = newBrowser())
             {
-                HttpResponseMessage entered = await handOff(clerk, token("CLERK1"));
+                HttpResponseMessage entered = await WebForm.enter(clerk, "CLERK1");
                 Assert.Equal(HttpStatusCode.OK, entered.StatusCode);
                 Assert.Contains("var url = 'ODOW_Default.aspx';", await entered.Content.ReadAsStringAsync());
 
@@ -82,12 +77,18 @@ namespace Permit.Tests
             }
             using (HttpClient provider = newBrowser())
             {
-                await handOff(provider, token("PROVIDER1"));
-                string html = await (await provider.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
+                await WebForm.enter(provider, "PROVIDER1");
+                string url = baseUrl + "/ODOW_Default.aspx";
+                string html = await (await provider.GetAsync(url)).Content.ReadAsStringAsync();
                 Assert.Contains(">Annual Oversize<", html);
                 Assert.Contains(">Single Trip General Loads<", html);
                 Assert.DoesNotContain(">Annual Overweight<", html);
                 Assert.DoesNotContain(">VCE<", html);
+
+                // The provider chose no customer: its own account is in hand.
+                await postBack(provider, url, html, "ctl00$ODOWMenu", menuArgument(html, "Annual Oversize"));
+                string details = await (await provider.GetAsync(baseUrl + "/Permit/PermitDetails.aspx")).Content.ReadAsStringAsync();
+                Assert.Equal("100001", WebForm.value(details, "txtAccNo"));
             }
         }
 
@@ -119,7 +120,7 @@ namespace Permit.Tests
         {
             using (HttpClient clerk = newBrowser())
             {
-                await handOff(clerk, token("CLERK1"));
+                await WebForm.enter(clerk, "CLERK1");
                 string url = baseUrl + "/ODOW_Default.aspx";
                 string home = await (await clerk.GetAsync(url)).Content.ReadAsStringAsync();
 
@@ -137,38 +138,30 @@ namespace Permit.Tests
         }
 
         [Fact]
-        public async Task ErrorPageShowsTheLoggedExceptionOfTheSession()
+        public async Task FailingPageLandsOnTheErrorPageWithTheLoggedError()
         {
             using (HttpClient clerk = newBrowser())
             {
-                await handOff(clerk, token("CLERK1"));
-                string first = await (await clerk.GetAsync(baseUrl + "/ErrorPage.aspx")).Content.ReadAsStringAsync();
-                string sessionId = Regex.Match(first, "<span id=\"SessionNoLbl\">([0-9A-Z]+)</span>").Groups[1].Value;
-                Assert.NotEqual("", sessionId);
-
-                ExceptionLogDetailVo detail = new ExceptionLogDetailVo
+                // No customer chosen: Permit details has no account, and its Proceed fails.
+                await WebForm.enter(clerk, "CLERK1");
+                string url = baseUrl + "/ODOW_Default.aspx";
+                string home = await (await clerk.GetAsync(url)).Content.ReadAsStringAsync();
+                await postBack(clerk, url, home, "ctl00$ODOWMenu", menuArgument(home, "Annual Oversize"));
+                string detailsUrl = baseUrl + "/Permit/PermitDetails.aspx";
+                string details = await (await clerk.GetAsync(detailsUrl)).Content.ReadAsStringAsync();
+                HttpResponseMessage failed = await WebForm.submit(clerk, detailsUrl, details, new Dictionary<string, string>
                 {
-                    ExceptionVos = new List<ExceptionVo> { new ExceptionVo { Message = "Permit 4711 could not be saved", StackTrace = "at WebApp.Billing.Save()" } }
-                };
-                StringWriter xml = new StringWriter();
-                new XmlSerializer(typeof(ExceptionLogDetailVo)).Serialize(xml, detail);
-                int logId;
-                using (NpgsqlConnection connection = new NpgsqlConnection(ConnectionString))
-                {
-                    connection.Open();
-                    NpgsqlCommand insert = new NpgsqlCommand(
-                        "INSERT INTO dbo.MCS_EXCEPTION_LOGS (USER_ID, SESSION_ID, LOG_DETAIL, LAST_PAGE_URL) VALUES (@USER_ID, @SESSION_ID, @LOG_DETAIL, @LAST_PAGE_URL) RETURNING LOG_ID", connection);
-                    insert.Parameters.AddWithValue("USER_ID", "CLERK1");
-                    insert.Parameters.AddWithValue("SESSION_ID", sessionId);
-                    insert.Parameters.AddWithValue("LOG_DETAIL", xml.ToString());
-                    insert.Parameters.AddWithValue("LAST_PAGE_URL", "/Billing/Billing.aspx");
-                    logId = (int)insert.ExecuteScalar();
-                }
+                    { "ctl00$ContentPlaceHolder1$ProceedBtn", "Proceed" }, { "ctl00$ContentPlaceHolder1$txtNoOfPmtReq", "1" },
+                    { "ctl00$ContentPlaceHolder1$CommentView1$txtComment", "Crane boom" }
+                });
+                Assert.Equal(HttpStatusCode.Found, failed.StatusCode);
+                Assert.Equal("/ErrorPage.aspx", failed.Headers.Location.ToString());
 
                 string html = await (await clerk.GetAsync(baseUrl + "/ErrorPage.aspx")).Content.ReadAsStringAsync();
-                Assert.Contains("<span id=\"ExceptionIdlblView\">" + logId + "</span>", html);
-                Assert.Contains("Permit 4711 could not be saved", html);
-                Assert.Contains("at WebApp.Billing.Save()", html);
+                Assert.Matches("<span id=\"ExceptionIdlblView\">[0-9]+</span>", html);
+                Assert.Contains("System.FormatException: ", html);
+                Assert.Contains("at WebApp.Permit.PermitDetails.", html);
+                Assert.Contains("/Permit/PermitDetails.aspx", Regex.Match(html, "<a id=\"BackLnkBtn\"[^>]*>").Value);
             }
         }
 

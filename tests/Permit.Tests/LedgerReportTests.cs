@@ -153,10 +153,7 @@ namespace Permit.Tests
         private static async Task<HttpClient> signIn(string userId)
         {
             HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken="
-                + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", userId + "|" + DateTime.UtcNow.Ticks)));
-            request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-            (await browser.SendAsync(request)).EnsureSuccessStatusCode();
+            (await WebForm.enter(browser, userId)).EnsureSuccessStatusCode();
             return browser;
         }
 

@@ -37,10 +37,7 @@ namespace Permit.Tests
         /// <summary>Opens a new Annual Oversize application from the home page's menu as the clerk, confirms its details and follows to this page.</summary>
         private static async Task<string> openForNewApplication(HttpClient clerk, string menu = "Annual Oversize")
         {
-            string mcsToken = UrlCipher.encrypt("local-dev-url-key", "CLERK1|" + DateTime.UtcNow.Ticks + "|80101");
-            HttpRequestMessage handOff = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
-            handOff.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-            await clerk.SendAsync(handOff);
+            await enter(clerk, "CLERK1", 80101);
             string home = await (await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
             string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + menu + "<").Groups[1].Value;
             await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", argument } });

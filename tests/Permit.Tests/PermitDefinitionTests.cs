@@ -118,10 +118,7 @@ namespace Permit.Tests
                 + "INSERT INTO coo.CD_PERMIT_TYPE (PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, EFF_DT, TRANS_STATUS_IND)"
                 + " VALUES ('ZZ19', 119001, 'ON', 'Test Permit 119001', 'Permis d''essai 119001', CURRENT_DATE, 'P')");
             HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken="
-                + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", "SUPERVISOR1|" + DateTime.UtcNow.Ticks)));
-            request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-            await browser.SendAsync(request);
+            await WebForm.enter(browser, "SUPERVISOR1");
             string home = await browser.GetStringAsync(baseUrl + "/ODOW_Default.aspx");
             string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">PERMIT DEFINITION<").Groups[1].Value;
             HttpResponseMessage menu = await post(browser, "/ODOW_Default.aspx", home, new Dictionary<string, string>

@@ -45,12 +45,12 @@ namespace Permit.Tests
         }
 
         /// <summary>
-        /// Follows the Enterprise app's link for the user with the account in hand and, optionally,
-        /// the permit function to start.
+        /// A hand-off with the account in hand and the permit function to start: no Enterprise screen
+        /// links a function, so this one token is made here.
         /// </summary>
-        private static async Task<HttpResponseMessage> handOff(HttpClient browser, string userId, int account, string function = null)
+        private static async Task<HttpResponseMessage> handOff(HttpClient browser, string userId, int account, string function)
         {
-            string mcsToken = UrlCipher.encrypt("local-dev-url-key", userId + "|" + DateTime.UtcNow.Ticks + "|" + account + (function == null ? "" : "|" + function));
+            string mcsToken = UrlCipher.encrypt("local-dev-url-key", userId + "|" + DateTime.UtcNow.Ticks + "|" + account + "|" + function);
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(mcsToken));
             request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
             return await browser.SendAsync(request);
@@ -59,7 +59,7 @@ namespace Permit.Tests
         /// <summary>Opens a new permit of the code from the home page's menu, as the clerk.</summary>
         private static async Task<string> newPermit(HttpClient clerk, int account, string menuText)
         {
-            await handOff(clerk, "CLERK1", account);
+            await enter(clerk, "CLERK1", account);
             string home = await (await clerk.GetAsync(baseUrl + "/ODOW_Default.aspx")).Content.ReadAsStringAsync();
             string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + Regex.Escape(menuText) + "<").Groups[1].Value;
             HttpResponseMessage chosen = await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string>

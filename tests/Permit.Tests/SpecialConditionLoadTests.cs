@@ -36,10 +36,7 @@ namespace Permit.Tests
             }
             using (HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }))
             {
-                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken="
-                    + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", "SUPERVISOR1|" + DateTime.UtcNow.Ticks)));
-                request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-                (await browser.SendAsync(request)).EnsureSuccessStatusCode();
+                (await WebForm.enter(browser, "SUPERVISOR1")).EnsureSuccessStatusCode();
 
                 string html = await browser.GetStringAsync(baseUrl + "/Permit/SpecialConditionLoad.aspx");
                 Assert.Contains("Circuler de jour 11001", html);

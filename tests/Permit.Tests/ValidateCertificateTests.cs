@@ -128,10 +128,7 @@ namespace Permit.Tests
         private static async Task<HttpClient> signIn()
         {
             HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, baseUrl + "/ODOWEnterprise.aspx?MCSToken="
-                + Uri.EscapeDataString(UrlCipher.encrypt("local-dev-url-key", "SUPERVISOR1|" + DateTime.UtcNow.Ticks + "|11101")));
-            request.Headers.Referrer = new Uri("http://127.0.0.1:5080/");
-            (await browser.SendAsync(request)).EnsureSuccessStatusCode();
+            (await WebForm.enter(browser, "SUPERVISOR1", 11101)).EnsureSuccessStatusCode();
             return browser;
         }
 
