@@ -7,9 +7,10 @@ function disableControlByElement(field) { $(field).prop('disabled', true); }
 function giveAlertMessageForQuit() { return confirm('Quit this screen? What was not proceeded is lost.'); }
 
 // The fields that the page model names in DisableProp and RequiredProp (_ComHiddenFieldProps).
+// A hidden copy of a disabled field stays enabled, so its value is still posted.
 $(function () {
     $.each(($('#DisableProp').val() || '').split(','), function (i, name) {
-        if (name) disableControlByElement($('[name="' + name + '"]'));
+        if (name) disableControlByElement($('[name="' + name + '"]').not('[type="hidden"]'));
     });
     $.each(($('#RequiredProp').val() || '').split(','), function (i, name) {
         if (name) setRequiredFieldValidation($('[name="' + name + '"]'));
