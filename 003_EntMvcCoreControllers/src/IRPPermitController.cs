@@ -232,6 +232,8 @@ namespace EntMvc.Core.Controllers
                     break;
 
             }
+            // The refresh is done: the page's next post is a button's, not the dropdown's.
+            model.Form_Dropdown_Name = null;
             return result;
         }
 
