@@ -11,7 +11,7 @@ namespace EntServiceLayer.Standard.Service.Command
 {
     public class EntClientCommandService : IEntClientCommandService
     {
-        private const string SQL_NEXT_CAN = "SELECT COALESCE(MAX(CAN), 100000) + 1 FROM dbo.MCS_CLIENT";
+        private const string SQL_NEXT_CAN = "SELECT nextval('dbo.MCS_CAN_SEQ')";
 
         private const string SQL_INSERT_CLIENT =
             "INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR, PARENT_RIN, OWNER_RIN, CLIENT_TYPE, CLIENT_STATUS, CLIENT_APP_TYPE, REG_TYPE, TIN_TYPE, CRED_LANG_PREF,"
