@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -55,10 +58,12 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task ANewClientIsCreatedAndReadBack()
+        public async Task ANewClientIsCreatedAndReadBackUnderANumberTheNextApprovedSelfRegistrationDoesNotTake()
         {
             int tin = NewTin();
             HttpClient client = await SignedIn("clerk1");
+            // The highest customer number in use is the last one the self-registration approval took.
+            Execute("SELECT setval('dbo.MCS_CAN_SEQ', GREATEST((SELECT MAX(CAN) FROM dbo.MCS_CLIENT), (SELECT last_value FROM dbo.MCS_CAN_SEQ)))");
 
             HttpResponseMessage search = await client.PostAsync("/Customer/ProcessRequest/CustomerSearch", Form(new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" }));
             Assert.Equal("/Customer/ProcessRequest/CustomerDetails", search.RequestMessage.RequestUri.AbsolutePath);
@@ -74,6 +79,8 @@ namespace Enterprise.Tests
             Assert.Equal("A", Scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = @CAN", "CAN", can));
             Assert.Equal("1 MAIN ST|Boise|83702", Scalar("SELECT ADDR_LINE1 || '|' || CITY || '|' || ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = 'P'", "CAN", can));
             Assert.Equal("first note", Scalar("SELECT COMMENT_TXT FROM dbo.MCS_COMMENTS WHERE KEY_VALUE = @CAN", "CAN", can.ToString()));
+            // An approval then numbers its customer as McsSelfRegistrationCommandService does.
+            Assert.NotEqual(can, Convert.ToInt32(Scalar("SELECT nextval('dbo.MCS_CAN_SEQ')")));
         }
 
         [Fact]
@@ -111,13 +118,10 @@ namespace Enterprise.Tests
             Assert.Contains("<h1>Customer details</h1>", form);
             Assert.Contains("value=\"MOVING CO " + tin + "\"", form);
 
-            Dictionary<string, string> details = Details(tin, "MOVING CO " + tin);
-            details["Can"] = can.ToString();
-            details["Addressess[0].AddrLine1"] = "9 NEW RD";
-            details["Addressess[0].City"] = "Nampa";
-            details["Addressess[0].Zip"] = "83651";
-            Assert.Contains("<h1>Customer summary</h1>", await Page(client, "CustomerDetails", details));
-            Assert.Contains("Customer No. " + can + " has been updated.", await Page(client, "CustomerDetailsSummary", details));
+            Dictionary<string, string> typed = new() { ["Addressess[0].AddrLine1"] = "9 NEW RD", ["Addressess[0].City"] = "Nampa", ["Addressess[0].Zip"] = "83651", ["form_button_Name"] = "Proceed" };
+            string summary = await Page(client, "CustomerDetails", Posted(form, typed));
+            Assert.Contains("<h1>Customer summary</h1>", summary);
+            Assert.Contains("Customer No. " + can + " has been updated.", await Page(client, "CustomerDetailsSummary", Posted(summary, new() { ["form_button_Name"] = "Proceed" })));
 
             Assert.Equal("9 NEW RD|Nampa|83651", Scalar("SELECT ADDR_LINE1 || '|' || CITY || '|' || ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = 'P'", "CAN", can));
         }
@@ -335,6 +339,33 @@ namespace Enterprise.Tests
             return Random.Shared.Next(200000000, 899999999);
         }
 
+        /// <summary>
+        /// What a browser posts from the page after its script has run: the fields DisableProp names are
+        /// disabled and not posted, their hidden copies are; the user's typing goes into the others (the
+        /// first of two fields of a name is the one bound).
+        /// </summary>
+        private static Dictionary<string, string> Posted(string page, Dictionary<string, string> typed)
+        {
+            string[] disabled = Regex.Match(page, "name=\"DisableProp\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value.Split(',');
+            Dictionary<string, string> posted = new Dictionary<string, string>();
+            foreach (Match field in Regex.Matches(page, "<input [^>]*>|<select [^>]*>.*?</select>", RegexOptions.Singleline))
+            {
+                string name = Attribute(field.Value, "name"), type = field.Value.StartsWith("<select") ? "select" : Attribute(field.Value, "type");
+                if (name == "" || type == "checkbox" || (type != "hidden" && disabled.Contains(name)) || posted.ContainsKey(name))
+                    continue;
+                Match selected = Regex.Match(field.Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                posted[name] = type == "select" ? WebUtility.HtmlDecode(selected.Groups[1].Value) : Attribute(field.Value, "value");
+            }
+            foreach (KeyValuePair<string, string> value in typed)
+                posted[value.Key] = value.Value;
+            return posted;
+        }
+
+        private static string Attribute(string element, string name)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(element, " " + name + "=\"([^\"]*)\"").Groups[1].Value);
+        }
+
         private static Dictionary<string, string> Details(int tin, string legalName)
         {
             return new Dictionary<string, string>
@@ -377,7 +408,7 @@ namespace Enterprise.Tests
 
         private int InsertCustomer(int tin, string legalName)
         {
-            int can = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(CAN), 100000) + 1 FROM dbo.MCS_CLIENT"));
+            int can = Convert.ToInt32(Scalar("SELECT nextval('dbo.MCS_CAN_SEQ')"));
             Execute("INSERT INTO dbo.MCS_CLIENT (CAN, TIN, CLIENT_TYPE, CLIENT_STATUS, REG_TYPE, LAST_UPD_USERID) VALUES (@CAN, @TIN, 'C', 'A', 'B', 'TEST')", "CAN", can, "TIN", tin);
             Execute("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (@CAN, @NAME)", "CAN", can, "NAME", legalName);
             Execute("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY) VALUES (@CAN, 'P', '1 MAIN ST', '', 'Boise', 'ID', '83702', 'US')", "CAN", can);

@@ -141,15 +141,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task ChangingTheBodyTypeShowsItsDescription()
+        public async Task ChangingTheBodyTypeShowsItsDescriptionAndCancelThenBacksOutTheTransaction()
         {
             int can = NewPermit();
             HttpClient client = await SignedIn("clerk1");
             string details = await Proceed(client, can);
 
             string page = await Post(client, DetailsLink(can), details.Replace("name=\"Form_Dropdown_Name\" type=\"hidden\" value=\"\"", "name=\"Form_Dropdown_Name\" type=\"hidden\" value=\"BodyType\""), ("BodyType", "TR"));
-
             Assert.Contains("<span id=\"bodyStyle\">Tractor</span>", page);
+
+            Assert.Contains("<h1>Home</h1>", await Post(client, DetailsLink(can), page, ("form_button_Name", "btn_Cancel")));
+            Assert.Equal("B", Scalar("SELECT TRANS_STATUS FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @CAN", can));
         }
 
         [Fact]

@@ -67,6 +67,7 @@ namespace Enterprise.Tests
             Assert.Contains("Your registration request has been submitted.", await submitted.Content.ReadAsStringAsync());
             Assert.Equal("/Login/ProcessRequest/Login", submitted.RequestMessage.RequestUri.AbsolutePath);
             int uid = Scalar<int>("SELECT SELF_REG_UID1 FROM dbo.MCS_SELF_REGISTRATION WHERE TIN = @p0 AND STATUS_IND = 'P' AND BUSS_NAME = 'Ann Trucking Inc' AND REQUEST_TYPE = '1' AND CREATE_USERID = 'SELFREGEXT'", tin);
+            Assert.Contains($"A registration request for TIN {tin} is already pending.", await SearchAsync(factory.CreateClient(), tin.ToString(), "ann@example.com"));
             Assert.Equal("10 Main Street|Ottawa|ON", Scalar<string>("SELECT ADDR_LINE1 || '|' || CITY || '|' || JUR FROM dbo.MCS_SELF_REG_ADDR WHERE SELF_REG_UID1 = @p0 AND ADDR_TYPE = 'P'", uid));
             Assert.Equal(100001, Scalar<int>("SELECT SRVC_PRVDR_ID FROM dbo.MCS_SELF_REG_SRVC_PROVIDER WHERE SELF_REG_UID1 = @p0", uid));
             string document = Scalar<string>("SELECT PATH || FILE_NAME FROM dbo.MCS_SELF_REG_DOC WHERE SELF_REG_UID1 = @p0 AND DOC_TYPE = 'INS'", uid);
@@ -245,24 +246,32 @@ namespace Enterprise.Tests
             return client;
         }
 
-        /// <summary>The page's fields as a browser posts them (disabled ones too, as the pages' script enables them), with the given fields set.</summary>
+        /// <summary>The page's fields as a browser posts them after the page's script has run, with the given fields set.</summary>
         private static FormUrlEncodedContent Form(string page, params (string name, string value)[] fields)
         {
             List<(string, string)> posted = Fields(page).Where(h => !fields.Any(f => f.name == h.Item1)).ToList();
             return new FormUrlEncodedContent(posted.Concat(fields.Where(f => f.value != null)).Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
         }
 
+        /// <summary>
+        /// enterprise.js disables the fields DisableProp names, not their hidden copies; the search and details
+        /// pages enable them again on submit, the review page does not.
+        /// </summary>
         private static IEnumerable<(string, string)> Fields(string page)
         {
+            string[] disabled = page.Contains("find(':disabled').prop('disabled', false)") ? new string[0]
+                : Attribute(Regex.Match(page, "<input [^>]*name=\"DisableProp\"[^>]*>").Value, "value").Split(',');
             foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
             {
                 string name = Attribute(input.Value, "name"), type = Attribute(input.Value, "type");
                 bool unchecked_ = (type == "checkbox" || type == "radio") && !input.Value.Contains("checked=");
-                if (name != "" && name != "__RequestVerificationToken" && type != "file" && type != "submit" && !unchecked_)
+                if (name != "" && name != "__RequestVerificationToken" && type != "file" && type != "submit" && !unchecked_ && (type == "hidden" || !disabled.Contains(name)))
                     yield return (name, Attribute(input.Value, "value"));
             }
             foreach (Match select in Regex.Matches(page, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
             {
+                if (disabled.Contains(WebUtility.HtmlDecode(select.Groups[1].Value)))
+                    continue;
                 Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
                 yield return (WebUtility.HtmlDecode(select.Groups[1].Value), WebUtility.HtmlDecode((option.Success ? option : Regex.Match(select.Groups[2].Value, "value=\"([^\"]*)\"")).Groups[1].Value));
             }
