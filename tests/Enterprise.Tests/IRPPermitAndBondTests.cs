@@ -238,7 +238,7 @@ namespace Enterprise.Tests
         /// <summary>A customer of its own account number, "Prairie Freight &lt;can&gt;".</summary>
         private int NewClient()
         {
-            int can = Random.Shared.Next(500000, 999999);
+            int can = int.Parse(Scalar("SELECT nextval('dbo.MCS_CAN_SEQ')", 0));
             Execute("DELETE FROM dbo.MCS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @CAN;"
                 + " INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR) VALUES (@CAN, 123456789, 765432);"
                 + " INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME, DBA_NAME) VALUES (@CAN, 'Prairie Freight ' || @CAN, 'Prairie');", can);
