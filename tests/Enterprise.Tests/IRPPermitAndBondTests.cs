@@ -141,15 +141,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task ChangingTheBodyTypeShowsItsDescription()
+        public async Task ChangingTheBodyTypeShowsItsDescriptionAndCancelThenBacksOutTheTransaction()
         {
             int can = NewPermit();
             HttpClient client = await SignedIn("clerk1");
             string details = await Proceed(client, can);
 
             string page = await Post(client, DetailsLink(can), details.Replace("name=\"Form_Dropdown_Name\" type=\"hidden\" value=\"\"", "name=\"Form_Dropdown_Name\" type=\"hidden\" value=\"BodyType\""), ("BodyType", "TR"));
-
             Assert.Contains("<span id=\"bodyStyle\">Tractor</span>", page);
+
+            Assert.Contains("<h1>Home</h1>", await Post(client, DetailsLink(can), page, ("form_button_Name", "btn_Cancel")));
+            Assert.Equal("B", Scalar("SELECT TRANS_STATUS FROM dbo.MV_SRVC_TRANS WHERE ACCOUNT_NBR = @CAN", can));
         }
 
         [Fact]
@@ -236,7 +238,7 @@ namespace Enterprise.Tests
         /// <summary>A customer of its own account number, "Prairie Freight &lt;can&gt;".</summary>
         private int NewClient()
         {
-            int can = Random.Shared.Next(500000, 999999);
+            int can = int.Parse(Scalar("SELECT nextval('dbo.MCS_CAN_SEQ')", 0));
             Execute("DELETE FROM dbo.MCS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BUS_CLIENT WHERE CAN = @CAN; DELETE FROM dbo.MCS_BOND WHERE ACCOUNT_NBR = @CAN;"
                 + " INSERT INTO dbo.MCS_CLIENT (CAN, TIN, USDOT_NBR) VALUES (@CAN, 123456789, 765432);"
                 + " INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME, DBA_NAME) VALUES (@CAN, 'Prairie Freight ' || @CAN, 'Prairie');", can);
