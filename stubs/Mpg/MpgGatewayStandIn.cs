@@ -45,18 +45,28 @@ namespace Stubs.Mpg
             while (true)
             {
                 HttpListenerContext call = await listener.GetContextAsync();
-                string request = new StreamReader(call.Request.InputStream).ReadToEnd();
-                object answer = request.Contains("TransactionInquiryRequest")
-                    ? InquiryAnswer ?? new TransactionInquiryResponse { result = resultType.declined, code = "05", message = "DECLINED", txnDateTime = DateTime.Now.ToString("s") }
-                    : (object)(RefundAnswer ?? new RefundResponse { result = resultType.declined, message = "REFUND DECLINED" });
-                StringWriter body = new StringWriter();
-                new XmlSerializer(answer.GetType(), new XmlRootAttribute(answer.GetType().Name) { Namespace = Namespace }).Serialize(body, answer);
-                string xml = body.ToString();
-                string envelope = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + xml.Substring(xml.IndexOf("?>") + 2) + "</s:Body></s:Envelope>";
-                byte[] bytes = Encoding.UTF8.GetBytes(envelope);
-                call.Response.ContentType = "text/xml; charset=utf-8";
-                await call.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
-                call.Response.Close();
+                try
+                {
+                    string request = new StreamReader(call.Request.InputStream).ReadToEnd();
+                    object answer = request.Contains("TransactionInquiryRequest")
+                        ? InquiryAnswer ?? new TransactionInquiryResponse { result = resultType.declined, code = "05", message = "DECLINED", txnDateTime = DateTime.Now.ToString("s") }
+                        : request.Contains("RefundRequest") ? (object)(RefundAnswer ?? new RefundResponse { result = resultType.declined, message = "REFUND DECLINED" })
+                        : throw new InvalidDataException("Neither an inquiry nor a refund.");
+                    StringWriter body = new StringWriter();
+                    new XmlSerializer(answer.GetType(), new XmlRootAttribute(answer.GetType().Name) { Namespace = Namespace }).Serialize(body, answer);
+                    string xml = body.ToString();
+                    string envelope = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + xml.Substring(xml.IndexOf("?>") + 2) + "</s:Body></s:Envelope>";
+                    byte[] bytes = Encoding.UTF8.GetBytes(envelope);
+                    call.Response.ContentType = "text/xml; charset=utf-8";
+                    await call.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
+                    call.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // A malformed request gets a 400; the loop goes on with the next.
+                    call.Response.StatusCode = 400;
+                    call.Response.Close();
+                }
             }
         }
     }
