@@ -1,6 +1,6 @@
 // Stand-in for the Crystal Reports engine (SAP CrystalDecisions.CrystalReports.Engine.ReportDocument,
 // .NET Framework only). It does not read the .rpt template: it writes the report's data, table by
-// table and row by row, to a PDF through PDFsharp, with the template's name as the title.
+// table and row by row (wrapped at the page's width), to a PDF through PDFsharp, with the template's name as the title.
 using System;
 using System.Data;
 using System.IO;
@@ -34,7 +34,8 @@ namespace CrystalDecisions.CrystalReports.Engine
             XFont font = new XFont("DejaVu Sans", 8);
             XGraphics page = null;
             double y = 0;
-            Action<string> line = text =>
+            Action<string> line = null;
+            line = text =>
             {
                 if (page == null || y > 800)
                 {
@@ -42,8 +43,12 @@ namespace CrystalDecisions.CrystalReports.Engine
                     page = XGraphics.FromPdfPage(document.AddPage());
                     y = 40;
                 }
-                page.DrawString(text, font, XBrushes.Black, 30, y);
+                // A row wider than the page goes on over the next lines.
+                int end = fit(page, font, text);
+                page.DrawString(text.Substring(0, end), font, XBrushes.Black, 30, y);
                 y += 11;
+                if (end < text.Length)
+                    line(text.Substring(end));
             };
             line(Path.GetFileNameWithoutExtension(reportPath));
             foreach (DataTable table in dataSet.Tables)
@@ -56,6 +61,22 @@ namespace CrystalDecisions.CrystalReports.Engine
             }
             page.Dispose();
             document.Save(filePath);
+        }
+
+        /// <summary>The length of the text's longest start that fits the page's width (535 points from x 30), broken after a space where there is one.</summary>
+        private static int fit(XGraphics graphics, XFont font, string text)
+        {
+            int low = 1, high = text.Length;
+            while (low < high)
+            {
+                int middle = (low + high + 1) / 2;
+                if (graphics.MeasureString(text.Substring(0, middle), font).Width <= 535)
+                    low = middle;
+                else
+                    high = middle - 1;
+            }
+            int space = high < text.Length ? text.LastIndexOf(' ', high - 1) : -1;
+            return space > 0 ? space + 1 : high;
         }
 
         /// <summary>Every font is DejaVu Sans (Debian's fonts-dejavu-core).</summary>

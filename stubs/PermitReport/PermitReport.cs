@@ -1,6 +1,6 @@
 // The permit reports, compiled into 008 as PermitServiceLayer.Util.PermitReport. The batch jobs'
 // reports stand in for the Crystal Reports engine (the .rpt templates under UtilSettings.ReportTemplate):
-// they write each report's data, one line per row, to a PDF in the ReportOutputFolder setting through
+// they write each report's data, one line per row (wrapped at the page's width), to a PDF in the ReportOutputFolder setting through
 // PDFsharp. The ledger reports (issue 11) give their rows to their Crystal report (the engine's
 // stand-in ReportDocument, stubs/CrystalReports) and export it to a PDF in the same folder.
 using System;
@@ -152,19 +152,41 @@ namespace PermitServiceLayer.Util
                 double y = 0;
                 foreach (string line in new[] { title, "" }.Concat(lines))
                 {
-                    if (graphics == null || y > 800)
+                    // A line wider than the page goes on over the next lines.
+                    for (string rest = line; rest != null; )
                     {
-                        graphics?.Dispose();
-                        graphics = XGraphics.FromPdfPage(document.AddPage());
-                        y = 40;
+                        if (graphics == null || y > 800)
+                        {
+                            graphics?.Dispose();
+                            graphics = XGraphics.FromPdfPage(document.AddPage());
+                            y = 40;
+                        }
+                        int end = fit(graphics, font, rest);
+                        graphics.DrawString(rest.Substring(0, end), font, XBrushes.Black, 30, y);
+                        rest = end < rest.Length ? rest.Substring(end) : null;
+                        y += 12;
                     }
-                    graphics.DrawString(line, font, XBrushes.Black, 30, y);
-                    y += 12;
                 }
                 graphics.Dispose();
                 document.Save(path);
             }
             return path;
+        }
+
+        /// <summary>The length of the text's longest start that fits the page's width (535 points from x 30), broken after a space where there is one.</summary>
+        private static int fit(XGraphics graphics, XFont font, string text)
+        {
+            int low = 1, high = text.Length;
+            while (low < high)
+            {
+                int middle = (low + high + 1) / 2;
+                if (graphics.MeasureString(text.Substring(0, middle), font).Width <= 535)
+                    low = middle;
+                else
+                    high = middle - 1;
+            }
+            int space = high < text.Length ? text.LastIndexOf(' ', high - 1) : -1;
+            return space > 0 ? space + 1 : high;
         }
     }
 }
