@@ -53,6 +53,38 @@ namespace Enterprise.Tests
             Assert.Contains(account.ToString("000000000") + "    " + addresses[0], output);
         }
 
+        [Fact]
+        public void ResubmitPaidTransactionsPostsTheCardPaymentsPaidAtTheGatewayButNeverPosted()
+        {
+            int can = new Random().Next(100000, 999999999);
+            string[] payRefs = { Guid.NewGuid().ToString("N"), Guid.NewGuid().ToString("N") };
+            decimal[] amounts = { 75.25m, 40.00m };
+            for (int i = 0; i < 2; i++)
+            {
+                int session = new Random().Next(100000, 999999999);
+                int invoice = (int)db.Scalar("INSERT INTO dbo.MCS_INVOICE (ACCOUNT_NO, DESCRIPTION, PROGRAM_AREA, PROGRAM_TXN, INVOICE_AMT_DUE_CAD, SESSION_NBR) " +
+                    "VALUES (@can, 'IFTA;LICENCE', 'IFTA', 'LICENCE', @amount, @session) RETURNING INVOICE_NO", "can", can, "amount", amounts[i], "session", session);
+                db.Scalar("INSERT INTO dbo.MV_SRVC_TRANS (SESSION_NBR, ACCOUNT_NBR, TRANS_STATUS, LAST_UPD_TS) VALUES (@session, @can, 'A', CURRENT_TIMESTAMP)", "session", session, "can", can);
+                int cart = (int)db.Scalar("INSERT INTO dbo.MV_CART (PAYER_CAN) VALUES (@can) RETURNING CART_ID", "can", can);
+                db.Scalar("INSERT INTO dbo.MV_CART_INV_PAY (CART_ID, INVOICE_NBR, CART_PAY_AMT_CAD) VALUES (@cart, @inv, @amount)", "cart", cart, "inv", invoice, "amount", amounts[i]);
+                db.Scalar("INSERT INTO dbo.MV_INV_PAY (INV_ID, PAY_REF_ID) VALUES (@inv, @ref)", "inv", invoice, "ref", payRefs[i]);
+                db.Scalar("INSERT INTO dbo.MV_WEB_PAY (PAY_REF_ID, PAY_TYPE, PAY_STAT_IND, PAY_AMT, AUTH, CC_MASK_NBR, TRANSACTION_ID, CREATE_USERID) " +
+                    "VALUES (@ref, 'CICRD', 'B', @amount, 'AU' || @inv, '************4242', 'TX' || @inv, 'PROVIDER1')", "ref", payRefs[i], "amount", amounts[i], "inv", invoice);
+            }
+
+            (int exitCode, string output) = RunJob("ResubmitPaidTransactions");
+
+            Assert.True(exitCode == 0, output);
+            Assert.Contains("SuccessFlag: True, TotalRecords: 2, SuccessRecords: 2", output);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal("P P P CICRD " + amounts[i].ToString("0.00"), db.Scalar("SELECT i.INVOICE_STATUS || ' ' || ip.INV_PAY_STAT || ' ' || w.PAY_STAT_IND || ' ' || m.PAY_TYPE || ' ' || m.PAY_AMT " +
+                    "FROM dbo.MV_WEB_PAY w JOIN dbo.MV_INV_PAY ip ON ip.PAY_REF_ID = w.PAY_REF_ID AND ip.FIN_TRANS_ID = w.FIN_TRANS_ID JOIN dbo.MCS_INVOICE i ON i.INVOICE_NO = ip.INV_ID " +
+                    "JOIN dbo.MV_FIN_PAY p ON p.FIN_TRANS_ID = w.FIN_TRANS_ID AND p.PAY_REF_ID = w.PAY_REF_ID JOIN dbo.MV_FIN_PAY_METHOD m ON m.FIN_TRANS_ID = p.FIN_TRANS_ID WHERE w.PAY_REF_ID = @ref", "ref", payRefs[i]));
+                Assert.Contains(" " + payRefs[i] + " " + amounts[i].ToString("0.00") + " auth AU", db.Scalar("SELECT string_agg(ACTIVITY, ' ') FROM dbo.ONLINE_BATCH_PROCESS_DETAIL WHERE ACTIVITY LIKE 'Posted: %' || @ref || '%'", "ref", payRefs[i]) as string);
+            }
+        }
+
         private static (int, string) RunJob(params string[] args)
         {
             string root = AppContext.BaseDirectory;

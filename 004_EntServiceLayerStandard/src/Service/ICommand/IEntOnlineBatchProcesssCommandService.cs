@@ -10,5 +10,6 @@ namespace EntServiceLayer.Standard.Service.ICommand
         void executeEmailBlastAsync(object obj);
         BatchResponse executeEmailBlast(SessionContext context, string emailSubject, string emailBody, bool isEnt, bool isIrp, bool isIfta);
         void executeResubmitPaidTransactionBatchProcessAsync(object obj);
+        BatchResponse resubmitPaidTransactionBatchProcess(SessionContext context);
     }
 }

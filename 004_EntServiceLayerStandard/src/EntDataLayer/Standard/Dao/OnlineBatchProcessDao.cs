@@ -19,6 +19,13 @@ namespace EntDataLayer.Standard.Dao
             Execute("INSERT INTO dbo.ONLINE_BATCH_PROCESS_DETAIL (BATCH_ID, ACTIVITY) VALUES (@batchId, @activity)", "batchId", batchId, "activity", activity);
         }
 
+        /// <summary>The step messages of the job's newest run, one a line.</summary>
+        public string getLastRunActivities(string batchProcessCode)
+        {
+            return (string)Scalar("SELECT string_agg(ACTIVITY, E'\n' ORDER BY DETAIL_ID) FROM dbo.ONLINE_BATCH_PROCESS_DETAIL WHERE BATCH_ID = " +
+                "(SELECT MAX(BATCH_ID) FROM dbo.ONLINE_BATCH_PROCESS WHERE BATCH_PROCESS_CODE = @code)", "code", batchProcessCode);
+        }
+
         /// <summary>Closes the run: S succeeded, F failed.</summary>
         public void endBatch(int batchId, bool success)
         {
