@@ -60,6 +60,8 @@ namespace PermitBatchRunner
                     break;
                 case "RST":
                     List<RestrictionNotificationVo> notifications;
+                    if (args.Length < 2 || !File.Exists(args[1]))
+                        usage();
                     using (Stream stream = File.OpenRead(args[1]))
                     {
                         notifications = (List<RestrictionNotificationVo>)new XmlSerializer(typeof(List<RestrictionNotificationVo>)).Deserialize(stream);
@@ -71,12 +73,12 @@ namespace PermitBatchRunner
                     response = service.ExecuteQueueHoldBatchJob(context, appErrors, "U", date(args, 1), DateTime.Now);
                     break;
                 case "RWC":
-                    response = service.UpdateRenewalBatchProcessStatus(context, appErrors, "R", int.Parse(args[1]), int.Parse(args[2]),
-                        UtilSettings.ExternalApplicationUrl, args.Length > 3 ? int.Parse(args[3]) : -1);
+                    response = service.UpdateRenewalBatchProcessStatus(context, appErrors, "R", number(args, 1), number(args, 2),
+                        UtilSettings.ExternalApplicationUrl, args.Length > 3 ? number(args, 3) : -1);
                     break;
                 case "ERN":
-                    response = service.ExecuteExpirationReminderNoticeBatchProcess(context, appErrors, "R", int.Parse(args[1]), int.Parse(args[2]),
-                        UtilSettings.ExternalApplicationUrl, args.Length > 3 ? int.Parse(args[3]) : -1);
+                    response = service.ExecuteExpirationReminderNoticeBatchProcess(context, appErrors, "R", number(args, 1), number(args, 2),
+                        UtilSettings.ExternalApplicationUrl, args.Length > 3 ? number(args, 3) : -1);
                     break;
                 case "URE":
                     response = service.ExecuteUpcomingRestrictionExpirations(context, appErrors, "R", date(args, 1));
@@ -97,11 +99,31 @@ namespace PermitBatchRunner
         }
 
         /// <summary>
-        /// The argument at index as a yyyy-MM-dd date; today when absent.
+        /// The argument at index as a yyyy-MM-dd date; today when absent; the usage line and exit code 2 when it is no such date.
         /// </summary>
         private static DateTime date(string[] args, int index)
         {
-            return args.Length > index ? DateTime.ParseExact(args[index], "yyyy-MM-dd", CultureInfo.InvariantCulture) : DateTime.Today;
+            DateTime value = DateTime.Today;
+            if (args.Length > index && !DateTime.TryParseExact(args[index], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
+                usage();
+            return value;
+        }
+
+        /// <summary>
+        /// The argument at index as a number; the usage line and exit code 2 when it is absent or no number.
+        /// </summary>
+        private static int number(string[] args, int index)
+        {
+            int value = 0;
+            if (args.Length <= index || !int.TryParse(args[index], out value))
+                usage();
+            return value;
+        }
+
+        private static void usage()
+        {
+            Console.Error.WriteLine(USAGE);
+            Environment.Exit(2);
         }
     }
 }
