@@ -1,5 +1,9 @@
+using System;
+using System.Net;
+using System.Net.Http;
 using EntUICOutbound.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
@@ -12,11 +16,13 @@ namespace Enterprise.Tests
     {
         private readonly IWebUserCardPaymentCommandService service;
         private readonly TestDatabase db;
+        private readonly IConfiguration settings;
 
         public CardPaymentTests(WebApplicationFactory<Program> factory)
         {
             service = factory.Services.GetRequiredService<IWebUserCardPaymentCommandService>();
             db = new TestDatabase(factory);
+            settings = factory.Services.GetRequiredService<IConfiguration>();
         }
 
         [Fact]
@@ -27,6 +33,25 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "declined", "05", "DECLINED" }, new[] { payment.Result2, payment.Code2, payment.Message2 });
             Assert.Null(payment.AuthCd);
             Assert.Equal(0m, payment.Amount);
+        }
+
+        [Fact]
+        public void AnMpgRefundAsACashierComesBackDeclined()
+        {
+            AppErrors errors = service.getRefundForMPGCancellation(new McsOnMpgResponseDto { TransactionId = "MPG-2", Amount = 20.00m }, new SessionContext { UserId = "CASHIER1" }, "0303", "app-code");
+
+            Assert.Equal("REFUND DECLINED", errors.getIrpError()[0].getMessage());
+        }
+
+        [Fact]
+        public void AfterAMalformedRequestTheCpsGatewayStillAnswers()
+        {
+            using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
+                Assert.Equal(HttpStatusCode.BadRequest, client.PostAsync(settings["UtilSettings:CpsPaymentServiceUrl"] + "credit", new StringContent("{}")).Result.StatusCode);
+
+            AppErrors errors = service.creditCpsPayment(new McsOnMpgResponseDto { TransactionId = "4243", Amount = 10.00m }, new SessionContext { UserId = "CASHIER1", WorkstationId = "WS-CPS2", OfficeId = "01" }, "client-1");
+
+            Assert.Equal("Credit declined.Status: DECLINEDError code: 05", errors.getIrpError()[0].getMessage());
         }
 
         [Fact]
