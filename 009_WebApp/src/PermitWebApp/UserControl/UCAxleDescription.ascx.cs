@@ -82,13 +82,14 @@ namespace PermitWebApp.UserControl
         }
 
         /// <summary>
-        /// Shows NoOfRows blank axles, read-only when the axle group does not apply (loadPanelType,
-        /// the page's layout, changes nothing here).
+        /// Shows NoOfRows blank axles. They are read-only while the host's panel around them is
+        /// disabled (the axle group does not apply; see OnPreRender), so isReadOnly, the panel's state
+        /// when the page binds the defaults (before it enables an OPT-1 panel), and loadPanelType, the
+        /// page's layout, change nothing here.
         /// </summary>
         public void bindAxleDefaultAxleDetails(bool isReadOnly, string loadPanelType)
         {
             Data = null;
-            setEnable = !isReadOnly;
             DataBind();
         }
 
@@ -246,11 +247,18 @@ namespace PermitWebApp.UserControl
             }
         }
 
-        /// <summary>Applies the mode, the columns shown and whether the axles may be typed in.</summary>
+        /// <summary>
+        /// Applies the mode, the columns shown and whether the axles may be typed in (not within a
+        /// disabled panel of the host: Mono renders the boxes of a disabled panel enabled).
+        /// </summary>
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             bool editable = setEnable && ViewMode == UCViewMode.Edit;
+            for (System.Web.UI.Control parent = Parent; parent != null; parent = parent.Parent)
+            {
+                editable &= !(parent is WebControl) || ((WebControl)parent).Enabled;
+            }
             gvAxleDescription.Columns[7].Visible = NormalLoad;
             gvAxleDescription.Columns[8].Visible = ReducedLoad;
             gvAxleDescription.Columns[9].Visible = ExceptionalLoad;
