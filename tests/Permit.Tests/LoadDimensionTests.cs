@@ -6,6 +6,8 @@ using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Utility.Standard.Util;
 using Xunit;
@@ -90,6 +92,8 @@ namespace Permit.Tests
             string html = await openForNewApplication(clerk);
             html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription" },
                 { Field + "UCSingleLoadDetailsEdit$rbtnListLoadDescription", description } })).Content.ReadAsStringAsync();
+            // The power unit's axle count and the axles are typed in: none of their boxes is read-only.
+            Assert.DoesNotContain("readonly=\"ReadOnly\" name=\"ctl00$ContentPlaceHolder1$UCAxleDescriptionEdit1$", html);
             const string axles = Field + "UCAxleDescriptionEdit1$gvAxleDescription$ctl0";
             Dictionary<string, string> load = new Dictionary<string, string>
             {
@@ -114,14 +118,19 @@ namespace Permit.Tests
                 string confirm = await proceed(clerk, "C", "GEN", new Dictionary<string, string>());
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
                 Assert.DoesNotContain("id=\"ctl00_ContentPlaceHolder1_PnlMain\"", confirm);
+                // The vehicle image of the axle set (VehicleImageUC): its drawing of the axles; none for the empty second set.
+                Assert.Contains("flashvars.AxlesinGrid='||,2,5500,-1;,4,9100,-1';", confirm);
+                Assert.Contains("<param name=\"flashvars\" value=\"VehicleImageUC1\" />", confirm);
+                Assert.DoesNotContain("VehicleImageUC2", confirm);
                 // On to the permit type's conditions when it has linked ones (other tests link some to AN20), else to verification.
                 Assert.Contains(await click(clerk, confirm, "btnConProceed", "Confirm"), new[] { "redirect:/Permit/Verification.aspx", "redirect:/Permit/PermitConditions.aspx" });
             }
-            object[] load = Assert.Single(rows("SELECT L.LD_DESC, L.GROSS_WEIGHT_HTA_F, L.OVER_ALL_WIDTH, V.LOAD_TYPE, V.LOAD_TYPE_QTY, L.GROUP_WEIGHT, L.AXLE_UID"
+            object[] load = Assert.Single(rows("SELECT L.LD_DESC, L.GROSS_WEIGHT_HTA_F, L.OVER_ALL_WIDTH, V.LOAD_TYPE, V.LOAD_TYPE_QTY, L.GROUP_WEIGHT, V.NBR_OF_AXLE_PWR_UNIT, L.AXLE_UID"
                 + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID"
                 + " JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'AN20'"));
-            Assert.Equal(new object[] { "C", "Y", 3.5m, "GEN", 2, 14600m }, new[] { load[0], load[1], load[2], load[3], load[4], load[5] });
-            List<object[]> axles = rows("SELECT AXLE_NBR, WEIGHT, NBR_OF_TIRES FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = " + load[6] + " ORDER BY AXLE_NBR");
+            // OPT-1 keeps the power unit's axle count with its load row (where the page reads it back).
+            Assert.Equal(new object[] { "C", "Y", 3.5m, "GEN", 2, 14600m, 2 }, new[] { load[0], load[1], load[2], load[3], load[4], load[5], load[6] });
+            List<object[]> axles = rows("SELECT AXLE_NBR, WEIGHT, NBR_OF_TIRES FROM coo.MCS_PERMIT_AXLE_WGT WHERE AXLE_UID = " + load[7] + " ORDER BY AXLE_NBR");
             Assert.Equal(new[] { "1 5500 2", "2 9100 4" }, axles.ConvertAll(a => string.Join(" ", a)));
         }
 
@@ -140,30 +149,64 @@ namespace Permit.Tests
             }
         }
     
+        /// <summary>The page method the page's script (callWeb) asks for a list of the load chart (level 5: the chosen row).</summary>
+        private static async Task<string[]> choices(HttpClient browser, int level, string category, string subCategory, string loadType, string equipType)
+        {
+            HttpResponseMessage answer = await browser.PostAsync(pageUrl + "/LoadChartChoices", new StringContent(JsonConvert.SerializeObject(
+                new { level, category, subCategory, loadType, equipType }), Encoding.UTF8, "application/json"));
+            return JObject.Parse(await answer.Content.ReadAsStringAsync())["d"].ToObject<string[]>();
+        }
+
+        /// <summary>What the page's script posts for the chosen chart row: the lists, the choices and the row's values.</summary>
+        private static async Task<Dictionary<string, string>> chartChoice(HttpClient browser, string category, string subCategory, string loadType, string equipType)
+        {
+            string[] row = await choices(browser, 5, category, subCategory, loadType, equipType);
+            return new Dictionary<string, string>
+            {
+                { Field + "hdfListofCategory", string.Join(";", await choices(browser, 1, "", "", "", "")) },
+                { Field + "hdfListofSubCategory", string.Join(";", await choices(browser, 2, category, "", "", "")) },
+                { Field + "hdfListofLoadTypes", string.Join(";", await choices(browser, 3, category, subCategory, "", "")) },
+                { Field + "hdfListOfEquipTypes", string.Join(";", await choices(browser, 4, category, subCategory, loadType, "")) },
+                { Field + "hdfLoadCategoryVal", category }, { Field + "hdfSubCategoryVal", subCategory }, { Field + "hdfLoadTypeVal", loadType },
+                { Field + "hdfEquipTypeVal", equipType }, { Field + "ddlLoadType", loadType }, { Field + "ddlEquipmentType", equipType },
+                { Field + "hdfFillableWidth", row[0] }, { Field + "hdfFillableHeight", row[1] }, { Field + "hdfFillableLength", row[2] },
+                { Field + "txtOther", row[3] }, { Field + "hdfLoadId", row[4] }, { Field + "hfAuthMvtOfE", row[5] }, { Field + "hfAuthMvtOfF", row[6] }
+            };
+        }
+
         /// <summary>
         /// An annual load chart permit (AN24, OPT-2): a row of its chart is added (the choices as the page's script
-        /// posts them) and, confirmed, stored with its allowed width.
+        /// posts them), shown with its authorized movement, selected and updated, and, confirmed, stored with its allowed width.
         /// </summary>
         [Fact]
-        public async Task LoadChartRowIsAddedConfirmedAndStored()
+        public async Task LoadChartRowIsAddedUpdatedConfirmedAndStored()
         {
             using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
             {
                 string html = await openForNewApplication(clerk, "Annual Load Chart");
                 // The page's lists: the sub-categories of the chart's General category (the page method its script calls).
-                HttpResponseMessage choices = await clerk.PostAsync(pageUrl + "/LoadChartChoices", new StringContent(
-                    "{\"level\":2,\"category\":\"General\",\"subCategory\":\"\",\"loadType\":\"\",\"equipType\":\"\"}", Encoding.UTF8, "application/json"));
-                Assert.Equal("{\"d\":[\"Loader\"]}", await choices.Content.ReadAsStringAsync());
-                string loadId = rows("SELECT LOAD_ID FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'AN24' AND LOAD_SUB_CATEGORY = 'LDR'")[0][0].ToString();
-                html = await click(clerk, html, "btnAddLoadDetails", "Add", new Dictionary<string, string>
+                Assert.Equal(new[] { "Loader" }, await choices(clerk, 2, "General", "", "", ""));
+                Dictionary<string, string> add = await chartChoice(clerk, "General", "Loader", "Fixed Mass", "Dry");
+                add[Field + "ddlLoadCategory"] = "General";
+                foreach (KeyValuePair<string, string> field in new Dictionary<string, string>
                 {
-                    { Field + "hdfLoadCategoryVal", "General" }, { Field + "hdfSubCategoryVal", "Loader" }, { Field + "hdfLoadTypeVal", "Fixed Mass" },
-                    { Field + "hdfEquipTypeVal", "Dry" }, { Field + "hdfLoadId", loadId }, { Field + "txtOther", "Loaders of a fixed mass" },
-                    { Field + "txtTwoLane", "3.5" }, { Field + "txtMultiLane", "3.9" }, { Field + "txtMaxHeight", "4.1" }, { Field + "txtMaxLoadLength", "20" },
-                    { Field + "chkStdAnnual", "on" }, { Field + "txtMake", "CAT" }, { Field + "txtModelNo", "950" }, { Field + "txtSerialNo", "S1" },
-                    { Field + "txtNoOfAxle", "2" }, { Field + "txtNoOfAxleOfBoomDolly", "0" }
-                });
+                    { "txtTwoLane", "3.5" }, { "txtMultiLane", "3.9" }, { "txtMaxHeight", "4.1" }, { "txtMaxLoadLength", "20" }, { "chkStdAnnual", "on" },
+                    { "txtMake", "CAT" }, { "txtModelNo", "950" }, { "txtSerialNo", "S1" }, { "txtNoOfAxle", "2" }, { "txtNoOfAxleOfBoomDolly", "0" }
+                })
+                {
+                    add[Field + field.Key] = field.Value;
+                }
+                html = await click(clerk, html, "btnAddLoadDetails", "Add", add);
                 Assert.Contains("<td>Loader</td>", html);
+                Assert.Contains(">LOADERS OF A FIXED MASS</a>", html);
+                // Select the row (its Authorized Movement Of link), then Update it with the script's values of the row.
+                string select = Regex.Match(html, "__doPostBack\\(&#39;([^&]*lbtnAuthMvtOf)&#39;").Groups[1].Value;
+                html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", select } })).Content.ReadAsStringAsync();
+                Dictionary<string, string> update = await chartChoice(clerk, "General", "Loader", "Fixed Mass", "Dry");
+                update[Field + "txtTwoLane"] = "3.6";
+                html = await click(clerk, html, "btnUpdateLoadDetails", "Update", update);
+                Assert.DoesNotContain("is required", html);
+                Assert.Contains(">LOADERS OF A FIXED MASS</a>", html);
                 string confirm = await click(clerk, html, "btnProceed", "Proceed");
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
                 Assert.StartsWith("redirect:/Permit/", await click(clerk, confirm, "btnConProceed", "Confirm"));
@@ -171,7 +214,7 @@ namespace Permit.Tests
             object[] row = Assert.Single(rows("SELECT V.LOAD_SUB_CATEGORY, V.EQUIP_TYPE, V.ALLWD_WIDTH_TWO_LANE, V.WEIGHT_STD_ONLY, V.MAKE FROM coo.MCS_PERMIT_ODOW_SUP S"
                 + " JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID"
                 + " WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'AN24'"));
-            Assert.Equal(new object[] { "Loader", "Dry", 3.5m, "Y", "CAT" }, row);
+            Assert.Equal(new object[] { "Loader", "Dry", 3.6m, "Y", "CAT" }, row);
         }
     }
 }

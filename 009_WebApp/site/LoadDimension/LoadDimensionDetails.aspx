@@ -8,6 +8,7 @@
 <%@ Register Src="~/UserControl/UCSingleRGVW.ascx" TagPrefix="uc" TagName="UCSingleRGVW" %>
 <%@ Register Src="~/UserControl/UCMobileCraneVCEInfo.ascx" TagPrefix="uc" TagName="UCMobileCraneVCEInfo" %>
 <%@ Register Src="~/UserControl/UCLoadDimensionDetailsView.ascx" TagPrefix="uc" TagName="UCLoadDimensionDetailsView" %>
+<%@ Register Src="~/LoadDimension/VehicleImageUC.ascx" TagPrefix="uc" TagName="VehicleImageUC" %>
 <%-- The load chart's lists (ddlLoadCategory ... ddlEquipmentTypePr, the R1-R3 radios, tempSubcat) are
      filled in the browser by callWeb from the page method LoadChartChoices; the choices travel back
      in the hidden fields hdf*Val, the lists in hdfListof*. --%>
@@ -61,6 +62,8 @@
                     hidden('hdfFillableLength').val(items[2]);
                     hidden('txtOther').val(items[3]);
                     hidden('hdfLoadId').val(items[4]);
+                    hidden('hfAuthMvtOfE').val(items[5]);
+                    hidden('hfAuthMvtOfF').val(items[6]);
                 }
             } });
     }
@@ -281,6 +284,8 @@
     </asp:Panel>
     <asp:Panel ID="PnlConfirm" runat="server" Visible="false">
         <uc:UCLoadDimensionDetailsView ID="UCLoadDimensionDetailsView1" runat="server" />
+        <uc:VehicleImageUC ID="VehicleImageUC1" runat="server" Visible="false" />
+        <uc:VehicleImageUC ID="VehicleImageUC2" runat="server" Visible="false" />
         <asp:Button ID="btnConProceed" runat="server" Text="Confirm" OnClick="btnConProceed_Click" />
         <asp:Button ID="btnConBack" runat="server" Text="Back" OnClick="btnConBack_Click" CausesValidation="false" />
     </asp:Panel>

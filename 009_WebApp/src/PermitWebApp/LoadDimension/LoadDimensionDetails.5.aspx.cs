@@ -224,6 +224,8 @@ namespace PermitWebApp.LoadDimension
                             return;
                         }
                         FillConfirmPanel();
+                        DrawVehicle(UCAxleDescriptionEdit, VehicleImageUC1);
+                        DrawVehicle(UCAxleDescriptionEdit2, VehicleImageUC2);
                         //Show Confirm Panel......
                         PnlMain.Visible = false;
                         PnlConfirm.Visible = true;

@@ -21,7 +21,8 @@ namespace PermitWebApp.LoadDimension
         /// <summary>
         /// The page's client script (callWeb) asks for a load chart list: level 1 the categories, 2 the
         /// sub-categories of the category, 3 the load types, 4 the equipment types; 5 the chosen row's
-        /// width, height and length fillable flags (Y/N) and its authorizing description.
+        /// width, height and length fillable flags (Y/N), its authorizing description, its load id and
+        /// the description in English and French (the row's Authorized Movement Of).
         /// </summary>
         [WebMethod(EnableSession = true)]
         public static List<string> LoadChartChoices(int level, string category, string subCategory, string loadType, string equipType)
@@ -47,7 +48,8 @@ namespace PermitWebApp.LoadDimension
                     McsPermitLoadChartDto chart = odowServiceLocator.getMcsPermitLoadChartService().GetMcwPermiLoadChartDtoByCombination(ODOWSettings.BaseJuris,
                         context.PermitCd, context.PermitSeqNbr, context.UserLanguagePref, category, subCategory, loadType, equipType);
                     return chart == null ? new List<string>() : new List<string> { chart.WidthFillableF, chart.HeightFillableF, chart.LengthFillableF,
-                        context.UserLanguagePref == "F" ? chart.AuthorizingLoadDescF : chart.AuthorizingLoadDescE, chart.LoadId.ToString() };
+                        context.UserLanguagePref == "F" ? chart.AuthorizingLoadDescF : chart.AuthorizingLoadDescE, chart.LoadId.ToString(),
+                        chart.AuthorizingLoadDescE, chart.AuthorizingLoadDescF };
             }
         }
     }

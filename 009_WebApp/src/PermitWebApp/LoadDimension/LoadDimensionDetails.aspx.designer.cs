@@ -62,6 +62,10 @@ namespace PermitWebApp.LoadDimension
 
         protected global::PermitWebApp.UserControl.UCLoadDimensionDetailsView UCLoadDimensionDetailsView1;
 
+        protected global::WebApp.LoadDimension.VehicleImageUC VehicleImageUC1;
+
+        protected global::WebApp.LoadDimension.VehicleImageUC VehicleImageUC2;
+
         protected global::PermitWebApp.UserControl.UCMobileCraneVCEInfo UCMobileCraneVCEInfoEdit;
 
         protected global::PermitWebApp.UserControl.UCSingleDimensionDetails UCSingleDimensionDetailsEdit;
