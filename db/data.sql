@@ -75,11 +75,13 @@ INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COU
   (100001, 'P', '1 Provider Way', 'OTTAWA', 'ON', 'K1A0B1', 'CARLETON', 'CAN'),
   (100002, 'P', '200 King Street', 'TORONTO', 'ON', 'M5V2T6', 'TORONTO', 'CAN');
 INSERT INTO coo.MCS_OD_ACCOUNT (ACCOUNT_NBR) VALUES (100002);
--- Its permit account as Permit details reads it: the account, its permit address and contact.
-INSERT INTO coo.MCS_PERMIT_ACCOUNT (ACCOUNT_NBR, ACCOUNT_UID, SRVC_LOCATION) VALUES (100002, 100002, '01');
+-- Their permit accounts as Permit details reads them: the account, its permit address and contact.
+INSERT INTO coo.MCS_PERMIT_ACCOUNT (ACCOUNT_NBR, ACCOUNT_UID, SRVC_LOCATION) VALUES (100001, 100001, 'WEB'), (100002, 100002, '01');
 INSERT INTO coo.MCS_PERMIT_ADDR (ADDR_UID, ACCOUNT_NBR, ADDR_TYPE_IND, ADDR_LINE1, ADDR_LINE2, CITY, JUR, ZIP, COUNTRY) VALUES
+  (100011, 100001, 'P', '1 Provider Way', '', 'Ottawa', 'ON', 'K1A0B1', 'CA'),
   (100021, 100002, 'P', '200 King Street', '', 'Toronto', 'ON', 'M5V2T6', 'CA');
 INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_NAME, BUS_PHONE, EMAIL_ID) VALUES
+  (100001, 100001, 100001, 'Pat Provider', '6135550101', 'pat@example.com'),
   (100002, 100002, 100002, 'Nora North', '4165550102', 'nora@example.com');
 UPDATE dbo.MV_USER SET ACCOUNT_NO = 100001 WHERE USER_ID = 'PROVIDER1';
 -- The security questions a service provider answers for an existing customer (request type 3).

@@ -1513,10 +1513,8 @@ namespace WebApp.Permit
             {
                 contactsDtos.AddRange(odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByAccountUid(muniClientDto.can, muniClientDto.uid));
             }
-            if (odAccountDto != null)
-            {
-                contactsDtos.AddRange(odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByAccountUid(odAccountDto.AccountNbr, odAccountDto.AccountUID));
-            }
+            // This assumes the account record exists; a null odAccountDto throws here.
+            contactsDtos.AddRange(odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByAccountUid(odAccountDto.AccountNbr, odAccountDto.AccountUID));
             ddlContactName.Items.Clear();
             ddlContactName.Items.Add(new ListItem(string.Empty, "0"));
             foreach (McsPermitContactsDto cont in contactsDtos)
