@@ -44,7 +44,7 @@ namespace CrystalDecisions.CrystalReports.Engine
                     y = 40;
                 }
                 // A row wider than the page goes on over the next lines.
-                int end = fit(page, font, text);
+                int end = Stubs.PdfLines.fit(page, font, text);
                 page.DrawString(text.Substring(0, end), font, XBrushes.Black, 30, y);
                 y += 11;
                 if (end < text.Length)
@@ -61,22 +61,6 @@ namespace CrystalDecisions.CrystalReports.Engine
             }
             page.Dispose();
             document.Save(filePath);
-        }
-
-        /// <summary>The length of the text's longest start that fits the page's width (535 points from x 30), broken after a space where there is one.</summary>
-        private static int fit(XGraphics graphics, XFont font, string text)
-        {
-            int low = 1, high = text.Length;
-            while (low < high)
-            {
-                int middle = (low + high + 1) / 2;
-                if (graphics.MeasureString(text.Substring(0, middle), font).Width <= 535)
-                    low = middle;
-                else
-                    high = middle - 1;
-            }
-            int space = high < text.Length ? text.LastIndexOf(' ', high - 1) : -1;
-            return space > 0 ? space + 1 : high;
         }
 
         /// <summary>Every font is DejaVu Sans (Debian's fonts-dejavu-core).</summary>

@@ -161,7 +161,7 @@ namespace PermitServiceLayer.Util
                             graphics = XGraphics.FromPdfPage(document.AddPage());
                             y = 40;
                         }
-                        int end = fit(graphics, font, rest);
+                        int end = Stubs.PdfLines.fit(graphics, font, rest);
                         graphics.DrawString(rest.Substring(0, end), font, XBrushes.Black, 30, y);
                         rest = end < rest.Length ? rest.Substring(end) : null;
                         y += 12;
@@ -171,22 +171,6 @@ namespace PermitServiceLayer.Util
                 document.Save(path);
             }
             return path;
-        }
-
-        /// <summary>The length of the text's longest start that fits the page's width (535 points from x 30), broken after a space where there is one.</summary>
-        private static int fit(XGraphics graphics, XFont font, string text)
-        {
-            int low = 1, high = text.Length;
-            while (low < high)
-            {
-                int middle = (low + high + 1) / 2;
-                if (graphics.MeasureString(text.Substring(0, middle), font).Width <= 535)
-                    low = middle;
-                else
-                    high = middle - 1;
-            }
-            int space = high < text.Length ? text.LastIndexOf(' ', high - 1) : -1;
-            return space > 0 ? space + 1 : high;
         }
     }
 }
