@@ -194,6 +194,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 webContext.ParentRin = Convert.ToInt32(mdlCustomerSearch.ParentRin);
                             }
+                            else { webContext.ParentRin = 0; }
                             // CVIEW errors that did not block the search are handed to later pages
                             // through webContext.AppErrors. CustomerSearchGratis reads and clears
                             // them.

@@ -338,6 +338,9 @@ namespace Enterprise.Tests
         {
             string supervisor = NewUser("SUPERVISOR");
             int drawer = ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor);
+            // A payment of no drawer (a card payment posted online, a cheque posted without one) is in no deposit.
+            Sql("INSERT INTO dbo.MV_FIN_PAY (CASH_DR_ID, PAY_REF_ID, PAY_CAN) VALUES (0, 'NODR' || @ID, 1001)", drawer);
+            Sql("INSERT INTO dbo.MV_FIN_PAY_METHOD (FIN_TRANS_ID, PAY_TYPE, PAY_AMT, PAY_REF_NBR) SELECT FIN_TRANS_ID, t, 12.34, 'NODR' || @ID FROM dbo.MV_FIN_PAY, unnest(ARRAY['UICHQ', 'UICRD']) t WHERE PAY_REF_ID = 'NODR' || @ID", drawer);
             HttpClient client = await SignIn(supervisor);
 
             string page = await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT");
@@ -346,6 +349,9 @@ namespace Enterprise.Tests
             Assert.Equal("150.00", fields["ActualDepositByPaymentTypeUs[0].TotalAmt"]);
             fields["EndFloatAmt"] = "100";
             fields["ElecDelType"] = "D";
+            string cheques = await PdfText(client, await Post(client, "DepositCashDrawer", fields, "CheckDetails"));
+            Assert.Contains("25.00", cheques);
+            Assert.DoesNotContain("NODR", cheques);
             string check = await Post(client, "DepositCashDrawer", fields, "Proceed");
             Assert.Contains("<h1>Bank deposit: check and save</h1>", check);
 
@@ -355,6 +361,7 @@ namespace Enterprise.Tests
             string report = await PdfText(client, home);
             Assert.Contains("Cash | " + supervisor + " |  | USD | 50.00", report);
             Assert.Contains("Total Deposit | " + supervisor + " |  | USD | 75.00", report);
+            Assert.DoesNotContain("NODR", report);
             Assert.Equal("C", Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = @ID", drawer));
             Assert.Equal("C", Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY WHERE LOC_ID = @ID", supervisor));
             Assert.Equal(100m, Scalar("SELECT d.US_END_FL_AMT FROM dbo.MV_DEPOSIT d JOIN dbo.MV_CD_RECON r ON r.DEP_ID = d.DEP_ID WHERE r.CASH_DR_ID = @ID", drawer));

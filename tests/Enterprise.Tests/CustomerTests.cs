@@ -210,6 +210,23 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public async Task ANewCustomerAfterAParentRinSearchKeepsTheTypedNameAndHasNoParentRin()
+        {
+            int tin = NewTin();
+            HttpClient client = await SignedIn("clerk1");
+            await Page(client, "CustomerSearch", new() { ["ParentRin"] = "100000001", ["form_button_Name"] = "Proceed" });
+
+            await client.GetAsync("/Customer/ProcessRequest/CustomerSearch");
+            string form = await Page(client, "CustomerSearch", new() { ["TIN"] = tin.ToString(), ["form_button_Name"] = "Proceed" });
+            Assert.DoesNotContain("LCS HAULING INC", form);
+            Dictionary<string, string> details = Posted(form, Details(tin, "TYPED CARRIER " + tin));
+            await Page(client, "CustomerDetails", details);
+            await Page(client, "CustomerDetailsSummary", details);
+
+            Assert.Equal("TYPED CARRIER " + tin + "|0", Scalar("SELECT b.BUS_NAME || '|' || c.PARENT_RIN FROM dbo.MCS_CLIENT c JOIN dbo.MCS_BUS_CLIENT b ON b.CAN = c.CAN WHERE c.TIN = @TIN", "TIN", tin));
+        }
+
+        [Fact]
         public async Task TheDetailsFormRefusesMissingAndWrongValues()
         {
             HttpClient client = await NewClientForm();

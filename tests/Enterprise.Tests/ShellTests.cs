@@ -57,9 +57,11 @@ namespace Enterprise.Tests
         public async Task SigningOutEndsTheSession()
         {
             HttpClient client = factory.CreateClient();
-            await SignIn(client, "cashier1", "permit");
+            string home = await (await SignIn(client, "cashier1", "permit")).Content.ReadAsStringAsync();
 
-            Assert.Contains("<h1>Sign in</h1>", await client.GetStringAsync("/Login/ProcessRequest/Logout"));
+            Match signOut = Regex.Match(home, "<a href=\"([^\"]+)\">Sign out</a>");
+            Assert.True(signOut.Success, "no sign-out link in the header");
+            Assert.Contains("<h1>Sign in</h1>", await client.GetStringAsync(signOut.Groups[1].Value));
             Assert.Contains("<h1>Sign in</h1>", await client.GetStringAsync("/General"));
         }
 
