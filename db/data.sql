@@ -219,7 +219,7 @@ INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPE
   ('ON', 'SN20', 1, 123, 'Y'),
   ('ON', 'SN20', 1, 153, 'OPT-1'),
   ('ON', 'VC20', 1, 123, 'Y'),
-  ('ON', 'VC20', 1, 153, 'OPT-1'),
+  ('ON', 'VC20', 1, 153, 'NONE'),
   ('ON', 'SV20', 1, 102, '30 D'),
   ('ON', 'CT20', 1, 102, '1 Y')
   ON CONFLICT DO NOTHING;

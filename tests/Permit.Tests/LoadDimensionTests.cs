@@ -44,8 +44,13 @@ namespace Permit.Tests
             string argument = Regex.Match(home, "__doPostBack\\(&#39;ctl00\\$ODOWMenu&#39;,&#39;([^&]*)&#39;\\)\">" + menu + "<").Groups[1].Value;
             await submit(clerk, baseUrl + "/ODOW_Default.aspx", home, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ODOWMenu" }, { "__EVENTARGUMENT", argument } });
             string details = await (await clerk.GetAsync(baseUrl + "/Permit/PermitDetails.aspx")).Content.ReadAsStringAsync();
-            string confirm = await (await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", details, new Dictionary<string, string>
-                { { Field + "ProceedBtn", "Proceed" }, { Field + "txtNoOfPmtReq", "1" }, { Field + "CommentView1$txtComment", "Crane boom" } })).Content.ReadAsStringAsync();
+            Dictionary<string, string> entered = new Dictionary<string, string> { { Field + "ProceedBtn", "Proceed" }, { Field + "CommentView1$txtComment", "Crane boom" } };
+            // The count of identical permits, where the type asks for one (a VCE does not).
+            if (details.Contains(Field + "txtNoOfPmtReq"))
+            {
+                entered[Field + "txtNoOfPmtReq"] = "1";
+            }
+            string confirm = await (await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", details, entered)).Content.ReadAsStringAsync();
             HttpResponseMessage saved = await submit(clerk, baseUrl + "/Permit/PermitDetails.aspx", confirm, new Dictionary<string, string> { { Field + "btnProceedConfm", "Confirm" } });
             Assert.Equal("/LoadDimension/LoadDimensionDetails.aspx", saved.Headers.Location.ToString());
             return await (await clerk.GetAsync(pageUrl)).Content.ReadAsStringAsync();
@@ -105,6 +110,26 @@ namespace Permit.Tests
                 load[Field + change.Key] = change.Value;
             }
             return await click(clerk, html, "btnProceed", "Proceed", load);
+        }
+
+        /// <summary>
+        /// A Vehicle Configuration Evaluation (VC20, no load panel): its vehicle details, the one box the page shows
+        /// (the script's load chart lists stay empty), are confirmed and stored, with no load chart row.
+        /// </summary>
+        [Fact]
+        public async Task VehicleConfigurationEvaluationIsConfirmedAndStored()
+        {
+            using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
+            {
+                string html = await openForNewApplication(clerk, "Vehicle Configuration Evaluation");
+                Assert.Empty(await choices(clerk, 1, "", "", "", ""));
+                string confirm = await click(clerk, html, "btnProceed", "Proceed", new Dictionary<string, string> { { Field + "txtCarrierIdentification", "ACME 12" } });
+                Assert.Contains("_lblConCarrierIdentification\">ACME 12<", confirm);
+                Assert.StartsWith("redirect:/Permit/", await click(clerk, confirm, "btnConProceed", "Confirm"));
+            }
+            object[] load = Assert.Single(rows("SELECT L.CARRIERS_ID, (SELECT COUNT(*) FROM coo.MCS_PERMIT_LOAD_CHART_VAL V WHERE V.LOAD_CHART_UID = L.LOAD_CHART_UID)"
+                + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'VC20'"));
+            Assert.Equal(new object[] { "ACME 12", 0L }, load);
         }
 
         [Fact]

@@ -192,6 +192,7 @@ namespace Permit.Tests
 
         [Theory]
         [InlineData("ddlContactName", "0", "Contact is required.")]
+        [InlineData("txtNoOfPmtReq", "", "No. of Permits Required is required.")]
         [InlineData("txtNoOfPmtReq", "11", "No. of Permits Required must be between 1 and 10.")]
         [InlineData("txtStartDate", "31/02/2026", "Start Date is not a valid date (dd/mm/yyyy).")]
         [InlineData("txtEndDate", "yesterday", "End Date cannot be in the past.")]

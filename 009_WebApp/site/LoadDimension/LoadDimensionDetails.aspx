@@ -139,8 +139,8 @@
         <asp:Panel ID="pnlVehicleDetailsVCE" runat="server">
             <table>
                 <tr><td>Carrier Identification</td><td><asp:TextBox ID="txtCarrierIdentification" runat="server" /></td></tr>
-                <tr id="tr2Main" runat="server"><td>Make</td><td><asp:TextBox ID="txtMakeVCE" runat="server" /></td><td>Model</td><td><asp:TextBox ID="txtModel" runat="server" /></td><td>Serial No.</td><td><asp:TextBox ID="txtSerialNoVCE" runat="server" /></td></tr>
-                <tr id="tr3Main" runat="server"><td><asp:Label ID="lblWidth" runat="server" Text="Width (m)" /></td><td><asp:TextBox ID="txtWidth" runat="server" AutoPostBack="true" OnTextChanged="txtWidth_TextChanged" /><asp:CheckBox ID="chkHTA" runat="server" Text="HTA" AutoPostBack="true" OnCheckedChanged="chkHTA_CheckedChanged" /></td>
+                <tr id="tr2Main" runat="server" visible="false"><td>Make</td><td><asp:TextBox ID="txtMakeVCE" runat="server" /></td><td>Model</td><td><asp:TextBox ID="txtModel" runat="server" /></td><td>Serial No.</td><td><asp:TextBox ID="txtSerialNoVCE" runat="server" /></td></tr>
+                <tr id="tr3Main" runat="server" visible="false"><td><asp:Label ID="lblWidth" runat="server" Text="Width (m)" /></td><td><asp:TextBox ID="txtWidth" runat="server" AutoPostBack="true" OnTextChanged="txtWidth_TextChanged" /><asp:CheckBox ID="chkHTA" runat="server" Text="HTA" AutoPostBack="true" OnCheckedChanged="chkHTA_CheckedChanged" /></td>
                     <td><asp:Label ID="lblLength" runat="server" Text="Length (m)" /></td><td><asp:TextBox ID="txtLength" runat="server" AutoPostBack="true" OnTextChanged="txtLength_TextChanged" /><asp:CheckBox ID="chkLengthHTA" runat="server" Text="HTA" AutoPostBack="true" OnCheckedChanged="chkLengthHTA_CheckedChanged" /></td>
                     <td>Existing Annual Permit No.</td><td><asp:TextBox ID="txtExstAPmtNo" runat="server" /><asp:Button ID="btnPopulateVCEDet" runat="server" Text="Populate" OnClick="btnPopulateVCEDet_Click" CausesValidation="false" /></td></tr>
             </table>

@@ -2737,9 +2737,9 @@ namespace WebApp.Permit
                             }
 
                         }
-                        // Needs a valid start date and a numeric count. An empty txtNoOfPmtReq
-                        // makes Convert.ToInt32 throw.
-                        if (dateErrorss.size() == 0) 
+                        // Needs a valid start date and a count; an empty count has its GEN4223
+                        // message above.
+                        if (dateErrorss.size() == 0 && txtNoOfPmtReq.Text.Trim().Length > 0) 
                         {
                             appErrors.addAppErrors(odowServiceLocator.getPermitService()
                                         .SVC9AxlePermitValidation(context, Convert.ToInt32(txtNoOfPmtReq.Text), StringUtil.ConvertToDateTime(txtStartDate.Text.Trim())));
