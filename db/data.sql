@@ -439,3 +439,27 @@ INSERT INTO coo.MCS_PERMIT_LOAD_CHART (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD
   AUTH_LOAD_DESC_E, AUTH_LOAD_DESC_F) VALUES
   ('ON', 'AN24', 1, 'GEN', 'LDR', 'A', 'DR', 'Loaders of a fixed mass', 'Chargeuses à masse fixe'),
   ('ON', 'AN24', 1, 'MCR', 'MCR', 'P', 'OTR', 'Mobile cranes', 'Grues mobiles');
+-- Issue 30: the project load chart (PR20, OPT-3). Its categories are how the load moves (tow, carry, operate, as
+-- LOADDESC, which the page's project checks compare them with), each with one sub-category (the page keeps it hidden);
+-- its load types are PLOADTYP's, its equipment types PLOADETP's (the page reads its Other, OTR), its authorizing
+-- descriptions take the load and equipment type in for the placeholders. The limits its load checks read: CONFIG/Ring1
+-- rule sets 36 rear overhang, 37 width (the width's label in for {0}), 38 height, 39 length, as the project loads' ones.
+INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
+  ('ALOADCAT', 'T', 'E', 'Tow'), ('ALOADCAT', 'T', 'F', 'Remorqué'),
+  ('ALOADCAT', 'C', 'E', 'Carry'), ('ALOADCAT', 'C', 'F', 'Transporté'),
+  ('ALOADCAT', 'O', 'E', 'Operate'), ('ALOADCAT', 'O', 'F', 'Conduit'),
+  ('ALOADSCT', 'PRJ', 'E', 'Project Load'), ('ALOADSCT', 'PRJ', 'F', 'Chargement de projet'),
+  ('PLOADETP', 'TRL', 'E', 'Trailer'), ('PLOADETP', 'TRL', 'F', 'Remorque'),
+  ('PLOADETP', 'OTR', 'E', 'Other'), ('PLOADETP', 'OTR', 'F', 'Autre')
+  ON CONFLICT DO NOTHING;
+INSERT INTO coo.MCS_PERMIT_LOAD_CHART (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD_CATEGORY, LOAD_SUB_CATEGORY, LOAD_TYPE, EQUIP_TYPE,
+  AUTH_LOAD_DESC_E, AUTH_LOAD_DESC_F) VALUES
+  ('ON', 'PR20', 1, 'T', 'PRJ', 'BRG', 'TRL', '<<#LOAD TYPE#>> towed on a <<#EQUIPMENT TYPE#>>', '<<#LOAD TYPE#>> remorquée sur une <<#EQUIPMENT TYPE#>>'),
+  ('ON', 'PR20', 1, 'C', 'PRJ', 'TRF', 'TRL', '<<#LOAD TYPE#>> carried on a <<#EQUIPMENT TYPE#>>', '<<#LOAD TYPE#>> transporté sur une <<#EQUIPMENT TYPE#>>'),
+  ('ON', 'PR20', 1, 'O', 'PRJ', 'OTR', 'OTR', '<<#LOAD TYPE#>> operated on a <<#EQUIPMENT TYPE#>>', '<<#LOAD TYPE#>> conduit sur un <<#EQUIPMENT TYPE#>>');
+INSERT INTO coo.MCS_PERMIT_RULESET (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TYPE, SEQ_NBR, RULE_XML) VALUES
+  (36, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="RearOverhang" operator="GT" value="4.0"/><Action>HS</Action><Message lang="E">The rear overhang may not exceed 4.0 m.</Message><Message lang="F">Le porte-à-faux arrière ne peut dépasser 4,0 m.</Message></Rule>'),
+  (37, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="OVERALL WIDTH" operator="GT" value="5.0"/><Action>HS</Action><Message lang="E">{0} may not exceed 5.0 m.</Message><Message lang="F">{0} ne peut dépasser 5,0 m.</Message></Rule>'),
+  (38, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="MaxHeight" operator="GT" value="4.88"/><Action>HS</Action><Message lang="E">The height may not exceed 4.88 m.</Message><Message lang="F">La hauteur ne peut dépasser 4,88 m.</Message></Rule>'),
+  (39, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="OVERALL LENGTH" operator="GT" value="40"/><Action>HS</Action><Message lang="E">The length may not exceed 40 m.</Message><Message lang="F">La longueur ne peut dépasser 40 m.</Message></Rule>')
+  ON CONFLICT DO NOTHING;

@@ -213,5 +213,53 @@ namespace Permit.Tests
                 + " WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'AN24'"));
             Assert.Equal(new object[] { "Loader", "Dry", 3.6m, "Y", "CAT" }, row);
         }
+
+        /// <summary>What the page's script posts for a project load (OPT-3): the chart's choices, the category a radio (rdoProjCat) in place of the annual lists.</summary>
+        private static async Task<Dictionary<string, string>> projectChoice(HttpClient browser)
+        {
+            Dictionary<string, string> choice = await chartChoice(browser, "Carry", "Project Load", "Transformer", "Trailer");
+            choice.Remove(Field + "ddlLoadType");
+            choice.Remove(Field + "ddlEquipmentType");
+            choice["rdoProjCat"] = "Carry";
+            return choice;
+        }
+
+        /// <summary>
+        /// A project load chart permit (PR20, OPT-3): its category radios take the chart's categories; a load is added within
+        /// the project limits (its rule sets), shown with its authorized movement, selected and updated, and, confirmed, stored.
+        /// </summary>
+        [Fact]
+        public async Task ProjectLoadIsAddedUpdatedConfirmedAndStored()
+        {
+            using (HttpClient clerk = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }))
+            {
+                string html = await openForNewApplication(clerk, "Project Load Chart");
+                Assert.Equal(new[] { "Tow", "Carry", "Operate" }, await choices(clerk, 1, "", "", "", ""));
+                Dictionary<string, string> add = await projectChoice(clerk);
+                foreach (KeyValuePair<string, string> field in new Dictionary<string, string>
+                {
+                    { "txtTwoLane", "4.2" }, { "txtMaxHeight", "4.5" }, { "txtMaxLoadLength", "30" }, { "txtRearOverhang", "2.5" }, { "chkStdAnnual", "on" },
+                    { "txtMake", "ABB" }, { "txtModelNo", "T200" }, { "txtSerialNo", "S9" }, { "txtUnitNo", "U1" }, { "txtNoOfAxle", "3" }
+                })
+                {
+                    add[Field + field.Key] = field.Value;
+                }
+                html = await click(clerk, html, "btnAddLoadDetails", "Add", add);
+                Assert.Contains(">Transformer CARRIED ON A Trailer</a>", html);
+                string select = Regex.Match(html, "__doPostBack\\(&#39;([^&]*lbtnAuthMvtOf)&#39;").Groups[1].Value;
+                html = await (await submit(clerk, pageUrl, html, new Dictionary<string, string> { { "__EVENTTARGET", select } })).Content.ReadAsStringAsync();
+                Dictionary<string, string> update = await projectChoice(clerk);
+                update[Field + "txtTwoLane"] = "4.4";
+                html = await click(clerk, html, "btnUpdateLoadDetails", "Update", update);
+                Assert.DoesNotContain("is required", html);
+                string confirm = await click(clerk, html, "btnProceed", "Proceed");
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_PnlConfirm\"", confirm);
+                Assert.StartsWith("redirect:/Permit/", await click(clerk, confirm, "btnConProceed", "Confirm"));
+            }
+            object[] row = Assert.Single(rows("SELECT V.LOAD_CATEGORY, V.A_LOAD_TYPE, V.EQUIP_TYPE, V.ALLWD_WIDTH_TWO_LANE, V.ALLWD_HEIGHT, V.UNIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP S"
+                + " JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID JOIN coo.MCS_PERMIT_LOAD_CHART_VAL V ON V.LOAD_CHART_UID = L.LOAD_CHART_UID"
+                + " WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'PR20'"));
+            Assert.Equal(new object[] { "Carry", "Transformer", "Trailer", 4.4m, 4.5m, "U1" }, row);
+        }
     }
 }

@@ -43,7 +43,7 @@
                 var items = result.d || [];
                 if (level == 1) {
                     hidden('hdfListofCategory').val(items.join(';'));
-                    if (permitType != 'PR') { fillList(ddlLoadCategory, items, hidden('hdfLoadCategoryVal').val()); }
+                    if (permitType != 'PR') { fillList(ddlLoadCategory, items, hidden('hdfLoadCategoryVal').val()); } else { fillProjCat(items); }
                 } else if (level == 2) {
                     hidden('hdfListofSubCategory').val(items.join(';'));
                     fillList(ddlSubCategory, items, reset ? null : hidden('hdfSubCategoryVal').val());
@@ -72,7 +72,12 @@
         var items = ($('#' + listField).val() || '').split(';').filter(function (item) { return item != ''; });
         fillList(id, items, $('#' + valueField).val());
     }
+    // The project categories (OPT-3): the radios R1-R3 take the chart's categories as values and labels.
+    function fillProjCat(items) {
+        $('input[name="rdoProjCat"]').each(function (i) { $(this).val(items[i] || ''); $('label[for="' + this.id + '"]').text(items[i] || ''); });
+    }
     function loadProjCat(listField, id, valueField) {
+        fillProjCat(($('#' + listField).val() || '').split(';'));
         var value = $('#' + valueField).val();
         $('input[name="rdoProjCat"]').each(function () { this.checked = this.value == value; });
     }
@@ -157,7 +162,7 @@
                         <td><asp:Label ID="lblLoadSubCategory" runat="server" Text="Sub-Category" /></td><td><select id="ddlSubCategory"></select><asp:DropDownList ID="ddlLoadSubCategory" runat="server" Visible="false" /></td>
                         <td><asp:Label ID="lblLoadType" runat="server" Text="Load Type" /></td><td><asp:DropDownList ID="ddlLoadType" runat="server" ClientIDMode="Static" /><asp:TextBox ID="txtLoadType" runat="server" /></td>
                         <td><asp:Label ID="lblEquipmentType" runat="server" Text="Equipment Type" /></td><td><asp:DropDownList ID="ddlEquipmentType" runat="server" ClientIDMode="Static" /><asp:TextBox ID="txtOtherEquipmentType" runat="server" /></td></tr>
-                    <tr id="trProjLoad" runat="server"><td>Project Category</td><td><input type="radio" id="R1" name="rdoProjCat" /><input type="radio" id="R2" name="rdoProjCat" /><input type="radio" id="R3" name="rdoProjCat" /><select id="tempSubcat" style="display:none"></select></td></tr>
+                    <tr id="trProjLoad" runat="server"><td>Project Category</td><td><input type="radio" id="R1" name="rdoProjCat" /><label for="R1"></label><input type="radio" id="R2" name="rdoProjCat" /><label for="R2"></label><input type="radio" id="R3" name="rdoProjCat" /><label for="R3"></label><select id="tempSubcat" style="display:none"></select></td></tr>
                     <tr id="trProjLoad2" runat="server"><td>Load Type</td><td><select id="ddlLoadTypePr"></select><asp:TextBox ID="txtLoadTypePr" runat="server" /></td>
                         <td>Equipment Type</td><td><select id="ddlEquipmentTypePr"></select><asp:TextBox ID="txtOtherEquipmentTypePr" runat="server" /></td></tr>
                     <tr><td><asp:Label ID="lblOther" runat="server" Text="Authorizing Description" /></td><td><asp:TextBox ID="txtOther" runat="server" ReadOnly="true" /></td></tr>

@@ -440,7 +440,7 @@ namespace PermitWebApp.LoadDimension
             $('#' + ddlSubCategory).change(function () { ClearWeightCheckBoxes() });
             $('#' + ddlLoadType).change(function () { ClearWeightCheckBoxes() });
             $('#' + ddlEquipmentType).change(function () { ClearWeightCheckBoxes() });            
-})";
+});";
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "LoadChartClient", jStr, true);
                 }
                 else if (maintainLoaddetailsFlag)
