@@ -293,8 +293,9 @@ INSERT INTO coo.MCS_PERMIT_RULESET (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TY
   (38, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERALL HEIGHT" operator="GT" value="4.88"/><Action>HS</Action><Message lang="E">The overall height may not exceed 4.88 m.</Message><Message lang="F">La hauteur hors tout ne peut dépasser 4,88 m.</Message></Rule>'),
   (39, 'PERMIT_RULESET', 'XMLEDIT', 1, '<Rule><Condition param="OVERALL LENGTH" operator="GT" value="40"/><Action>HS</Action><Message lang="E">The overall length may not exceed 40 m.</Message><Message lang="F">La longueur hors tout ne peut dépasser 40 m.</Message></Rule>')
   ON CONFLICT DO NOTHING;
--- The height limit of the annual load chart (OPT-2) load page (Dimensions.aspx.cs, rule set 40).
+-- The rear overhang (rule set 10) and height (rule set 40) limits of the annual load chart (OPT-2) load page (Dimensions.aspx.cs).
 INSERT INTO coo.MCS_PERMIT_RULESET (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TYPE, SEQ_NBR, RULE_XML) VALUES
+  (10, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="RearOverhang" operator="GT" value="4.0"/><Action>HS</Action><Message lang="E">The rear overhang may not exceed 4.0 m.</Message><Message lang="F">Le porte-à-faux arrière ne peut dépasser 4,0 m.</Message></Rule>'),
   (40, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="MaxHeight" operator="GT" value="4.88"/><Action>HS</Action><Message lang="E">The height may not exceed 4.88 m.</Message><Message lang="F">La hauteur ne peut dépasser 4,88 m.</Message></Rule>')
   ON CONFLICT DO NOTHING;
 

@@ -368,6 +368,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public async Task EachReconciledDrawersPartOfTheDepositsChequeDetailsListsItsOwnCheques()
+        {
+            string supervisor = NewUser("SUPERVISOR");
+            int[] drawers = { ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor), ReconciledDrawer(NewUser("CASHIER", location: supervisor), supervisor) };
+            foreach (int drawer in drawers)
+                Sql("UPDATE dbo.MV_FIN_PAY_METHOD SET PAY_REF_NBR = 'CQ' || @ID WHERE PAY_TYPE = 'UICHQ' AND FIN_TRANS_ID IN (SELECT FIN_TRANS_ID FROM dbo.MV_FIN_PAY WHERE CASH_DR_ID = @ID)", drawer);
+            HttpClient client = await SignIn(supervisor);
+            Dictionary<string, string> fields = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT"));
+            fields["ElecDelType"] = "D";
+            string cheques = await PdfText(client, await Post(client, "DepositCashDrawer", fields, "CheckDetails"));
+            foreach (int drawer in drawers)
+                Assert.Single(Regex.Matches(cheques, "UICHQ \\| CQ" + drawer + " \\| 25\\.00"));
+        }
+
+        [Fact]
         public async Task TheDepositNeedsABusinessDayAFloatWithinTheCashAndADepositDateFromTheBusinessDayToToday()
         {
             string supervisor = NewUser("SUPERVISOR");

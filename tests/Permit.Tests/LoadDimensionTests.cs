@@ -114,7 +114,7 @@ namespace Permit.Tests
 
         /// <summary>
         /// A Vehicle Configuration Evaluation (VC20, no load panel): its vehicle details, the one box the page shows
-        /// (the script's load chart lists stay empty), are confirmed and stored, with no load chart row.
+        /// (the script's load chart lists stay empty), are confirmed and stored, linked to no load chart rows (uid 0).
         /// </summary>
         [Fact]
         public async Task VehicleConfigurationEvaluationIsConfirmedAndStored()
@@ -127,9 +127,9 @@ namespace Permit.Tests
                 Assert.Contains("_lblConCarrierIdentification\">ACME 12<", confirm);
                 Assert.StartsWith("redirect:/Permit/", await click(clerk, confirm, "btnConProceed", "Confirm"));
             }
-            object[] load = Assert.Single(rows("SELECT L.CARRIERS_ID, (SELECT COUNT(*) FROM coo.MCS_PERMIT_LOAD_CHART_VAL V WHERE V.LOAD_CHART_UID = L.LOAD_CHART_UID)"
+            object[] load = Assert.Single(rows("SELECT L.CARRIERS_ID, L.LOAD_CHART_UID"
                 + " FROM coo.MCS_PERMIT_ODOW_SUP S JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM L ON L.LD_UID = S.LD_UID WHERE S.ACCOUNT_NBR = 80101 AND S.PERMIT_CD = 'VC20'"));
-            Assert.Equal(new object[] { "ACME 12", 0L }, load);
+            Assert.Equal(new object[] { "ACME 12", 0 }, load);
         }
 
         [Fact]
@@ -197,8 +197,9 @@ namespace Permit.Tests
         }
 
         /// <summary>
-        /// An annual load chart permit (AN24, OPT-2): a row of its chart is added (the choices as the page's script
-        /// posts them), shown with its authorized movement, selected and updated, and, confirmed, stored with its allowed width.
+        /// An annual load chart permit (AN24, OPT-2): a row of its chart with a rear overhang past its limit (rule set 10) is
+        /// refused with the rule's message; within it, added (the choices as the page's script posts them), shown with its
+        /// authorized movement, selected and updated, and, confirmed, stored with its allowed width.
         /// </summary>
         [Fact]
         public async Task LoadChartRowIsAddedUpdatedConfirmedAndStored()
@@ -218,6 +219,9 @@ namespace Permit.Tests
                 {
                     add[Field + field.Key] = field.Value;
                 }
+                add[Field + "txtRearOverhang"] = "4.5";
+                Assert.Contains("The rear overhang may not exceed 4.0 m.", await click(clerk, html, "btnAddLoadDetails", "Add", new Dictionary<string, string>(add)));
+                add[Field + "txtRearOverhang"] = "1.2";
                 html = await click(clerk, html, "btnAddLoadDetails", "Add", add);
                 Assert.Contains("<td>Loader</td>", html);
                 Assert.Contains(">LOADERS OF A FIXED MASS</a>", html);

@@ -120,6 +120,8 @@ namespace Permit.Tests
                 Assert.Equal(date(DateTime.Today), value(html, "txtStartDate"));
                 Assert.Equal(date(DateTime.Today.AddYears(1).AddDays(-1)), value(html, "txtEndDate"));
                 Assert.Contains("<option selected=\"selected\" value=\"80001\">Dana Dispatcher</option>", html);
+                // The count box's filter script keeps digits only.
+                Assert.Contains("getElementById('ctl00_ContentPlaceHolder1_txtNoOfPmtReq'),ok=\"0123456789\";", html);
 
                 string confirm = await click(clerk, html, "ProceedBtn", "Proceed", new Dictionary<string, string> { { Field + "txtNoOfPmtReq", "3" } });
                 Assert.Contains("id=\"ctl00_ContentPlaceHolder1_pnlConfirm\"", confirm);

@@ -38,7 +38,7 @@ namespace EntServiceLayer.Standard.Util
             table.Columns.Add("PayType");
             table.Columns.Add("PayRefNbr");
             table.Columns.Add("PayAmt");
-            foreach (CheckDetailVO cheque in cadCheques.Concat(usdCheques).Concat(cadCertified).Concat(usdCertified))
+            foreach (CheckDetailVO cheque in cadCheques.Concat(usdCheques).Concat(cadCertified).Concat(usdCertified).Where(c => cashDrId == 0 || c.CashDrId == cashDrId))
                 table.Rows.Add(cheque.PayType, cheque.PayRefNbr, cheque.PayAmt.ToString("0.00"));
             found = table.Rows.Count > 0;
             if (!found)

@@ -31,7 +31,7 @@ namespace PermitServiceLayer.Service.Impl
                 }
                 axleUids.Add(axleUid);
             }
-            int loadChartUid = dao.nextLoadChartUid();
+            int loadChartUid = loadRows.Count > 0 ? dao.nextLoadChartUid() : 0;
             List<PermitLoadChartValDtoVo> specialWeightRows = loadRows.Where(row => row.WeightSpcOnly == Constants.YES).ToList();
             foreach (PermitLoadChartValDtoVo row in loadRows)
             {

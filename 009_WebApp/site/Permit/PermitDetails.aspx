@@ -128,7 +128,7 @@
                         <span id="ValSpan" runat="server">*</span>
                         <asp:Label ID="lblNoOfPmtReq" runat="server" Text="No. of Permits Required" />
                         <asp:TextBox ID="txtNoOfPmtReq" runat="server" OnTextChanged="txtNoOfPmtReq_TextChanged"/>
-                        <ajaxToolkit:FilteredTextBoxExtender ID="txtNoOfPmtReq_FilteredTextBoxExtender" runat="server" TargetControlID="txtNoOfPmtReq" FilterType="Custom, Numbers" ValidChars="/" />
+                        <ajaxToolkit:FilteredTextBoxExtender ID="txtNoOfPmtReq_FilteredTextBoxExtender" runat="server" TargetControlID="txtNoOfPmtReq" FilterType="Numbers" />
                         <asp:CheckBox ID="chkEvaluationOnly" runat="server" />
                         <img id="Img4" runat="server" src="~/Images/help.png" alt="" />
                         <asp:Label ID="lblBillingFormat" runat="server" Text="Bilingual" />
@@ -171,7 +171,7 @@
                         <asp:Label ID="lblNoOfLoads" runat="server" Text="No. of Loads" />
                         <span id="spanNoOfLoadsColon" runat="server">:</span>
                         <asp:TextBox ID="txtNoOfLoads" runat="server" />
-                        <ajaxToolkit:FilteredTextBoxExtender ID="txtNoOfLoads_FilteredTextBoxExtender" runat="server" TargetControlID="txtNoOfLoads" FilterType="Custom, Numbers" ValidChars="/" />
+                        <ajaxToolkit:FilteredTextBoxExtender ID="txtNoOfLoads_FilteredTextBoxExtender" runat="server" TargetControlID="txtNoOfLoads" FilterType="Numbers" />
                     </td></tr>
                     <tr id="percentageVarianceSection" runat="server"><td>
                         <asp:Label ID="lblPreviousNoOfPermitsPurchased" runat="server" Text="Previous No. of Permits Purchased" />

@@ -6,5 +6,6 @@ namespace Utility.Standard.Vo.Enterprise
         public string PayType { get; set; }
         public string PayRefNbr { get; set; }
         public decimal PayAmt { get; set; }
+        public int CashDrId { get; set; }
     }
 }

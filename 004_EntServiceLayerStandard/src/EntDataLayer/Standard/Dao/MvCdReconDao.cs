@@ -102,6 +102,7 @@ namespace EntDataLayer.Standard.Dao
                 PayType = get<string>(r, "PAY_TYPE"),
                 PayRefNbr = get<string>(r, "PAY_REF_NBR"),
                 PayAmt = get<decimal>(r, "PAY_AMT"),
+                CashDrId = cashDrId,
             }, "CASH_DR_ID", cashDrId, "PAY_TYPES", payTypes);
         }
 

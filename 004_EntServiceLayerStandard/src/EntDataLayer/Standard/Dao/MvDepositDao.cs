@@ -50,7 +50,7 @@ namespace EntDataLayer.Standard.Dao
         /// <summary>The payments of the pay types taken in the drawer cashDrId, the drawers of the counts reconIds or of the deposit depId.</summary>
         public List<CheckDetailVO> getPayments(string[] payTypes, int cashDrId, int[] reconIds, int depId)
         {
-            return Query<CheckDetailVO>("SELECT m.PAY_TYPE, m.PAY_REF_NBR, m.PAY_AMT FROM dbo.MV_FIN_PAY p JOIN dbo.MV_FIN_PAY_METHOD m ON m.FIN_TRANS_ID = p.FIN_TRANS_ID"
+            return Query<CheckDetailVO>("SELECT m.PAY_TYPE, m.PAY_REF_NBR, m.PAY_AMT, p.CASH_DR_ID FROM dbo.MV_FIN_PAY p JOIN dbo.MV_FIN_PAY_METHOD m ON m.FIN_TRANS_ID = p.FIN_TRANS_ID"
                 + " WHERE m.PAY_TYPE = ANY(@payTypes) AND (@cashDrId > 0 AND p.CASH_DR_ID = @cashDrId OR p.CASH_DR_ID IN (SELECT CASH_DR_ID FROM dbo.MV_CD_RECON"
                 + " WHERE RECON_ID = ANY(@reconIds) OR (@depId > 0 AND DEP_ID = @depId))) ORDER BY m.FIN_PAY_METHOD_ID",
                 "payTypes", payTypes, "cashDrId", cashDrId, "reconIds", reconIds, "depId", depId);
