@@ -126,7 +126,7 @@ namespace GenUtil.Util {
             string popJS = "";
             if (UtilSettings.SessionContext.IsFromPhoenixClient)
             {
-                popJS = "window.external.WebReq_OpenMCSPopup('" + url + "','" + titleName + "');";
+                popJS = "window.external.WebReq_OpenMCSPopup('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(titleName) + "');";
             }
             else
             {

@@ -1,3 +1,5 @@
+using System.Web;
+
 namespace GenUtil
 {
     public partial class IRPConstants
@@ -8,7 +10,7 @@ namespace GenUtil
         /// </summary>
         public static string myFunction(string url, string events, string windowName)
         {
-            return "window.open('" + url + "','" + windowName + "','resizable=yes,scrollbars=yes');" + events;
+            return "window.open('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(windowName) + "','resizable=yes,scrollbars=yes');" + events;
         }
     }
 }
