@@ -189,14 +189,14 @@ namespace EntMvc.Core.Controllers
                 AppErrors errors = new();
 
 				// Discard skips full page validation and checks only the delivery target for fax
-				// or e-mail. ElecDelType must be non-null here, otherwise Equals throws.
+				// or e-mail. A null ElecDelType matches neither.
 				if (model.hfButtonName == null || !model.hfButtonName.Equals(AppResources.btnDiscard))
 				{
 					errors = ValidateDepositPage(model);
 				}
 				else if (model.hfButtonName.Equals(AppResources.btnDiscard))
 				{
-					if (model.ElecDelType.Equals("F"))
+					if ("F".Equals(model.ElecDelType))
 					{
 						if (StringUtil.isBlank(model.FaxNo))
 						{
@@ -211,7 +211,7 @@ namespace EntMvc.Core.Controllers
 									model.FaxNo.Replace("_", "").Replace("-", "").Trim()));
 						}
 					}
-					if (model.ElecDelType.Equals("E"))
+					if ("E".Equals(model.ElecDelType))
 					{
 						if (StringUtil.isBlank(model.EmailId))
 						{
