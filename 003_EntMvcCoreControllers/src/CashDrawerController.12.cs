@@ -362,7 +362,7 @@ namespace EntMvc.Core.Controllers
                 endFloatAmtCAD = StringUtil.ConvertToDecimal(model.EndFloatAmtCAD);
             }
             string strStatus = StringUtil.getCommaSeparatedStringFromArray(new String[] { "O", "I", "H", "R", "C" });
-            WelvidexMap welvidexMap = searchRecordsForDeposite(StringUtil.isNotBlank(model.BusDt) ? DateTime.MinValue : StringUtil.ConvertToDateTime(model.BusDt), 0, new AppErrors(), model);
+            WelvidexMap welvidexMap = searchRecordsForDeposite(StringUtil.isBlank(model.BusDt) ? DateTime.MinValue : StringUtil.ConvertToDateTime(model.BusDt), 0, new AppErrors(), model);
             List<CashDrawerInqVO> resultSet = new List<CashDrawerInqVO>();
             MvBusinessDayDto mvBusinessDayDto = (MvBusinessDayDto)welvidexMap.get("MV_BUSINESS_DAY");
             resultSet = _cashDrawerQueryService.searchByLocIdBusDtStatus(mvBusinessDayDto.BusDt, mvBusinessDayDto.LocId, strStatus, model.DepId);
