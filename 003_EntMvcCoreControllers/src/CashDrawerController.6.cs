@@ -97,9 +97,12 @@ namespace EntMvc.Core.Controllers
                 string outputFileName = "";
                 errors.addAppErrors(_CoreUtil.ShowOrPrintReport(model.hfCheckDetailFilePath, AppResources.btnCheckdetails, "D", Constants.UtilSettings.AppUrl, out outputFileName, webContext));
                 webContext.FromSessionContextVO(cashDrawerSessionContext);
-                if (Constants.AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
+                }
+                else
+                {
                     ViewBag.javascript = outputFileName;
                 }
             }
@@ -129,9 +132,12 @@ namespace EntMvc.Core.Controllers
                 string[] arr = model.hfCheckDetailFilePath.Split('#');
                 errors.addAppErrors(_CoreUtil.ShowOrPrintReport(arr[0], AppResources.btnCheckdetails, "D", Constants.UtilSettings.AppUrl, out outputFileName, webContext));
                 webContext.FromSessionContextVO(cashDrawerSessionContext);
-                if (Constants.AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
+                }
+                else
+                {
                     ViewBag.javascript = outputFileName;
                 }
             }

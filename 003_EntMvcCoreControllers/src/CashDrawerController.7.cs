@@ -330,9 +330,12 @@ namespace EntMvc.Core.Controllers
                     errors.addAppErrors(_CoreUtil.ShowOrPrintReport(temp1[0], btnCheckdetails, "D"
                        , UtilSettings.AppUrl, out javaScript, webContext));
                     webContext.FromSessionContextVO(context); // to restore lost context due to FOP                                
-                    if (Constants.AppUtil.extractErrors(errors) == null)
+                    if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
+                }
+                else
+                {
                     ViewBag.javascript = javaScript;
                 }
             }
