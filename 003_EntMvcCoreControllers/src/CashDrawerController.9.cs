@@ -473,6 +473,10 @@ namespace EntMvc.Core.Controllers
             {
                 errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", model.BusDt, model.ServiseLoc));
             }
+            if (Constants.AppUtil.extractErrors(errors) != null)
+            {
+                _CoreUtil.setModelErrors(errors, ModelState);
+            }
             return mvBusinessDayDto;
         }
 

@@ -82,12 +82,7 @@ namespace EntMvc.Core.Controllers
         {
             MvBusinessDayDto businessDay = (MvBusinessDayDto)map.get("MV_BUSINESS_DAY");
             if (businessDay == null)
-            {
-                AppErrors errors = new AppErrors();
-                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH29", model.BusDt, webContext.LocId));
-                SetErrors(errors);
                 return View("DepositCashDrawer", model);
-            }
             model.ServiseLoc = businessDay.LocName;
             model.hfLocId = businessDay.LocId;
             if (StringUtil.isBlank(model.DepositDt))

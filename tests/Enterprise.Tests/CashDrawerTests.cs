@@ -391,7 +391,7 @@ namespace Enterprise.Tests
             Dictionary<string, string> fields = Fields(await client.GetStringAsync("/CashDrawer/ProcessRequest/DepositCashDrawer?irpFunction=CASH_DR_DEPOSIT"));
             fields["ElecDelType"] = "D";
 
-            Assert.Contains("There is no business day 01/02/2020 at " + supervisor + ".", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["BusDt"] = "01/02/2020" }, "Refresh"));
+            Assert.Contains("There is no business day 01/02/2020 at Office " + supervisor + ".", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["BusDt"] = "01/02/2020" }, "Refresh"));
             Assert.Contains("Business Date is required.", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["BusDt"] = "" }, "Proceed"));
             Assert.Contains("End float (USD) cannot be more than $150.00.", await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["EndFloatAmt"] = "150.01" }, "Proceed"));
             string early = await Post(client, "DepositCashDrawer", new Dictionary<string, string>(fields) { ["DepositDt"] = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy") }, "Proceed");
