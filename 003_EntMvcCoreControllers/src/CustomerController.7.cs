@@ -377,19 +377,19 @@ namespace EntMvc.Core.Controllers
         private string getAddressStringFromDto(EntClientAddressDto addressDto)
         {
             // Character 35 is '#'. The field order here must match the indexes read in
-            // extractPreviousAddressDtos. For example, the fields "1 Main St", "", "NY", "12345",
-            // "Albany", "US", "001" give the type followed by "#1 Main
-            // St##NY#12345#Albany#US#001\n". A '#' typed inside a field adds an extra field when
-            // the string is split.
+            // extractPreviousAddressDtos. Each field is URL-encoded, so a '#' or newline typed
+            // inside a field is not taken for a separator. For example, the fields "1 Main St", "",
+            // "NY", "12345", "Albany", "US", "001" give the type followed by
+            // "#1+Main+St##NY#12345#Albany#US#001\n".
             char sep = Convert.ToChar(35);
-            string addressString = addressDto.getAddrType()
-                    + sep + addressDto.getAddrlineOne()
-                    + sep + addressDto.getAddrlineTwo()
-                    + sep + addressDto.getJuris()
-                    + sep + addressDto.getZip()
-                    + sep + addressDto.getCity()
-                    + sep + addressDto.getCountry()
-                    + sep + addressDto.getCountyCd()
+            string addressString = HttpUtility.UrlEncode(addressDto.getAddrType())
+                    + sep + HttpUtility.UrlEncode(addressDto.getAddrlineOne())
+                    + sep + HttpUtility.UrlEncode(addressDto.getAddrlineTwo())
+                    + sep + HttpUtility.UrlEncode(addressDto.getJuris())
+                    + sep + HttpUtility.UrlEncode(addressDto.getZip())
+                    + sep + HttpUtility.UrlEncode(addressDto.getCity())
+                    + sep + HttpUtility.UrlEncode(addressDto.getCountry())
+                    + sep + HttpUtility.UrlEncode(addressDto.getCountyCd())
                     + "\n";
             return addressString;
         }
@@ -495,6 +495,8 @@ namespace EntMvc.Core.Controllers
                     // code is kept only for the physical address. The comparison in
                     // validateAddresses does not use it.
                     string[] prevArr = addresses[i].Split(Convert.ToChar(35));
+                    for (int k = 0; k < prevArr.Length; k++)
+                        prevArr[k] = HttpUtility.UrlDecode(prevArr[k]);
                     EntClientAddressDto prevAddresDto = null;
                     if (StringUtil.equalsIgnoreCase(prevArr[0], Utility.Standard.Util.Constants.EntAddressTypes.Physical))
                     {
