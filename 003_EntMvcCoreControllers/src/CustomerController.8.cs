@@ -356,7 +356,7 @@ namespace EntMvc.Core.Controllers
         private void makeAddressParsing(CustomerDetailsVM model)
         {
             logger.debug("Entering CustomerController.makeAddressParsing()");
-            string fcity = model.Addressess[0].City.Trim();
+            string fcity = (model.Addressess[0].City ?? string.Empty).Trim();
             string mcity = model.Addressess[1].City.Trim();
 
             string fcountry = string.Empty;
@@ -371,7 +371,7 @@ namespace EntMvc.Core.Controllers
                 }
             }
 
-            fcity = model.Addressess[0].City.Trim();
+            fcity = (model.Addressess[0].City ?? string.Empty).Trim();
             if (StringUtil.isNotEmpty(fcity) && fcity.Length >= 3)
             {
                 fcity = fcity.Substring(Math.Max(0, fcity.Length - 3));
@@ -393,7 +393,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    model.Addressess[1].Country = "CA";
+                    model.Addressess[1].Country = StringUtil.isNotEmpty(model.Addressess[1].Country) ? model.Addressess[1].Country : "CA";
                 }
 
             }
