@@ -283,7 +283,7 @@ namespace EntMvc.Core.Controllers
             }
             // With no bad checks on file, NsfCheckEntry blank rows are added so the form offers
             // empty entry slots.
-            if (MainClient.NsfCheck.Count == 0)
+            if (MainClient.NsfCheck == null || MainClient.NsfCheck.Count == 0)
             {
                 for (int i = 0; i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry); i++)
                 {
@@ -313,7 +313,7 @@ namespace EntMvc.Core.Controllers
             mdlCustomerDetails.FaxNo = Constants.AppUtil.convertPhoneNo(mdlCustomerDetails.FaxNo);
 
             bindDdlCustomerDetials(mdlCustomerDetails);
-            mdlCustomerDetails.isDisplayAppTabs = true;
+            mdlCustomerDetails.isDisplayAppTabs = MainClient.clientType != "S";
 
 
             var clientTypeIndicators = new Dictionary<string, string>();

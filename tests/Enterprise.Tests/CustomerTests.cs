@@ -148,6 +148,10 @@ namespace Enterprise.Tests
             Assert.Contains("<tr><td>IRP</td><td>" + can + "</td><td>S-SUSPENDED</td><td>05/06/2024</td>", inquiry);
             Assert.Contains("<tr><td>IFTA</td><td>" + can + "</td><td>A - ACTIVE N - NONE</td><td>01/02/2023</td><td>$12.50</td></tr>", inquiry);
             Assert.Contains("<tr><td>35.50</td><td>7.00</td><td>0.00</td></tr>", inquiry);
+
+            // A service provider has no program tabs.
+            Execute("UPDATE dbo.MCS_CLIENT SET CLIENT_TYPE = 'S' WHERE CAN = @CAN", "CAN", can);
+            Assert.DoesNotContain("id=\"programTabs\"", await (await client.GetAsync("/Customer/ProcessRequest/CustomerUpdate?id=" + row[8].GetString())).Content.ReadAsStringAsync());
         }
 
         [Fact]
