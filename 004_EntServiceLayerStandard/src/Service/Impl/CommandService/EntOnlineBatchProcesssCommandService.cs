@@ -93,7 +93,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 // Swapping the source prefix for the destination keeps each file's
                                 // subfolder path under the destination. Overwrite is true, so a
                                 // rerun replaces files of the same name.
-                                File.Copy(dirPath, dirPath.Replace(sourceXmlFilesDir, destXmlFilesDir), true);
+                                string destFilePath = Path.Combine(destXmlFilesDir, dirPath.Substring(sourceXmlFilesDir.Length));
+                                Directory.CreateDirectory(Path.GetDirectoryName(destFilePath));
+                                File.Copy(dirPath, destFilePath, true);
                             }
                         }
 
