@@ -418,6 +418,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             catch (Exception ex)
             {
                 logger.fatal("Exception in WebUserCardPaymentService.queryCpsPayment():" + ex?.ToString());
+                mcsOnMpgResponseDto.Result2 = "FAILED";
             }
 
             logger.info("Exiting WebUserCardPaymentService.queryCpsPayment()");
