@@ -1878,8 +1878,7 @@ namespace PermitServiceLayer.Service.Impl
                 try {
                     foreach (TemporaryRestriconsVo temprow in tempRestrictionVos) {
                         // TotalRecords counts each restriction as it is reached. A restriction
-                        // whose send throws is still counted, but it is neither a success nor a
-                        // failure.
+                        // whose send throws is still counted, as a failure.
                         response.TotalRecords++;
                         emailResponse.TotalRecords++;
                         // CreateUserId is trimmed before the lookup. A null CreateUserId throws
@@ -1934,7 +1933,15 @@ namespace PermitServiceLayer.Service.Impl
                                         response.SuccessFlag = false;
                                     }
                                 }
-                                catch (Exception) {
+                                catch (Exception ex) {
+                                    failRowCount++;
+                                    emailResponse.SuccessFlag = false;
+                                    response.SuccessFlag = false;
+                                    emailResponse.Info.AppendLine("Notification failed for User Email Id: " + postalUserCat.UserEmail.Trim() + "\t Group Email Id: " + mtaEmailId);
+                                    emailResponse.InsertException(ex);
+                                    response.InsertException(ex);
+                                    emailLogger.CommonProcess("Exception Message:" + ex.Message);
+                                    emailLogger.CommonProcess("Exception StackTrace:" + ex.StackTrace);
                                     continue;
                                 }
                             }
@@ -1991,8 +1998,7 @@ namespace PermitServiceLayer.Service.Impl
             finally
             {
                 insertBatchProcessDetail(onlineBatchDto, "Total number of records :" + response.TotalRecords);
-                // This is TotalRecords minus failRowCount, so rows skipped by the catch above are
-                // counted as successes.
+                // This is TotalRecords minus failRowCount.
                 insertBatchProcessDetail(onlineBatchDto, "Successful Records :" + (response.TotalRecords - failRowCount));
                 insertBatchProcessDetail(onlineBatchDto, "Failure Record :" + (failRowCount));
                 insertBatchProcessDetail(onlineBatchDto, "Exiting ExecuteUpcomingRestrictionExpirations()");
