@@ -871,7 +871,7 @@ namespace PermitWebApp.Certificate
             AppErrors appErrors = new AppErrors();
             SessionContext context = UtilSettings.SessionContext;
 
-            List<McsDocumentDto> mcsDocumentDtoList = null;
+            List<McsDocumentDto> mcsDocumentDtoList = new List<McsDocumentDto>();
             List<McsDocumentRelCparsDto> McsDocumentRelCparsDtoList = null;
 
             string tempAction = context.IrpFunction;
@@ -934,10 +934,11 @@ namespace PermitWebApp.Certificate
                         {
                            odPermitDto.PermitStatus = hdfCertificateStatusCd.Value; 
                         }
-                        mcsDocumentDtoList = getMcsDocumentDto(lblPermitNo.Text);
+                        List<McsDocumentDto> rowDocumentDtoList = getMcsDocumentDto(lblPermitNo.Text);
                         McsDocumentRelCparsDtoList = getMcsDocRelCparsDtoList(lblPermitNo.Text);
 
-                        odowServiceLocator.getPermitService().updatePermitStatusforUploadedCertificate(odPermitDto, odSupplementDtoCerti, mcsDocumentDtoList, McsDocumentRelCparsDtoList);
+                        odowServiceLocator.getPermitService().updatePermitStatusforUploadedCertificate(odPermitDto, odSupplementDtoCerti, rowDocumentDtoList, McsDocumentRelCparsDtoList);
+                        mcsDocumentDtoList.AddRange(rowDocumentDtoList);
 
                         context.IrpFunction = tempAction;
                     }
@@ -1054,8 +1055,7 @@ namespace PermitWebApp.Certificate
             {
                 String scbOrSns = GenUtil.Util.OO.ODOWSettings.TowTruckCertificates;
             }
-            grvPermitDetailsCF.DataSource = dataSet;
-            grvPermitDetailsCF.DataBind();
+            btnFind_Click(sender, e);
         }
 
         protected void grvPermitDetailsCF_PageIndexChanging(object sender, GridViewPageEventArgs e)
