@@ -224,8 +224,11 @@ namespace PermitWebApp.CommonUsage
                 PermitServiceLayer.Service.odowServiceLocator.getPermitSpecialFieldValueService().ValidatePermitSpecialFieldValueDtoVO(permitSpecialFieldValueDtoVOsGeneral, appErrors);
 
                 McsPermitOdowLoadDimDto mcsPermitOdowLoadDimDto = PermitServiceLayer.Service.odowServiceLocator.getODLoadDimensionService().fetchLoadDimensionRecord(prevOdSupplementDto.LdUid);
-                // mcsPermitOdowLoadDimDto is dereferenced here for LoadChartUid, before the null
-                // check further down.
+                if (null == mcsPermitOdowLoadDimDto)
+                {
+                    return appErrors;
+                }
+                // mcsPermitOdowLoadDimDto is known to be present here and is read for LoadChartUid.
                 var mcsPermitLoadChartDto = PermitServiceLayer.Service.odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(
                                                                                     ODOWSettings.BaseJuris,
                                                                                     prevOdSupplementDto.PermitCode,
