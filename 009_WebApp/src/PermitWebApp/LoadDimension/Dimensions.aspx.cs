@@ -543,7 +543,7 @@ namespace PermitWebApp.LoadDimension
                     }
                     // Drill rig and concrete pump subcategories require an explicit Yes. Leaving
                     // both options unset also fails.
-                    if (StringUtil.equalsIgnoreCaseOr(subcat.TableCode.ToUpper(), new[] { ODOWConstants.LoadSubCategoryCodes.DRILL_RIG, ODOWConstants.LoadSubCategoryCodes.CONCRETE_PUMP })
+                    if (subcat != null && StringUtil.equalsIgnoreCaseOr(subcat.TableCode.ToUpper(), new[] { ODOWConstants.LoadSubCategoryCodes.DRILL_RIG, ODOWConstants.LoadSubCategoryCodes.CONCRETE_PUMP })
                         && !rdoYes.Checked)
                     {
                         appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4332", new string[] { subCategory, this.lblCommercialVehicleIndicator.Text}));
@@ -576,7 +576,7 @@ namespace PermitWebApp.LoadDimension
                         // load of the same category.
                         if (odPermitLoadResult.Any(a => a.LoadCategory.Trim().ToUpper() == loadCategory.Trim().ToUpper()
                             && subcatList.Any(t => t.ToUpper() == a.LoadSubCategory.Trim().ToUpper()))
-                            && ODOWConstants.ANNUAL_NON_MOBILE_LOAD_SUB_CAT.Any(t => t.ToUpper() == subcat.TableCode.ToUpper()))
+                            && ODOWConstants.ANNUAL_NON_MOBILE_LOAD_SUB_CAT.Any(t => t.ToUpper() == subcat?.TableCode.ToUpper()))
                         {
                             appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4333"));
                         }
@@ -595,7 +595,7 @@ namespace PermitWebApp.LoadDimension
                             // subcategories.
                             if (!odPermitLoadResult.Any(a => StringUtil.equalsIgnoreCase(a.LoadCategory, loadCategory)
                             && subcatList.Any(t => StringUtil.equalsIgnoreCase(t, a.LoadSubCategory)))
-                            || !ODOWConstants.ANNUAL_MOBILE_LOAD_SUB_CAT.Any(t => StringUtil.equalsIgnoreCase(t, subcat.TableCode)))
+                            || !ODOWConstants.ANNUAL_MOBILE_LOAD_SUB_CAT.Any(t => StringUtil.equalsIgnoreCase(t, subcat?.TableCode)))
                             {
                                 // This needs at least two mobile subcategory rows in the code
                                 // table, or indexing throws. Because the list is sorted by
