@@ -212,9 +212,10 @@ namespace PermitWebApp.LoadDimension
             normalItem.Selected = true;
 
             this.rbtnListVceWeightType.Items.Add(normalItem);
-            // The same ListItem instance goes into both lists, so its Selected state is shared
-            // between the two radio lists.
-            this.rbtnListVceWeightType2.Items.Add(normalItem);
+            // Each list gets its own ListItem instance, so their Selected states are independent.
+            ListItem normalItem2 = new ListItem(Text.lblNormal, "N");
+            normalItem2.Selected = true;
+            this.rbtnListVceWeightType2.Items.Add(normalItem2);
 
             if (StringUtil.equalsIgnoreCase(loadPanelType, "OPT-1"))
             {
