@@ -319,7 +319,7 @@ namespace PermitWebApp.LoadDimension
                 }
 
 
-                if (ODOWConstants.PROJECT_OTHER_LOAD_TYPE.Any(a => a == code.TableCode))
+                if (code != null && ODOWConstants.PROJECT_OTHER_LOAD_TYPE.Any(a => a == code.TableCode))
                 {
                     mcsPermitLoadChartDtoVo.ALoadType = loadType;
                     mcsPermitLoadChartDtoVo.OtherLdCat = txtLoadTypePr.Text.Trim();
