@@ -202,6 +202,12 @@ namespace PermitWebApp.LoadDimension
                                     if (permitLoadChartValDtoVos.Count > 0)
                                     {
                                         ODSupplementDto odSupplementDto1 = odowServiceLocator.getODSupplementService().getSupplementDtoByVCENbr(permitLoadChartValDtoVos[0].VceFileNbr);
+                                        if (odSupplementDto1 == null)
+                                        {
+                                            appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", Resources.Text.lblVceNo.ToString()));
+                                        }
+                                        else
+                                        {
                                         // odLoadDimensionDto is overwritten here with the record
                                         // of the configuration already in the grid. The OPT-1
                                         // power unit count further down then reads
@@ -212,6 +218,7 @@ namespace PermitWebApp.LoadDimension
                                             odLoadDimensionDto.BoomScoped.Trim() != string.Empty)
                                         {
                                             appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", Resources.Text.lblVceNo));
+                                        }
                                         }
                                     }
                                 }
