@@ -350,7 +350,7 @@ namespace PermitWebApp.LoadDimension
                     // The load category dropdown is built in the browser, so it can only be
                     // disabled through client script.
                     string jStrProjectCat = " $('#ddlLoadCategory').attr('disabled', true);";
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "LoadChartClient", jStrProjectCat, true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "LoadCategoryReadOnly", jStrProjectCat, true);
                     pnlAnualLoadDetails.Enabled = false;
 
                     UCAxleDescriptionEdit.setEnable = false;
@@ -537,15 +537,15 @@ namespace PermitWebApp.LoadDimension
 
                 // The category is locked once load rows exist, or on CPR when hdfis is "Y".
                 // Changing it then would not match the rows already entered.
-                if ((StringUtil.equalsIgnoreCase(context.getIrpFunction(), "CPR")
+                bool lockCategory = (StringUtil.equalsIgnoreCase(context.getIrpFunction(), "CPR")
                     && hdfis.Value == "Y")
-                    || gvLoadDetails.Rows.Count > 0)
-                    jStr = jStr + " $('#ddlLoadCategory').attr('disabled', true);";
+                    || gvLoadDetails.Rows.Count > 0;
 
-                // Every branch uses the same key, "LoadChartClient", as the RWC/RPT lock script in
-                // Page_Load. ASP.NET emits only the first script registered under a given type and
-                // key.
+                // Every branch uses the key "LoadChartClient". ASP.NET emits only the first script
+                // registered under a given type and key, so the category lock uses its own key.
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "LoadChartClient", jStr, true);
+                if (lockCategory)
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "LoadCategoryLock", " $('#ddlLoadCategory').attr('disabled', true);", true);
 
                 
 
