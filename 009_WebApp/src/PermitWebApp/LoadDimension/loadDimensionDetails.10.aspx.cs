@@ -407,7 +407,8 @@ namespace PermitWebApp.LoadDimension
 
         protected void txtWidth_TextChanged(object sender, EventArgs e)
         {
-            if (Convert.ToDouble(HTA_WIDTH) == Convert.ToDouble(this.txtWidth.Text))
+            double enteredWidth;
+            if (double.TryParse(this.txtWidth.Text, out enteredWidth) && Convert.ToDouble(HTA_WIDTH) == enteredWidth)
             {
                 this.txtWidth.ReadOnly = true;
                 this.chkHTA.Checked = true;
@@ -424,7 +425,8 @@ namespace PermitWebApp.LoadDimension
         {
             // Same numeric match as width, keeping the length checkbox and read-only state in step
             // with typed text.
-            if (Convert.ToDouble(HTA_LENGTH_SINGLE_OPERATE) == Convert.ToDouble(this.txtLength.Text.Trim()))
+            double enteredLength;
+            if (double.TryParse(this.txtLength.Text.Trim(), out enteredLength) && Convert.ToDouble(HTA_LENGTH_SINGLE_OPERATE) == enteredLength)
             {
                 this.txtLength.ReadOnly = true;
                 this.chkLengthHTA.Checked = true;
