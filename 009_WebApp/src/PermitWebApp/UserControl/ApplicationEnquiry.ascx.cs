@@ -333,10 +333,10 @@ namespace PermitWebApp.UserControl
                     {
                         lblContactNameConfm.ForeColor = perMailingAddrDto.ContactName.Equals(preMailingAddrDto.ContactName) ? Color.Black : Color.Red;
                         lblBussPhConfm.ForeColor = perMailingAddrDto.BusPhone.Equals(preMailingAddrDto.BusPhone) ? Color.Black : Color.Red;
-                        lblExtensionConfm.ForeColor = perMailingAddrDto.BusPhoneExt.Equals(preMailingAddrDto.BusPhoneExt) ? Color.Black : Color.Red;
+                        lblExtensionConfm.ForeColor = string.Equals(perMailingAddrDto.BusPhoneExt, preMailingAddrDto.BusPhoneExt) ? Color.Black : Color.Red;
                         lblEmailIdConfm.ForeColor = perMailingAddrDto.EmailId.Equals(preMailingAddrDto.EmailId) ? Color.Black : Color.Red;
-                        lblCellPhConfm.ForeColor = perMailingAddrDto.CellPhone.Equals(preMailingAddrDto.CellPhone) ? Color.Black : Color.Red;
-                        lblFaxConfm.ForeColor = perMailingAddrDto.Fax.Equals(preMailingAddrDto.Fax) ? Color.Black : Color.Red;
+                        lblCellPhConfm.ForeColor = string.Equals(perMailingAddrDto.CellPhone, preMailingAddrDto.CellPhone) ? Color.Black : Color.Red;
+                        lblFaxConfm.ForeColor = string.Equals(perMailingAddrDto.Fax, preMailingAddrDto.Fax) ? Color.Black : Color.Red;
                     }
                 }
 
