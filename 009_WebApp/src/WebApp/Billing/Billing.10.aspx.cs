@@ -96,7 +96,7 @@ namespace WebApp.Billing
             {
                 appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4309"));
             }
-            validatePermitDate(odPermitDto, context, appErrors, true, isDateOverride);
+            validatePermitDate(odPermitDto, context, appErrors, skipDateCalculation, isDateOverride);
 
             // A false result means errors are blocking, or an override is still needed; context is
             // left unchanged and no redirect happens.
