@@ -159,6 +159,13 @@ namespace Permit.Tests
                 {
                     { Field + "txtManualAdjAmt", "12.345" }
                 }));
+                // An amount typed with its dollar sign, then the delivery changed: the fees are shown again and Proceed says why.
+                HttpResponseMessage typed = await submit(clerk, billingUrl, html, new Dictionary<string, string>
+                {
+                    { "__EVENTTARGET", Field + "ElecDelDdl" }, { Field + "ElecDelDdl", "F" }, { Field + "txtManualAdjAmt", "$10" }
+                });
+                Assert.Equal(HttpStatusCode.OK, typed.StatusCode);
+                Assert.Contains("Manual Adjustment is not valid.", await click(clerk, await typed.Content.ReadAsStringAsync(), "ProceedBtn", "Proceed"));
                 Assert.Null(scalar("SELECT INVOICE_NO FROM dbo.MCS_INVOICE WHERE ACCOUNT_NO = @ACCOUNT_NBR", 70002));
             }
         }

@@ -453,9 +453,10 @@ namespace WebApp.Billing
             // depends on FeeType and the delivery choice. Any waiver above has already set those
             // amounts to zero.
             decimal TaxFee = ODSuppFeeDtoList.Where(a => a.Adm_FeeType != Constants.OdowFeeType.TXF).Select(a => a.Adm_FeeAmount).Sum();
-            // A blank adjustment counts as zero. Any text that is not a number makes
-            // Convert.ToDecimal throw.
-            decimal manAdjAmt = (txtManualAdjAmt.Text.Trim().Length == 0 ? 0 : Convert.ToDecimal(txtManualAdjAmt.Text.Trim()));
+            // A blank adjustment counts as zero. Any text that is not a number also counts as
+            // zero.
+            decimal manAdjAmt;
+            if (!decimal.TryParse(txtManualAdjAmt.Text.Trim(), out manAdjAmt)) manAdjAmt = 0;
             // Each TXF row is a percentage of the summed non-TXF fees plus the manual adjustment,
             // with Ori_FeeAmount spread over IdenticalPermits. Example: fees 200, adjustment 50,
             // Ori_FeeAmount 13, IdenticalPermits 1 gives 200*13/100 + 50*13/100 = 32.5. An
