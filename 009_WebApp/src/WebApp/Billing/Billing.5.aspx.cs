@@ -506,6 +506,7 @@ namespace WebApp.Billing
                 // Origin, destination and via stops are compared ignoring case.
                 if (oDsupplementDto.RouteUid > 0)
                 {
+                    currentRoute = currentRoute ?? odowServiceLocator.getMcsPermitRouteService().getMaxMcsPermitRouteDto(oDsupplementDto.RouteUid);
                     McsPermitRouteDto previousRoute = odowServiceLocator.getMcsPermitRouteService().getMaxMcsPermitRouteDto(previousSupplement.RouteUid);
                     changeReasons.Add(CreateChangeReason("lblOriginQueueReason", !StringUtil.equalsIgnoreCase(currentRoute.Origin, previousRoute.Origin), cultureEnglish, cultureFrench));
                     changeReasons.Add(CreateChangeReason("lblDestinationQueueReason", !StringUtil.equalsIgnoreCase(currentRoute.Destination, previousRoute.Destination), cultureEnglish, cultureFrench));
