@@ -364,8 +364,7 @@ namespace WebApp.Payment
             DataSet dsPermitPaymentRefundSearchResult = null;
             int accountNbr;
             int totalCount = -1;
-            // This blank check does not guard against a crash, because getPaymentSearchds still
-            // converts the account text unconditionally.
+            // A blank account number is treated as zero, as getPaymentSearchds also does.
             accountNbr = PermitAccNoTxt.Text.Trim() == "" ? 0 : Convert.ToInt32(PermitAccNoTxt.Text.Trim());
             short permitYyYy = PermitYearTxt.Text.Trim() == "" ? ((short)0) : Convert.ToInt16(PermitYearTxt.Text.Trim());
             string PermitType = permitTypeDdl.SelectedValue.Trim() != "" ?
@@ -489,7 +488,7 @@ namespace WebApp.Payment
             short permitYyYy = 0;
             string PermitType = "";
             //Building parameter for Service layer for Auto Permit Dependent Data
-            accountNbr = Convert.ToInt32(PermitAccNoTxt.Text.Trim());
+            accountNbr = PermitAccNoTxt.Text.Trim() == "" ? 0 : Convert.ToInt32(PermitAccNoTxt.Text.Trim());
             int blockSize = ODOWSettings.BlockSize;
             permitYyYy = PermitYearTxt.Text.Trim() == "" ? ((short)0) : Convert.ToInt16(PermitYearTxt.Text.Trim());
             // The language passed on is French only when the user prefers French. Any other
