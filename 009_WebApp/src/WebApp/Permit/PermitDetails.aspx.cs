@@ -2083,7 +2083,8 @@ namespace WebApp.Permit
                             && p.PermitYear == rowPermitYear
                             && p.PermitMonth == rowPermitMonth
                             && p.SupplimentSeqNbr == rowSeqNbr
-                            && p.SuppNbr == rowSupNbr))
+                            && p.SuppNbr == rowSupNbr
+                            && p.IsEnabled))
                         {
                             continue;
                         }
