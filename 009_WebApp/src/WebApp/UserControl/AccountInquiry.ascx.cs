@@ -861,7 +861,7 @@ namespace WebApp.UserControl
                 // helper can be used.
                 lblPreThresholdConfm.ForeColor = StringUtil.isEqual(Convert.ToDouble(accountDto.PrepaidThreshold), Convert.ToDouble(accountHistDtoForInquiry.PrepaidThreshold)) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
 
-                if (addressDtos.Count > 0)
+                if (addressDtos.Count > 0 && histAccountDto != null)
                 {
 
                     List<McsPermitAddrDto> addressDtosList = PermitServiceLayer.Service.odowServiceLocator.getMcsPermitAddrService().getAddressDetail(accountHistDtoForInquiry.AccountNbr, histAccountDto.PermitClientAddrUID);
