@@ -1,7 +1,7 @@
 namespace GenUtil.Util
 {
     /// <summary>
-    /// The permit in hand (its key with the permit wizard's, SessionContext.Issue8.cs) as the
+    /// The permit in hand (its key with the permit wizard's, SessionContext.PermitDetails.cs) as the
     /// payment pages set it.
     /// </summary>
     public partial class SessionContext
