@@ -14,7 +14,7 @@ INSERT INTO dbo.MV_USER_SECURITY (USER_ID, USER_PASSWORD)
 -- The Web API's callers (role OOAPI) may use the application-status function.
 INSERT INTO dbo.MV_ROLE_FUNCTION (USER_ROLE, FUNCTION_URL) VALUES ('OOAPI', 'application-status');
 
--- Permit types on the permit app's menu (issue 6), their category (definition property 101) and
+-- Permit types on the permit app's menu, their category (definition property 101) and
 -- the roles that may apply for them: internal staff all, service providers the annual and
 -- single-trip ones.
 INSERT INTO coo.CD_PERMIT_TYPE (PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, EFF_DT, EXP_DT) VALUES
@@ -41,7 +41,7 @@ INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE)
 INSERT INTO coo.CD_PERMIT_TYPE_ROLE (PERMIT_CD, USER_ROLE) VALUES
   ('AN20', 'SRVC_PRVDR'), ('SN20', 'SRVC_PRVDR');
 
--- Issue 16: carrier self-registration. Code tables of the details page.
+-- Carrier self-registration. Code tables of the details page.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('REGTYP', 'B', 'E', 'Business'),
   ('REGTYP', 'I', 'E', 'Individual'),
@@ -98,8 +98,8 @@ INSERT INTO dbo.MV_SELF_REG_QUESTION (QUES_ID, QUES_DESC, QUES_SQL, PARAMITERS, 
   (4, 'What is the doing-business-as name of the carrier with this USDOT number?',
    'SELECT B.DBA_NAME AS ANSWER1 FROM dbo.MCS_CLIENT C JOIN dbo.MCS_BUS_CLIENT B ON B.CAN = C.CAN WHERE C.TIN = CAST(@TIN AS INTEGER) AND C.USDOT_NBR = CAST(NULLIF(@USDOT, '''') AS INTEGER) ORDER BY C.UID1 DESC, B.UID1 DESC LIMIT 1',
    'TIN#USDOT', 1, 'T');
--- Cash drawers (issue 13): the offices (the users' office 01, the batch office 99; issue 8's permit
--- offices), pay types (also of the deposit statements and card payments, issue 17), reasons, banks.
+-- Cash drawers: the offices (the users' office 01, the batch office 99; the permit
+-- details page's offices), pay types (also of the deposit statements and card payments), reasons, banks.
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, DEN_LOG, BANK_CODE_REQ_F, ADDRESS, CITY, JUR, POST_CD) VALUES
   ('01', 'Toronto Permit Office', 'O', 'N', 'Y', '301 St Paul St', 'St Catharines', 'ON', 'L2R7R4'),
   ('02', 'Thunder Bay Permit Office', 'O', 'N', 'N', '615 James St S', 'Thunder Bay', 'ON', 'P7E6P6'),
@@ -123,7 +123,7 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('RESNCODE', 'OTH', 'E', 'Other'), ('RESNCODE', 'OTH', 'F', 'Autre'),
   ('BANKS', 'FNB', 'E', 'First National Bank'), ('BANKS', 'FNB', 'F', 'Première Banque Nationale'),
   ('BANKS', 'USB', 'E', 'US Bank'), ('BANKS', 'USB', 'F', 'US Bank');
--- The cart report (issue 13): IRP supplement types, fee codes, the GL codes' SABHRS accounts.
+-- The cart report: IRP supplement types, fee codes, the GL codes' SABHRS accounts.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('IRPSUPTYPE', 'RNWL', 'E', 'Renewal'), ('IRPSUPTYPE', 'RNWL', 'F', 'Renouvellement'),
   ('IRPSUPTYPE', 'ADDV', 'E', 'Add vehicle'), ('IRPSUPTYPE', 'ADDV', 'F', 'Ajout de véhicule'),
@@ -136,7 +136,7 @@ INSERT INTO dbo.CD_GL_CODE (GL_CD, SABHRS_ACCOUNT_CODE, SABHRS_ACCOUNT_FUND) VAL
   ('GL200', '420120', '02422'),
   ('GL300', '420130', '06100');
 
--- Issue 15: code tables of the IRP permit and bond pages, the permit types and service fees.
+-- Code tables of the IRP permit and bond pages, the permit types and service fees.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('BODYTYP', 'TR', 'E', 'Tractor'), ('BODYTYP', 'TR', 'F', 'Tracteur'),
   ('BODYTYP', 'TK', 'E', 'Truck'), ('BODYTYP', 'TK', 'F', 'Camion'),
@@ -161,7 +161,7 @@ INSERT INTO dbo.CD_IRP_PERMIT_TYPE (PERMIT_TYPE, DESCRIPTION, ACTIVITY_CD) VALUE
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, FEE_GL_CD, SRVC_FEE_AMT) VALUES
   ('PMTFEE', '4100', 25.00),
   ('ADMFEE', '4200', 10.00);
--- The batch jobs' e-mail templates (issue 5; files under runner/LetterTemplates and the tests'
+-- The batch jobs' e-mail templates (files under runner/LetterTemplates and the tests'
 -- copy): the restriction and hold-queue templates sit at the folder's top, the others under their
 -- template id.
 INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
@@ -175,7 +175,7 @@ INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE
 INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
   ('ON', 'AN20', 1, 105, 'Y'),
   ('ON', 'AN21', 1, 105, 'Y');
--- The permit details page (issue 8): the code tables it lists, the jurisdictions (its offices are
+-- The permit details page: the code tables it lists, the jurisdictions (its offices are
 -- with the cash drawers' above), and the definition properties of the permit types: 102 duration,
 -- 104 identical permits allowed, 120 the most permits per request, 122 how amendments may change
 -- the count, 123 on to the load and dimension step, 153 the axle validation option.
@@ -224,14 +224,14 @@ INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPE
   ('ON', 'CT20', 1, 102, '1 Y')
   ON CONFLICT DO NOTHING;
 
--- Issue 17: the GL codes that fees and pay types are split over (the pay types: with the cash
+-- The GL codes that fees and pay types are split over (the pay types: with the cash
 -- drawers' above).
 INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE) VALUES
   ('CICSH', '1000-CASH', 1), ('CICHQ', '1000-CASH', 1), ('CICRD', '1010-CARD', 1), ('CIDEC', '1010-CARD', 1),
   ('UICSH', '1020-USD', 1), ('UICRD', '1030-USDCARD', 1),
   ('IRPOP', '2100-IRP-CREDIT', 1), ('OOOP', '2200-OO-CREDIT', 1), ('OVERP', '2300-CREDIT', 1)
   ON CONFLICT DO NOTHING;
--- Issue 7 (Billing): permit fee types and the fee rows of the permit types.
+-- Billing: permit fee types and the fee rows of the permit types.
 INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E, FEE_DESC_F, GL_AC_NBR) VALUES
   ('NPF', 'F', 'F', 'New permit fee', 'Droits de nouveau permis', '4100'),
   ('RNF', 'F', 'F', 'Renewal fee', 'Droits de renouvellement', '4101'),
@@ -254,7 +254,7 @@ INSERT INTO coo.CD_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE
   ('ON', 'VC20', 1, 'VCF', 'F', 'F', 50.00, NULL, 'P', 50.00, NULL, DATE '2000-01-01', NULL),
   ('ON', 'AN20', 1, 'TXF', 'F', 'T', 5.00, NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL),
   ('ON', 'SN20', 1, 'TXF', 'F', 'T', 5.00, NULL, 'X', 5.00, NULL, DATE '2000-01-01', NULL);
--- Billing (issue 7): delivery methods, electronic delivery types and supplement states.
+-- Billing: delivery methods, electronic delivery types and supplement states.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('ODELVMTH', 'P', 'E', 'Pickup'), ('ODELVMTH', 'P', 'F', 'Ramassage'),
   ('ODELVMTH', 'C', 'E', 'Courier'), ('ODELVMTH', 'C', 'F', 'Messager'),
@@ -266,7 +266,7 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'I', 'E', 'Invoiced'), ('SUPPSTS', 'I', 'F', 'Facturé'),
   ('SUPPSTS', 'C', 'E', 'Closed'), ('SUPPSTS', 'C', 'F', 'Fermé');
 
--- Issue 10: the project load chart permit (OPT-3) with its load types (property 132, code table
+-- The project load chart permit (OPT-3) with its load types (property 132, code table
 -- PLOADTYP), and the rule sets of the project loads' dimensions (36 rear overhang, 37 width,
 -- 38 height, 39 length).
 INSERT INTO coo.CD_PERMIT_TYPE (PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, EFF_DT, EXP_DT) VALUES
@@ -299,8 +299,8 @@ INSERT INTO coo.MCS_PERMIT_RULESET (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TY
   (40, 'CONFIG', 'Ring1', 1, '<Rule><Condition param="MaxHeight" operator="GT" value="4.88"/><Action>HS</Action><Message lang="E">The height may not exceed 4.88 m.</Message><Message lang="F">La hauteur ne peut dépasser 4,88 m.</Message></Rule>')
   ON CONFLICT DO NOTHING;
 
--- Supplement states (SUPPSTS) of the permit pages (issue 9); the supplement types (PMTTRNS) are
--- those of issue 8 above.
+-- Supplement states (SUPPSTS) of the permit pages; the supplement types (PMTTRNS) are
+-- those of the permit details page above.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'O', 'E', 'Open'),
   ('SUPPSTS', 'O', 'F', 'Ouvert'),
@@ -310,7 +310,7 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SUPPSTS', 'C', 'F', 'Fermé')
   ON CONFLICT DO NOTHING;
 
--- The ledger reports (issue 11): report types (LEDREP), delivery type D (DELTYPE; the page offers
+-- The ledger reports: report types (LEDREP), delivery type D (DELTYPE; the page offers
 -- D and E), the web office and the e-mail template of a report sent as attachment.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('LEDREP', 'A', 'E', 'Daily Ledger Report'), ('LEDREP', 'A', 'F', 'Rapport quotidien du grand livre'),
@@ -325,14 +325,14 @@ INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE) VALUES
 INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_CD, LANGUAGE_CD, APP_TYPE, FILE_NAME) VALUES
   ('PAT1', 'PermitAttachment', 'E', '', 'PermitAttachment.xslt')
   ON CONFLICT DO NOTHING;
--- The certificates (issue 11): the client statuses shown with the account (ENTCLSTS; their English
+-- The certificates: the client statuses shown with the account (ENTCLSTS; their English
 -- texts are those of the customer screens below).
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('ENTCLSTS', 'A', 'F', 'Actif'),
   ('ENTCLSTS', 'I', 'F', 'Inactif')
   ON CONFLICT DO NOTHING;
 
--- Customer maintenance (issue 14): code tables of the customer screens.
+-- Customer maintenance: code tables of the customer screens.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('ENTCLSTS', 'A', 'E', 'ACTIVE'), ('ENTCLSTS', 'I', 'E', 'INACTIVE'), ('ENTCLSTS', 'S', 'E', 'SUSPENDED'), ('ENTCLSTS', 'C', 'E', 'CLOSED'),
   ('IFFLTSTS', 'A', 'E', 'ACTIVE'), ('IFFLTSTS', 'S', 'E', 'SUSPENDED'), ('IFFLTSTS', 'N', 'E', 'NONE'),
@@ -346,13 +346,13 @@ INSERT INTO dbo.CD_COUNTY (FIPS_CNTY_CD, CNTY_NAME) VALUES (1, 'ADA'), (27, 'CAN
 INSERT INTO dbo.CD_CITY (CITY_CD, CITY_NAME, JUR, FIPS_CNTY_CD, ZIP, PO_BOX_F) VALUES
   ('BOI', 'BOISE', 'ID', 1, '83702', 'Y'), ('NAM', 'NAMPA', 'ID', 27, '83651', 'N');
 
--- Cash drawer transaction inquiry (issue 13): the applications offered (CDAPP).
+-- Cash drawer transaction inquiry: the applications offered (CDAPP).
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('CDAPP', 'IRP', 'E', 'IRP'), ('CDAPP', 'IRP', 'F', 'IRP'),
   ('CDAPP', 'OO', 'E', 'Oversize/Overweight'), ('CDAPP', 'OO', 'F', 'Hors normes'),
   ('CDAPP', 'IFTA', 'E', 'IFTA'), ('CDAPP', 'IFTA', 'F', 'IFTA'),
   ('CDAPP', 'ENT', 'E', 'Enterprise'), ('CDAPP', 'ENT', 'F', 'Entreprise');
--- Issue 11b: fee operations, fee categories and fee types of the permit-definition fees.
+-- Fee operations, fee categories and fee types of the permit-definition fees.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('FEEOPR', 'F', 'E', 'Fixed'), ('FEEOPR', 'F', 'F', 'Fixe'),
   ('FEEOPR', 'D', 'E', 'Dynamic'), ('FEEOPR', 'D', 'F', 'Dynamique'),
@@ -364,7 +364,7 @@ INSERT INTO coo.CD_PERMIT_FEE_TYPE (FEE_TYPE, FEE_OPERATION, FEE_CAT, FEE_DESC_E
   ('AMDFEE', 'F', 'T', 'Amendment Fee', 'Frais de modification', '4100-030'),
   ('OVWFEE', 'F', 'F', 'Overweight Fee', 'Frais de surpoids', '4100-050'),
   ('KMFEE', 'D', 'F', 'Distance Fee', 'Frais de distance', '4100-040');
--- Issue 11b: the lists of the permit definition's general step: permit categories (the first two
+-- The lists of the permit definition's general step: permit categories (the first two
 -- letters of a permit code), definition statuses, templates, duration units, hold duration units
 -- and single-trip load types.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
@@ -384,7 +384,7 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('SLOADTYP', 'GEN', 'E', 'General Load'), ('SLOADTYP', 'GEN', 'F', 'Charge générale'),
   ('SLOADTYP', 'OTR', 'E', 'Other'), ('SLOADTYP', 'OTR', 'F', 'Autre')
   ON CONFLICT DO NOTHING;
--- Issue 10 (part A): how a single load moves (LOADDESC: tow, carry, operate) and the single load
+-- How a single load moves (LOADDESC: tow, carry, operate) and the single load
 -- types SN20 allows for each (definition properties 137 tow, 138 carry, 139 operate).
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('LOADDESC', 'T', 'E', 'Tow'), ('LOADDESC', 'T', 'F', 'Remorqué'),
@@ -396,7 +396,7 @@ INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPE
   ('ON', 'SN20', 1, 138, 'GEN,OTR'),
   ('ON', 'SN20', 1, 139, 'GEN')
   ON CONFLICT DO NOTHING;
--- The account inquiry (issue 6): account statuses, address types, the status of a document not yet received.
+-- The account inquiry: account statuses, address types, the status of a document not yet received.
 INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('OACCSTS', 'A', 'E', 'Active'), ('OACCSTS', 'A', 'F', 'Actif'),
   ('OACCSTS', 'I', 'E', 'Inactive'), ('OACCSTS', 'I', 'F', 'Inactif'),
@@ -404,14 +404,14 @@ INSERT INTO dbo.CD_CODE_TABLE (TABLE_NM, CODE, LANG_PREF, DESCRIPTION) VALUES
   ('OADDRTYP', 'M1', 'E', 'Mailing'), ('OADDRTYP', 'M1', 'F', 'Postale'),
   ('DOCSTAT', 'O', 'E', 'OUTSTANDING'), ('DOCSTAT', 'O', 'F', 'EN ATTENTE')
   ON CONFLICT DO NOTHING;
--- Issue 10b: the single load types an Annual Oversize (OPT-1) load may be (definition properties 137
+-- The single load types an Annual Oversize (OPT-1) load may be (definition properties 137
 -- tow, 138 carry, 139 operate).
 INSERT INTO coo.CD_PERMIT_DEFINITION (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROPERTY_ID, PROPERTY_VALUE) VALUES
   ('ON', 'AN20', 1, 137, 'GEN,OTR'),
   ('ON', 'AN20', 1, 138, 'GEN,OTR'),
   ('ON', 'AN20', 1, 139, 'GEN')
   ON CONFLICT DO NOTHING;
--- Issue 10b: an annual permit type whose loads are rows of its load chart (OPT-2, coo.MCS_PERMIT_LOAD_CHART; the rest
+-- An annual permit type whose loads are rows of its load chart (OPT-2, coo.MCS_PERMIT_LOAD_CHART; the rest
 -- of its definition and its fees as AN20's), with the chart's categories (ALOADCAT), sub-categories (ALOADSCT), load
 -- types (ALOADTYP) and equipment types (OEQUPTYP).
 INSERT INTO coo.CD_PERMIT_TYPE (PERMIT_CD, PERMIT_SEQ_NBR, BASE_JUR, PERMIT_NAME, PERMIT_NAME_F, EFF_DT, EXP_DT) VALUES
@@ -440,7 +440,7 @@ INSERT INTO coo.MCS_PERMIT_LOAD_CHART (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD
   AUTH_LOAD_DESC_E, AUTH_LOAD_DESC_F) VALUES
   ('ON', 'AN24', 1, 'GEN', 'LDR', 'A', 'DR', 'Loaders of a fixed mass', 'Chargeuses à masse fixe'),
   ('ON', 'AN24', 1, 'MCR', 'MCR', 'P', 'OTR', 'Mobile cranes', 'Grues mobiles');
--- Issue 30: the project load chart (PR20, OPT-3). Its categories are how the load moves (tow, carry, operate, as
+-- The project load chart (PR20, OPT-3). Its categories are how the load moves (tow, carry, operate, as
 -- LOADDESC, which the page's project checks compare them with), each with one sub-category (the page keeps it hidden);
 -- its load types are PLOADTYP's, its equipment types PLOADETP's (the page reads its Other, OTR), its authorizing
 -- descriptions take the load and equipment type in for the placeholders. The limits its load checks read: CONFIG/Ring1

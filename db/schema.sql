@@ -32,7 +32,7 @@ CREATE TABLE dbo.MV_USER_SECURITY (
   LAST_UPD_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- The application-status Web API (PermitWebApp ApplicationStatusController, issue 4) and the
+-- The application-status Web API (PermitWebApp ApplicationStatusController) and the
 -- supplement DAO (001 ODSupplementDaoSql).
 -- A user may be reached by a PSUID (several users per PSUID); USER_STATUS_IND A active, I inactive;
 -- ACCOUNT_NO the account the user belongs to (a service provider's own account for SRVC_PRVDR).
@@ -135,7 +135,7 @@ CREATE TABLE coo.MCS_PERMIT_SRVC_PROVIDER (
   PRIMARY KEY (ACCOUNT_NBR, SRVC_PRVDR_ID)
 );
 
--- The permit app's menu (issue 6): the permit types each role may apply for (ODOWMaster adds them
+-- The permit app's menu: the permit types each role may apply for (ODOWMaster adds them
 -- to the menu), and the properties of a permit type version's definition (PROPERTY_ID 101: the
 -- category, an English description of code table OOPMTCAT, e.g. Annual).
 CREATE TABLE coo.CD_PERMIT_TYPE_ROLE (
@@ -172,7 +172,7 @@ CREATE TABLE dbo.MV_CART_INV_PAY (
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS INVOICE_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_ODOW_SUP ADD COLUMN IF NOT EXISTS FINANCIAL_TRANS VARCHAR(20);
 
--- Cash drawers (issue 13). Offices: OFF_TYPE D has no drawers, O issues permits; DEN_LOG Y counts
+-- Cash drawers. Offices: OFF_TYPE D has no drawers, O issues permits; DEN_LOG Y counts
 -- cash by denomination, BANK_CODE_REQ_F Y names the bank of a hold with cash; their addresses.
 CREATE TABLE dbo.CD_LOCATION (
   LOC_ID VARCHAR(10) PRIMARY KEY,
@@ -404,7 +404,7 @@ CREATE TABLE dbo.IFTA_FTAX_TRANS (
 -- users of a client that is not active.
 ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS CLIENT_STATUS VARCHAR(1);
 
--- Issue 15: the IRP permit pages and the bond page (EntServiceLayer permit, translog, activity-log
+-- The IRP permit pages and the bond page (EntServiceLayer permit, translog, activity-log
 -- and bond services). Customers: the current row of a CAN is its newest UID1; its row as of a date
 -- is the newest changed (LAST_UPD_TS) before the next day.
 ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS TIN INTEGER DEFAULT 0;
@@ -412,7 +412,7 @@ ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS USDOT_NBR INTEGER DEFAULT 0;
 ALTER TABLE dbo.MCS_CLIENT ADD COLUMN IF NOT EXISTS LAST_UPD_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP;
 ALTER TABLE dbo.MCS_BUS_CLIENT ADD COLUMN IF NOT EXISTS DBA_NAME VARCHAR(100);
 
--- Issue 16: carrier self-registration and its approval (EntServiceLayer self-registration services).
+-- Carrier self-registration and its approval (EntServiceLayer self-registration services).
 -- Customers (Enterprise clients): the current row of a CAN is its newest UID1. CLIENT_TYPE S service
 -- provider, C carrier, O other; CLIENT_STATUS A active, I inactive, S suspended, C closed.
 CREATE SEQUENCE IF NOT EXISTS dbo.MCS_CAN_SEQ START 200001;
@@ -428,7 +428,7 @@ ALTER TABLE dbo.MCS_BUS_CLIENT ADD COLUMN IF NOT EXISTS BUS_PHONE_EXT VARCHAR(10
 ALTER TABLE dbo.MCS_BUS_CLIENT ADD COLUMN IF NOT EXISTS CELL_NO VARCHAR(20);
 ALTER TABLE dbo.MCS_BUS_CLIENT ADD COLUMN IF NOT EXISTS BUS_FAX VARCHAR(20);
 -- Addresses of a customer (one per type): ADDR_TYPE P physical, M mailing. JURIS is JUR under the name
--- the permit stack reads (issue 8's EntClientDaoSql).
+-- the permit stack reads (EntClientDaoSql).
 CREATE TABLE dbo.MCS_CLIENT_ADDR (
   UID1 SERIAL PRIMARY KEY,
   CAN INTEGER NOT NULL,
@@ -448,7 +448,7 @@ CREATE TABLE dbo.MCS_CLIENT_ADDR (
   ADD_EXP_DT DATE,
   UNIQUE (CAN, ADDR_TYPE)
 );
--- A customer's permit (O/O) account (its number is the CAN; PREPAID_THRESHOLD: issue 17's prepaid
+-- A customer's permit (O/O) account (its number is the CAN; PREPAID_THRESHOLD: the prepaid
 -- notices) and IRP account.
 CREATE TABLE coo.MCS_OD_ACCOUNT (
   ACCOUNT_NBR INTEGER PRIMARY KEY,
@@ -751,7 +751,7 @@ CREATE TABLE dbo.MCS_BOND (
   LAST_UPD_USERID VARCHAR(30),
   LAST_UPD_TS TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
--- The permit batch jobs (issue 5, 008 BatchProcessServiceImpl): one header row per run (STATUS P
+-- The permit batch jobs (008 BatchProcessServiceImpl): one header row per run (STATUS P
 -- running, C completed, E ended with errors; END_TS -infinity while running) and its activity rows.
 CREATE SEQUENCE IF NOT EXISTS dbo.BATCH_ID_SEQ;
 CREATE SEQUENCE IF NOT EXISTS dbo.BATCH_UID_SEQ;
@@ -877,7 +877,7 @@ CREATE TABLE coo.CD_COMMENT (
   COMMENT_DESC VARCHAR(200) NOT NULL,
   PRIMARY KEY (APPLICATION_TYPE, COMMENT_TYPE, COMMENT_CD)
 );
--- The permit details page, the general step of the permit wizard (issue 8).
+-- The permit details page, the general step of the permit wizard.
 -- The permit's details as entered: exemption code, mailing address (MCS_PERMIT_ADDR.ADDR_UID, or
 -- the service provider's MCS_CLIENT_ADDR.UID1 when SRVC_PRVDR_MAILING_ADDR_F is Y), issuing office
 -- (CD_LOCATION.LOC_ID), contact (MCS_PERMIT_CONTACTS.CONTACT_UID) and the Y/N flags.
@@ -1051,7 +1051,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_AXLE_WGT (
   PRIMARY KEY (AXLE_UID, AXLE_NBR)
 );
 
--- Issue 17: posting a payment (PaymentCommandService), the online batch jobs, the deposit and
+-- Posting a payment (PaymentCommandService), the online batch jobs, the deposit and
 -- credit-card reports, web-user card payments.
 -- Payments and their methods, customers' credit and escrow balances, invoices and their shares of
 -- payments, carts (dbo.MV_FIN_PAY, MV_FIN_PAY_METHOD, MV_CUST_CR_ESCROW, MCS_INVOICE, MV_INV_PAY,
@@ -1302,9 +1302,9 @@ CREATE TABLE IF NOT EXISTS dbo.MV_DEPO_DENOMINATION (
   BILL_CNT INTEGER NOT NULL DEFAULT 0,
   PRIMARY KEY (DEP_ID, CURR_TYPE, BILL_COIN)
 );
--- Issue 7 (Billing): the fee rows of a permit type version and the fee types are coo.CD_PERMIT_DEF_FEE
--- and coo.CD_PERMIT_FEE_TYPE of issue 11b below, with the OD fee engine's columns.
--- Issue 7 (Billing): the account's courier, exemption type and violation flag (Y: reviewed).
+-- Billing: the fee rows of a permit type version and the fee types are coo.CD_PERMIT_DEF_FEE
+-- and coo.CD_PERMIT_FEE_TYPE of the permit definition below, with the OD fee engine's columns.
+-- Billing: the account's courier, exemption type and violation flag (Y: reviewed).
 ALTER TABLE coo.MCS_PERMIT_ACCOUNT ADD COLUMN IF NOT EXISTS COURIER_N VARCHAR(100);
 ALTER TABLE coo.MCS_PERMIT_ACCOUNT ADD COLUMN IF NOT EXISTS COURIER_ACCT_NBR VARCHAR(30);
 ALTER TABLE coo.MCS_PERMIT_ACCOUNT ADD COLUMN IF NOT EXISTS COURIER_PH VARCHAR(20);
@@ -1364,7 +1364,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_ATTACHMENTS (
   SUP_NBR SMALLINT NOT NULL,
   ATTACHMENT_NAME VARCHAR(200) NOT NULL
 );
--- The queue type and work group of a work-queue row (MCS_PERMIT_WORK_QUEUE, issue 5), and the
+-- The queue type and work group of a work-queue row (MCS_PERMIT_WORK_QUEUE), and the
 -- reasons an application went to the work queue.
 ALTER TABLE coo.MCS_PERMIT_WORK_QUEUE ADD COLUMN IF NOT EXISTS QUEUE_TYPE VARCHAR(30);
 ALTER TABLE coo.MCS_PERMIT_WORK_QUEUE ADD COLUMN IF NOT EXISTS WORK_GROUP VARCHAR(30);
@@ -1384,7 +1384,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_TAG (
   SUP_NBR SMALLINT NOT NULL,
   TAG VARCHAR(30) NOT NULL
 );
--- A supplement's route: coo.MCS_PERMIT_ROUTE of issue 10 below, with the Billing page's columns.
+-- A supplement's route: coo.MCS_PERMIT_ROUTE of the route enquiry below, with the Billing page's columns.
 -- The documents a permit type version requires for a transaction (SUP_TYPE_IND); DOC_CLASS_CD
 -- ATT attachment, PCL check list, AUT authorization.
 CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_DEF_DOC (
@@ -1399,7 +1399,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_DEF_DOC (
   MIN_COUNT_NBR INTEGER NOT NULL DEFAULT 0
 );
 -- Documents collected for an account and their links to a permit supplement: dbo.MCS_DOCUMENT and
--- coo.MCS_DOCUMENT_REL_CPARS below (issue 11), the link with the Billing page's VEH_ID.
+-- coo.MCS_DOCUMENT_REL_CPARS below, the link with the Billing page's VEH_ID.
 -- The supplement a web-processing row belongs to.
 ALTER TABLE coo.MCS_PERMIT_WEB_PROCESS ADD COLUMN IF NOT EXISTS ACCOUNT_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_WEB_PROCESS ADD COLUMN IF NOT EXISTS PERMIT_CD VARCHAR(4);
@@ -1408,7 +1408,7 @@ ALTER TABLE coo.MCS_PERMIT_WEB_PROCESS ADD COLUMN IF NOT EXISTS PERMIT_MM SMALLI
 ALTER TABLE coo.MCS_PERMIT_WEB_PROCESS ADD COLUMN IF NOT EXISTS SEQ_NBR INTEGER;
 ALTER TABLE coo.MCS_PERMIT_WEB_PROCESS ADD COLUMN IF NOT EXISTS SUP_NBR SMALLINT;
 
--- Issue 10: the route enquiry and the load and dimension step.
+-- The route enquiry and the load and dimension step.
 -- A supplement's route (ROUTE_UID), one row per version (ROUTE_SEQ_NBR); VIA_POINTS the stops
 -- ("type{#}description" joined by "{##}"), TOTAL_DIST in km, ETR_407_F Y for travel on the 407 ETR.
 CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_ROUTE (
@@ -1428,7 +1428,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_ROUTE (
   TRAILER_PLATE_NBR3 VARCHAR(10),
   PRIMARY KEY (ROUTE_UID, ROUTE_SEQ_NBR)
 );
--- The Billing page's route columns (issue 7).
+-- The Billing page's route columns.
 ALTER TABLE coo.MCS_PERMIT_ROUTE ADD COLUMN IF NOT EXISTS ORIGIN VARCHAR(200);
 ALTER TABLE coo.MCS_PERMIT_ROUTE ADD COLUMN IF NOT EXISTS DESTINATION VARCHAR(200);
 ALTER TABLE coo.MCS_PERMIT_ROUTE ADD COLUMN IF NOT EXISTS ROUTE_DIRECTION VARCHAR(20);
@@ -1476,7 +1476,7 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_RULESET (
   RULE_XML TEXT NOT NULL,
   PRIMARY KEY (RULESET_ID, COLLECTION_ELEMENT, EXECUTION_TYPE, SEQ_NBR)
 );
--- Customer maintenance (issue 14): the clients' own data, bad cheques, the programs'
+-- Customer maintenance: the clients' own data, bad cheques, the programs'
 -- accounts shown on the inquiry's tabs and the tables the customer screens read. (Their addresses,
 -- comments, escrow credits, fleets, invoices, bonds, code tables and the activity log are the tables
 -- above: dbo.MCS_CLIENT_ADDR, MCS_COMMENTS, MV_CUST_CR_ESCROW, MCS_FLEET, MCS_INVOICE, MCS_BOND,
@@ -1570,7 +1570,7 @@ CREATE TABLE dbo.CD_CITY (
   PO_BOX_F VARCHAR(1)
 );
 
--- Cancelling a permit payment (issue 9, WebApp Payment/CancelPaymentSearch). A paid supplement has
+-- Cancelling a permit payment (WebApp Payment/CancelPaymentSearch). A paid supplement has
 -- its payment's FINANCIAL_TRANS (an Enterprise cart's, dbo.MV_CART above) and PAYMENT_D; SESSION_NBR
 -- keys its service transactions in dbo.MV_SRVC_TRANS.
 -- A paid cart's payment (financial transaction); RMS_INSERT_F Y once the cart has been posted to RMS.
@@ -1587,7 +1587,7 @@ CREATE TABLE IF NOT EXISTS dbo.MCS_STORED_CREDIT (
   PRIMARY KEY (ACCOUNT_NBR, INVOICE_NBR)
 );
 
--- Issue 11: the permit ledger reports (PermitWebApp Ledger_Report), e-mailed with a template of
+-- The permit ledger reports (PermitWebApp Ledger_Report), e-mailed with a template of
 -- dbo.LETTER_TEMPLATE (above): the payments of permits by office and time (PAYMENT_TYPE e.g. CASH,
 -- CHQ, CC; GL_CD the fee's ledger account).
 CREATE TABLE coo.MCS_PERMIT_ODOW_PAYMENT (
@@ -1602,7 +1602,7 @@ CREATE TABLE coo.MCS_PERMIT_ODOW_PAYMENT (
   PAYMENT_TS TIMESTAMP NOT NULL,
   LAST_UPD_USERID VARCHAR(30)
 );
--- Issue 11: the certificates (PermitWebApp Certificate/ValidateCertificate). A supplement's
+-- The certificates (PermitWebApp Certificate/ValidateCertificate). A supplement's
 -- certificate file and work-queue item (coo.MCS_PERMIT_WORK_QUEUE above, STATUS A approved); the
 -- statuses of a certificate are two letters (DR uploaded). The documents (DOC_REF_NBR the document
 -- management service's number, QUEUE_ID its scan queue) and what they are kept for.
@@ -1635,9 +1635,9 @@ CREATE TABLE IF NOT EXISTS coo.MCS_DOCUMENT_REL_CPARS (
   MODULE_NAME VARCHAR(20) NOT NULL,
   PRIMARY KEY (DOC_NBR)
 );
--- The vehicle a document of the Billing page is for (issue 7).
+-- The vehicle a document of the Billing page is for.
 ALTER TABLE coo.MCS_DOCUMENT_REL_CPARS ADD COLUMN IF NOT EXISTS VEH_ID INTEGER;
--- Issue 11: the special conditions of the permits, in English and French; LOAD_F Y: they may be
+-- The special conditions of the permits, in English and French; LOAD_F Y: they may be
 -- loaded into a permit type's definition (PermitWebApp Permit/SpecialConditionLoad).
 CREATE TABLE coo.MCS_PERMIT_CONDITION (
   CONDITION_ID SERIAL PRIMARY KEY,
@@ -1646,7 +1646,7 @@ CREATE TABLE coo.MCS_PERMIT_CONDITION (
   LOAD_F VARCHAR(1) NOT NULL DEFAULT 'N'
 );
 
--- Cash drawer transaction inquiry (issue 13): a GL code's SABHRS description and organization and the
+-- Cash drawer transaction inquiry: a GL code's SABHRS description and organization and the
 -- date it takes effect; a payment's amounts by GL code and fee type.
 ALTER TABLE dbo.CD_GL_CODE ADD COLUMN IF NOT EXISTS SABHRS_DESC VARCHAR(100);
 ALTER TABLE dbo.CD_GL_CODE ADD COLUMN IF NOT EXISTS SABHRS_ORG VARCHAR(20);
@@ -1657,7 +1657,7 @@ CREATE TABLE IF NOT EXISTS dbo.MV_SABHRS_GL_DIST (
   SRVC_FEE_TYPE VARCHAR(10) NOT NULL,
   GL_AMT NUMERIC(12,2) NOT NULL
 );
--- Issue 11b: the permit-type definition wizard. A permit type version's definition is P pending
+-- The permit-type definition wizard. A permit type version's definition is P pending
 -- while it is being defined, C complete once Done is pressed.
 ALTER TABLE coo.CD_PERMIT_TYPE ADD COLUMN IF NOT EXISTS TRANS_STATUS_IND VARCHAR(1) NOT NULL DEFAULT 'C';
 -- Permit fee types (FEE_OPERATION F fixed, D dynamic; FEE_CAT code table FEECAT).
@@ -1681,7 +1681,7 @@ CREATE TABLE IF NOT EXISTS coo.CD_PERMIT_DEF_FEE (
   FEE_CAL_LOGIC VARCHAR(2000),
   DEF_FEE_EFF_DT DATE NOT NULL,
   DEF_FEE_EXP_DT DATE,
-  -- Issue 7 (Billing): the rows as the OD fee engine (OdFeeDllProject.FeeCalculatorImpl) reads them.
+  -- Billing: the rows as the OD fee engine (OdFeeDllProject.FeeCalculatorImpl) reads them.
   -- FUNCTION_CD null: every function; FEE_BASIS P per permit, L per load, K per km, W per kg, X per
   -- fax, FEE_AMT per unit (ADMIN_FEE when null); WEIGHT_CLASS HTA/STD/SPC/ENH: only for that weight
   -- class. A fee type may have a row per basis (e.g. per permit and per load).
@@ -1728,11 +1728,11 @@ CREATE TABLE IF NOT EXISTS coo.MCS_PERMIT_SF_RULE (
   PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, GROUP_ID, FIELD_ID)
 );
 
--- Issue 10b: the load and dimension page. The record's single-load vehicle, VCE and group fields,
+-- The load and dimension page. The record's single-load vehicle, VCE and group fields,
 -- the supplement's load rows (a row of a permit type's load chart or the single load) and each
 -- axle's tires, rating and requested weight.
 ALTER TABLE coo.MCS_PERMIT_ODOW_LOAD_DIM ADD COLUMN IF NOT EXISTS VCE_FILE_NBR VARCHAR(20);
--- Issue 10 (part A): the load step's vehicle and load (a single load's description, make, model and
+-- The load step's vehicle and load (a single load's description, make, model and
 -- serial number; a VCE's carrier and permit numbers; an annual group's unit, VIN and plate; the
 -- registered gross vehicle weight; a mobile crane's scoped boom), the load chart rows' details and
 -- each axle's equipment, tires, ratings, loads and spacing.
@@ -1813,7 +1813,7 @@ CREATE TABLE IF NOT EXISTS dbo.MCS_SECURITY_TOKEN (
   LAST_UPD_USERID VARCHAR(30),
   LAST_UPD_TS TIMESTAMP NOT NULL
 );
--- The account inquiry (issue 6): what it shows of an account version (ACCOUNT_UID); the history of
+-- The account inquiry: what it shows of an account version (ACCOUNT_UID); the history of
 -- the versions (one entry a change, HIST_UID), each with the uid of its address set
 -- (coo.MCS_PERMIT_ADDR_HIST) and of its reporting services (coo.MCS_PERMIT_SRVC_PROVIDER_HIST);
 -- the drivers of pilot (escort) vehicle service accounts.

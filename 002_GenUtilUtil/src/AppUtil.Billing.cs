@@ -53,7 +53,7 @@ namespace GenUtil.Util
             return errors;
         }
 
-        // ValidateEmailId is issue 11's (the Billing page checks for an empty address first).
+        // ValidateEmailId is in AppUtil.Certificates.cs (the Billing page checks for an empty address first).
 
         /// <summary>
         /// Fills the delivery-type list with the types in the user's language; withBlank puts a blank

@@ -20,6 +20,6 @@ namespace GenUtil.Util
             return countryCode == "US" && code.Length == 9 ? code.Substring(0, 5) + "-" + code.Substring(5) : code;
         }
 
-        // ValidateDecimal is issue 7's (AppUtil.Billing.cs).
+        // ValidateDecimal is in AppUtil.Billing.cs.
     }
 }

@@ -19,7 +19,7 @@ namespace GenUtil.Util
         public string PermitType { get; set; }
 
         // The documents collected for the application (document name to its reference number, kept for
-        // the session): DocumentNameArray and getDocumentNameArray() (issue 11's).
+        // the session): DocumentNameArray and getDocumentNameArray().
 
         public string getSuppStatus()
         {

@@ -48,7 +48,7 @@ builder.Services.AddSingleton<IActionContextAccessor, ActionContextAccessor>();
 builder.Services.AddTransient(typeof(HtmlHelper<>));
 builder.Services.AddSingleton<ServiceUtil>();
 builder.Services.AddSingleton<ICoreUtil, CoreUtil>();
-// Issue 15: IRP permit pages and bond details (their services and the query string that
+// IRP permit pages and bond details (their services and the query string that
 // Constants.AppUtil.getQueryStringValue reads).
 Constants.AppUtil.QueryString = key => new Microsoft.AspNetCore.Http.HttpContextAccessor().HttpContext?.Request.Query[key];
 builder.Services.AddSingleton<EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService, EntServiceLayer.Standard.Service.Impl.QueryService.EntClientQueryService>();
@@ -63,9 +63,9 @@ builder.Services.AddSingleton<GenServiceLayer.Standard.Service.IQuery.IDocumentQ
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.TransLogCommandService>();
 builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IActivityLog, GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLog>();
 
-// Issue 16: carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
+// Carrier self-registration (public) and its approval (IEntClientQueryService, ICommentQueryService
 // and ICodeTableQueryService are registered above; IUtilSettings, IMvUserQueryService, IIRPQueryService,
-// IOOQueryService and IUICConnectorQueryService below, with issue 17's services).
+// IOOQueryService and IUICConnectorQueryService below, with the payment and batch services).
 builder.Services.AddSingleton<IMcsSessionActivityCommandService, McsSessionActivityCommandService>();
 builder.Services.AddSingleton<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
 builder.Services.AddSingleton<IMcsSelfRegSrvcProvideQueryService, McsSelfRegSrvcProvideQueryService>();
@@ -76,7 +76,7 @@ builder.Services.AddSingleton<IMcsSelfRegistrationCommandService, McsSelfRegistr
 builder.Services.AddSingleton<ICommentCommandService, CommentCommandService>();
 builder.Services.AddSingleton<ICdJurQueryService, CdJurQueryService>();
 
-// Issue 17: posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
+// Posting a payment, the online batch jobs, the deposit and credit-card reports, web users'
 // card payments. Every DAO is its own service; EntGenerateReport takes the services of its constructor
 // that are registered, the others (not used by its reports) are null.
 foreach (Type dao in typeof(DaoBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DaoBase)) && t.Name.EndsWith("Dao")))
@@ -111,7 +111,7 @@ builder.Services.AddTransient(services =>
     return (EntGenerateReport)constructor.Invoke(Array.ConvertAll(constructor.GetParameters(), p => services.GetService(p.ParameterType)));
 });
 
-// Issue 14: customer maintenance — the database provider of the services, the client services,
+// Customer maintenance — the database provider of the services, the client services,
 // the services of the customer screens, the document-index stand-in (stubs/) and the override
 // authenticator of the pages with overridable errors. The client, IRP, bond, code-table, comment,
 // document, payment, user, jurisdiction, self-registration and activity-log services and the UIC
@@ -125,8 +125,8 @@ builder.Services.AddSingleton<GenServiceLayer.Standard.Service.ICommand.IDocumen
 builder.Services.AddSingleton<EntMvc.Core.Util.IPageControllerForEnterprise, EntMvc.Core.Util.PageControllerForEnterprise>();
 builder.Services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.Filters.Add(new EntMvc.Core.Filters.OverrideAuthenticatorFilter()));
 
-// issue 13: the cash drawer screens' services and DAOs, over the Enterprise database (the DAOs on
-// BasicDao; those on DaoBase and the services issue 17 registers above are registered once, there).
+// The cash drawer screens' services and DAOs, over the Enterprise database (the DAOs on
+// BasicDao; those on DaoBase and the payment and batch services registered above are registered once, there).
 EntDataLayer.Standard.Dao.BasicDao.ConnectionFactory = () => new Npgsql.NpgsqlConnection(builder.Configuration["ConnectionStrings:Enterprise"]);
 builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCashDrDao>();
 builder.Services.AddSingleton<EntDataLayer.Standard.Dao.MvCdReconDao>();
@@ -156,7 +156,7 @@ app.UseStaticFiles();
 string javaScriptLibraries = builder.Configuration["JavaScriptLibraries"];
 if (Directory.Exists(javaScriptLibraries))
     app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(javaScriptLibraries), RequestPath = "/javascript" });
-// issue 13: the reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
+// The reports that ICoreUtil.ShowOrPrintReport puts in the ReportOutputPath folder, under /reports.
 string reportOutputPath = builder.Configuration["UtilSettings:ReportOutputPath"];
 Directory.CreateDirectory(reportOutputPath);
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(reportOutputPath), RequestPath = "/reports" });

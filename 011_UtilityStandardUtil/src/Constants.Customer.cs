@@ -5,7 +5,7 @@ using Utility.Standard.Vo;
 
 namespace Utility.Standard.Util
 {
-    // The settings, names and helpers of the customer screens (issue 14).
+    // The settings, names and helpers of the customer screens.
     public static partial class Constants
     {
         /// <summary>Feature switches and lists from the "Constants" section of the settings.</summary>

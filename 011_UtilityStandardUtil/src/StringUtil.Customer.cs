@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Utility.Standard.Util
 {
-    // The helpers of the customer screens (issue 14).
+    // The helpers of the customer screens.
     public static partial class StringUtil
     {
         public static bool equals(this string first, string second)

@@ -1,7 +1,7 @@
 // The permit reports, compiled into 008 as PermitServiceLayer.Util.PermitReport. The batch jobs'
 // reports stand in for the Crystal Reports engine (the .rpt templates under UtilSettings.ReportTemplate):
 // they write each report's data, one line per row (wrapped at the page's width), to a PDF in the ReportOutputFolder setting through
-// PDFsharp. The ledger reports (issue 11) give their rows to their Crystal report (the engine's
+// PDFsharp. The ledger reports give their rows to their Crystal report (the engine's
 // stand-in ReportDocument, stubs/CrystalReports) and export it to a PDF in the same folder.
 using System;
 using System.Collections;

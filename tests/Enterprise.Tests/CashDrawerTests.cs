@@ -18,7 +18,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The cash drawer screens (issue 13) on drawers and payments that each test enters, at an
+    /// The cash drawer screens on drawers and payments that each test enters, at an
     /// office of its own with a user of its own (needs the database of db/setup.sh).
     /// </summary>
     public class CashDrawerTests : IClassFixture<WebApplicationFactory<Program>>

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>Customer maintenance (issue 14), signed in, over the database of db/setup.sh with rows each test inserts.</summary>
+    /// <summary>Customer maintenance, signed in, over the database of db/setup.sh with rows each test inserts.</summary>
     public class CustomerTests : IClassFixture<CustomerTests.IdahoApp>
     {
         /// <summary>

@@ -17,7 +17,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Carrier self-registration (issue 16) through the pages, over the database of db/setup.sh. Each
+    /// Carrier self-registration through the pages, over the database of db/setup.sh. Each
     /// test works on TINs of its own, so the tests can run again on the same database.
     /// </summary>
     public class SelfRegistrationTests : IClassFixture<WebApplicationFactory<Program>>

@@ -53,7 +53,7 @@ namespace GenUtil.Util.OO
                     get { return HostingEnvironment.MapPath("~/App_Data/Permit/ApplicationForm/") + "/"; }
                 }
 
-                // The payment attachments uploaded on the Billing page wait in ApplicationFromPdfTempPath (issue 11's).
+                // The payment attachments uploaded on the Billing page wait in ApplicationFromPdfTempPath.
             }
         }
     }

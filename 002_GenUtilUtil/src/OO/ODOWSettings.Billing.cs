@@ -29,7 +29,7 @@ namespace GenUtil.Util.OO
             get { return ConfigurationManager.AppSettings["PublicVehicleSVC"]; }
         }
 
-        // Minutes that the billing transaction may take: TransactionTimeout (issue 11's).
+        // Minutes that the billing transaction may take: TransactionTimeout.
 
         /// <summary>Days after its issue within which a VCE may be cancelled.</summary>
         public static string permitVCECancellationDays

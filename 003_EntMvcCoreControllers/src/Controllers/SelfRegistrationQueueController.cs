@@ -10,7 +10,7 @@ using static Utility.Standard.Util.ControllerConstants;
 namespace EntMvc.Core.Controllers
 {
     /// <summary>
-    /// The staff's queue of pending self-registration requests (issue 16: only what the
+    /// The staff's queue of pending self-registration requests (only what the
     /// self-registration pages need). Selecting a request opens SelfRegistration's
     /// SelfRegDetailsViewForInquiry with the encrypted "selfRegUid#statusInd" in TempData
     /// "SelectedRecord"; approving or rejecting there comes back here with its messages.

@@ -17,7 +17,7 @@ $(function () {
     });
 });
 
-// issue 13: a grid filled from a DataTables-style JSON action ({ sEcho, iTotalRecords, aaData: [[cell, …], …] }).
+// A grid filled from a DataTables-style JSON action ({ sEcho, iTotalRecords, aaData: [[cell, …], …] }).
 // A click on a row puts its cells, joined with '#', into grid_argument and posts the form with
 // the button GridSelect. Pages of pageSize rows: the previous and next links ask for iDisplayStart.
 // A message in the JSON (no rows can be shown) is shown above the grid.

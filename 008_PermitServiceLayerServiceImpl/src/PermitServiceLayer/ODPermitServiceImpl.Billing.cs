@@ -12,7 +12,7 @@ namespace PermitServiceLayer.Service.Impl
     {
         public ODPermitHistDto getPermitHistDtoForEnq(int accountNbr, string permitCd, int permitCcyy, int seqNbr, int permitMm, int supNbr)
         {
-            // The permit as it was at the supplement: its latest history row (issue 10's history, latest first).
+            // The permit as it was at the supplement: its latest history row (the enquiries' history, latest first).
             return getPermitHistDtos(accountNbr, permitCd, (short)permitCcyy, seqNbr, (short)permitMm, (short)supNbr).FirstOrDefault();
         }
 

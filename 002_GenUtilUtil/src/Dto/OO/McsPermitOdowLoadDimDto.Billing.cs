@@ -1,6 +1,6 @@
 namespace GenUtil.Dto.OO
 {
-    /// <summary>The load's description, as Billing compares it (its dimensions and weights are issue 10's members).</summary>
+    /// <summary>The load's description, as Billing compares it (its dimensions and weights are in McsPermitOdowLoadDimDto.Enquiries.cs).</summary>
     public partial class McsPermitOdowLoadDimDto
     {
         public string LdDesc { get; set; }
