@@ -1045,16 +1045,6 @@ namespace PermitWebApp.Certificate
 
         protected void grvPermitDetailsCF_PageIndexChanged(object sender, EventArgs e)
         {
-            DataSet dataSet = new DataSet();
-            SessionContext context = UtilSettings.SessionContext;
-            if (StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "UPLOAD_SN_CER", "VALIDATE_SN_CER"))
-            {
-                String scbOrSns = GenUtil.Util.OO.ODOWSettings.SingleTripBatchCertificates;
-            }
-            else
-            {
-                String scbOrSns = GenUtil.Util.OO.ODOWSettings.TowTruckCertificates;
-            }
             btnFind_Click(sender, e);
         }
 

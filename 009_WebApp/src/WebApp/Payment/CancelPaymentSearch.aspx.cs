@@ -362,14 +362,7 @@ namespace WebApp.Payment
         {
             logger.debug("Entering in CancelPaymentSearch.CancelPaymentGrid_PageIndexChanged()");
             DataSet dsPermitPaymentRefundSearchResult = null;
-            int accountNbr;
             int totalCount = -1;
-            // A blank account number is treated as zero, as getPaymentSearchds also does.
-            accountNbr = PermitAccNoTxt.Text.Trim() == "" ? 0 : Convert.ToInt32(PermitAccNoTxt.Text.Trim());
-            short permitYyYy = PermitYearTxt.Text.Trim() == "" ? ((short)0) : Convert.ToInt16(PermitYearTxt.Text.Trim());
-            string PermitType = permitTypeDdl.SelectedValue.Trim() != "" ?
-                permitTypeDdl.SelectedValue.Trim() : "";
-            string PermitNBr = PermitNoTxt.Text.Trim() != "" ? PermitNoTxt.Text.Trim() : "";
 
             // Like the first search, this always fetches page 1 with the default sort.
             dsPermitPaymentRefundSearchResult = getPaymentSearchds(ref totalCount, 1, "", SortDirection.Descending);
