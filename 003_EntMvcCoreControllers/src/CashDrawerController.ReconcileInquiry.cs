@@ -90,9 +90,7 @@ namespace EntMvc.Core.Controllers
             // The map is dereferenced here without a null check, so from this point the method
             // assumes the service returned a map even though the block above allowed null.
             ReconcileCashDrawerVO voRecon = (ReconcileCashDrawerVO)map.get("RECONCILE_CASH_DRAWER_VO");
-            model.hfLocId = voRecon.LocId;
-            // LocId has already been read from voRecon on the previous line, so this check only
-            // guards the fields set inside it.
+            model.hfLocId = voRecon?.LocId;
             if (voRecon != null)
             {
                 model.CashDrawerId = voRecon.CashDrId.ToString();

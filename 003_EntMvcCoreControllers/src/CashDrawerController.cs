@@ -120,7 +120,7 @@ namespace EntMvc.Core.Controllers
             {
                 if (cashDrawerId > 0)
                 {
-                    errors = _cashDrawerQueryService.validate(cashDrawerId, webContext.LocId, irpFunction, userId, webContext.UserType, denominationList, operationType, busDt, overrideError, MinFloatAmountsUI, minCashAmountUI, mvCdReconPayTypeDtos, neviagater.PROCEED, webContext.ToSessionContext());
+                    errors.addAppErrors(_cashDrawerQueryService.validate(cashDrawerId, webContext.LocId, irpFunction, userId, webContext.UserType, denominationList, operationType, busDt, overrideError, MinFloatAmountsUI, minCashAmountUI, mvCdReconPayTypeDtos, neviagater.PROCEED, webContext.ToSessionContext()));
                     if (errors.extractErrors() == null)
                     {
                         if (cdLocationDto != null && cdLocationDto.BankCodeReqF == "Y" && StringUtil.isBlank(model.BankCode) && CurrentBal > 0.00M)
@@ -136,7 +136,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                errors = _cashDrawerQueryService.validate(cashDrawerId, webContext.LocId, irpFunction, userId, webContext.UserType, denominationList, operationType, busDt, overrideError, MinFloatAmountsUI, minCashAmountUI, mvCdReconPayTypeDtos, neviagater.PROCEED, webContext.ToSessionContext());
+                errors.addAppErrors(_cashDrawerQueryService.validate(cashDrawerId, webContext.LocId, irpFunction, userId, webContext.UserType, denominationList, operationType, busDt, overrideError, MinFloatAmountsUI, minCashAmountUI, mvCdReconPayTypeDtos, neviagater.PROCEED, webContext.ToSessionContext()));
             }
             if (errors.extractOverridableErrors() != null || errors.extractErrors() != null)
             {

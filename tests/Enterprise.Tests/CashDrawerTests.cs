@@ -43,6 +43,11 @@ namespace Enterprise.Tests
             Assert.Contains("name=\"MvCdReconPayTypeVMList[1].SystemTotal\" type=\"hidden\" value=\"25.00\"", entry);
 
             Dictionary<string, string> count = Count(drawer, cashier, cash: 150m, cheque: 25m);
+            Sql("UPDATE dbo.CD_LOCATION SET OFF_TYPE = 'D' WHERE LOC_ID = @ID", cashier);
+            string depot = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
+            Assert.Contains("<h1>Hold a cash drawer</h1>", depot);
+            Assert.Contains("Cash drawers are not used at a location of this office type.", depot);
+            Sql("UPDATE dbo.CD_LOCATION SET OFF_TYPE = 'F' WHERE LOC_ID = @ID", cashier);
             string check = await Post(client, "ConfirmCashDrawerHold", count, "Proceed");
             Assert.Contains("<h1>Hold a cash drawer: check and save</h1>", check);
             Assert.Contains("UICHQ |  | 25.00", await PdfText(client, await Post(client, "CashDrawerHold", Fields(check), "CheckDetails")));
