@@ -337,8 +337,14 @@ namespace EntMvc.Core.Controllers
                                                     else
                                                     {
                                                         // Non-CvorInd registrants go straight to
-                                                        // CarrierNumber. The errors gathered above are not
-                                                        // examined on this path.
+                                                        // CarrierNumber unless a blocking error, such as
+                                                        // ENTCLT76, was gathered above.
+                                                        if (Constants.AppUtil.extractErrors(errors) != null)
+                                                        {
+                                                            _CoreUtil.setModelErrors(errors, ModelState);
+                                                            logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
+                                                            return View(ControllerConstants.DisplayPage.CustomerSearch.ToString(), mdlCustomerSearch);
+                                                        }
                                                         if (StringUtil.equalsIgnoreCase(strErrMsgArea, AppResources.lblParentRin)) { webContext.ParentRin = Convert.ToInt32(mdlCustomerSearch.ParentRin); }
                                                         logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                                         return RedirectToAction(ControllerConstants.ProcessRequest, ControllerName, new { DisplayPage = ControllerConstants.DisplayPage.CarrierNumber.ToString() });
@@ -367,6 +373,12 @@ namespace EntMvc.Core.Controllers
                                         else if (Constants.AppUtil.extractErrors(uicOutputObj.AppErrors) != null || uicOutputObj.AppErrors != null)
                                         {
                                             errors.addAppErrors(uicOutputObj.AppErrors);
+                                            if (Constants.AppUtil.extractErrors(errors) != null)
+                                            {
+                                                _CoreUtil.setModelErrors(errors, ModelState);
+                                                logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
+                                                return View(ControllerConstants.DisplayPage.CustomerSearch.ToString(), mdlCustomerSearch);
+                                            }
                                         }
                                         else
                                         {

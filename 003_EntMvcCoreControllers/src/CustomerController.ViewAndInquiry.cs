@@ -318,10 +318,8 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    // On failure, a script alert is written straight to the response, and the code
-                    // then falls through to the IrpFunction checks below. Those checks may save
-                    // again.
-                    this.Response.WriteAsync("<script>javascript:alert('Record Failed.')</script>").Wait();
+                    // On failure, the response is only a script alert.
+                    return Content("<script>javascript:alert('Record Failed.')</script>", "text/html");
                 }
             }
             // This is a separate if, not an else, so a request handled by the header block above

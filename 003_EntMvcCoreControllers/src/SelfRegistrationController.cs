@@ -1333,7 +1333,7 @@ namespace EntMvc.Core.Controllers
             }
 
             //check physical address line 1 as a Post office box address
-            string physicaladdressline1 = model.Addressess[0].AddrLine1;
+            string physicaladdressline1 = model.Addressess[0].AddrLine1 ?? string.Empty;
             physicaladdressline1 = physicaladdressline1.Replace('.', ' ');
             physicaladdressline1 = physicaladdressline1.Replace(" ", "");
             if (physicaladdressline1.ToUpper().Contains(AppResources.lblPOBOX))

@@ -201,6 +201,10 @@ namespace Enterprise.Tests
             Assert.Contains("Choose at least one account.", page);
             Assert.Contains("Only JPG, JPEG, PDF, GIF, BMP and PNG files can be uploaded.", page);
             Assert.Contains("<h1>Registration details</h1>", page);
+
+            string blankStreet = await ProceedDetailsAsync(carrier, page, ("INS", "insurance.pdf", "%PDF-1.4 insurance"),
+                ("Addressess[0].AddrLine1", ""), ("wantPermitAccount", "N"));
+            Assert.Contains("Choose at least one account.", blankStreet);
         }
 
         private async Task<string> SearchAsync(HttpClient client, string tin, string email, params (string, string)[] more)
