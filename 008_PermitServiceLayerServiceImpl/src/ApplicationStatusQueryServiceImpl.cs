@@ -196,6 +196,19 @@ namespace PermitServiceLayer.Service.Impl
             return validApplicationNumbers;
         }
 
+        /// <summary>
+        /// Ordinal equality whose time does not depend on where the two strings differ.
+        /// </summary>
+        private static bool FixedTimeEquals(string left, string right)
+        {
+            if (left == null || right == null)
+                return left == right;
+            int difference = left.Length ^ right.Length;
+            for (int i = 0; i < left.Length && i < right.Length; i++)
+                difference |= left[i] ^ right[i];
+            return difference == 0;
+        }
+
         private static IReadOnlyList<ApplicationStatusItem> BuildInvalidRequestResponse()
         {
             return new ApplicationStatusItem[]
@@ -463,7 +476,7 @@ namespace PermitServiceLayer.Service.Impl
                 return (false, 401, ApiMessages.ApplicationStatus_InvalidUsernameOrPassword);
             }
 
-            if (!string.Equals(password, mvUserSecurityDto.UserPassword, StringComparison.Ordinal))
+            if (!FixedTimeEquals(password, mvUserSecurityDto.UserPassword))
             {
                 return (false, 401, ApiMessages.ApplicationStatus_InvalidUsernameOrPassword);
             }

@@ -67,7 +67,7 @@ namespace WebApp
             }
             else if(Authenticator.ValidateUser(MainLogin.UserName, MainLogin.Password) && Authenticator.VerifyInternalExternal(MainLogin.UserName, profileitem))
             {
-                ODOWSettings.SessionContext.UserPass = GiveEncryptedString(MainLogin.Password);
+                ODOWSettings.SessionContext.UserPass = ServiceUtil.getWelvidexEncrypted(MainLogin.Password);
                 e.Authenticated = true;
                 ODOWSettings.SessionContext.UserLanguagePref = "E";
                 
