@@ -9,7 +9,8 @@ namespace Permit.Tests
     /// <summary>
     /// The load and dimension page's confirmation (UserControl/UCLoadDimensionDetailsView.ascx, placed on
     /// Test/LoadDimensionViewHost.aspx) against the running app (PERMIT_BASE_URL): account 100101's SN20
-    /// permit, issued with supplement 0, amended (CPR) by supplement 1.
+    /// permit, issued with supplement 0, amended (CPR) by supplement 1; its single-load records have no vehicle
+    /// group, as the load page stores them.
     /// </summary>
     public class LoadDimensionViewTests
     {
@@ -28,8 +29,8 @@ namespace Permit.Tests
             + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, BUS_NAME) VALUES (100101, 'Load Confirm Haulage');"
             + "INSERT INTO coo.MCS_PERMIT_ODOW_LOAD_DIM (LD_UID, LOAD_CHART_UID, AXLE_UID, NBR_OF_AXLE_PWR_UNIT, GROSS_WEIGHT_HTA_F, LOAD_WIDTH, LD_DESC, "
             + "  MAKE, RGVW, BILL_LADING_NBR, VCE_FILE_NBR, VCE_WEIGHT_TYPE, VIN_GROUP, PLATE_NBR_GROUP) VALUES "
-            + "  (100101, 100101, 100101, 2, 'Y', 3.5, 'O', 'Grove', 30000, 'BL1', '', 'N', '', ''), "
-            + "  (100102, 100102, 100102, 2, 'Y', 4.25, 'O', 'Grove', 35000, 'BL1', '', 'N', '', '');"
+            + "  (100101, 100101, 100101, 2, 'Y', 3.5, 'O', 'Grove', 30000, 'BL1', '', 'N', NULL, NULL), "
+            + "  (100102, 100102, 100102, 2, 'Y', 4.25, 'O', 'Grove', 35000, 'BL1', '', 'N', NULL, NULL);"
             + "INSERT INTO coo.MCS_PERMIT_LOAD_CHART_VAL (LOAD_CHART_UID, BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD_TYPE, LOAD_TYPE_QTY) VALUES "
             + "  (100101, 'ON', 'SN20', 1, 'GEN', 1), (100102, 'ON', 'SN20', 1, 'GEN', 1);"
             + "INSERT INTO coo.MCS_PERMIT_AXLE_WGT (AXLE_UID, AXLE_NBR, WEIGHT) VALUES "

@@ -48,11 +48,16 @@ namespace Permit.Tests
             string deleted = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html,
                 new Dictionary<string, string> { { "DeleteFeeImgBtn", "Delete Fee" } })).Content.ReadAsStringAsync();
             Assert.Contains("Select a Fee Type to delete.", deleted);
+            html = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html, new Dictionary<string, string>
+            {
+                { "FeesGrid$ctl02$FeeTypeFixedDdl", "PMTFEE" }, { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$FeesGrid$ctl02$FeeTypeFixedDdl" }
+            })).Content.ReadAsStringAsync();
             for (int i = 0; i < 3; i++)
             {
                 html = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html,
                     new Dictionary<string, string> { { "AddFeeImgBtn", "Add Fee" } })).Content.ReadAsStringAsync();
             }
+            Assert.Matches("value=\"4100-010\"[^>]* name=\"[^\"]*FeesGrid\\$ctl02\\$GLCodeTxt\"", html);
             html = await (await post(browser, "/Permit/PermitDefinitionFeeLogic.aspx", html, new Dictionary<string, string>
             {
                 { "FeesGrid$ctl04$ddlFeeOperation", "D" }, { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$FeesGrid$ctl04$ddlFeeOperation" }

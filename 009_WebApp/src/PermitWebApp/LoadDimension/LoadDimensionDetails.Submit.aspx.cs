@@ -67,11 +67,8 @@ namespace PermitWebApp.LoadDimension
                     PageControllerForPermit.getCodeTableService().getCodeTableListItems(ODOWConstants.ODOW_ANNUAL_LOAD_SUBCAT, subcatList, ApplicationSettings.AppLangage, t => t.TableCode, t => t.TableE, t => t.TableF).ToArray());
                 if (ddlLoadSubCategory.Items.Count > 0)
                     ddlLoadSubCategory.SelectedIndex = 0;
-                List<CodeTableDto> codeTableList = PageControllerForPermit.getCodeTableService().getCodeTableData(ODOWConstants.ODOW_ANNUAL_LOAD_TYPE);
-                // The equipment list here is bound from load type rows whose code equals the saved
-                // load type. With no saved chart, loadType is empty and only rows with a blank
-                // code match.
-                List<CodeTableDto> codeTableLists = codeTableList.FindAll(a => a.TableCode.ToUpper().ToString() == loadType.ToUpper().ToString());
+                // The equipment list holds every equipment type; a saved chart's type is reselected below.
+                List<CodeTableDto> codeTableLists = PageControllerForPermit.getCodeTableService().getCodeTableData(ODOWConstants.ODOW_ANNUAL_MOB_OO_EQUIP_TYPE);
                 ddlEquipmentType.Items.Clear();
                 ddlEquipmentType.DataSource = codeTableLists;
                 ddlEquipmentType.DataBindingWithSortOrder(ApplicationSettings.AppLangage);

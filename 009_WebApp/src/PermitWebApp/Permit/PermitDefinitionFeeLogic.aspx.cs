@@ -742,12 +742,12 @@ namespace PermitWebApp.Permit
                     FeeAmtTxt.Text = feesVo.FeeAmt == null ? "" : feesVo.FeeAmt.ToString();
                     FeeLogicTxt.Text = feesVo.FeeLogic;
                 }
-                loadGlCode(e.Row);
                 // The fee type lists are filled before setting SelectedValue. Setting a value that
                 // is not in the list makes the DropDownList throw on data binding.
                 bindFees(ddlFeeOperation, ddlCategory, FeeTypeFixedDdl, FeeTypeDynamicDdl);
                 FeeTypeFixedDdl.SelectedValue = feesVo.FixedFeeType;
                 FeeTypeDynamicDdl.SelectedValue = feesVo.DynamicFeetype;
+                loadGlCode(e.Row);
             }
         }
 

@@ -749,8 +749,8 @@ namespace PermitWebApp.UserControl {
                     lblConExstAPmtNo.ForeColor = !StringUtil.equalsIgnoreCase(LoadDimDto.VceAnPermitNbr, prevLdDto.VceAnPermitNbr) ? Color.Red : Color.Black;
 
                     lblUnitNbrGroup.ForeColor = !StringUtil.equalsIgnoreCase(LoadDimDto.UnitNbrGroup, prevLdDto.UnitNbrGroup) ? Color.Red : Color.Black;
-                    lblVinGroup.ForeColor = !LoadDimDto.VinGroup.Equals(prevLdDto.VinGroup) ? Color.Red : Color.Black;
-                    lblPlateNbrGroup.ForeColor = !LoadDimDto.PlateNbrGroup.Equals(prevLdDto.PlateNbrGroup) ? Color.Red : Color.Black;
+                    lblVinGroup.ForeColor = !string.Equals(LoadDimDto.VinGroup, prevLdDto.VinGroup) ? Color.Red : Color.Black;
+                    lblPlateNbrGroup.ForeColor = !string.Equals(LoadDimDto.PlateNbrGroup, prevLdDto.PlateNbrGroup) ? Color.Red : Color.Black;
 
                     // Each view's ScreenId and UserControlId pick out its own previous special
                     // field values.
